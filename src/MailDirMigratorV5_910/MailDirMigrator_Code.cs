@@ -1,0 +1,509 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Diagnostics;
+using Domino;
+
+namespace MaildirMigrator
+{
+    public partial class MainWindow : Form
+    {
+        #region Private_Properties_and_Methods START HERE.  6-Oct-2012 00:12
+
+        private void DoQueuedMigration()
+        {
+            try
+            {
+                int intSourceDirectoryLength = strSourceDirectory.Length;
+                string strCurMailFolder = String.Empty;
+                int intCounter = 0;
+                int intArrayCounter = 0;
+                string strDatabaseTitle, strParentFolderName;
+                DirectoryInfo curdirectory;
+                for (intArrayCounter = 0; intArrayCounter < this.srcMboxFiles.Count; intArrayCounter++)
+                {
+                    try
+                    {
+                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        {
+                            break;
+                        }
+
+                        try
+                        {
+
+                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            {
+                                int intNabiWeu75 = this.srcMboxFiles[intArrayCounter].ToString().IndexOf("Inbox", 3);
+                                if (!(intNabiWeu75 == -1))
+                                {
+                                    string strSourcedirectorytoeval2 =
+                                        this.srcMboxFiles[intArrayCounter].ToString().Substring(0, intNabiWeu75);
+                                    this.strSourceDirectory = strSourcedirectorytoeval2;
+                                    intSourceDirectoryLength = this.strSourceDirectory.Length;
+                                }
+                                else
+                                {
+                                    this.strSourceDirectory = this.srcMboxFiles[intArrayCounter].ToString().Substring(0, 3);
+                                    intSourceDirectoryLength = this.strSourceDirectory.Length;
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+
+                        string strMailFileName = String.Empty;
+                        int intLastBackSlash34675 = (this.srcMboxFiles[intArrayCounter].ToString().LastIndexOf('\\'));
+                        if (!(intLastBackSlash34675 == -1))
+                        {
+                            strMailFileName = (this.srcMboxFiles[intArrayCounter].ToString().Substring((intLastBackSlash34675 + 1)));
+                            c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash34675);
+                            string strTemplongmsgdir = c79c041fab765ffa2a00e787c95cb5f75;
+                            if (strTemplongmsgdir.Length > 40)
+                            {
+                                strTemplongmsgdir = strTemplongmsgdir.Remove(0, (strTemplongmsgdir.Length - 40));
+                                strTemplongmsgdir = "\\\\?\\" + strTemplongmsgdir;
+                            }
+
+                            c79c041fab765ffa2a00e787c95cb5f75 = strTemplongmsgdir;
+                            intLastBackSlash34675 = (strMailFileName.ToString().LastIndexOf('.'));
+                            if (!(intLastBackSlash34675 == -1))
+                                strMailFileName = strMailFileName.ToString().Substring(0, intLastBackSlash34675);
+                        }
+
+                        strDatabaseTitle = String.Empty;
+                        strParentFolderName = String.Empty;
+                        intLastBackSlash34675 =
+                            (strSourceDirectory.ToString().LastIndexOf('\\'));
+                        if (!(intLastBackSlash34675 == -1))
+                        {
+                            strParentFolderName = (strSourceDirectory.ToString().Substring((intLastBackSlash34675 + 1)));
+                            strDatabaseTitle = strParentFolderName;
+                            try
+                            {
+                                strDatabaseTitle = ((c16ccfe113d1ea506972cc18b3b78ae67.Text) + '\\' + strDatabaseTitle);
+                                if ((!Directory.Exists(strDatabaseTitle)))
+                                    curdirectory = Directory.CreateDirectory(strDatabaseTitle);
+
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else
+                        {
+                            strDatabaseTitle = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                        }
+
+                        if (intSourceDirectoryLength == 3)
+                            intSourceDirectoryLength = 2;
+                        string strSubfolderName, strSubfolderNameList;
+                        if (((intSourceDirectoryLength + 1) < (srcMboxFiles[intArrayCounter].ToString().Length)))
+                        {
+                            strSubfolderName = (srcMboxFiles[intArrayCounter].ToString().Substring((intSourceDirectoryLength + 1)));
+                            intLastBackSlash34675 =
+                                (strSourceDirectory.ToString().LastIndexOf('\\'));
+                            while ((intLastBackSlash34675 != -1))
+                            {
+                                intLastBackSlash34675 = strSubfolderName.IndexOf('\\');
+                                if (!(intLastBackSlash34675 == -1))
+                                {
+                                    strSubfolderNameList = (strSubfolderName.Substring(0, intLastBackSlash34675));
+                                    bool blNabirq7463 = Directory.Exists((strDatabaseTitle + '\\' + strSubfolderNameList));
+                                    if (!blNabirq7463)
+                                    {
+                                        strDatabaseTitle = (strDatabaseTitle + '\\' + strSubfolderNameList);
+                                        curdirectory = Directory.CreateDirectory(strDatabaseTitle);
+                                    }
+                                    else
+                                    {
+                                        strDatabaseTitle = (strDatabaseTitle + '\\' + strSubfolderNameList);
+                                    }
+                                    strSubfolderName =
+                                        (strSubfolderName.Remove(0,
+                                            (intLastBackSlash34675 + 1)));
+                                }
+                            }
+                        }
+
+
+                        string strCurFolder = String.Empty;
+                        intLastBackSlash34675 = (srcMboxFiles[intArrayCounter].ToString().LastIndexOf('\\'));
+                        if (!(intLastBackSlash34675 == -1))
+                        {
+                            strCurFolder = srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash34675);
+                            {
+                                if (strCurFolder == strCurMailFolder || strCurMailFolder.Length == 0)
+                                    intCounter += 1;
+                                else
+                                    intCounter = 1;
+                            }
+                            strCurMailFolder = strCurFolder;
+                        }
+                        else
+                        {
+                            intCounter = intArrayCounter;
+                        }
+
+                        this.ReadFolderStructure(intCounter, 9, null, strDatabaseTitle,
+                            srcFoldersList[intArrayCounter].ToString(), "", null, null, null, null,
+                            srcMboxFiles[intArrayCounter].ToString());
+                    }
+                    catch
+                    {
+                    }
+                }
+
+                try
+                {
+                    string strtarfilepath = this.c16ccfe113d1ea506972cc18b3b78ae67
+                        .Text;
+                    UpdateHandler(-1);
+                    Chilkat.Tar targiz = new Chilkat.Tar();
+                    bool btartargiz;
+                    btartargiz = targiz.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");
+                    if (btartargiz)
+                    {
+                        targiz.WriteFormat = "Tar_Gz";
+                        btartargiz = targiz.AddDirRoot(strtarfilepath);
+                        if (btartargiz)
+                        {
+                            btartargiz = targiz.WriteTarGz(c5d6f2a16b29b0473d0ca6c7fb0405c13);
+                            if (btartargiz)
+                            {
+                                UpdateHandler(-2);
+                                Directory.Delete(strtarfilepath, true);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+
+
+                string strAllComplete;
+                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    strAllComplete = variableConstants_MaildirMigrator.strAllConversionComplete;
+                else
+                    strAllComplete = variableConstants_MaildirMigrator.strAllRestoreComplete;
+                strAllComplete = strAllComplete + variableConstants_MaildirMigrator.strTarFilePath +
+                                 c5d6f2a16b29b0473d0ca6c7fb0405c13;
+                string strtempstrtarfilepath = String.Empty;
+                int tarpath = c5d6f2a16b29b0473d0ca6c7fb0405c13.LastIndexOf('\\');
+                if (!(tarpath == -1))
+                {
+                    strtempstrtarfilepath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                    strtempstrtarfilepath = (strtempstrtarfilepath.Remove(tarpath + 1));
+
+                }
+
+                try
+
+                {
+                    string strEventFilterCheckFile =
+                        variableConstants_MaildirMigrator.sEventFilterCheckStartPath + strtempstrtarfilepath;
+                    createtarfile(strEventFilterCheckFile);
+                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    {
+                        string[] EventfilterCheck = new string[]
+                        {
+                            variableConstants_MaildirMigrator.sEventFilterConversionDone
+                        };
+                        createtarfile(string.Concat(EventfilterCheck));
+
+                    }
+                    else
+                    {
+                        string[] EventfilterCheck = new string[]
+                        {
+                            variableConstants_MaildirMigrator.sEventFilterRestoreDone
+                        };
+                        createtarfile(string.Concat(EventfilterCheck));
+
+                    }
+                }
+                catch
+                {
+                }
+
+                StopProgress();
+
+                DialogResult a34679 = MainWindow.TopMostMessageBox.Show(strAllComplete,
+                    c14718e18ee8eeed2427b55922313b01c);
+                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                {
+                    strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
+                    DialogResult a34677 = MainWindow.TopMostMessageBox.Show(strAllComplete,
+                        c14718e18ee8eeed2427b55922313b01c);
+
+                }
+
+                var txtFilePathToSave = c5a2cb5e50813a3583467c2903a9c817b + "\\" + "MigrationComplete.txt";
+                if (File.Exists(txtFilePathToSave))
+                {
+                    System.Diagnostics.Process proc =
+                        System.Diagnostics.Process.Start("explorer.exe", txtFilePathToSave);
+                }
+
+                if (Directory.Exists(strtempstrtarfilepath))
+                {
+                    Process di = System.Diagnostics.Process.Start("explorer.exe", strtempstrtarfilepath);
+                }
+            }
+
+            catch (System.Exception errmsg)
+            {
+                DialogResult a34678 = MessageBox.Show(errmsg.Message);
+            }
+        }
+
+        private void DoIsinotesRunning()
+        {
+            try
+            {
+                string strOpenDirectory = String.Empty;
+                string strVersion = String.Empty;
+                string strErrMsg;
+                try
+                {
+                    StartProgress(-1);
+                    c65b4d3636e61b230245b899b83f771e6 = new NotesSessionClass();
+                    c65b4d3636e61b230245b899b83f771e6.Initialize("");
+                    String strnotesver = c65b4d3636e61b230245b899b83f771e6.NotesVersion;
+                    strnotesver = strnotesver.Replace(variableConstants_MaildirMigrator.strBuild, "");
+                    strVersion = strnotesver.Substring(0, 3);
+                    if (strVersion.Length > 0)
+                    {
+                        strVersion = strVersion.Replace(variableConstants_MaildirMigrator.strApostr, "");
+                        strVersion = strVersion.Replace(variableConstants_MaildirMigrator.strApos, "");
+                    }
+                }
+                catch
+                {
+                    strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
+                        .strLoadErrorMsgNotesNotRunning;
+                    DialogResult a34684 = MainWindow.TopMostMessageBox.Show(strErrMsg,
+                        c14718e18ee8eeed2427b55922313b01c, MessageBoxButtons.OK);
+                    StopProgress();
+                    return;
+
+                }
+
+                NotesDatabase curdatabase = null;
+
+
+                try
+                {
+                    c59263397be4ef7b7b6c1cf5fbc445645 = null;
+                    c0ed837069503f7a6bfad30ddeb9e543c = null;
+                    string strProblemServerName = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                    string strDirName = variableConstants_MaildirMigrator.strLogParentFolder + strVersion +
+                                        variableConstants_MaildirMigrator.strLogSubFolderMaildirMigrator;
+                    curdatabase = c65b4d3636e61b230245b899b83f771e6.GetDatabase("", strDirName, true);
+                    c0ed837069503f7a6bfad30ddeb9e543c = curdatabase.CreateFromTemplate("", strProblemServerName, true);
+                    c0ed837069503f7a6bfad30ddeb9e543c.GrantAccess(variableConstants_MaildirMigrator.strDominoAdmin,
+                        Domino.ACLLEVEL.ACLLEVEL_READER);
+                }
+                catch
+                {
+
+                    strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
+                        .strLoadErrorMsgCannotCreateLogFile;
+                    DialogResult a34688 = MainWindow.TopMostMessageBox.Show(strErrMsg,
+                        c14718e18ee8eeed2427b55922313b01c, MessageBoxButtons.OK);
+                    StopProgress();
+                    return;
+
+                }
+
+                blNsfURL = true;
+                int intSourceDirectoryLength = strSourceDirectory.Length;
+                int intCounter = 0;
+                int intArrayCounter = 0;
+                for (intArrayCounter = 0; intArrayCounter < this.srcMboxFiles.Count; intArrayCounter++)
+                {
+                    try
+                    {
+                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                            break;
+                        string strCurMigrationTime = String.Empty;
+                        int intLastBackSlash =
+                            (srcMboxFiles[intArrayCounter].ToString().LastIndexOf('\\'));
+                        if (!(intLastBackSlash == -1))
+                        {
+                            strCurMigrationTime =
+                                (srcMboxFiles[intArrayCounter].ToString().Substring((intLastBackSlash + 1)));
+                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash);
+                            string strTemplongmsgdir = c79c041fab765ffa2a00e787c95cb5f75;
+                            if (strTemplongmsgdir.Length > 40)
+                            {
+                                strTemplongmsgdir = strTemplongmsgdir.Remove(0, (strTemplongmsgdir.Length - 40));
+                                strTemplongmsgdir = "\\\\?\\" + strTemplongmsgdir;
+                            }
+
+                            c79c041fab765ffa2a00e787c95cb5f75 = strTemplongmsgdir;
+                            intLastBackSlash =
+                                (strCurMigrationTime.ToString().LastIndexOf('.'));
+                            if (!(intLastBackSlash == -1))
+                                strCurMigrationTime = strCurMigrationTime.ToString().Substring(0, intLastBackSlash);
+                        }
+
+
+
+                        string strSubFolderName = string.Empty;
+                        intSourceDirectoryLength = strSourceDirectory.Length;
+                        if ((intSourceDirectoryLength + 1) < (this.srcMboxFiles[intArrayCounter].ToString().Length))
+                        {
+                            //only when not at the directory level
+
+                            intLastBackSlash = (strSourceDirectory.LastIndexOf('\\'));
+                            if (!(intLastBackSlash + 1 >= (srcMboxFiles[intArrayCounter].ToString().Length)))
+                            {
+                                strSubFolderName = (srcMboxFiles[intArrayCounter].ToString().Substring((intLastBackSlash + 1)));
+                                intLastBackSlash = (strSubFolderName.LastIndexOf('\\'));
+                                if (!(intLastBackSlash == -1))
+                                {
+                                    strSubFolderName = (strSubFolderName.Substring(0, intLastBackSlash));
+                                }
+                                else
+                                {
+                                    strSubFolderName = "";
+                                }
+                            }
+                        }
+                        else
+                        {
+                            strSubFolderName = strCurMigrationTime;
+                        }
+
+                        string strCurFolder = String.Empty;
+                        intLastBackSlash =
+                        (srcMboxFiles[intArrayCounter].ToString().LastIndexOf('\\'));
+                        if (!(intLastBackSlash == -1))
+                        {
+                            strCurFolder = (srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash));
+                            if (strCurFolder == strOpenDirectory || strOpenDirectory.Length == 0)
+                                intCounter += 1;
+                            else
+                                intCounter = 1;
+                            strOpenDirectory = strCurFolder;
+                        }
+                        else
+                        {
+                            intCounter = intArrayCounter;
+                        }
+
+
+
+
+
+                        try
+                        {
+                            ReadFolderStructure(intCounter, 10, null, "", srcFoldersList[intArrayCounter].ToString(),
+                                strSubFolderName, null, null, null, null,
+                                (srcMboxFiles[intArrayCounter].ToString()));
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+
+
+                try
+                {
+                    c59263397be4ef7b7b6c1cf5fbc445645 = null;
+                    c0ed837069503f7a6bfad30ddeb9e543c = null;
+                    curdatabase = null;
+                    c65b4d3636e61b230245b899b83f771e6 = null;
+                }
+                catch
+                {
+                }
+
+
+
+                string strAllComplete;
+                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    strAllComplete = variableConstants_MaildirMigrator.strAllConversionComplete;
+                else
+                    strAllComplete = variableConstants_MaildirMigrator.strAllRestoreComplete;
+                string strPath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                strAllComplete = strAllComplete + variableConstants_MaildirMigrator.strTarFilePath +
+                                 strPath;
+                try
+                {
+                    string strEventFilterCheckFile = variableConstants_MaildirMigrator.sEventFilterCheckStartPath +
+                                                     c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    createtarfile(strEventFilterCheckFile);
+                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    {
+                        string[] EventfilterCheck = new string[]
+                        {
+                            variableConstants_MaildirMigrator.sEventFilterConversionDone
+                        };
+                        createtarfile(string.Concat(EventfilterCheck));
+
+                    }
+                    else
+                    {
+                        string[] EventfilterCheck = new string[]
+                        {
+                            variableConstants_MaildirMigrator.sEventFilterRestoreDone
+                        };
+                        createtarfile(string.Concat(EventfilterCheck));
+
+                    }
+                }
+                catch
+                {
+                }
+
+                string strParentPath = String.Empty;
+                int intPathBackSlash = c16ccfe113d1ea506972cc18b3b78ae67.Text.LastIndexOf('\\');
+                if (!(intPathBackSlash == -1))
+                {
+                    strParentPath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                    strParentPath = strParentPath.Remove(intPathBackSlash + 1);
+                }
+
+                StopProgress();
+                DialogResult a34693 =
+                    MainWindow.TopMostMessageBox.Show(strAllComplete,
+                        c14718e18ee8eeed2427b55922313b01c);
+                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                {
+                    strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
+                    DialogResult a34689 =
+                        MainWindow.TopMostMessageBox.Show(strAllComplete,
+                            c14718e18ee8eeed2427b55922313b01c);
+                }
+
+                var txtFilePathToSave = c5a2cb5e50813a3583467c2903a9c817b + "\\" + "MigrationComplete.txt";
+                if (File.Exists(txtFilePathToSave))
+                {
+                    System.Diagnostics.Process proc =
+                        System.Diagnostics.Process.Start("explorer.exe", txtFilePathToSave);
+                }
+
+                if (Directory.Exists(strParentPath))
+                {
+                    Process di = System.Diagnostics.Process.Start("explorer.exe", strParentPath);
+                }
+
+            }
+            catch (System.Exception errmsg)
+            {
+                DialogResult a34694 = MessageBox.Show(errmsg.Message);
+                StopProgress();
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,565 @@
+using Aspose.Email.Clients.Imap;
+using MailBee.ImapMail;
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace MaildirMigrator
+{
+    public partial class MainWindow : Form
+    {
+        #region Variables
+        private int _emailTo;
+        private Thread _doMigrationThred;
+        private Button btnStartToMigration;
+        private Panel pnlContiner;
+        private TextBox _txtEmailID;
+        private TextBox _txtPassword;
+        private Button btnContinue;
+        private TextBox _txtMailID;
+        private TextBox txtPort;
+        private TextBox txtServer;
+        private int _google;
+        private bool _folders;
+        private int _serProtocolType;
+        private string _userName;
+        private string _userPassword;
+        private string _crFolderString;
+        private string _emailId;
+        private bool ErrorForLoginCredentials()
+        {
+            Imap imapClient = null;
+            bool folderError = false;
+            if (_txtEmailID.Text.Trim() == string.Empty || _txtPassword.Text.Trim() == string.Empty)
+            {
+                string msgString = string.Empty;
+                if (_emailTo == 21)
+                    msgString = Constants.YahooNewuserNameAndPassword;
+                else if (_emailTo == 27)
+                    msgString = Constants.HotmailNewuserNameAndPassword;
+                else if (_emailTo == 23)
+                    msgString = Constants.GmailNewuserNameAndPassword;
+                else if (_emailTo == 28)
+                    msgString = Constants.aolNewuserNameAndPassword;
+                else if (_emailTo == 29)
+                    msgString = Constants.icloudNewuserNameAndPassword;
+                else if (_emailTo == 30)
+                    msgString = Constants.customNewuserNameAndPassword;
+                var msgButton = MessageBoxButtons.OK;
+                MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
+                EnableElemnts();
+                return false;
+            }
+            else
+            {
+                string toBox = _txtMailID.Text;
+                try
+                {
+                    CreateTotalmail(-1);
+                    string extensions = string.Empty;
+                    if (_emailTo == 21 || _emailTo == 27)
+                    {
+                        extensions = Constants.Regioffice365;
+                        _crFolderString = Constants.Office365ServerName;
+                        _serProtocolType = 993;
+                    }
+                    else if (_emailTo == 23)
+                    {
+                        extensions = Constants.Reggmail;
+                        _crFolderString = Constants.GmailServerName;
+                        _serProtocolType = 993;
+                    }
+                    else if (_emailTo == 28)
+                    {
+                        extensions = "";
+                        _crFolderString = Constants.aolServerName;
+                        _serProtocolType = 993;
+                    }
+                    else if (_emailTo == 29)
+                    {
+                        extensions = "";
+                        _crFolderString = Constants.icloudServerh;
+                        _serProtocolType = 993;
+                    }
+                    else if (_emailTo == 30)
+                    {
+                        // Validate that server and port are filled
+
+                        if (txtServer.Text.Trim() == string.Empty || txtPort.Text.Trim() == string.Empty)
+                        {
+                            string serverErrorMsg = string.Empty;
+                            if (txtServer.Text.Trim() == string.Empty)
+                                serverErrorMsg = Constants.customEmptyServer;
+                            else
+                                serverErrorMsg = Constants.customEmptyPort;
+
+                            var msgButton = MessageBoxButtons.OK;
+                            DialogResult result4 = MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                            EnableElemnts();
+                            return false;
+                        }
+
+                        extensions = "";
+                        _crFolderString = txtServer.Text;
+                        int.TryParse(txtPort.Text, out _serProtocolType);
+                    }
+
+                    _userName = _txtEmailID.Text;
+                    _userPassword = _txtPassword.Text;
+                    string totalMailID = _userName;
+                    imapClient = new Imap();
+                    bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                    if (connected)
+                    {
+                        bool loggedIn = false;
+                        if (_userName.ToLower().Trim().Contains(extensions))
+                        {
+                            loggedIn = imapClient.Login(totalMailID, _userPassword);
+                        }
+                        else
+                        {
+                            loggedIn = imapClient.Login(totalMailID + extensions, _userPassword);
+                            totalMailID = totalMailID + extensions;
+                        }
+
+                        if (loggedIn)
+                        {
+                            bool selected = imapClient.SelectFolder("INBOX");
+                            FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
+                            if (folders.Count == 0)
+                            {
+                                bool created = imapClient.CreateFolder(toBox);
+                                if (!created)
+                                {
+                                    folderError = true;
+                                }
+
+                                if (folderError)
+                                {
+                                    toBox = "[Total Mail]" + toBox;
+                                    bool created1 = imapClient.CreateFolder(toBox);
+                                    if (created1)
+                                    {
+                                        folderError = false;
+                                        changeCheckTotalMail(toBox);
+                                        _folders = true;
+                                    }
+                                }
+                            }
+                            if (!folderError)
+                                _userName = totalMailID;
+                        }
+                        else
+                            folderError = true;
+
+                        imapClient.Disconnect();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    folderError = true;
+                    if (ex.Message.IndexOf("already exists on target") != -1)
+                    {
+                        toBox = "[Total Mail]" + toBox;
+                        bool created1 = imapClient.CreateFolder(toBox);
+                        if (created1)
+                        {
+                            folderError = false;
+                            changeCheckTotalMail(toBox);
+                            _folders = true;
+                        }
+                    }
+                }
+                if (folderError)
+                {
+                    if (_emailTo == 28)
+                    {
+                        _crFolderString = Constants.aolalText;
+                        _serProtocolType = 993;
+                    }
+                    else if (_emailTo == 29)
+                    {
+                        _crFolderString = Constants.icloudText;
+                        _serProtocolType = 993;
+                    }
+                    folderError = false;
+                    try
+                    {
+                        toBox = _txtMailID.Text;
+                        imapClient = new Imap();
+                        bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                        if (connected)
+                        {
+                            bool loggedIn = false;
+                            loggedIn = imapClient.Login(_userName, _userPassword);
+                            if (loggedIn)
+                            {
+                                bool selected = imapClient.SelectFolder("INBOX");
+                                FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
+                                if (folders.Count == 0)
+                                {
+                                    bool created = imapClient.CreateFolder(toBox);
+                                    if (!created)
+                                    {
+                                        folderError = true;
+                                    }
+
+                                    if (folderError)
+                                    {
+                                        toBox = "[Total Mail]" + toBox;
+                                        bool created1 = imapClient.CreateFolder(toBox);
+                                        if (created1)
+                                        {
+                                            folderError = false;
+                                            changeCheckTotalMail(toBox);
+                                            _folders = true;
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                                folderError = true;
+                            imapClient.Disconnect();
+                        }
+
+                    }
+                    catch
+                    {
+                        folderError = true;
+                    }
+                }
+                if (folderError && _emailTo == 29)
+                {
+                    if (_emailTo == 29)
+                    {
+                        _crFolderString = Constants.icloudGrmlText;
+                        _serProtocolType = 993;
+                    }
+
+                    folderError = false;
+                    try
+                    {
+                        toBox = _txtMailID.Text;
+                        imapClient = new Imap();
+                        bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                        if (connected)
+                        {
+                            bool loggedIn = false;
+                            loggedIn = imapClient.Login(_userName, _userPassword);
+                            if (loggedIn)
+                            {
+                                bool selected = imapClient.SelectFolder("INBOX");
+                                FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
+                                if (folders.Count == 0)
+                                {
+                                    bool created = imapClient.CreateFolder(toBox);
+                                    if (!created)
+                                    {
+                                        folderError = true;
+                                    }
+
+                                    if (folderError)
+                                    {
+                                        toBox = "[Total Mail]" + toBox;
+                                        bool created1 = imapClient.CreateFolder(toBox);
+                                        if (created1)
+                                        {
+                                            folderError = false;
+                                            changeCheckTotalMail(toBox);
+                                            _folders = true;
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                                folderError = true;
+                            imapClient.Disconnect();
+                        }
+                    }
+                    catch
+                    {
+                        folderError = true;
+                    }
+                }
+                if (folderError)
+                {
+                    return false;
+                }
+                else
+                {
+                    return true;
+                }
+
+            }
+        }
+
+        #endregion
+        #region Gmail Option
+
+        public void GmailOption()
+        {
+            if (ErrorForLoginCredentials())
+            {
+                _google = 1;
+                MigrationToMethod();
+            }
+            else
+            {
+                ImapClient imapClient = null;
+                _google = 0;
+                try
+                {
+                    if (_txtEmailID.Text.Trim() == string.Empty || _txtPassword.Text.Trim() == string.Empty)
+                    {
+                        string msgString = string.Empty;
+                        if (_emailTo == 21)
+                            msgString = Constants.YahooNewuserNameAndPassword;
+                        else if (_emailTo == 27)
+                            msgString = Constants.HotmailNewuserNameAndPassword;
+                        else if (_emailTo == 23)
+                            msgString = Constants.GmailNewuserNameAndPassword;
+                        else if (_emailTo == 28)
+                            msgString = Constants.aolNewuserNameAndPassword;
+                        else if (_emailTo == 29)
+                            msgString = Constants.icloudNewuserNameAndPassword;
+                        else if (_emailTo == 30)
+                            msgString = Constants.customNewuserNameAndPassword;
+                        var msgButton = MessageBoxButtons.OK;
+                        DialogResult result = MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
+                        EnableElemnts();
+                        return;
+                    }
+                    string toBox = _txtMailID.Text;
+                    try
+                    {
+                        CreateTotalmail(-1);
+                        string extensions = string.Empty;
+                        if (_emailTo == 21 || _emailTo == 27)
+                        {
+                            extensions = Constants.Regioffice365;
+                            _crFolderString = Constants.Office365ServerName;
+                            _serProtocolType = 993;
+                        }
+                        else if (_emailTo == 23)
+                        {
+                            extensions = Constants.Reggmail;
+                            _crFolderString = Constants.GmailServerName;
+                            _serProtocolType = 993;
+                        }
+                        else if (_emailTo == 28)
+                        {
+                            extensions = "";
+                            _crFolderString = Constants.aolServerName;
+                            _serProtocolType = 993;
+                        }
+                        else if (_emailTo == 29)
+                        {
+                            extensions = "";
+                            _crFolderString = Constants.icloudServerh;
+                            _serProtocolType = 993;
+                        }
+                        else if (_emailTo == 30)
+                        {
+                            // Validate that server and port are filled
+
+                            if (txtServer.Text.Trim() == string.Empty || txtPort.Text.Trim() == string.Empty)
+                            {
+                                string serverErrorMsg = string.Empty;
+
+                                if (txtServer.Text.Trim() == string.Empty)
+                                    serverErrorMsg = Constants.customEmptyServer;
+                                else
+                                    serverErrorMsg = Constants.customEmptyPort;
+
+                                var msgButton = MessageBoxButtons.OK;
+                                DialogResult result4 = MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                EnableElemnts();
+                                return;
+                            }
+                            extensions = "";
+                            _crFolderString = txtServer.Text;
+                            int.TryParse(txtPort.Text, out _serProtocolType);
+                        }
+                        _userName = _txtEmailID.Text;
+                        _userPassword = _txtPassword.Text;
+                        string totalMailID = _userName;
+                        if (_userName.ToLower().Trim().Contains(extensions))
+                            imapClient = new ImapClient(_crFolderString, _serProtocolType, totalMailID, _userPassword);
+                        else
+                        {
+                            imapClient = new ImapClient(_crFolderString, _serProtocolType, totalMailID + extensions, _userPassword);
+                            totalMailID = totalMailID + extensions;
+                        }
+                        imapClient.Timeout = 40000;
+                        imapClient.GetFolderInfo("INBOX");
+                        if (!imapClient.ExistFolder(toBox))
+                        {
+                            try
+                            {
+                                imapClient.CreateFolder(toBox);
+                            }
+                            catch
+                            {
+                                toBox = "[Total Mail]" + toBox;
+                                imapClient.CreateFolder(toBox);
+                                changeCheckTotalMail(toBox);
+                                _folders = true;
+                            }
+                        }
+                        imapClient.Dispose();
+                        _userName = totalMailID;
+                    }
+                    catch (Exception ex)
+                    {
+                        if (_emailTo == 28)
+                        {
+                            _crFolderString = Constants.aolalText;
+                            _serProtocolType = 993;
+                        }
+                        else if (_emailTo == 29)
+                        {
+                            _crFolderString = Constants.icloudText;
+                            _serProtocolType = 993;
+                        }
+                        try
+                        {
+                            toBox = _txtMailID.Text;
+                            imapClient.Dispose();
+                            imapClient = new ImapClient(_crFolderString, _serProtocolType, _userName, _userPassword);
+                            imapClient.Timeout = 15000;
+                            imapClient.GetFolderInfo("INBOX");
+                            if (!imapClient.ExistFolder(toBox))
+                            {
+                                try
+                                {
+                                    imapClient.CreateFolder(toBox);
+                                }
+                                catch
+                                {
+                                    toBox = "[Total Mail]" + toBox;
+                                    imapClient.CreateFolder(toBox);
+                                    changeCheckTotalMail(toBox);
+                                    _folders = true;
+                                }
+                            }
+                            imapClient.Dispose();
+                        }
+                        catch
+                        {
+                            if (_emailTo != 29)
+                            {
+                                DialogResult result3;
+                                var msgButton = MessageBoxButtons.OK;
+                                if (_emailTo == 21 || _emailTo == 27)
+                                {
+                                    string yahooErrorMsg = Constants.yahooErrorMsg;
+                                    result3 = MessageBox.Show(yahooErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    Process.Start(@"http://help.yahoo.com/kb/yahoo-desktop-program-engineering-sln15241.html");
+                                }
+                                else if (_emailTo == 23)
+                                {
+                                    result3 = MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    Process.Start(Constants.googleLink);
+                                }
+                                else if (_emailTo == 28 || _emailTo == 29 || _emailTo == 30)
+                                {
+                                    result3 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                }
+                                EnableElemnts();
+                                return;
+                            }
+                            else
+                            {
+                                _crFolderString = Constants.icloudGrmlText;
+                                _serProtocolType = 993;
+                            }
+
+                            try
+                            {
+                                toBox = _txtMailID.Text;
+                                imapClient.Dispose();
+                                imapClient = new ImapClient(_crFolderString, _serProtocolType, _userName, _userPassword);
+                                imapClient.Timeout = 15000;
+                                ImapFolderInfo imapFolderInfo = imapClient.GetFolderInfo("INBOX");
+                                if (!imapClient.ExistFolder(toBox))
+                                {
+                                    try
+                                    {
+                                        imapClient.CreateFolder(toBox);
+                                    }
+                                    catch
+                                    {
+                                        toBox = "[Total Mail]" + toBox;
+                                        imapClient.CreateFolder(toBox);
+                                        changeCheckTotalMail(toBox);
+                                        _folders = true;
+                                    }
+                                }
+
+                                imapClient.Dispose();
+                            }
+                            catch
+                            {
+                                var msgButton = MessageBoxButtons.OK;
+                                if (_emailTo == 21 || _emailTo == 27)
+                                    MessageBox.Show(Constants.yahooNoMail, _emailId, msgButton, MessageBoxIcon.Warning);
+                                else if (_emailTo == 23)
+                                {
+                                    DialogResult result2 = MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    Process.Start(Constants.googleLink);
+                                }
+                                else if (_emailTo == 28 || _emailTo == 29 || _emailTo == 30)
+                                {
+                                    DialogResult result2 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                }
+                                EnableElemnts();
+                                return;
+                            }
+                        }
+                    }
+                    MigrationToMethod();
+                }
+                catch (Exception ex)
+                {
+                    string errorMsg = Constants.authenticationError;
+                    var msgButton = MessageBoxButtons.OK;
+                    DialogResult result = MessageBox.Show(errorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                    EnableElemnts();
+                }
+            }
+        }
+
+        private void imapClient_CancelorCloseEvent()
+        {
+            try
+            {
+                if (!pnlContiner.InvokeRequired)
+                {
+                    btnStartToMigration.Enabled = true;
+                    _doMigrationThred = new Thread(DoMigration);
+                    if (_doMigrationThred != null)
+                    {
+                        btnStartToMigration.Text = Constants.buttonTextAfterStart;
+                        btnContinue.Enabled = false;
+                        _txtPassword.Enabled = false;
+                        _txtEmailID.Enabled = false;
+                        txtServer.Enabled = false;
+                        txtPort.Enabled = false;
+                    }
+                    _doMigrationThred.Start();
+                    return;
+                }
+                MainWindow.MethodInvoker method = new MainWindow.MethodInvoker(imapClient_CancelorCloseEvent);
+                Invoke(method, new object[0]);
+            }
+            catch
+            {
+                EnableElemnts();
+            }
+        }
+
+        #endregion
+
+    }
+}

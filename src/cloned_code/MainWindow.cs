@@ -1,0 +1,790 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+using MaildirMigrator.Properties;
+
+namespace MaildirMigrator
+{
+	public partial class MainWindow : System.Windows.Forms.Form
+	{
+		private void SourceFolderStructure()
+		{
+			try
+			{
+                //Traversing SOurce Directory and Folders
+                int initialPathLength = strSourceDirectory.Length;
+				string previous_path = string.Empty;
+				int setMailboxIndex = 0;		
+
+				for(int folderLocationCounter=0;folderLocationCounter<srcMboxFiles.Count;folderLocationCounter++) 
+				{
+					try
+					{
+						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						{
+							#region Finding initial source Mailbox path in migration Directory
+							try
+							{
+								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								{
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									if(foundIndex !=-1)
+									{
+										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
+										strSourceDirectory = temp_str;
+										initialPathLength = strSourceDirectory.Length;
+									}
+									else
+									{
+										strSourceDirectory = srcMboxFiles[folderLocationCounter].ToString().Substring(0,3);
+										initialPathLength = strSourceDirectory.Length;										
+									}
+								}								
+							}
+							catch{}
+							#endregion
+							
+							
+							string tempDirName = string.Empty;
+							int I = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+
+							if(I != -1)
+							{
+								tempDirName = srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
+
+								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								if(temp_d.Length > 40)
+								{
+									temp_d = temp_d.Remove(0,temp_d.Length - 40);
+									temp_d = "..." + temp_d;
+								}
+                                
+															
+								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+
+								I=tempDirName.ToString().LastIndexOf(".");
+								if(I !=-1)						
+									tempDirName=tempDirName.ToString().Substring(0,I);
+							}
+
+							//Migration Folder Creation
+							string tempMigrationPathMore=string.Empty;
+							string tempMigrationPath=string.Empty;
+							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							if(I !=-1)
+							{	
+								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPathMore=tempMigrationPath;
+
+								try
+								{
+									tempMigrationPathMore=c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\"+ tempMigrationPathMore ;
+									if(Directory.Exists(tempMigrationPathMore)==false)
+									{
+										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+									}
+                                 }
+                                catch{} 
+							}
+							else
+								tempMigrationPathMore = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+							
+							if(initialPathLength == 3)
+								initialPathLength=2;
+							
+							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
+							{
+								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
+								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								if(I !=-1)
+								{
+									while(I !=-1)
+									{
+										I=tempMigrationSubPath.IndexOf("\\");
+										if(I !=-1)
+										{
+											string folderName=tempMigrationSubPath.Substring(0,I);
+											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
+											{
+												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
+												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+											}
+											else
+												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
+											
+											tempMigrationSubPath=tempMigrationSubPath.Remove(0,I+1);
+										}
+										else									
+											break;
+									}
+								}
+							}				
+							
+							string current_path = string.Empty;
+
+							// find a previous path i.e. folder heirarchy							
+							int J = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+							if(J != -1)
+							{
+								current_path = srcMboxFiles[folderLocationCounter].ToString().Substring(0,J);
+								if ((current_path != previous_path) && (previous_path.Length != 0))
+									setMailboxIndex = 1;
+								else									
+									setMailboxIndex++;
+
+								previous_path = current_path;									
+							}
+							else
+								setMailboxIndex=folderLocationCounter;
+
+							ReadFolderStructure(setMailboxIndex,19,null,tempMigrationPathMore,srcFoldersList[folderLocationCounter].ToString(),string.Empty,null,null,null,null,srcMboxFiles[folderLocationCounter].ToString());
+						}
+						else
+							break;
+					}
+					catch{}
+				}
+
+			 
+				string LabelString;
+				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+					LabelString =  Resources.LabelMessageComplete;
+				else
+					LabelString =  Resources.LabelMessageComplete_Folder;			
+
+				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				
+				try
+				{
+					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					Log(log_to_generate);
+					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+						Log(Resources.MigrationLogFilename);
+					else
+						Log(Resources.FolderMigrationLogFilename);					
+				}
+				catch{}
+
+				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+
+				Close_LogFile();
+
+				DialogResult dr;
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+
+				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				{
+					LabelString = Resources.email_LabelMessage_Success;
+					dr= MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+				}
+				
+				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				if (File.Exists(strLogPath)==true)
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
+				}
+				
+				if (Directory.Exists(destinationLocation )==true)
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr;
+				dr = MessageBox.Show(ex.Message);
+
+			}
+		}
+		
+		#region EVO_2
+		private void SourceFolderStructure_2()
+		{
+			try
+			{
+				//Traversing SOurce Directory and Folders
+				int initialPathLength = strSourceDirectory.Length;
+				string previous_path = string.Empty;
+				int setMailboxIndex = 0;		
+
+				for(int folderLocationCounter=0;folderLocationCounter<srcMboxFiles.Count;folderLocationCounter++) 
+				{
+					try
+					{
+						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						{
+							try
+							{
+								if(c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+								{
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									if(foundIndex !=-1)
+									{
+										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
+										strSourceDirectory = temp_str;
+										initialPathLength = strSourceDirectory.Length;
+									}
+									else
+									{
+										strSourceDirectory = srcMboxFiles[folderLocationCounter].ToString().Substring(0,3);
+										initialPathLength = strSourceDirectory.Length;										
+									}
+								}								
+							}
+							catch{}
+							
+							string tempDirName = string.Empty;
+							int I = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+
+							if(I != -1)
+							{
+								tempDirName = srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
+
+								this.c79c041fab765ffa2a00e787c95cb5f75= srcMboxFiles[folderLocationCounter].ToString().Substring(0,I );
+								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								if(temp_d.Length > 40)
+								{
+									temp_d = temp_d.Remove(0,temp_d.Length - 40);
+									temp_d = "..." + temp_d;
+								}
+                                
+															
+								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+
+								I=tempDirName.ToString().LastIndexOf(".");
+								if(I !=-1)						
+									tempDirName=tempDirName.ToString().Substring(0,I);
+							}
+
+							//Migration Folder Creation
+							string tempMigrationPathMore=string.Empty;
+							string tempMigrationPath=string.Empty;
+							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							if(I !=-1)
+							{	
+								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPathMore=tempMigrationPath;
+
+								try
+								{
+									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\"+ Resources.ChilkitTortariaSubDir+"\\" + tempMigrationPathMore ;
+									if(Directory.Exists(tempMigrationPathMore)==false)
+									{
+										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+									}
+
+								}
+								catch{} 
+							}
+							else
+								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+							
+							if(initialPathLength == 3)
+								initialPathLength=2;
+							
+							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
+							{
+								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
+								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								if(I !=-1)
+								{
+									while(I !=-1)
+									{
+										I=tempMigrationSubPath.IndexOf("\\");
+										if(I !=-1)
+										{
+											string folderName=tempMigrationSubPath.Substring(0,I);
+											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
+											{
+												tempMigrationPathMore= tempMigrationPathMore + "\\" +folderName;
+												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+											}
+											else
+												tempMigrationPathMore= tempMigrationPathMore + "\\" +folderName;
+											
+											tempMigrationSubPath=tempMigrationSubPath.Remove(0,I+1);
+										}
+										else									
+											break;
+									}
+								}
+							}				
+							
+							string current_path = string.Empty;
+
+							int J = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+							if(J != -1)
+							{
+								current_path = srcMboxFiles[folderLocationCounter].ToString().Substring(0,J);
+								if ((current_path != previous_path) && (previous_path.Length != 0))
+									setMailboxIndex = 1;
+								else									
+									setMailboxIndex++;
+
+								previous_path = current_path;									
+							}
+							else
+								setMailboxIndex=folderLocationCounter;
+							
+							ReadFolderStructure(setMailboxIndex,13,null,tempMigrationPathMore,srcFoldersList[folderLocationCounter].ToString(),string.Empty,null,null,null,null,srcMboxFiles[folderLocationCounter].ToString());
+						}
+						else
+							break;
+					}
+					catch{}
+				}
+
+				try
+				{
+					DateTime myDateTime = DateTime.Now;
+					string mydate = myDateTime.ToString(Resources.MainWindow_MigrationLog_Render_E);					
+					string rename_MigrationLog = Resources.MigratedMailsLocation + mydate + Resources.MainWindow_MigrationLog_E;
+
+					string destinationandmigration = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
+
+					renameLog(this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString(), destinationandmigration);
+				}
+				catch{}
+				try
+				{
+					string temp_hide_sub_dir = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
+					removeHeaderShedonJunkMails(-2);
+					Directory.Delete(temp_hide_sub_dir, true);
+				}
+				catch{}
+
+				// create a log msg
+				string LabelString;
+				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+					LabelString = Resources.LabelMessageComplete;
+				else
+					LabelString = Resources.LabelMessageComplete_Folder;
+
+				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				
+				try
+				{
+					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();					
+					Log(log_to_generate);
+					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+						Log(Resources.MigrationLogFilename);
+					else
+						Log(Resources.FolderMigrationLogFilename);
+				}
+				catch{}
+
+				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+
+				Close_LogFile();
+
+				DialogResult dr;
+				dr= MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+
+				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				{
+					LabelString = Resources.email_LabelMessage_Success;
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+				}
+				 
+				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				if ( File.Exists(strLogPath) == true )
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
+				}
+				
+				if(Directory.Exists(destinationLocation) == true )
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr;
+				dr = MessageBox.Show(ex.Message);
+			}
+		}
+		#endregion
+
+		#region INDEXED
+		private void SourceFolderStructure_3()
+		{
+			try
+			{
+                //Traversing SOurce Directory and Folders
+                int initialPathLength = strSourceDirectory.Length;
+				string previous_path = string.Empty;
+				int setMailboxIndex = 0;		
+
+				for(int folderLocationCounter=0;folderLocationCounter<srcMboxFiles.Count;folderLocationCounter++) 
+				{
+					try
+					{
+						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						{
+							#region Finding initial source Mailbox path in migration Directory
+							try
+							{
+								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								{
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									if(foundIndex !=-1)
+									{
+										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
+										strSourceDirectory = temp_str;
+										initialPathLength = strSourceDirectory.Length;
+									}
+									else
+									{
+										strSourceDirectory = srcMboxFiles[folderLocationCounter].ToString().Substring(0,3);
+										initialPathLength = strSourceDirectory.Length;										
+									}
+								}								
+							}
+							catch{}
+							#endregion
+							
+							string tempDirName = string.Empty;
+							int I = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+
+							if(I != -1)
+							{
+								tempDirName=srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
+
+								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								if(temp_d.Length > 40)
+								{
+									temp_d = temp_d.Remove(0,temp_d.Length - 40);
+									temp_d = "..." + temp_d;
+								}
+															
+								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+
+								I=tempDirName.ToString().LastIndexOf(".");
+								if(I !=-1)						
+									tempDirName=tempDirName.ToString().Substring(0,I);
+							}
+
+							//Migration Folder Creation
+							string tempMigrationPathMore=string.Empty;
+							string tempMigrationPath=string.Empty;
+							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							if(I !=-1)
+							{	
+								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPathMore=tempMigrationPath;
+
+								try
+								{
+									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\" + tempMigrationPathMore;
+									if(Directory.Exists(tempMigrationPathMore)==false)
+									{
+										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+									}
+								}
+								catch{} 
+							}
+							else
+								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+							
+							if(initialPathLength == 3)
+								initialPathLength=2;
+							
+							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
+							{
+								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
+								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								if(I !=-1)
+								{
+									while(I !=-1)
+									{
+										I=tempMigrationSubPath.IndexOf("\\");
+										if(I !=-1)
+										{
+											string folderName=tempMigrationSubPath.Substring(0,I);
+											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
+											{
+												tempMigrationPathMore = tempMigrationPathMore + "\\" + folderName;
+												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+											}
+											else
+												tempMigrationPathMore = tempMigrationPathMore + "\\" + folderName;
+											
+											tempMigrationSubPath = tempMigrationSubPath.Remove(0,I+1);
+										}
+										else									
+											break;
+									}
+								}
+							}				
+							
+							string current_path = string.Empty;
+
+							// find a previous path i.e. folder heirarchy							
+							int J = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+							if(J != -1)
+							{
+								current_path = srcMboxFiles[folderLocationCounter].ToString().Substring(0,J);
+								if ((current_path != previous_path) && (previous_path.Length != 0))
+									setMailboxIndex = 1;
+								else									
+									setMailboxIndex++;
+
+								previous_path = current_path;									
+							}
+							else
+								setMailboxIndex=folderLocationCounter;
+							
+							ReadFolderStructure(setMailboxIndex,1,null,tempMigrationPathMore,srcFoldersList[folderLocationCounter].ToString(),string.Empty,null,null,null,null,srcMboxFiles[folderLocationCounter].ToString());
+						}
+						else
+							break;
+					}
+					catch{}
+				}
+				// create a log msg
+				string LabelString;
+				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+					LabelString =  Resources.LabelMessageComplete;
+				else
+					LabelString =  Resources.LabelMessageComplete_Folder;
+
+				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				
+				try
+				{
+					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					Log(log_to_generate);
+					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+						Log(Resources.MigrationLogFilename);
+					else
+						Log(Resources.FolderMigrationLogFilename);
+				}
+				catch{}
+
+				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+
+				Close_LogFile();
+
+				DialogResult dr;
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+
+				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				{
+					LabelString = Resources.email_LabelMessage_Success;
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+				}
+				 
+				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+                if (File.Exists(strLogPath) == true )
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
+				}
+				
+				if (Directory.Exists(destinationLocation) == true)
+                {
+                    System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr;
+				dr = MessageBox.Show(ex.Message);
+			}
+		}
+		#endregion
+
+		#region ENTOURAGE
+		private void SourceFolderStructure_4()
+		{
+			try
+			{
+                //Traversing SOurce Directory and Folders
+                int initialPathLength = strSourceDirectory.Length;
+				string previous_path = string.Empty;
+				int setMailboxIndex = 0;		
+
+				for(int folderLocationCounter=0;folderLocationCounter<srcMboxFiles.Count;folderLocationCounter++) 
+				{
+					try
+					{
+						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						{
+							#region Finding initial source Mailbox path in migration Directory
+							try
+							{
+								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								{
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									if(foundIndex !=-1)
+									{
+										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
+										strSourceDirectory = temp_str;
+										initialPathLength = strSourceDirectory.Length;
+									}
+									else
+									{
+										strSourceDirectory = srcMboxFiles[folderLocationCounter].ToString().Substring(0,3);
+										initialPathLength = strSourceDirectory.Length;										
+									}
+								}								
+							}
+							catch{}
+							#endregion
+							
+							string tempDirName = string.Empty;
+							int I = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+
+							if(I != -1)
+							{
+								tempDirName=srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
+
+								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								if(temp_d.Length > 40)
+								{
+									temp_d = temp_d.Remove(0,temp_d.Length - 40);
+									temp_d = "..." + temp_d;
+								}
+															
+								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+
+								I=tempDirName.ToString().LastIndexOf(".");
+								if(I !=-1)						
+									tempDirName=tempDirName.ToString().Substring(0,I);
+							}
+
+							//Migration Folder Creation
+							string tempMigrationPathMore=string.Empty;
+							string tempMigrationPath=string.Empty;
+							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							if(I !=-1)
+							{	
+								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPathMore=tempMigrationPath;
+
+								try
+								{
+									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\" + tempMigrationPathMore;
+									if(Directory.Exists(tempMigrationPathMore)==false)
+									{
+										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+									}
+								}
+								catch{} 
+							}
+							else
+								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+							
+							if(initialPathLength == 3)
+								initialPathLength=2;
+							
+							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
+							{
+								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
+								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								if(I !=-1)
+								{
+									while(I !=-1)
+									{
+										I=tempMigrationSubPath.IndexOf("\\");
+										if(I !=-1)
+										{
+											string folderName=tempMigrationSubPath.Substring(0,I);
+											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
+											{
+												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
+												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+											}
+											else
+												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
+											
+											tempMigrationSubPath = tempMigrationSubPath.Remove(0,I+1);
+										}
+										else									
+											break;
+									}
+								}
+							}				
+							
+							string current_path = string.Empty;
+
+							// find a previous path i.e. folder heirarchy							
+							int J = srcMboxFiles[folderLocationCounter].ToString().LastIndexOf("\\");
+							if(J != -1)
+							{
+								current_path = srcMboxFiles[folderLocationCounter].ToString().Substring(0,J);
+								if ((current_path != previous_path) && (previous_path.Length != 0))
+									setMailboxIndex = 1;
+								else									
+									setMailboxIndex++;
+
+								previous_path = current_path;									
+							}
+							else
+								setMailboxIndex=folderLocationCounter;
+							
+							ReadFolderStructure(setMailboxIndex, 5, null, tempMigrationPathMore, srcFoldersList[folderLocationCounter].ToString(), string.Empty, null, null, null, null, srcMboxFiles[folderLocationCounter].ToString());
+						}
+						else
+							break;
+					}
+					catch{}
+				}
+				// create a log msg
+				string LabelString;
+				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+					LabelString = Resources.LabelMessageComplete;
+				else
+					LabelString = Resources.LabelMessageComplete_Folder;
+
+				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim(); 
+				
+				try
+				{
+					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					Log(log_to_generate);
+					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+						Log(Resources.MigrationLogFilename);
+					else
+						Log(Resources.FolderMigrationLogFilename);
+				}
+				catch{}
+
+				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+
+				Close_LogFile();
+
+				DialogResult dr;
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+
+				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				{
+					LabelString = Resources.email_LabelMessage_Success;
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+				}
+				 
+				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				if (File.Exists(strLogPath) == true )
+				{
+					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
+				}
+				
+				if(Directory.Exists(destinationLocation) == true )
+				{
+                    System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr;
+				dr = MessageBox.Show(ex.Message);
+			}
+		}
+		#endregion
+	}
+
+	
+}
