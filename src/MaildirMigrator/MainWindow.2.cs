@@ -281,6 +281,51 @@ namespace MaildirMigrator
 
         }
 
+        private const string c_PROG_LINK = "https://github.com/maildirmigrator/maildirmigrator";
+        private const string c_PROG_SEL_DIR = "...";
+        private const string c_folder_delimiter = "\\";
+        private const string c_EXT_MIGR = "MaildirMigrator";
+        private const string c_TMP_NAME = "_tmp_";
+
+        private static RemoteCertificateValidationCallback c4852244f0f46f74c850619256d2bb228;
+        private System.Threading.Thread c02a09a7aba64d5432d2a5cb86e5207c5;
+        private int c6c683b881a7db9f17e1d558dfbe1470b;
+        private TreeNode c2f76d2b6421d14e115fa401bd6c6f8a7;
+        private bool cf9d35e2ce8efac8fcb404bca92372586;
+        private bool cdf9d2d34bef5390d519079c871f276a2;
+        private string c8f171e6749fa21600e99245905eae7fd;
+        private string c14718e18ee8eeed2427b55922313b01c = "MaildirMigrator";
+
+        private static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            return true;
+        }
+
+        private void LoadSettings()
+        {
+            c78c24d1506e0c7d453a4b810cedfa78a.Text = Properties.Settings.Default.last_used_directory;
+        }
+
+        private void PrepareControls()
+        {
+            this.Text = c14718e18ee8eeed2427b55922313b01c;
+            treeFolders.PathSeparator = c_folder_delimiter;
+            threadEndDisableSettings(c6c683b881a7db9f17e1d558dfbe1470b);
+        }
+
+        private void ShowRootTree()
+        {
+            treeFolders.Nodes.Clear();
+            treeFolders.Nodes.Add(c2f76d2b6421d14e115fa401bd6c6f8a7);
+            c2f76d2b6421d14e115fa401bd6c6f8a7.Expand();
+        }
+
+        private void threadEndDisableSettings(int running)
+        {
+            btnStop.Enabled = running > 0;
+            btnConvert.Enabled = running <= 0;
+        }
+
         
     
     }

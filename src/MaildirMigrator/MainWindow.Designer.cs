@@ -19,6 +19,1470 @@ namespace MaildirMigrator
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tabControl = new System.Windows.Forms.TabControl();
+            this.tabSource = new System.Windows.Forms.TabPage();
+            this.pnlStep1 = new System.Windows.Forms.Panel();
+            this.pnlStep2 = new System.Windows.Forms.Panel();
+            this.pnlStep3 = new System.Windows.Forms.Panel();
+            this.pnlStep4 = new System.Windows.Forms.Panel();
+            this.pnlHeader = new System.Windows.Forms.Panel();
+            this.lblHeader = new System.Windows.Forms.Label();
+            this.lblStep1 = new System.Windows.Forms.Label();
+            this.lblStep2 = new System.Windows.Forms.Label();
+            this.lblStep3 = new System.Windows.Forms.Label();
+            this.lblStep4 = new System.Windows.Forms.Label();
+            this.pnlFooter = new System.Windows.Forms.Panel();
+            this.btnBack = new System.Windows.Forms.Button();
+            this.btnNext = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.pnlSource = new System.Windows.Forms.Panel();
+            this.lblSource = new System.Windows.Forms.Label();
+            this.txtSource = this.c78c24d1506e0c7d453a4b810cedfa78a = new System.Windows.Forms.TextBox();
+            this.btnBrowseSource = new System.Windows.Forms.Button();
+            this.btnSelectFile = new System.Windows.Forms.Button();
+            this.rtbInfo = new System.Windows.Forms.RichTextBox();
+            this.lblFolders = new System.Windows.Forms.Label();
+            this.treeFolders = new System.Windows.Forms.TreeView();
+            this.chkSubFolders = new System.Windows.Forms.CheckBox();
+            this.lblCount = new System.Windows.Forms.Label();
+            this.pnlDestination = new System.Windows.Forms.Panel();
+            this.lblFormat = new System.Windows.Forms.Label();
+            this.cmbFormat = new System.Windows.Forms.ComboBox();
+            this.lblDestination = new System.Windows.Forms.Label();
+            this.txtDestination = new System.Windows.Forms.TextBox();
+            this.btnBrowseDestination = new System.Windows.Forms.Button();
+            this.lblFileName = new System.Windows.Forms.Label();
+            this.txtFileName = new System.Windows.Forms.TextBox();
+            this.lblNaming = new System.Windows.Forms.Label();
+            this.cmbNaming = new System.Windows.Forms.ComboBox();
+            this.lblSplit = new System.Windows.Forms.Label();
+            this.txtSplitSize = new System.Windows.Forms.TextBox();
+            this.lblUserName = new System.Windows.Forms.Label();
+            this.txtUserName = new System.Windows.Forms.TextBox();
+            this.lblPassword = new System.Windows.Forms.Label();
+            this.txtPassword = new System.Windows.Forms.TextBox();
+            this.chkShowPassword = new System.Windows.Forms.CheckBox();
+            this.grpOptions = new System.Windows.Forms.GroupBox();
+            this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
+            this.chkMaintainHierarchy = new System.Windows.Forms.CheckBox();
+            this.chkSkipEmptyFolders = new System.Windows.Forms.CheckBox();
+            this.chkRemoveDuplicates = new System.Windows.Forms.CheckBox();
+            this.chkConvertContacts = new System.Windows.Forms.CheckBox();
+            this.chkConvertCalendars = new System.Windows.Forms.CheckBox();
+            this.chkConvertTasks = new System.Windows.Forms.CheckBox();
+            this.lblEncoding = new System.Windows.Forms.Label();
+            this.cmbEncoding = new System.Windows.Forms.ComboBox();
+            this.lblLanguage = new System.Windows.Forms.Label();
+            this.cmbLanguage = new System.Windows.Forms.ComboBox();
+            this.pnlProgress = new System.Windows.Forms.Panel();
+            this.lblProgress = new System.Windows.Forms.Label();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.lblFileProgress = new System.Windows.Forms.Label();
+            this.progressBarFile = new System.Windows.Forms.ProgressBar();
+            this.lblStatus = new System.Windows.Forms.Label();
+            this.lblProcess = new System.Windows.Forms.Label();
+            this.lblProcessWait = new System.Windows.Forms.Label();
+            this.btnConvert = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
+            this.btnOpenFolder = new System.Windows.Forms.Button();
+            this.tabFilters = new System.Windows.Forms.TabPage();
+            this.chkUseFilters = new System.Windows.Forms.CheckBox();
+            this.pnlFilters = new System.Windows.Forms.Panel();
+            this.chkFilterFrom = new System.Windows.Forms.CheckBox();
+            this.txtFrom = new System.Windows.Forms.TextBox();
+            this.chkFilterTo = new System.Windows.Forms.CheckBox();
+            this.lblTo = new System.Windows.Forms.Label();
+            this.txtTo = new System.Windows.Forms.TextBox();
+            this.chkFilterSubject = new System.Windows.Forms.CheckBox();
+            this.lblSubject = new System.Windows.Forms.Label();
+            this.txtSubject = new System.Windows.Forms.TextBox();
+            this.chkFilterBody = new System.Windows.Forms.CheckBox();
+            this.txtBody = new System.Windows.Forms.TextBox();
+            this.chkExcludeFolders = new System.Windows.Forms.CheckBox();
+            this.lblExcludeFolders = new System.Windows.Forms.Label();
+            this.txtExcludeFolders = new System.Windows.Forms.TextBox();
+            this.chkAttachmentFilter = new System.Windows.Forms.CheckBox();
+            this.lblAttachmentFilter = new System.Windows.Forms.Label();
+            this.txtAttachmentFilter = new System.Windows.Forms.TextBox();
+            this.btnBrowseExclude = new System.Windows.Forms.Button();
+            this.chkFilterCc = new System.Windows.Forms.CheckBox();
+            this.chkFilterBcc = new System.Windows.Forms.CheckBox();
+            this.chkDateFilter = new System.Windows.Forms.CheckBox();
+            this.chkStartDate = new System.Windows.Forms.CheckBox();
+            this.dtpStartDate = new System.Windows.Forms.DateTimePicker();
+            this.chkEndDate = new System.Windows.Forms.CheckBox();
+            this.dtpEndDate = new System.Windows.Forms.DateTimePicker();
+            this.btnApplyFilters = new System.Windows.Forms.Button();
+            this.btnResetFilters = new System.Windows.Forms.Button();
+            this.tabLog = new System.Windows.Forms.TabPage();
+            this.pnlLog = new System.Windows.Forms.Panel();
+            this.grpLog = new System.Windows.Forms.GroupBox();
+            this.dgvLog = new System.Windows.Forms.DataGridView();
+            this.colFileName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colStatus = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colAction = new System.Windows.Forms.DataGridViewButtonColumn();
+            this.pnlLogButtons = new System.Windows.Forms.Panel();
+            this.btnSaveLog = new System.Windows.Forms.Button();
+            this.btnClearLog = new System.Windows.Forms.Button();
+            this.tabAbout = new System.Windows.Forms.TabPage();
+            this.lblAbout1 = new System.Windows.Forms.Label();
+            this.lblAbout2 = new System.Windows.Forms.Label();
+            this.lblAbout3 = new System.Windows.Forms.Label();
+            this.lblAbout4 = new System.Windows.Forms.Label();
+            this.lblAbout5 = new System.Windows.Forms.Label();
+            this.lblAbout6 = new System.Windows.Forms.Label();
+            this.lnkWebsite = new System.Windows.Forms.LinkLabel();
+            this.lnkSupport = new System.Windows.Forms.LinkLabel();
+            this.lnkHelp = new System.Windows.Forms.LinkLabel();
+            this.imageList = new System.Windows.Forms.ImageList(this.components);
+            this.imageListTree = new System.Windows.Forms.ImageList(this.components);
+            this.cmsTree = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuUnselectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuExpandAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCollapseAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuSelectFolder = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuUnselectFolder = new System.Windows.Forms.ToolStripMenuItem();
+            this.cmsLog = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+            this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogSource = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogFilter = new System.Windows.Forms.OpenFileDialog();
+            this.saveFileDialogLog = new System.Windows.Forms.SaveFileDialog();
+            this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerLoad = new System.ComponentModel.BackgroundWorker();
+            this.tabControl.SuspendLayout();
+            this.tabSource.SuspendLayout();
+            this.pnlStep1.SuspendLayout();
+            this.pnlStep2.SuspendLayout();
+            this.pnlStep3.SuspendLayout();
+            this.pnlStep4.SuspendLayout();
+            this.pnlHeader.SuspendLayout();
+            this.pnlFooter.SuspendLayout();
+            this.pnlSource.SuspendLayout();
+            this.pnlDestination.SuspendLayout();
+            this.grpOptions.SuspendLayout();
+            this.pnlProgress.SuspendLayout();
+            this.tabFilters.SuspendLayout();
+            this.pnlFilters.SuspendLayout();
+            this.tabLog.SuspendLayout();
+            this.pnlLog.SuspendLayout();
+            this.grpLog.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvLog)).BeginInit();
+            this.pnlLogButtons.SuspendLayout();
+            this.tabAbout.SuspendLayout();
+            this.cmsTree.SuspendLayout();
+            this.cmsLog.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tabControl
+            // 
+            this.tabControl.Controls.Add(this.tabSource);
+            this.tabControl.Controls.Add(this.tabFilters);
+            this.tabControl.Controls.Add(this.tabLog);
+            this.tabControl.Controls.Add(this.tabAbout);
+            this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl.SelectedIndex = 0;
+            this.tabControl.Location = new System.Drawing.Point(0, 0);
+            this.tabControl.Name = "tabControl";
+            this.tabControl.Size = new System.Drawing.Size(784, 561);
+            this.tabControl.TabIndex = 0;
+            // 
+            // tabSource
+            // 
+            this.tabSource.Controls.Add(this.pnlStep1);
+            this.tabSource.Controls.Add(this.pnlStep2);
+            this.tabSource.Controls.Add(this.pnlStep3);
+            this.tabSource.Controls.Add(this.pnlStep4);
+            this.tabSource.Controls.Add(this.pnlHeader);
+            this.tabSource.Controls.Add(this.pnlFooter);
+            this.tabSource.Padding = new System.Windows.Forms.Padding(3);
+            this.tabSource.UseVisualStyleBackColor = true;
+            this.tabSource.Location = new System.Drawing.Point(4, 22);
+            this.tabSource.Name = "tabSource";
+            this.tabSource.Size = new System.Drawing.Size(776, 535);
+            this.tabSource.TabIndex = 0;
+            this.tabSource.Text = "Migration";
+            // 
+            // pnlStep1
+            // 
+            this.pnlStep1.Controls.Add(this.pnlSource);
+            this.pnlStep1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlStep1.Location = new System.Drawing.Point(3, 63);
+            this.pnlStep1.Name = "pnlStep1";
+            this.pnlStep1.Size = new System.Drawing.Size(770, 424);
+            this.pnlStep1.TabIndex = 0;
+            // 
+            // pnlStep2
+            // 
+            this.pnlStep2.Controls.Add(this.lblFolders);
+            this.pnlStep2.Controls.Add(this.treeFolders);
+            this.pnlStep2.Controls.Add(this.chkSubFolders);
+            this.pnlStep2.Controls.Add(this.lblCount);
+            this.pnlStep2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlStep2.Location = new System.Drawing.Point(3, 63);
+            this.pnlStep2.Name = "pnlStep2";
+            this.pnlStep2.Size = new System.Drawing.Size(770, 424);
+            this.pnlStep2.TabIndex = 0;
+            // 
+            // pnlStep3
+            // 
+            this.pnlStep3.Controls.Add(this.pnlDestination);
+            this.pnlStep3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlStep3.Location = new System.Drawing.Point(3, 63);
+            this.pnlStep3.Name = "pnlStep3";
+            this.pnlStep3.Size = new System.Drawing.Size(770, 424);
+            this.pnlStep3.TabIndex = 0;
+            // 
+            // pnlStep4
+            // 
+            this.pnlStep4.Controls.Add(this.pnlProgress);
+            this.pnlStep4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlStep4.Location = new System.Drawing.Point(3, 63);
+            this.pnlStep4.Name = "pnlStep4";
+            this.pnlStep4.Size = new System.Drawing.Size(770, 424);
+            this.pnlStep4.TabIndex = 0;
+            // 
+            // pnlHeader
+            // 
+            this.pnlHeader.Controls.Add(this.lblHeader);
+            this.pnlHeader.Controls.Add(this.lblStep1);
+            this.pnlHeader.Controls.Add(this.lblStep2);
+            this.pnlHeader.Controls.Add(this.lblStep3);
+            this.pnlHeader.Controls.Add(this.lblStep4);
+            this.pnlHeader.BackColor = System.Drawing.Color.White;
+            this.pnlHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlHeader.Location = new System.Drawing.Point(3, 3);
+            this.pnlHeader.Name = "pnlHeader";
+            this.pnlHeader.Size = new System.Drawing.Size(770, 60);
+            this.pnlHeader.TabIndex = 0;
+            // 
+            // lblHeader
+            // 
+            this.lblHeader.AutoSize = true;
+            this.lblHeader.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+            this.lblHeader.Location = new System.Drawing.Point(12, 9);
+            this.lblHeader.Name = "lblHeader";
+            this.lblHeader.Size = new System.Drawing.Size(160, 20);
+            this.lblHeader.TabIndex = 0;
+            this.lblHeader.Text = "MaildirMigrator";
+            // 
+            // lblStep1
+            // 
+            this.lblStep1.AutoSize = true;
+            this.lblStep1.Location = new System.Drawing.Point(12, 38);
+            this.lblStep1.Name = "lblStep1";
+            this.lblStep1.Size = new System.Drawing.Size(100, 13);
+            this.lblStep1.TabIndex = 0;
+            this.lblStep1.Text = "1. Source";
+            // 
+            // lblStep2
+            // 
+            this.lblStep2.AutoSize = true;
+            this.lblStep2.Location = new System.Drawing.Point(152, 38);
+            this.lblStep2.Name = "lblStep2";
+            this.lblStep2.Size = new System.Drawing.Size(100, 13);
+            this.lblStep2.TabIndex = 0;
+            this.lblStep2.Text = "2. Folders";
+            // 
+            // lblStep3
+            // 
+            this.lblStep3.AutoSize = true;
+            this.lblStep3.Location = new System.Drawing.Point(292, 38);
+            this.lblStep3.Name = "lblStep3";
+            this.lblStep3.Size = new System.Drawing.Size(100, 13);
+            this.lblStep3.TabIndex = 0;
+            this.lblStep3.Text = "3. Destination";
+            // 
+            // lblStep4
+            // 
+            this.lblStep4.AutoSize = true;
+            this.lblStep4.Location = new System.Drawing.Point(432, 38);
+            this.lblStep4.Name = "lblStep4";
+            this.lblStep4.Size = new System.Drawing.Size(100, 13);
+            this.lblStep4.TabIndex = 0;
+            this.lblStep4.Text = "4. Migration";
+            // 
+            // pnlFooter
+            // 
+            this.pnlFooter.Controls.Add(this.btnBack);
+            this.pnlFooter.Controls.Add(this.btnNext);
+            this.pnlFooter.Controls.Add(this.btnCancel);
+            this.pnlFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlFooter.Location = new System.Drawing.Point(3, 487);
+            this.pnlFooter.Name = "pnlFooter";
+            this.pnlFooter.Size = new System.Drawing.Size(770, 45);
+            this.pnlFooter.TabIndex = 0;
+            // 
+            // btnBack
+            // 
+            this.btnBack.UseVisualStyleBackColor = true;
+            this.btnBack.Location = new System.Drawing.Point(500, 10);
+            this.btnBack.Name = "btnBack";
+            this.btnBack.Size = new System.Drawing.Size(80, 25);
+            this.btnBack.TabIndex = 0;
+            this.btnBack.Text = "< Back";
+            // 
+            // btnNext
+            // 
+            this.btnNext.UseVisualStyleBackColor = true;
+            this.btnNext.Location = new System.Drawing.Point(590, 10);
+            this.btnNext.Name = "btnNext";
+            this.btnNext.Size = new System.Drawing.Size(80, 25);
+            this.btnNext.TabIndex = 0;
+            this.btnNext.Text = "Next >";
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Location = new System.Drawing.Point(680, 10);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(80, 25);
+            this.btnCancel.TabIndex = 0;
+            this.btnCancel.Text = "Cancel";
+            // 
+            // pnlSource
+            // 
+            this.pnlSource.Controls.Add(this.lblSource);
+            this.pnlSource.Controls.Add(this.txtSource);
+            this.pnlSource.Controls.Add(this.btnBrowseSource);
+            this.pnlSource.Controls.Add(this.btnSelectFile);
+            this.pnlSource.Controls.Add(this.rtbInfo);
+            this.pnlSource.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlSource.Location = new System.Drawing.Point(0, 0);
+            this.pnlSource.Name = "pnlSource";
+            this.pnlSource.Size = new System.Drawing.Size(770, 424);
+            this.pnlSource.TabIndex = 0;
+            // 
+            // lblSource
+            // 
+            this.lblSource.AutoSize = true;
+            this.lblSource.Location = new System.Drawing.Point(12, 15);
+            this.lblSource.Name = "lblSource";
+            this.lblSource.Size = new System.Drawing.Size(150, 13);
+            this.lblSource.TabIndex = 0;
+            this.lblSource.Text = "Mail folder or message files:";
+            // 
+            // txtSource
+            // 
+            this.txtSource.Location = new System.Drawing.Point(15, 35);
+            this.txtSource.Name = "txtSource";
+            this.txtSource.Size = new System.Drawing.Size(540, 20);
+            this.txtSource.TabIndex = 0;
+            // 
+            // btnBrowseSource
+            // 
+            this.btnBrowseSource.UseVisualStyleBackColor = true;
+            this.btnBrowseSource.Location = new System.Drawing.Point(565, 33);
+            this.btnBrowseSource.Name = "btnBrowseSource";
+            this.btnBrowseSource.Size = new System.Drawing.Size(90, 24);
+            this.btnBrowseSource.TabIndex = 0;
+            this.btnBrowseSource.Text = "Folder...";
+            // 
+            // btnSelectFile
+            // 
+            this.btnSelectFile.UseVisualStyleBackColor = true;
+            this.btnSelectFile.Location = new System.Drawing.Point(665, 33);
+            this.btnSelectFile.Name = "btnSelectFile";
+            this.btnSelectFile.Size = new System.Drawing.Size(90, 24);
+            this.btnSelectFile.TabIndex = 0;
+            this.btnSelectFile.Text = "Files...";
+            // 
+            // rtbInfo
+            // 
+            this.rtbInfo.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.rtbInfo.ReadOnly = true;
+            this.rtbInfo.Location = new System.Drawing.Point(15, 75);
+            this.rtbInfo.Name = "rtbInfo";
+            this.rtbInfo.Size = new System.Drawing.Size(740, 330);
+            this.rtbInfo.TabIndex = 0;
+            // 
+            // lblFolders
+            // 
+            this.lblFolders.AutoSize = true;
+            this.lblFolders.Location = new System.Drawing.Point(12, 10);
+            this.lblFolders.Name = "lblFolders";
+            this.lblFolders.Size = new System.Drawing.Size(150, 13);
+            this.lblFolders.TabIndex = 0;
+            this.lblFolders.Text = "Tick the folders to migrate:";
+            // 
+            // treeFolders
+            // 
+            this.treeFolders.CheckBoxes = true;
+            this.treeFolders.ContextMenuStrip = this.cmsTree;
+            this.treeFolders.ImageList = this.imageListTree;
+            this.treeFolders.Location = new System.Drawing.Point(15, 30);
+            this.treeFolders.Name = "treeFolders";
+            this.treeFolders.Size = new System.Drawing.Size(740, 350);
+            this.treeFolders.TabIndex = 0;
+            // 
+            // chkSubFolders
+            // 
+            this.chkSubFolders.AutoSize = true;
+            this.chkSubFolders.Checked = true;
+            this.chkSubFolders.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chkSubFolders.UseVisualStyleBackColor = true;
+            this.chkSubFolders.Location = new System.Drawing.Point(15, 390);
+            this.chkSubFolders.Name = "chkSubFolders";
+            this.chkSubFolders.Size = new System.Drawing.Size(120, 17);
+            this.chkSubFolders.TabIndex = 0;
+            this.chkSubFolders.Text = "Include subfolders";
+            // 
+            // lblCount
+            // 
+            this.lblCount.AutoSize = true;
+            this.lblCount.Location = new System.Drawing.Point(600, 391);
+            this.lblCount.Name = "lblCount";
+            this.lblCount.Size = new System.Drawing.Size(0, 13);
+            this.lblCount.TabIndex = 0;
+            this.lblCount.Text = "";
+            // 
+            // pnlDestination
+            // 
+            this.pnlDestination.Controls.Add(this.lblFormat);
+            this.pnlDestination.Controls.Add(this.cmbFormat);
+            this.pnlDestination.Controls.Add(this.lblDestination);
+            this.pnlDestination.Controls.Add(this.txtDestination);
+            this.pnlDestination.Controls.Add(this.btnBrowseDestination);
+            this.pnlDestination.Controls.Add(this.lblFileName);
+            this.pnlDestination.Controls.Add(this.txtFileName);
+            this.pnlDestination.Controls.Add(this.lblNaming);
+            this.pnlDestination.Controls.Add(this.cmbNaming);
+            this.pnlDestination.Controls.Add(this.lblSplit);
+            this.pnlDestination.Controls.Add(this.txtSplitSize);
+            this.pnlDestination.Controls.Add(this.lblUserName);
+            this.pnlDestination.Controls.Add(this.txtUserName);
+            this.pnlDestination.Controls.Add(this.lblPassword);
+            this.pnlDestination.Controls.Add(this.txtPassword);
+            this.pnlDestination.Controls.Add(this.chkShowPassword);
+            this.pnlDestination.Controls.Add(this.grpOptions);
+            this.pnlDestination.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlDestination.Location = new System.Drawing.Point(0, 0);
+            this.pnlDestination.Name = "pnlDestination";
+            this.pnlDestination.Size = new System.Drawing.Size(770, 424);
+            this.pnlDestination.TabIndex = 0;
+            // 
+            // lblFormat
+            // 
+            this.lblFormat.AutoSize = true;
+            this.lblFormat.Location = new System.Drawing.Point(12, 15);
+            this.lblFormat.Name = "lblFormat";
+            this.lblFormat.Size = new System.Drawing.Size(70, 13);
+            this.lblFormat.TabIndex = 0;
+            this.lblFormat.Text = "Save as:";
+            // 
+            // cmbFormat
+            // 
+            this.cmbFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbFormat.FormattingEnabled = true;
+            this.cmbFormat.Location = new System.Drawing.Point(120, 12);
+            this.cmbFormat.Name = "cmbFormat";
+            this.cmbFormat.Size = new System.Drawing.Size(250, 21);
+            this.cmbFormat.TabIndex = 0;
+            // 
+            // lblDestination
+            // 
+            this.lblDestination.AutoSize = true;
+            this.lblDestination.Location = new System.Drawing.Point(12, 45);
+            this.lblDestination.Name = "lblDestination";
+            this.lblDestination.Size = new System.Drawing.Size(70, 13);
+            this.lblDestination.TabIndex = 0;
+            this.lblDestination.Text = "Destination:";
+            // 
+            // txtDestination
+            // 
+            this.txtDestination.Location = new System.Drawing.Point(120, 42);
+            this.txtDestination.Name = "txtDestination";
+            this.txtDestination.Size = new System.Drawing.Size(530, 20);
+            this.txtDestination.TabIndex = 0;
+            // 
+            // btnBrowseDestination
+            // 
+            this.btnBrowseDestination.UseVisualStyleBackColor = true;
+            this.btnBrowseDestination.Location = new System.Drawing.Point(660, 40);
+            this.btnBrowseDestination.Name = "btnBrowseDestination";
+            this.btnBrowseDestination.Size = new System.Drawing.Size(90, 24);
+            this.btnBrowseDestination.TabIndex = 0;
+            this.btnBrowseDestination.Text = "Browse...";
+            // 
+            // lblFileName
+            // 
+            this.lblFileName.AutoSize = true;
+            this.lblFileName.Location = new System.Drawing.Point(12, 75);
+            this.lblFileName.Name = "lblFileName";
+            this.lblFileName.Size = new System.Drawing.Size(70, 13);
+            this.lblFileName.TabIndex = 0;
+            this.lblFileName.Text = "File name:";
+            // 
+            // txtFileName
+            // 
+            this.txtFileName.Location = new System.Drawing.Point(120, 72);
+            this.txtFileName.Name = "txtFileName";
+            this.txtFileName.Size = new System.Drawing.Size(250, 20);
+            this.txtFileName.TabIndex = 0;
+            // 
+            // lblNaming
+            // 
+            this.lblNaming.AutoSize = true;
+            this.lblNaming.Location = new System.Drawing.Point(390, 75);
+            this.lblNaming.Name = "lblNaming";
+            this.lblNaming.Size = new System.Drawing.Size(70, 13);
+            this.lblNaming.TabIndex = 0;
+            this.lblNaming.Text = "Naming:";
+            // 
+            // cmbNaming
+            // 
+            this.cmbNaming.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbNaming.FormattingEnabled = true;
+            this.cmbNaming.Location = new System.Drawing.Point(470, 72);
+            this.cmbNaming.Name = "cmbNaming";
+            this.cmbNaming.Size = new System.Drawing.Size(180, 21);
+            this.cmbNaming.TabIndex = 0;
+            // 
+            // lblSplit
+            // 
+            this.lblSplit.AutoSize = true;
+            this.lblSplit.Location = new System.Drawing.Point(12, 105);
+            this.lblSplit.Name = "lblSplit";
+            this.lblSplit.Size = new System.Drawing.Size(90, 13);
+            this.lblSplit.TabIndex = 0;
+            this.lblSplit.Text = "Split size (GB):";
+            // 
+            // txtSplitSize
+            // 
+            this.txtSplitSize.Location = new System.Drawing.Point(120, 102);
+            this.txtSplitSize.Name = "txtSplitSize";
+            this.txtSplitSize.Size = new System.Drawing.Size(60, 20);
+            this.txtSplitSize.TabIndex = 0;
+            // 
+            // lblUserName
+            // 
+            this.lblUserName.AutoSize = true;
+            this.lblUserName.Location = new System.Drawing.Point(12, 135);
+            this.lblUserName.Name = "lblUserName";
+            this.lblUserName.Size = new System.Drawing.Size(60, 13);
+            this.lblUserName.TabIndex = 0;
+            this.lblUserName.Text = "User name:";
+            // 
+            // txtUserName
+            // 
+            this.txtUserName.Location = new System.Drawing.Point(120, 132);
+            this.txtUserName.Name = "txtUserName";
+            this.txtUserName.Size = new System.Drawing.Size(250, 20);
+            this.txtUserName.TabIndex = 0;
+            // 
+            // lblPassword
+            // 
+            this.lblPassword.AutoSize = true;
+            this.lblPassword.Location = new System.Drawing.Point(12, 165);
+            this.lblPassword.Name = "lblPassword";
+            this.lblPassword.Size = new System.Drawing.Size(60, 13);
+            this.lblPassword.TabIndex = 0;
+            this.lblPassword.Text = "Password:";
+            // 
+            // txtPassword
+            // 
+            this.txtPassword.PasswordChar = '*';
+            this.txtPassword.Location = new System.Drawing.Point(120, 162);
+            this.txtPassword.Name = "txtPassword";
+            this.txtPassword.Size = new System.Drawing.Size(250, 20);
+            this.txtPassword.TabIndex = 0;
+            // 
+            // chkShowPassword
+            // 
+            this.chkShowPassword.AutoSize = true;
+            this.chkShowPassword.UseVisualStyleBackColor = true;
+            this.chkShowPassword.Location = new System.Drawing.Point(390, 164);
+            this.chkShowPassword.Name = "chkShowPassword";
+            this.chkShowPassword.Size = new System.Drawing.Size(100, 17);
+            this.chkShowPassword.TabIndex = 0;
+            this.chkShowPassword.Text = "Show password";
+            // 
+            // grpOptions
+            // 
+            this.grpOptions.Controls.Add(this.chkSaveAttachments);
+            this.grpOptions.Controls.Add(this.chkMaintainHierarchy);
+            this.grpOptions.Controls.Add(this.chkSkipEmptyFolders);
+            this.grpOptions.Controls.Add(this.chkRemoveDuplicates);
+            this.grpOptions.Controls.Add(this.chkConvertContacts);
+            this.grpOptions.Controls.Add(this.chkConvertCalendars);
+            this.grpOptions.Controls.Add(this.chkConvertTasks);
+            this.grpOptions.Controls.Add(this.lblEncoding);
+            this.grpOptions.Controls.Add(this.cmbEncoding);
+            this.grpOptions.Controls.Add(this.lblLanguage);
+            this.grpOptions.Controls.Add(this.cmbLanguage);
+            this.grpOptions.Location = new System.Drawing.Point(15, 200);
+            this.grpOptions.Name = "grpOptions";
+            this.grpOptions.Size = new System.Drawing.Size(740, 200);
+            this.grpOptions.TabIndex = 0;
+            this.grpOptions.Text = "Options";
+            // 
+            // chkSaveAttachments
+            // 
+            this.chkSaveAttachments.AutoSize = true;
+            this.chkSaveAttachments.UseVisualStyleBackColor = true;
+            this.chkSaveAttachments.Location = new System.Drawing.Point(15, 25);
+            this.chkSaveAttachments.Name = "chkSaveAttachments";
+            this.chkSaveAttachments.Size = new System.Drawing.Size(150, 17);
+            this.chkSaveAttachments.TabIndex = 0;
+            this.chkSaveAttachments.Text = "Save attachments";
+            // 
+            // chkMaintainHierarchy
+            // 
+            this.chkMaintainHierarchy.AutoSize = true;
+            this.chkMaintainHierarchy.UseVisualStyleBackColor = true;
+            this.chkMaintainHierarchy.Location = new System.Drawing.Point(15, 50);
+            this.chkMaintainHierarchy.Name = "chkMaintainHierarchy";
+            this.chkMaintainHierarchy.Size = new System.Drawing.Size(150, 17);
+            this.chkMaintainHierarchy.TabIndex = 0;
+            this.chkMaintainHierarchy.Text = "Keep the folder hierarchy";
+            // 
+            // chkSkipEmptyFolders
+            // 
+            this.chkSkipEmptyFolders.AutoSize = true;
+            this.chkSkipEmptyFolders.UseVisualStyleBackColor = true;
+            this.chkSkipEmptyFolders.Location = new System.Drawing.Point(15, 75);
+            this.chkSkipEmptyFolders.Name = "chkSkipEmptyFolders";
+            this.chkSkipEmptyFolders.Size = new System.Drawing.Size(150, 17);
+            this.chkSkipEmptyFolders.TabIndex = 0;
+            this.chkSkipEmptyFolders.Text = "Skip empty folders";
+            // 
+            // chkRemoveDuplicates
+            // 
+            this.chkRemoveDuplicates.AutoSize = true;
+            this.chkRemoveDuplicates.UseVisualStyleBackColor = true;
+            this.chkRemoveDuplicates.Location = new System.Drawing.Point(15, 100);
+            this.chkRemoveDuplicates.Name = "chkRemoveDuplicates";
+            this.chkRemoveDuplicates.Size = new System.Drawing.Size(150, 17);
+            this.chkRemoveDuplicates.TabIndex = 0;
+            this.chkRemoveDuplicates.Text = "Remove duplicates";
+            // 
+            // chkConvertContacts
+            // 
+            this.chkConvertContacts.AutoSize = true;
+            this.chkConvertContacts.UseVisualStyleBackColor = true;
+            this.chkConvertContacts.Location = new System.Drawing.Point(265, 25);
+            this.chkConvertContacts.Name = "chkConvertContacts";
+            this.chkConvertContacts.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertContacts.TabIndex = 0;
+            this.chkConvertContacts.Text = "Contacts";
+            // 
+            // chkConvertCalendars
+            // 
+            this.chkConvertCalendars.AutoSize = true;
+            this.chkConvertCalendars.UseVisualStyleBackColor = true;
+            this.chkConvertCalendars.Location = new System.Drawing.Point(265, 50);
+            this.chkConvertCalendars.Name = "chkConvertCalendars";
+            this.chkConvertCalendars.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertCalendars.TabIndex = 0;
+            this.chkConvertCalendars.Text = "Calendars";
+            // 
+            // chkConvertTasks
+            // 
+            this.chkConvertTasks.AutoSize = true;
+            this.chkConvertTasks.UseVisualStyleBackColor = true;
+            this.chkConvertTasks.Location = new System.Drawing.Point(265, 75);
+            this.chkConvertTasks.Name = "chkConvertTasks";
+            this.chkConvertTasks.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertTasks.TabIndex = 0;
+            this.chkConvertTasks.Text = "Tasks";
+            // 
+            // lblEncoding
+            // 
+            this.lblEncoding.AutoSize = true;
+            this.lblEncoding.Location = new System.Drawing.Point(500, 27);
+            this.lblEncoding.Name = "lblEncoding";
+            this.lblEncoding.Size = new System.Drawing.Size(60, 13);
+            this.lblEncoding.TabIndex = 0;
+            this.lblEncoding.Text = "Encoding:";
+            // 
+            // cmbEncoding
+            // 
+            this.cmbEncoding.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbEncoding.FormattingEnabled = true;
+            this.cmbEncoding.Location = new System.Drawing.Point(570, 24);
+            this.cmbEncoding.Name = "cmbEncoding";
+            this.cmbEncoding.Size = new System.Drawing.Size(150, 21);
+            this.cmbEncoding.TabIndex = 0;
+            // 
+            // lblLanguage
+            // 
+            this.lblLanguage.AutoSize = true;
+            this.lblLanguage.Location = new System.Drawing.Point(500, 57);
+            this.lblLanguage.Name = "lblLanguage";
+            this.lblLanguage.Size = new System.Drawing.Size(60, 13);
+            this.lblLanguage.TabIndex = 0;
+            this.lblLanguage.Text = "Language:";
+            // 
+            // cmbLanguage
+            // 
+            this.cmbLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbLanguage.FormattingEnabled = true;
+            this.cmbLanguage.Location = new System.Drawing.Point(570, 54);
+            this.cmbLanguage.Name = "cmbLanguage";
+            this.cmbLanguage.Size = new System.Drawing.Size(150, 21);
+            this.cmbLanguage.TabIndex = 0;
+            // 
+            // pnlProgress
+            // 
+            this.pnlProgress.Controls.Add(this.lblProgress);
+            this.pnlProgress.Controls.Add(this.progressBar);
+            this.pnlProgress.Controls.Add(this.lblFileProgress);
+            this.pnlProgress.Controls.Add(this.progressBarFile);
+            this.pnlProgress.Controls.Add(this.lblStatus);
+            this.pnlProgress.Controls.Add(this.lblProcess);
+            this.pnlProgress.Controls.Add(this.lblProcessWait);
+            this.pnlProgress.Controls.Add(this.btnConvert);
+            this.pnlProgress.Controls.Add(this.btnStop);
+            this.pnlProgress.Controls.Add(this.btnOpenFolder);
+            this.pnlProgress.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlProgress.Location = new System.Drawing.Point(0, 0);
+            this.pnlProgress.Name = "pnlProgress";
+            this.pnlProgress.Size = new System.Drawing.Size(770, 424);
+            this.pnlProgress.TabIndex = 0;
+            // 
+            // lblProgress
+            // 
+            this.lblProgress.AutoSize = true;
+            this.lblProgress.Location = new System.Drawing.Point(12, 15);
+            this.lblProgress.Name = "lblProgress";
+            this.lblProgress.Size = new System.Drawing.Size(60, 13);
+            this.lblProgress.TabIndex = 0;
+            this.lblProgress.Text = "Folders:";
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new System.Drawing.Point(15, 35);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(740, 23);
+            this.progressBar.TabIndex = 0;
+            // 
+            // lblFileProgress
+            // 
+            this.lblFileProgress.AutoSize = true;
+            this.lblFileProgress.Location = new System.Drawing.Point(12, 70);
+            this.lblFileProgress.Name = "lblFileProgress";
+            this.lblFileProgress.Size = new System.Drawing.Size(60, 13);
+            this.lblFileProgress.TabIndex = 0;
+            this.lblFileProgress.Text = "Messages:";
+            // 
+            // progressBarFile
+            // 
+            this.progressBarFile.Location = new System.Drawing.Point(15, 90);
+            this.progressBarFile.Name = "progressBarFile";
+            this.progressBarFile.Size = new System.Drawing.Size(740, 23);
+            this.progressBarFile.TabIndex = 0;
+            // 
+            // lblStatus
+            // 
+            this.lblStatus.AutoSize = true;
+            this.lblStatus.Location = new System.Drawing.Point(12, 125);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(0, 13);
+            this.lblStatus.TabIndex = 0;
+            this.lblStatus.Text = "";
+            // 
+            // lblProcess
+            // 
+            this.lblProcess.AutoSize = true;
+            this.lblProcess.Location = new System.Drawing.Point(12, 150);
+            this.lblProcess.Name = "lblProcess";
+            this.lblProcess.Size = new System.Drawing.Size(0, 13);
+            this.lblProcess.TabIndex = 0;
+            this.lblProcess.Text = "";
+            // 
+            // lblProcessWait
+            // 
+            this.lblProcessWait.AutoSize = true;
+            this.lblProcessWait.Location = new System.Drawing.Point(12, 175);
+            this.lblProcessWait.Name = "lblProcessWait";
+            this.lblProcessWait.Size = new System.Drawing.Size(0, 13);
+            this.lblProcessWait.TabIndex = 0;
+            this.lblProcessWait.Text = "";
+            // 
+            // btnConvert
+            // 
+            this.btnConvert.UseVisualStyleBackColor = true;
+            this.btnConvert.Location = new System.Drawing.Point(15, 210);
+            this.btnConvert.Name = "btnConvert";
+            this.btnConvert.Size = new System.Drawing.Size(100, 28);
+            this.btnConvert.TabIndex = 0;
+            this.btnConvert.Text = "Start";
+            // 
+            // btnStop
+            // 
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Location = new System.Drawing.Point(125, 210);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(100, 28);
+            this.btnStop.TabIndex = 0;
+            this.btnStop.Text = "Stop";
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
+            // 
+            // btnOpenFolder
+            // 
+            this.btnOpenFolder.UseVisualStyleBackColor = true;
+            this.btnOpenFolder.Location = new System.Drawing.Point(235, 210);
+            this.btnOpenFolder.Name = "btnOpenFolder";
+            this.btnOpenFolder.Size = new System.Drawing.Size(120, 28);
+            this.btnOpenFolder.TabIndex = 0;
+            this.btnOpenFolder.Text = "Open output folder";
+            // 
+            // tabFilters
+            // 
+            this.tabFilters.Controls.Add(this.pnlFilters);
+            this.tabFilters.Controls.Add(this.chkUseFilters);
+            this.tabFilters.Padding = new System.Windows.Forms.Padding(3);
+            this.tabFilters.UseVisualStyleBackColor = true;
+            this.tabFilters.Location = new System.Drawing.Point(4, 22);
+            this.tabFilters.Name = "tabFilters";
+            this.tabFilters.Size = new System.Drawing.Size(776, 535);
+            this.tabFilters.TabIndex = 0;
+            this.tabFilters.Text = "Filters";
+            // 
+            // chkUseFilters
+            // 
+            this.chkUseFilters.AutoSize = true;
+            this.chkUseFilters.UseVisualStyleBackColor = true;
+            this.chkUseFilters.Location = new System.Drawing.Point(15, 12);
+            this.chkUseFilters.Name = "chkUseFilters";
+            this.chkUseFilters.Size = new System.Drawing.Size(90, 17);
+            this.chkUseFilters.TabIndex = 0;
+            this.chkUseFilters.Text = "Use filters";
+            // 
+            // pnlFilters
+            // 
+            this.pnlFilters.Controls.Add(this.chkFilterFrom);
+            this.pnlFilters.Controls.Add(this.txtFrom);
+            this.pnlFilters.Controls.Add(this.chkFilterTo);
+            this.pnlFilters.Controls.Add(this.lblTo);
+            this.pnlFilters.Controls.Add(this.txtTo);
+            this.pnlFilters.Controls.Add(this.chkFilterSubject);
+            this.pnlFilters.Controls.Add(this.lblSubject);
+            this.pnlFilters.Controls.Add(this.txtSubject);
+            this.pnlFilters.Controls.Add(this.chkFilterBody);
+            this.pnlFilters.Controls.Add(this.txtBody);
+            this.pnlFilters.Controls.Add(this.chkExcludeFolders);
+            this.pnlFilters.Controls.Add(this.lblExcludeFolders);
+            this.pnlFilters.Controls.Add(this.txtExcludeFolders);
+            this.pnlFilters.Controls.Add(this.chkAttachmentFilter);
+            this.pnlFilters.Controls.Add(this.lblAttachmentFilter);
+            this.pnlFilters.Controls.Add(this.txtAttachmentFilter);
+            this.pnlFilters.Controls.Add(this.btnBrowseExclude);
+            this.pnlFilters.Controls.Add(this.chkFilterCc);
+            this.pnlFilters.Controls.Add(this.chkFilterBcc);
+            this.pnlFilters.Controls.Add(this.chkDateFilter);
+            this.pnlFilters.Controls.Add(this.chkStartDate);
+            this.pnlFilters.Controls.Add(this.dtpStartDate);
+            this.pnlFilters.Controls.Add(this.chkEndDate);
+            this.pnlFilters.Controls.Add(this.dtpEndDate);
+            this.pnlFilters.Controls.Add(this.btnApplyFilters);
+            this.pnlFilters.Controls.Add(this.btnResetFilters);
+            this.pnlFilters.Location = new System.Drawing.Point(10, 40);
+            this.pnlFilters.Name = "pnlFilters";
+            this.pnlFilters.Size = new System.Drawing.Size(755, 480);
+            this.pnlFilters.TabIndex = 0;
+            // 
+            // chkFilterFrom
+            // 
+            this.chkFilterFrom.AutoSize = true;
+            this.chkFilterFrom.UseVisualStyleBackColor = true;
+            this.chkFilterFrom.Location = new System.Drawing.Point(10, 15);
+            this.chkFilterFrom.Name = "chkFilterFrom";
+            this.chkFilterFrom.Size = new System.Drawing.Size(110, 17);
+            this.chkFilterFrom.TabIndex = 0;
+            this.chkFilterFrom.Text = "From:";
+            // 
+            // txtFrom
+            // 
+            this.txtFrom.Location = new System.Drawing.Point(130, 13);
+            this.txtFrom.Name = "txtFrom";
+            this.txtFrom.Size = new System.Drawing.Size(400, 20);
+            this.txtFrom.TabIndex = 0;
+            // 
+            // chkFilterTo
+            // 
+            this.chkFilterTo.AutoSize = true;
+            this.chkFilterTo.UseVisualStyleBackColor = true;
+            this.chkFilterTo.Location = new System.Drawing.Point(10, 45);
+            this.chkFilterTo.Name = "chkFilterTo";
+            this.chkFilterTo.Size = new System.Drawing.Size(110, 17);
+            this.chkFilterTo.TabIndex = 0;
+            this.chkFilterTo.Text = "To:";
+            // 
+            // lblTo
+            // 
+            this.lblTo.AutoSize = true;
+            this.lblTo.Location = new System.Drawing.Point(540, 47);
+            this.lblTo.Name = "lblTo";
+            this.lblTo.Size = new System.Drawing.Size(0, 13);
+            this.lblTo.TabIndex = 0;
+            this.lblTo.Text = "";
+            // 
+            // txtTo
+            // 
+            this.txtTo.Location = new System.Drawing.Point(130, 43);
+            this.txtTo.Name = "txtTo";
+            this.txtTo.Size = new System.Drawing.Size(400, 20);
+            this.txtTo.TabIndex = 0;
+            // 
+            // chkFilterSubject
+            // 
+            this.chkFilterSubject.AutoSize = true;
+            this.chkFilterSubject.UseVisualStyleBackColor = true;
+            this.chkFilterSubject.Location = new System.Drawing.Point(10, 75);
+            this.chkFilterSubject.Name = "chkFilterSubject";
+            this.chkFilterSubject.Size = new System.Drawing.Size(110, 17);
+            this.chkFilterSubject.TabIndex = 0;
+            this.chkFilterSubject.Text = "Subject:";
+            // 
+            // lblSubject
+            // 
+            this.lblSubject.AutoSize = true;
+            this.lblSubject.Location = new System.Drawing.Point(540, 77);
+            this.lblSubject.Name = "lblSubject";
+            this.lblSubject.Size = new System.Drawing.Size(0, 13);
+            this.lblSubject.TabIndex = 0;
+            this.lblSubject.Text = "";
+            // 
+            // txtSubject
+            // 
+            this.txtSubject.Location = new System.Drawing.Point(130, 73);
+            this.txtSubject.Name = "txtSubject";
+            this.txtSubject.Size = new System.Drawing.Size(400, 20);
+            this.txtSubject.TabIndex = 0;
+            // 
+            // chkFilterBody
+            // 
+            this.chkFilterBody.AutoSize = true;
+            this.chkFilterBody.UseVisualStyleBackColor = true;
+            this.chkFilterBody.Location = new System.Drawing.Point(10, 105);
+            this.chkFilterBody.Name = "chkFilterBody";
+            this.chkFilterBody.Size = new System.Drawing.Size(110, 17);
+            this.chkFilterBody.TabIndex = 0;
+            this.chkFilterBody.Text = "Body:";
+            // 
+            // txtBody
+            // 
+            this.txtBody.Location = new System.Drawing.Point(130, 103);
+            this.txtBody.Name = "txtBody";
+            this.txtBody.Size = new System.Drawing.Size(400, 20);
+            this.txtBody.TabIndex = 0;
+            // 
+            // chkExcludeFolders
+            // 
+            this.chkExcludeFolders.AutoSize = true;
+            this.chkExcludeFolders.UseVisualStyleBackColor = true;
+            this.chkExcludeFolders.Location = new System.Drawing.Point(10, 135);
+            this.chkExcludeFolders.Name = "chkExcludeFolders";
+            this.chkExcludeFolders.Size = new System.Drawing.Size(110, 17);
+            this.chkExcludeFolders.TabIndex = 0;
+            this.chkExcludeFolders.Text = "Exclude folders:";
+            // 
+            // lblExcludeFolders
+            // 
+            this.lblExcludeFolders.AutoSize = true;
+            this.lblExcludeFolders.Location = new System.Drawing.Point(540, 137);
+            this.lblExcludeFolders.Name = "lblExcludeFolders";
+            this.lblExcludeFolders.Size = new System.Drawing.Size(0, 13);
+            this.lblExcludeFolders.TabIndex = 0;
+            this.lblExcludeFolders.Text = "";
+            // 
+            // txtExcludeFolders
+            // 
+            this.txtExcludeFolders.Location = new System.Drawing.Point(130, 133);
+            this.txtExcludeFolders.Name = "txtExcludeFolders";
+            this.txtExcludeFolders.Size = new System.Drawing.Size(400, 20);
+            this.txtExcludeFolders.TabIndex = 0;
+            // 
+            // chkAttachmentFilter
+            // 
+            this.chkAttachmentFilter.AutoSize = true;
+            this.chkAttachmentFilter.UseVisualStyleBackColor = true;
+            this.chkAttachmentFilter.Location = new System.Drawing.Point(10, 165);
+            this.chkAttachmentFilter.Name = "chkAttachmentFilter";
+            this.chkAttachmentFilter.Size = new System.Drawing.Size(110, 17);
+            this.chkAttachmentFilter.TabIndex = 0;
+            this.chkAttachmentFilter.Text = "Attachments:";
+            // 
+            // lblAttachmentFilter
+            // 
+            this.lblAttachmentFilter.AutoSize = true;
+            this.lblAttachmentFilter.Location = new System.Drawing.Point(540, 167);
+            this.lblAttachmentFilter.Name = "lblAttachmentFilter";
+            this.lblAttachmentFilter.Size = new System.Drawing.Size(0, 13);
+            this.lblAttachmentFilter.TabIndex = 0;
+            this.lblAttachmentFilter.Text = "";
+            // 
+            // txtAttachmentFilter
+            // 
+            this.txtAttachmentFilter.Location = new System.Drawing.Point(130, 163);
+            this.txtAttachmentFilter.Name = "txtAttachmentFilter";
+            this.txtAttachmentFilter.Size = new System.Drawing.Size(400, 20);
+            this.txtAttachmentFilter.TabIndex = 0;
+            // 
+            // btnBrowseExclude
+            // 
+            this.btnBrowseExclude.UseVisualStyleBackColor = true;
+            this.btnBrowseExclude.Location = new System.Drawing.Point(640, 133);
+            this.btnBrowseExclude.Name = "btnBrowseExclude";
+            this.btnBrowseExclude.Size = new System.Drawing.Size(90, 24);
+            this.btnBrowseExclude.TabIndex = 0;
+            this.btnBrowseExclude.Text = "Browse...";
+            // 
+            // chkFilterCc
+            // 
+            this.chkFilterCc.AutoSize = true;
+            this.chkFilterCc.UseVisualStyleBackColor = true;
+            this.chkFilterCc.Location = new System.Drawing.Point(130, 200);
+            this.chkFilterCc.Name = "chkFilterCc";
+            this.chkFilterCc.Size = new System.Drawing.Size(40, 17);
+            this.chkFilterCc.TabIndex = 0;
+            this.chkFilterCc.Text = "Cc";
+            // 
+            // chkFilterBcc
+            // 
+            this.chkFilterBcc.AutoSize = true;
+            this.chkFilterBcc.UseVisualStyleBackColor = true;
+            this.chkFilterBcc.Location = new System.Drawing.Point(190, 200);
+            this.chkFilterBcc.Name = "chkFilterBcc";
+            this.chkFilterBcc.Size = new System.Drawing.Size(45, 17);
+            this.chkFilterBcc.TabIndex = 0;
+            this.chkFilterBcc.Text = "Bcc";
+            // 
+            // chkDateFilter
+            // 
+            this.chkDateFilter.AutoSize = true;
+            this.chkDateFilter.UseVisualStyleBackColor = true;
+            this.chkDateFilter.Location = new System.Drawing.Point(10, 235);
+            this.chkDateFilter.Name = "chkDateFilter";
+            this.chkDateFilter.Size = new System.Drawing.Size(60, 17);
+            this.chkDateFilter.TabIndex = 0;
+            this.chkDateFilter.Text = "Date:";
+            // 
+            // chkStartDate
+            // 
+            this.chkStartDate.AutoSize = true;
+            this.chkStartDate.UseVisualStyleBackColor = true;
+            this.chkStartDate.Location = new System.Drawing.Point(130, 235);
+            this.chkStartDate.Name = "chkStartDate";
+            this.chkStartDate.Size = new System.Drawing.Size(50, 17);
+            this.chkStartDate.TabIndex = 0;
+            this.chkStartDate.Text = "From";
+            // 
+            // dtpStartDate
+            // 
+            this.dtpStartDate.Location = new System.Drawing.Point(190, 233);
+            this.dtpStartDate.Name = "dtpStartDate";
+            this.dtpStartDate.Size = new System.Drawing.Size(200, 20);
+            this.dtpStartDate.TabIndex = 0;
+            // 
+            // chkEndDate
+            // 
+            this.chkEndDate.AutoSize = true;
+            this.chkEndDate.UseVisualStyleBackColor = true;
+            this.chkEndDate.Location = new System.Drawing.Point(410, 235);
+            this.chkEndDate.Name = "chkEndDate";
+            this.chkEndDate.Size = new System.Drawing.Size(40, 17);
+            this.chkEndDate.TabIndex = 0;
+            this.chkEndDate.Text = "To";
+            // 
+            // dtpEndDate
+            // 
+            this.dtpEndDate.Location = new System.Drawing.Point(460, 233);
+            this.dtpEndDate.Name = "dtpEndDate";
+            this.dtpEndDate.Size = new System.Drawing.Size(200, 20);
+            this.dtpEndDate.TabIndex = 0;
+            // 
+            // btnApplyFilters
+            // 
+            this.btnApplyFilters.UseVisualStyleBackColor = true;
+            this.btnApplyFilters.Location = new System.Drawing.Point(10, 275);
+            this.btnApplyFilters.Name = "btnApplyFilters";
+            this.btnApplyFilters.Size = new System.Drawing.Size(100, 25);
+            this.btnApplyFilters.TabIndex = 0;
+            this.btnApplyFilters.Text = "Apply";
+            // 
+            // btnResetFilters
+            // 
+            this.btnResetFilters.UseVisualStyleBackColor = true;
+            this.btnResetFilters.Location = new System.Drawing.Point(120, 275);
+            this.btnResetFilters.Name = "btnResetFilters";
+            this.btnResetFilters.Size = new System.Drawing.Size(100, 25);
+            this.btnResetFilters.TabIndex = 0;
+            this.btnResetFilters.Text = "Reset";
+            // 
+            // tabLog
+            // 
+            this.tabLog.Controls.Add(this.pnlLog);
+            this.tabLog.Padding = new System.Windows.Forms.Padding(3);
+            this.tabLog.UseVisualStyleBackColor = true;
+            this.tabLog.Location = new System.Drawing.Point(4, 22);
+            this.tabLog.Name = "tabLog";
+            this.tabLog.Size = new System.Drawing.Size(776, 535);
+            this.tabLog.TabIndex = 0;
+            this.tabLog.Text = "Log";
+            // 
+            // pnlLog
+            // 
+            this.pnlLog.Controls.Add(this.grpLog);
+            this.pnlLog.Controls.Add(this.pnlLogButtons);
+            this.pnlLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLog.Location = new System.Drawing.Point(3, 3);
+            this.pnlLog.Name = "pnlLog";
+            this.pnlLog.Size = new System.Drawing.Size(770, 529);
+            this.pnlLog.TabIndex = 0;
+            // 
+            // grpLog
+            // 
+            this.grpLog.Controls.Add(this.dgvLog);
+            this.grpLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.grpLog.Location = new System.Drawing.Point(0, 0);
+            this.grpLog.Name = "grpLog";
+            this.grpLog.Size = new System.Drawing.Size(770, 489);
+            this.grpLog.TabIndex = 0;
+            this.grpLog.Text = "Messages";
+            // 
+            // dgvLog
+            // 
+            this.dgvLog.AllowUserToAddRows = false;
+            this.dgvLog.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvLog.ContextMenuStrip = this.cmsLog;
+            this.dgvLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvLog.ReadOnly = true;
+            this.dgvLog.Location = new System.Drawing.Point(3, 16);
+            this.dgvLog.Name = "dgvLog";
+            this.dgvLog.Size = new System.Drawing.Size(764, 470);
+            this.dgvLog.TabIndex = 0;
+            // 
+            // colFileName
+            // 
+            this.colFileName.HeaderText = "File";
+            this.colFileName.Name = "colFileName";
+            this.colFileName.Width = 420;
+            // 
+            // colStatus
+            // 
+            this.colStatus.HeaderText = "Status";
+            this.colStatus.Name = "colStatus";
+            this.colStatus.Width = 200;
+            // 
+            // colAction
+            // 
+            this.colAction.HeaderText = "";
+            this.colAction.Name = "colAction";
+            this.colAction.Text = "Open";
+            this.colAction.UseColumnTextForButtonValue = true;
+            // 
+            // pnlLogButtons
+            // 
+            this.pnlLogButtons.Controls.Add(this.btnSaveLog);
+            this.pnlLogButtons.Controls.Add(this.btnClearLog);
+            this.pnlLogButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlLogButtons.Location = new System.Drawing.Point(0, 489);
+            this.pnlLogButtons.Name = "pnlLogButtons";
+            this.pnlLogButtons.Size = new System.Drawing.Size(770, 40);
+            this.pnlLogButtons.TabIndex = 0;
+            // 
+            // btnSaveLog
+            // 
+            this.btnSaveLog.UseVisualStyleBackColor = true;
+            this.btnSaveLog.Location = new System.Drawing.Point(560, 8);
+            this.btnSaveLog.Name = "btnSaveLog";
+            this.btnSaveLog.Size = new System.Drawing.Size(95, 25);
+            this.btnSaveLog.TabIndex = 0;
+            this.btnSaveLog.Text = "Save log...";
+            // 
+            // btnClearLog
+            // 
+            this.btnClearLog.UseVisualStyleBackColor = true;
+            this.btnClearLog.Location = new System.Drawing.Point(665, 8);
+            this.btnClearLog.Name = "btnClearLog";
+            this.btnClearLog.Size = new System.Drawing.Size(95, 25);
+            this.btnClearLog.TabIndex = 0;
+            this.btnClearLog.Text = "Clear";
+            // 
+            // tabAbout
+            // 
+            this.tabAbout.Controls.Add(this.lblAbout1);
+            this.tabAbout.Controls.Add(this.lblAbout2);
+            this.tabAbout.Controls.Add(this.lblAbout3);
+            this.tabAbout.Controls.Add(this.lblAbout4);
+            this.tabAbout.Controls.Add(this.lblAbout5);
+            this.tabAbout.Controls.Add(this.lblAbout6);
+            this.tabAbout.Controls.Add(this.lnkWebsite);
+            this.tabAbout.Controls.Add(this.lnkSupport);
+            this.tabAbout.Controls.Add(this.lnkHelp);
+            this.tabAbout.Padding = new System.Windows.Forms.Padding(3);
+            this.tabAbout.UseVisualStyleBackColor = true;
+            this.tabAbout.Location = new System.Drawing.Point(4, 22);
+            this.tabAbout.Name = "tabAbout";
+            this.tabAbout.Size = new System.Drawing.Size(776, 535);
+            this.tabAbout.TabIndex = 0;
+            this.tabAbout.Text = "About";
+            // 
+            // lblAbout1
+            // 
+            this.lblAbout1.AutoSize = true;
+            this.lblAbout1.Location = new System.Drawing.Point(20, 20);
+            this.lblAbout1.Name = "lblAbout1";
+            this.lblAbout1.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout1.TabIndex = 0;
+            this.lblAbout1.Text = "MaildirMigrator";
+            // 
+            // lblAbout2
+            // 
+            this.lblAbout2.AutoSize = true;
+            this.lblAbout2.Location = new System.Drawing.Point(20, 45);
+            this.lblAbout2.Name = "lblAbout2";
+            this.lblAbout2.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout2.TabIndex = 0;
+            this.lblAbout2.Text = "Converts Maildir and EML mail folders.";
+            // 
+            // lblAbout3
+            // 
+            this.lblAbout3.AutoSize = true;
+            this.lblAbout3.Location = new System.Drawing.Point(20, 70);
+            this.lblAbout3.Name = "lblAbout3";
+            this.lblAbout3.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout3.TabIndex = 0;
+            this.lblAbout3.Text = "Website:";
+            // 
+            // lblAbout4
+            // 
+            this.lblAbout4.AutoSize = true;
+            this.lblAbout4.Location = new System.Drawing.Point(20, 95);
+            this.lblAbout4.Name = "lblAbout4";
+            this.lblAbout4.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout4.TabIndex = 0;
+            this.lblAbout4.Text = "Support:";
+            // 
+            // lblAbout5
+            // 
+            this.lblAbout5.AutoSize = true;
+            this.lblAbout5.Location = new System.Drawing.Point(20, 120);
+            this.lblAbout5.Name = "lblAbout5";
+            this.lblAbout5.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout5.TabIndex = 0;
+            this.lblAbout5.Text = "Help:";
+            // 
+            // lblAbout6
+            // 
+            this.lblAbout6.AutoSize = true;
+            this.lblAbout6.Location = new System.Drawing.Point(20, 145);
+            this.lblAbout6.Name = "lblAbout6";
+            this.lblAbout6.Size = new System.Drawing.Size(200, 13);
+            this.lblAbout6.TabIndex = 0;
+            this.lblAbout6.Text = "";
+            // 
+            // lnkWebsite
+            // 
+            this.lnkWebsite.AutoSize = true;
+            this.lnkWebsite.Location = new System.Drawing.Point(120, 70);
+            this.lnkWebsite.Name = "lnkWebsite";
+            this.lnkWebsite.Size = new System.Drawing.Size(120, 13);
+            this.lnkWebsite.TabIndex = 0;
+            this.lnkWebsite.Text = "Website";
+            this.lnkWebsite.Click += new System.EventHandler(this.lnkWebsite_Click);
+            // 
+            // lnkSupport
+            // 
+            this.lnkSupport.AutoSize = true;
+            this.lnkSupport.Location = new System.Drawing.Point(120, 95);
+            this.lnkSupport.Name = "lnkSupport";
+            this.lnkSupport.Size = new System.Drawing.Size(120, 13);
+            this.lnkSupport.TabIndex = 0;
+            this.lnkSupport.Text = "Support";
+            // 
+            // lnkHelp
+            // 
+            this.lnkHelp.AutoSize = true;
+            this.lnkHelp.Location = new System.Drawing.Point(120, 120);
+            this.lnkHelp.Name = "lnkHelp";
+            this.lnkHelp.Size = new System.Drawing.Size(120, 13);
+            this.lnkHelp.TabIndex = 0;
+            this.lnkHelp.Text = "Help";
+            // 
+            // imageList
+            // 
+            this.imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageList.ImageSize = new System.Drawing.Size(16, 16);
+            this.imageList.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // imageListTree
+            // 
+            this.imageListTree.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageListTree.ImageSize = new System.Drawing.Size(16, 16);
+            this.imageListTree.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // cmsTree
+            // 
+            this.cmsTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuSelectAll,
+            this.toolStripSeparator1,
+            this.mnuUnselectAll,
+            this.toolStripSeparator2,
+            this.mnuExpandAll,
+            this.mnuCollapseAll,
+            this.toolStripSeparator3,
+            this.mnuSelectFolder,
+            this.mnuUnselectFolder});
+            this.cmsTree.Name = "cmsTree";
+            this.cmsTree.Size = new System.Drawing.Size(160, 154);
+            // 
+            // mnuSelectAll
+            // 
+            this.mnuSelectAll.Name = "mnuSelectAll";
+            this.mnuSelectAll.Size = new System.Drawing.Size(159, 22);
+            this.mnuSelectAll.Text = "Select all";
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(156, 6);
+            // 
+            // mnuUnselectAll
+            // 
+            this.mnuUnselectAll.Name = "mnuUnselectAll";
+            this.mnuUnselectAll.Size = new System.Drawing.Size(159, 22);
+            this.mnuUnselectAll.Text = "Unselect all";
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(156, 6);
+            // 
+            // mnuExpandAll
+            // 
+            this.mnuExpandAll.Name = "mnuExpandAll";
+            this.mnuExpandAll.Size = new System.Drawing.Size(159, 22);
+            this.mnuExpandAll.Text = "Expand all";
+            // 
+            // mnuCollapseAll
+            // 
+            this.mnuCollapseAll.Name = "mnuCollapseAll";
+            this.mnuCollapseAll.Size = new System.Drawing.Size(159, 22);
+            this.mnuCollapseAll.Text = "Collapse all";
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size(156, 6);
+            // 
+            // mnuSelectFolder
+            // 
+            this.mnuSelectFolder.Name = "mnuSelectFolder";
+            this.mnuSelectFolder.Size = new System.Drawing.Size(159, 22);
+            this.mnuSelectFolder.Text = "Select folder";
+            // 
+            // mnuUnselectFolder
+            // 
+            this.mnuUnselectFolder.Name = "mnuUnselectFolder";
+            this.mnuUnselectFolder.Size = new System.Drawing.Size(159, 22);
+            this.mnuUnselectFolder.Text = "Unselect folder";
+            // 
+            // cmsLog
+            // 
+            this.cmsLog.Name = "cmsLog";
+            this.cmsLog.Size = new System.Drawing.Size(61, 4);
+            // 
+            // folderBrowserDialog
+            // 
+            // 
+            // saveFileDialog
+            // 
+            // 
+            // openFileDialog
+            // 
+            // 
+            // openFileDialogSource
+            // 
+            this.openFileDialogSource.Multiselect = true;
+            // 
+            // openFileDialogFilter
+            // 
+            // 
+            // saveFileDialogLog
+            // 
+            // 
+            // backgroundWorker
+            // 
+            this.backgroundWorker.WorkerSupportsCancellation = true;
+            // 
+            // backgroundWorkerLoad
+            // 
+            // 
+            // MainWindow
+            // 
+            this.AllowDrop = true;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(784, 561);
+            this.Controls.Add(this.tabControl);
+            this.Name = "MainWindow";
+            this.Text = "MaildirMigrator";
+            this.Load += new System.EventHandler(this.MainWindow_Load);
+            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragDrop);
+            this.DragEnter += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragEnter);
+            this.cmsLog.ResumeLayout(false);
+            this.cmsTree.ResumeLayout(false);
+            this.tabAbout.ResumeLayout(false);
+            this.tabAbout.PerformLayout();
+            this.pnlLogButtons.ResumeLayout(false);
+            this.pnlLogButtons.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvLog)).EndInit();
+            this.grpLog.ResumeLayout(false);
+            this.grpLog.PerformLayout();
+            this.pnlLog.ResumeLayout(false);
+            this.pnlLog.PerformLayout();
+            this.tabLog.ResumeLayout(false);
+            this.tabLog.PerformLayout();
+            this.pnlFilters.ResumeLayout(false);
+            this.pnlFilters.PerformLayout();
+            this.tabFilters.ResumeLayout(false);
+            this.tabFilters.PerformLayout();
+            this.pnlProgress.ResumeLayout(false);
+            this.pnlProgress.PerformLayout();
+            this.grpOptions.ResumeLayout(false);
+            this.grpOptions.PerformLayout();
+            this.pnlDestination.ResumeLayout(false);
+            this.pnlDestination.PerformLayout();
+            this.pnlSource.ResumeLayout(false);
+            this.pnlSource.PerformLayout();
+            this.pnlFooter.ResumeLayout(false);
+            this.pnlFooter.PerformLayout();
+            this.pnlHeader.ResumeLayout(false);
+            this.pnlHeader.PerformLayout();
+            this.pnlStep4.ResumeLayout(false);
+            this.pnlStep4.PerformLayout();
+            this.pnlStep3.ResumeLayout(false);
+            this.pnlStep3.PerformLayout();
+            this.pnlStep2.ResumeLayout(false);
+            this.pnlStep2.PerformLayout();
+            this.pnlStep1.ResumeLayout(false);
+            this.pnlStep1.PerformLayout();
+            this.tabSource.ResumeLayout(false);
+            this.tabSource.PerformLayout();
+            this.tabControl.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+
+        private System.ComponentModel.IContainer ccaebec85d251aa401a20da628b413ada { get { return components; } }
+        private System.Windows.Forms.TextBox c78c24d1506e0c7d453a4b810cedfa78a;
+
         #endregion
 
        

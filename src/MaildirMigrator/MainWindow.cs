@@ -332,6 +332,14 @@ namespace MaildirMigrator
             ShowStep(importedMessages);
             dgvLog.Columns.AddRange(new DataGridViewColumn[] { colFileName, colStatus, colAction });
         }
+
+        private void ShowStep(int step)
+        {
+            Panel[] steps = { pnlStep1, pnlStep2, pnlStep3, pnlStep4 };
+            for (int i = 0; i < steps.Length; i++)
+                steps[i].Visible = i + 1 == step;
+            btnBack.Enabled = step > 1;
+        }
     }
 
 

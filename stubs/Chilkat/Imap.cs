@@ -1,0 +1,199 @@
+// Stand-in for Chilkat's Imap, Mailboxes and Email (Chilkat can't be had here): Imap hands on to
+// MailKit's ImapClient, Email holds a MimeKit message. Only the members the code calls.
+// Like Chilkat, a failure gives false (or a null Mailboxes) and throws nothing.
+// UnlockComponent: no key is valid here, it returns false; the other members work regardless.
+// The connection's security follows the port (SecureSocketOptions.Auto: 993 SSL on connect,
+// otherwise STARTTLS when the server offers it); Ssl is kept but does not choose it.
+// Certificates: MailKit's own checks, which on net48 use
+// ServicePointManager.ServerCertificateValidationCallback when the code has set one.
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using MailKit;
+using MailKit.Net.Imap;
+using MailKit.Security;
+using MimeKit;
+
+namespace Chilkat
+{
+    public class Imap
+    {
+        private readonly ImapClient client = new ImapClient();
+
+        public bool Ssl { get; set; }
+
+        public int Port { get; set; } = 143;
+
+        // The server's hierarchy separator, known once logged in.
+        public string SeparatorChar
+        {
+            get
+            {
+                if (client.IsAuthenticated && client.PersonalNamespaces.Count > 0)
+                    return client.PersonalNamespaces[0].DirectorySeparator.ToString();
+                return "/";
+            }
+        }
+
+        public bool UnlockComponent(string unlockCode)
+        {
+            return false;
+        }
+
+        public bool Connect(string hostname)
+        {
+            try
+            {
+                client.Connect(hostname, Port, SecureSocketOptions.Auto);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public bool Login(string login, string password)
+        {
+            try
+            {
+                client.Authenticate(login, password);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public bool Disconnect()
+        {
+            try
+            {
+                if (client.IsConnected)
+                    client.Disconnect(true);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        // LIST reference wildcard: the mailboxes whose full name matches reference + wildcard
+        // ('*' anything, '%' anything but the separator).
+        public Mailboxes ListMailboxes(string reference, string wildcardedMailbox)
+        {
+            try
+            {
+                FolderNamespace ns = client.PersonalNamespaces[0];
+                string sep = Regex.Escape(ns.DirectorySeparator.ToString());
+                string pattern = "^" + Regex.Escape(reference + wildcardedMailbox)
+                    .Replace(@"\*", ".*").Replace("%", "[^" + sep + "]*") + "$";
+                List<string> names = new List<string>();
+                foreach (IMailFolder folder in client.GetFolders(ns))
+                {
+                    if (Regex.IsMatch(folder.FullName, pattern))
+                        names.Add(folder.FullName);
+                }
+                return new Mailboxes(names);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        // CREATE of a full name: the missing levels above it are made on the way; false when it
+        // is there already.
+        public bool CreateMailbox(string mailbox)
+        {
+            try
+            {
+                FolderNamespace ns = client.PersonalNamespaces[0];
+                IMailFolder parent = client.GetFolder(ns);
+                string[] parts = mailbox.Split(ns.DirectorySeparator);
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    IMailFolder next;
+                    try
+                    {
+                        next = parent.GetSubfolder(parts[i]);
+                    }
+                    catch (FolderNotFoundException)
+                    {
+                        next = parent.Create(parts[i], true);
+                    }
+                    parent = next;
+                }
+                try
+                {
+                    // MailKit takes the server's "already exists" as success; Chilkat gives false.
+                    parent.GetSubfolder(parts[parts.Length - 1]);
+                    return false;
+                }
+                catch (FolderNotFoundException)
+                {
+                }
+                parent.Create(parts[parts.Length - 1], true);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        // APPEND without flags.
+        public bool AppendMail(string mailbox, Email email)
+        {
+            try
+            {
+                client.GetFolder(mailbox).Append(email.Message);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+
+    public class Mailboxes
+    {
+        private readonly List<string> names;
+
+        internal Mailboxes(List<string> names)
+        {
+            this.names = names;
+        }
+
+        public int Count
+        {
+            get { return names.Count; }
+        }
+
+        public string GetName(int index)
+        {
+            return names[index];
+        }
+    }
+
+    public class Email
+    {
+        internal MimeMessage Message { get; private set; }
+
+        public bool LoadEml(string mimePath)
+        {
+            try
+            {
+                Message = MimeMessage.Load(mimePath);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}

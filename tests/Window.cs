@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MaildirMigrator.Tests
+{
+    /// <summary>
+    /// The real MainWindow, shown as the program shows it, on the tests' one STA thread; members are reached by reflection.
+    /// Modal dialogs that open meanwhile are answered with <see cref="Answer"/> and their texts kept in <see cref="Dialogs"/>.
+    /// </summary>
+    public sealed class Window : IDisposable
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private static Control ui;
+        private static Window current;
+        public MainWindow Form;
+        public readonly List<string> Dialogs = new List<string>();
+        public DialogResult Answer = DialogResult.OK;
+
+        private static void StartUiThread()
+        {
+            if (ui != null)
+                return;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                ui = new Control();
+                ui.CreateControl();
+                var watcher = new System.Windows.Forms.Timer { Interval = 100 };
+                watcher.Tick += (s, e) => AnswerDialogs();
+                watcher.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        public Window()
+        {
+            StartUiThread();
+            current = this;
+            Ui(() =>
+            {
+                Form = new MainWindow();
+                Form.Show();
+            });
+        }
+
+        private static void AnswerDialogs()
+        {
+            var w = current;
+            if (w == null)
+                return;
+            var open = new List<Form>();
+            foreach (Form f in Application.OpenForms)
+                if (f != w.Form && f.Modal)
+                    open.Add(f);
+            foreach (var f in open)
+            {
+                var text = f.Text;
+                foreach (var field in f.GetType().GetFields(All))
+                    if (field.FieldType == typeof(string))
+                        text += "\n" + field.GetValue(f);
+                lock (w.Dialogs)
+                    w.Dialogs.Add(text);
+                f.DialogResult = w.Answer;
+                f.Close();
+            }
+        }
+
+        /// <summary>Runs on the window's thread.</summary>
+        public static T Ui<T>(Func<T> f)
+        {
+            return (T)ui.Invoke(f);
+        }
+
+        public static void Ui(Action a)
+        {
+            ui.Invoke(a);
+        }
+
+        public object Get(string name)
+        {
+            var t = typeof(MainWindow);
+            var field = t.GetField(name, All);
+            if (field != null)
+                return field.GetValue(Form);
+            return t.GetProperty(name, All).GetValue(Form);
+        }
+
+        public T Get<T>(string name)
+        {
+            return (T)Get(name);
+        }
+
+        public void Set(string name, object value)
+        {
+            var t = typeof(MainWindow);
+            var field = t.GetField(name, All);
+            if (field != null)
+                field.SetValue(Form, value);
+            else
+                t.GetProperty(name, All).SetValue(Form, value);
+        }
+
+        /// <summary>Calls a member method on the window's thread.</summary>
+        public object Call(string name, params object[] args)
+        {
+            var method = typeof(MainWindow).GetMethod(name, All);
+            return Ui(() => method.Invoke(method.IsStatic ? null : Form, args));
+        }
+
+        public void Dispose()
+        {
+            Ui(() => Form.Dispose());
+            current = null;
+        }
+    }
+}
