@@ -13,7 +13,7 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Microsoft.Identity.Client;
 using NReco.PdfGenerator;
-using SautinSoft.UseOffice;
+using static SautinSoft.UseOffice;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1565,7 +1565,7 @@ namespace MaildirMigrator
                                                             PdfGState gState = new PdfGState();
                                                             gState.FillOpacity = 0.4f;
                                                             underContent.SetGState(gState);
-                                                            underContent.SetColorFill(BaseColor.BLUE);
+                                                            underContent.SetColorFill(BaseColor.Blue);
                                                             underContent.BeginText();
                                                             // watermark at 45 degrees across the middle of the page
                                                             underContent.ShowTextAligned(Element.ALIGN_CENTER, "For Contoso Trial Edition",
