@@ -767,5 +767,9 @@ namespace MaildirMigrator
                 EndLogWindow();
             }
         }
+
+        // the option index of the run (24 = Office 365 with a token)
+        private int nConnectionType { get { return iOutputChoice; } set { iOutputChoice = value; } }
+        private string strImpersonatedUser;
     }
 }

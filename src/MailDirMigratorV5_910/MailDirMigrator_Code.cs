@@ -34,7 +34,7 @@ namespace MaildirMigrator
 
                             if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
                             {
-                                int intNabiWeu75 = this.srcMboxFiles[intArrayCounter].ToString().IndexOf("Inbox", 3);
+                                int intNabiWeu75 = this.srcMboxFiles[intArrayCounter].ToString().IndexOf("\\", 3);
                                 if (!(intNabiWeu75 == -1))
                                 {
                                     string strSourcedirectorytoeval2 =
@@ -189,12 +189,12 @@ namespace MaildirMigrator
                 else
                     strAllComplete = variableConstants_MaildirMigrator.strAllRestoreComplete;
                 strAllComplete = strAllComplete + variableConstants_MaildirMigrator.strTarFilePath +
-                                 c5d6f2a16b29b0473d0ca6c7fb0405c13;
+                                 (File.Exists(c5d6f2a16b29b0473d0ca6c7fb0405c13) ? c5d6f2a16b29b0473d0ca6c7fb0405c13 : c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
                 string strtempstrtarfilepath = String.Empty;
                 int tarpath = c5d6f2a16b29b0473d0ca6c7fb0405c13.LastIndexOf('\\');
                 if (!(tarpath == -1))
                 {
-                    strtempstrtarfilepath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                    strtempstrtarfilepath = c5d6f2a16b29b0473d0ca6c7fb0405c13.Substring(0);
                     strtempstrtarfilepath = (strtempstrtarfilepath.Remove(tarpath + 1));
 
                 }
@@ -505,5 +505,31 @@ namespace MaildirMigrator
         }
 
         #endregion
+
+        /// <summary>The archive DoQueuedMigration writes: the destination folder packed next to it.</summary>
+        private string c5d6f2a16b29b0473d0ca6c7fb0405c13 { get { return c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim().TrimEnd('\\') + ".tar.gz"; } }
+
+        private NotesDatabase c59263397be4ef7b7b6c1cf5fbc445645;
+
+        /// <summary>A run starts: busy cursor, Stop on, Convert off (StopProgress undoes it).</summary>
+        private void StartProgress(int count)
+        {
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                Cursor = Cursors.WaitCursor;
+                threadEndDisableSettings(1);
+            }));
+        }
+
+        /// <summary>Archive hook: -1 the archive is being written (no end known), -2 it is written.</summary>
+        private void UpdateHandler(int state)
+        {
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                progressBar.Style = state == -1 ? ProgressBarStyle.Marquee : ProgressBarStyle.Blocks;
+                if (state == -2)
+                    progressBar.Value = progressBar.Maximum;
+            }));
+        }
     }
 }

@@ -140,27 +140,27 @@ namespace MaildirMigrator
                 else text10 = "Migration successful. ";
                 text10 = text10 + "All emails from directory \r\n" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
                 try {
-                    string str = "/y /s \"" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
                     this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9("/*");
-                    else this.cd41294938f8872b1d3779128cd0c41f9("\\*");
+                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
+                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
                 } catch { }
                 string text11 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
                 this.cce20999e0e7c3c59a563cf22b7c84e3b();
                 DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
                 if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
                 {
-                    text10 = "Folder structure error, Lotus notes migration package (LOTUS NOTES NSF _Folder_Items.txt) not found.";
+                    text10 = StringTable.Get(26389);
                     DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
                 }
-                string text12 = this.c5a2cb5e50813a3583467c2903a9c817b + "Migration Report.txt";
+                string text12 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
                 if (System.IO.File.Exists(text12))
                 {
                     Process process = Process.Start("notepad.exe", text12);
                 }
                 if (System.IO.Directory.Exists(text11))
                 {
-                    Process process2 = Process.Start("notepad.exe", text11);
+                    Process process2 = Process.Start("explorer.exe", text11);
                 }
             }
             catch (Exception ex)
@@ -315,27 +315,27 @@ namespace MaildirMigrator
                 if (this.ce0acaf768455bd100ce065f009309ddd == 17) text10 += "All emails from 'qmail' Maildir01 directory \r\n" + text11;
                 else text10 += "All emails from Maildir directory \r\n" + text11;
                 try {
-                    string str = "/y /s \"" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
                     this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9("/*");
-                    else this.cd41294938f8872b1d3779128cd0c41f9("\\*");
+                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
+                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
                 } catch { }
                 string text12 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
                 this.cce20999e0e7c3c59a563cf22b7c84e3b();
                 DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
                 if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
                 {
-                    text10 = "Folder structure error, Lotus notes migration package (LOTUS NOTES NSF _Folder_Items.txt) not found.";
+                    text10 = StringTable.Get(26389);
                     DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
                 }
-                string text13 = this.c5a2cb5e50813a3583467c2903a9c817b + "Migration Report.txt";
+                string text13 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
                 if (System.IO.File.Exists(text13))
                 {
                     Process process = Process.Start("notepad.exe", text13);
                 }
                 if (System.IO.Directory.Exists(text12))
                 {
-                    Process process2 = Process.Start("notepad.exe", text12);
+                    Process process2 = Process.Start("explorer.exe", text12);
                 }
             }
             catch (Exception ex)
@@ -470,10 +470,10 @@ namespace MaildirMigrator
                 text9 = text9 + "All emails from directory \r\n" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
                 try
                 {
-                    string str = "/y /s \"" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
                     this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9("/*");
-                    else this.cd41294938f8872b1d3779128cd0c41f9("\\*");
+                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
+                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
                 }
                 catch
                 {
@@ -483,17 +483,17 @@ namespace MaildirMigrator
                 DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text9, this.c14718e18ee8eeed2427b55922313b01c);
                 if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
                 {
-                    text9 = "Folder structure error, Lotus notes migration package (LOTUS NOTES NSF _Folder_Items.txt) not found.";
+                    text9 = StringTable.Get(26389);
                     DialogResult dialogResult4 = MainWindow.TopMostMessageBox.Show(text9, this.c14718e18ee8eeed2427b55922313b01c);
                 }
-                string text11 = this.c5a2cb5e50813a3583467c2903a9c817b + "Migration Report.txt";
+                string text11 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
                 if (File.Exists(text11))
                 {
                     Process process = Process.Start("notepad.exe", text11);
                 }
                 if (Directory.Exists(text10))
                 {
-                    Process process2 = Process.Start("notepad.exe", text10);
+                    Process process2 = Process.Start("explorer.exe", text10);
                 }
             }
             catch (Exception ex)
@@ -501,5 +501,7 @@ namespace MaildirMigrator
                 MessageBox.Show(ex.Message);
             }
         }
+
+        private string c13cb69d0f7a596aabacc6eb6054efb50 = string.Empty;
     }
 }

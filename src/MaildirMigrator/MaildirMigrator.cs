@@ -833,5 +833,53 @@ namespace MaildirMigrator
                 reset_controls();
             }
         }
+
+        // EWS run state shared with StartMigration (MigratorMainCode.cs): one field, ImportEWS's name over it
+        private ExchangeMailboxInfo mailboxInfo;
+        private ExchangeMailboxInfo Mailbox { get { return mailboxInfo; } set { mailboxInfo = value; } }
+        // the run's base folder on the server (field exchangeFolderInfo, MaildirMigrator/MainWindow.cs); by ref, for FolderExists(..., out ...)
+        private ref ExchangeFolderInfo destBaseFolder { get { return ref exchangeFolderInfo; } }
+        private ref ExchangeFolderInfo objEWSRootFolder { get { return ref exchangeFolderInfo; } }
+        private string strFallbackFolderName;
+        private string strDefaultFolderName { get { return strFallbackFolderName; } set { strFallbackFolderName = value; } }
+        private System.Collections.Generic.List<string> mailboxAddresses = new System.Collections.Generic.List<string>();
+        private System.Collections.Generic.List<string> strMailboxArray2 { get { return mailboxAddresses; } set { mailboxAddresses = value; } }
+        private string strSaveLogFile;
+        private string strSrcDirectory { get { return strSaveLogFile; } set { strSaveLogFile = value; } }
+        private string strGetNotesFolderPath { get { return strFolderName; } set { strFolderName = value; } }
+        private string g_strParentFolder;
+        private string strNodeMailboxNameList { get { return g_strParentFolder; } set { g_strParentFolder = value; } }
+        private string g_strMailboxFolder;
+        private string strNodeMailboxName { get { return g_strMailboxFolder; } set { g_strMailboxFolder = value; } }
+        private bool g_blStripTopFolder;
+        private bool bNodeDataFiles { get { return g_blStripTopFolder; } set { g_blStripTopFolder = value; } }
+        private bool g_blIsSubFolder;
+        private bool bScannerDataFiles { get { return g_blIsSubFolder; } set { g_blIsSubFolder = value; } }
+
+        /// <summary>
+        /// The well-known folder names as a localized Outlook / Exchange names them in the language of this
+        /// machine's UI, for source folders that carry them. A language not listed keeps the names given.
+        /// </summary>
+        private void GetLocalizedFolderNames(ref string strDeletedItems, ref string strInbox, ref string strOutbox, ref string strDrafts, ref string strSentItems, ref string strCalendar, ref string strContacts)
+        {
+            string[] names;
+            switch (System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+            {
+                case "zh": names = new[] { "已删除邮件", "收件箱", "发件箱", "草稿", "已发送邮件", "日历", "联系人" }; break;
+                case "de": names = new[] { "Gelöschte Elemente", "Posteingang", "Postausgang", "Entwürfe", "Gesendete Elemente", "Kalender", "Kontakte" }; break;
+                case "fr": names = new[] { "Éléments supprimés", "Boîte de réception", "Boîte d'envoi", "Brouillons", "Éléments envoyés", "Calendrier", "Contacts" }; break;
+                case "es": names = new[] { "Elementos eliminados", "Bandeja de entrada", "Bandeja de salida", "Borradores", "Elementos enviados", "Calendario", "Contactos" }; break;
+                case "it": names = new[] { "Posta eliminata", "Posta in arrivo", "Posta in uscita", "Bozze", "Posta inviata", "Calendario", "Contatti" }; break;
+                case "nl": names = new[] { "Verwijderde items", "Postvak IN", "Postvak UIT", "Concepten", "Verzonden items", "Agenda", "Contactpersonen" }; break;
+                default: return;
+            }
+            strDeletedItems = names[0];
+            strInbox = names[1];
+            strOutbox = names[2];
+            strDrafts = names[3];
+            strSentItems = names[4];
+            strCalendar = names[5];
+            strContacts = names[6];
+        }
     }
 }

@@ -304,6 +304,7 @@ namespace MaildirMigrator
         private void LoadSettings()
         {
             c78c24d1506e0c7d453a4b810cedfa78a.Text = Properties.Settings.Default.last_used_directory;
+            strLogPath = c8f171e6749fa21600e99245905eae7fd;
         }
 
         private void PrepareControls()

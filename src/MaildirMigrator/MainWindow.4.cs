@@ -302,5 +302,10 @@ namespace MaildirMigrator
                 Do_last_steps();
             }
         }
+
+        // The IMAP clients and EWS folder of a run under this generation's names (fields in MaildirMigrator/MainWindow.cs)
+        private Chilkat.Imap cdb074113e8894a35468863eda0d8b443 { get { return chilkatImap; } set { chilkatImap = value; } }
+        private ImapClient cebf10cd0ba418bbaabef6145879dfc55 { get { return imapClient; } set { imapClient = value; } }
+        private Aspose.Email.Clients.Exchange.ExchangeFolderInfo ca5a3be9cb51888d4b65f28805be885e8 { get { return exchangeFolderInfo; } set { exchangeFolderInfo = value; } }
 	}
 }

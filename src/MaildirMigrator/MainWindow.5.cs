@@ -445,5 +445,16 @@ namespace MaildirMigrator
                 cce20999e0e7c3c59a563cf22b7c84e3b();
             }
         }
+
+        private PersonalStorage ca882df8359bb22525323027c1453d3ed { get { return pst; } set { pst = value; } }
+        private string cf09df52dc54df7ccc020cc6aed911552 = string.Empty;
+        private string c64ac61bbae440a60d1f54939c2f8a37b = string.Empty;
+        private string cdf13b692b75c7c1868e1a3d6681beeee = string.Empty;
+        private string cc50d1b221c3fc8b3fbbeeeb0b46cf438 = string.Empty;
+        private int c17e04518557d4543aa496ce1f626756b = 0;
+        private int ca5a12032e57827420d5fc811bc876217 { get { return int.TryParse(txtSplitSize.Text.Trim(), out int iSize) ? (iSize >= 10 ? 2 : (iSize >= 5 ? 1 : 0)) : 0; } }
+        private bool c00db9f589f71378392f841b098703cb3 = false;
+        private bool c3f138b6ce0acd041a49731463dd6bd73 = false;
+        private bool cbda27ea032e214ebc6255b9a8d315e6c = false;
     }
 }

@@ -42,5 +42,12 @@ namespace MaildirMigrator
             {
             }
         }
+
+        private void ReconnectClient() { ReconnectWithRefreshedToken(); }
+
+        private IPublicClientApplication c2ea6d7d538c2e2c33af3944cfdc30865 { get { return app; } set { app = value; } }
+        private System.Net.NetworkCredential c263a4ee8fe98922012d76cac6f0f288b { get { return credUser; } set { credUser = value; } }
+        private string cd36ebc3a484643ff38e10e77300a71d4;
+        private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo cf42f00551b3693762e31a11f464907d2 { get { return mailboxInfo; } set { mailboxInfo = value; } }
     }
 }

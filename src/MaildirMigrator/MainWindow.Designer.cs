@@ -49,15 +49,15 @@ namespace MaildirMigrator
             this.btnSelectFile = new System.Windows.Forms.Button();
             this.rtbInfo = new System.Windows.Forms.RichTextBox();
             this.lblFolders = new System.Windows.Forms.Label();
-            this.treeFolders = new System.Windows.Forms.TreeView();
+            this.treeFolders = this.c6eb13a586acb54a08e50a15b021cde6b = new System.Windows.Forms.TreeView();
             this.chkSubFolders = new System.Windows.Forms.CheckBox();
-            this.lblCount = new System.Windows.Forms.Label();
+            this.lblCount = this.cd0aa34ef7fd4ba048454dea31717b273 = new System.Windows.Forms.Label();
             this.pnlDestination = new System.Windows.Forms.Panel();
             this.lblFormat = new System.Windows.Forms.Label();
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDestination = new System.Windows.Forms.Label();
-            this.txtDestination = new System.Windows.Forms.TextBox();
-            this.btnBrowseDestination = new System.Windows.Forms.Button();
+            this.txtDestination = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = new System.Windows.Forms.TextBox();
+            this.btnBrowseDestination = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
             this.lblFileName = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
             this.lblNaming = new System.Windows.Forms.Label();
@@ -65,18 +65,29 @@ namespace MaildirMigrator
             this.lblSplit = new System.Windows.Forms.Label();
             this.txtSplitSize = new System.Windows.Forms.TextBox();
             this.lblUserName = new System.Windows.Forms.Label();
-            this.txtUserName = new System.Windows.Forms.TextBox();
+            this.txtUserName = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = new System.Windows.Forms.TextBox();
             this.lblPassword = new System.Windows.Forms.Label();
-            this.txtPassword = new System.Windows.Forms.TextBox();
+            this.txtPassword = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = new System.Windows.Forms.TextBox();
             this.chkShowPassword = new System.Windows.Forms.CheckBox();
             this.grpOptions = new System.Windows.Forms.GroupBox();
             this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
             this.chkMaintainHierarchy = new System.Windows.Forms.CheckBox();
             this.chkSkipEmptyFolders = new System.Windows.Forms.CheckBox();
-            this.chkRemoveDuplicates = new System.Windows.Forms.CheckBox();
+            this.chkRemoveDuplicates = this.checkBox_GF_SkipDuplicate = new System.Windows.Forms.CheckBox();
             this.chkConvertContacts = new System.Windows.Forms.CheckBox();
             this.chkConvertCalendars = new System.Windows.Forms.CheckBox();
             this.chkConvertTasks = new System.Windows.Forms.CheckBox();
+            this.checkBox_SplitPst = new System.Windows.Forms.CheckBox();
+            this.c24e0b399b6fbcd34ca3e75769469b51d = new System.Windows.Forms.CheckBox();
+            this.cbFilterFolders = this.cc3201db058b93ed106912e4ee2e5d79a = this.chkFilterFolders = new System.Windows.Forms.CheckBox();
+            this.cbCreateRoot = this.c91fa9c00914cf39bf9d01d9d1524985e = this.optEWSOutlook = new System.Windows.Forms.CheckBox();
+            this.cbJustList = this.optSingleDestinationFolder = new System.Windows.Forms.CheckBox();
+            this.cbRootFolder = this.optUseNotesFolders = new System.Windows.Forms.CheckBox();
+            this.cbLocalizedFolders = this.chkLocalizedFolderNames = new System.Windows.Forms.CheckBox();
+            this.checkBox_Chilkat_Imap = this.c2c8998b2e68aa35932e2050b07236c20 = new System.Windows.Forms.CheckBox();
+            this.checkBox_GF_LotusNotes = new System.Windows.Forms.CheckBox();
+            this.checkBox_GF_Office365_Miscellaneous = new System.Windows.Forms.CheckBox();
+            this.c41b36f168c3f999d76e9781b0a4c457c = new System.Windows.Forms.CheckBox();
             this.lblEncoding = new System.Windows.Forms.Label();
             this.cmbEncoding = new System.Windows.Forms.ComboBox();
             this.lblLanguage = new System.Windows.Forms.Label();
@@ -88,39 +99,52 @@ namespace MaildirMigrator
             this.progressBarFile = new System.Windows.Forms.ProgressBar();
             this.lblStatus = new System.Windows.Forms.Label();
             this.lblProcess = new System.Windows.Forms.Label();
-            this.lblProcessWait = new System.Windows.Forms.Label();
+            this.lblProcessWait = this.cd2c75f155c35824fb35fefcf399f3d92 = new System.Windows.Forms.Label();
             this.btnConvert = new System.Windows.Forms.Button();
             this.btnStop = new System.Windows.Forms.Button();
             this.btnOpenFolder = new System.Windows.Forms.Button();
             this.tabFilters = new System.Windows.Forms.TabPage();
             this.chkUseFilters = new System.Windows.Forms.CheckBox();
             this.pnlFilters = new System.Windows.Forms.Panel();
-            this.chkFilterFrom = new System.Windows.Forms.CheckBox();
-            this.txtFrom = new System.Windows.Forms.TextBox();
-            this.chkFilterTo = new System.Windows.Forms.CheckBox();
+            this.chkFilterFrom = this.CheckBox5 = new System.Windows.Forms.CheckBox();
+            this.txtFrom = this.TextBox5 = new System.Windows.Forms.TextBox();
+            this.chkFilterTo = this.CheckBox2 = new System.Windows.Forms.CheckBox();
             this.lblTo = new System.Windows.Forms.Label();
-            this.txtTo = new System.Windows.Forms.TextBox();
-            this.chkFilterSubject = new System.Windows.Forms.CheckBox();
+            this.txtTo = this.TextBox4 = new System.Windows.Forms.TextBox();
+            this.chkFilterSubject = this.CheckBox1 = new System.Windows.Forms.CheckBox();
             this.lblSubject = new System.Windows.Forms.Label();
-            this.txtSubject = new System.Windows.Forms.TextBox();
+            this.txtSubject = this.TextBox3 = new System.Windows.Forms.TextBox();
             this.chkFilterBody = new System.Windows.Forms.CheckBox();
             this.txtBody = new System.Windows.Forms.TextBox();
-            this.chkExcludeFolders = new System.Windows.Forms.CheckBox();
+            this.chkExcludeFolders = this.cbExcludeFolders = this.cc8f034f7e8883dbcaa708506632d55b1 = this.ckBox_GoogleFilter_DefinedEmails = new System.Windows.Forms.CheckBox();
             this.lblExcludeFolders = new System.Windows.Forms.Label();
-            this.txtExcludeFolders = new System.Windows.Forms.TextBox();
+            this.txtExcludeFolders = this.tbExcludeFolders = this.c38f7f139ce7d834d4b9908d7255a28ff = this.textBox_SourceEmails = new System.Windows.Forms.TextBox();
             this.chkAttachmentFilter = new System.Windows.Forms.CheckBox();
             this.lblAttachmentFilter = new System.Windows.Forms.Label();
             this.txtAttachmentFilter = new System.Windows.Forms.TextBox();
             this.btnBrowseExclude = new System.Windows.Forms.Button();
             this.chkFilterCc = new System.Windows.Forms.CheckBox();
             this.chkFilterBcc = new System.Windows.Forms.CheckBox();
-            this.chkDateFilter = new System.Windows.Forms.CheckBox();
+            this.chkDateFilter = this.CheckBox3 = new System.Windows.Forms.CheckBox();
             this.chkStartDate = new System.Windows.Forms.CheckBox();
-            this.dtpStartDate = new System.Windows.Forms.DateTimePicker();
+            this.dtpStartDate = this.DateTimePicker1 = new System.Windows.Forms.DateTimePicker();
             this.chkEndDate = new System.Windows.Forms.CheckBox();
-            this.dtpEndDate = new System.Windows.Forms.DateTimePicker();
+            this.dtpEndDate = this.DateTimePickerSent = new System.Windows.Forms.DateTimePicker();
             this.btnApplyFilters = new System.Windows.Forms.Button();
             this.btnResetFilters = new System.Windows.Forms.Button();
+            this.tabOnline = new System.Windows.Forms.TabPage();
+            this.lblOWAfromMailAddress = new System.Windows.Forms.Label();
+            this.txtBox_OWAfromMailAddress = new System.Windows.Forms.TextBox();
+            this.lblOffice365IMAPAddress = new System.Windows.Forms.Label();
+            this.txt_Office3652_IMAP_Address = new System.Windows.Forms.TextBox();
+            this.lblOffice365Port = new System.Windows.Forms.Label();
+            this.txt_Office3652_Port = new System.Windows.Forms.TextBox();
+            this.lblOffVersion1 = new System.Windows.Forms.Label();
+            this.txtOffVersion1 = new System.Windows.Forms.TextBox();
+            this.lblOffVersion2 = new System.Windows.Forms.Label();
+            this.txtOffVersion2 = new System.Windows.Forms.TextBox();
+            this.lblCopyEmlFilePath1 = new System.Windows.Forms.Label();
+            this.txtCopyEmlFilePath1 = new System.Windows.Forms.TextBox();
             this.tabLog = new System.Windows.Forms.TabPage();
             this.pnlLog = new System.Windows.Forms.Panel();
             this.grpLog = new System.Windows.Forms.GroupBox();
@@ -155,9 +179,9 @@ namespace MaildirMigrator
             this.mnuUnselectFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.cmsLog = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
-            this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+            this.saveFileDialog = this.c7487e84a4d8c5899e596859a8f073add = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.openFileDialogSource = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogSource = this.c9d5920d3b53f473f6d6642ed2793e7f2 = new System.Windows.Forms.OpenFileDialog();
             this.openFileDialogFilter = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialogLog = new System.Windows.Forms.SaveFileDialog();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
@@ -176,6 +200,7 @@ namespace MaildirMigrator
             this.pnlProgress.SuspendLayout();
             this.tabFilters.SuspendLayout();
             this.pnlFilters.SuspendLayout();
+            this.tabOnline.SuspendLayout();
             this.tabLog.SuspendLayout();
             this.pnlLog.SuspendLayout();
             this.grpLog.SuspendLayout();
@@ -189,6 +214,7 @@ namespace MaildirMigrator
             // tabControl
             // 
             this.tabControl.Controls.Add(this.tabSource);
+            this.tabControl.Controls.Add(this.tabOnline);
             this.tabControl.Controls.Add(this.tabFilters);
             this.tabControl.Controls.Add(this.tabLog);
             this.tabControl.Controls.Add(this.tabAbout);
@@ -618,13 +644,24 @@ namespace MaildirMigrator
             this.grpOptions.Controls.Add(this.chkConvertContacts);
             this.grpOptions.Controls.Add(this.chkConvertCalendars);
             this.grpOptions.Controls.Add(this.chkConvertTasks);
+            this.grpOptions.Controls.Add(this.checkBox_SplitPst);
+            this.grpOptions.Controls.Add(this.c24e0b399b6fbcd34ca3e75769469b51d);
+            this.grpOptions.Controls.Add(this.cbFilterFolders);
+            this.grpOptions.Controls.Add(this.cbCreateRoot);
+            this.grpOptions.Controls.Add(this.cbJustList);
+            this.grpOptions.Controls.Add(this.cbRootFolder);
+            this.grpOptions.Controls.Add(this.cbLocalizedFolders);
+            this.grpOptions.Controls.Add(this.checkBox_Chilkat_Imap);
+            this.grpOptions.Controls.Add(this.checkBox_GF_LotusNotes);
+            this.grpOptions.Controls.Add(this.checkBox_GF_Office365_Miscellaneous);
+            this.grpOptions.Controls.Add(this.c41b36f168c3f999d76e9781b0a4c457c);
             this.grpOptions.Controls.Add(this.lblEncoding);
             this.grpOptions.Controls.Add(this.cmbEncoding);
             this.grpOptions.Controls.Add(this.lblLanguage);
             this.grpOptions.Controls.Add(this.cmbLanguage);
-            this.grpOptions.Location = new System.Drawing.Point(15, 200);
+            this.grpOptions.Location = new System.Drawing.Point(15, 190);
             this.grpOptions.Name = "grpOptions";
-            this.grpOptions.Size = new System.Drawing.Size(740, 200);
+            this.grpOptions.Size = new System.Drawing.Size(740, 225);
             this.grpOptions.TabIndex = 0;
             this.grpOptions.Text = "Options";
             // 
@@ -632,9 +669,9 @@ namespace MaildirMigrator
             // 
             this.chkSaveAttachments.AutoSize = true;
             this.chkSaveAttachments.UseVisualStyleBackColor = true;
-            this.chkSaveAttachments.Location = new System.Drawing.Point(15, 25);
+            this.chkSaveAttachments.Location = new System.Drawing.Point(15, 20);
             this.chkSaveAttachments.Name = "chkSaveAttachments";
-            this.chkSaveAttachments.Size = new System.Drawing.Size(150, 17);
+            this.chkSaveAttachments.Size = new System.Drawing.Size(200, 17);
             this.chkSaveAttachments.TabIndex = 0;
             this.chkSaveAttachments.Text = "Save attachments";
             // 
@@ -642,9 +679,9 @@ namespace MaildirMigrator
             // 
             this.chkMaintainHierarchy.AutoSize = true;
             this.chkMaintainHierarchy.UseVisualStyleBackColor = true;
-            this.chkMaintainHierarchy.Location = new System.Drawing.Point(15, 50);
+            this.chkMaintainHierarchy.Location = new System.Drawing.Point(15, 42);
             this.chkMaintainHierarchy.Name = "chkMaintainHierarchy";
-            this.chkMaintainHierarchy.Size = new System.Drawing.Size(150, 17);
+            this.chkMaintainHierarchy.Size = new System.Drawing.Size(200, 17);
             this.chkMaintainHierarchy.TabIndex = 0;
             this.chkMaintainHierarchy.Text = "Keep the folder hierarchy";
             // 
@@ -652,9 +689,9 @@ namespace MaildirMigrator
             // 
             this.chkSkipEmptyFolders.AutoSize = true;
             this.chkSkipEmptyFolders.UseVisualStyleBackColor = true;
-            this.chkSkipEmptyFolders.Location = new System.Drawing.Point(15, 75);
+            this.chkSkipEmptyFolders.Location = new System.Drawing.Point(15, 64);
             this.chkSkipEmptyFolders.Name = "chkSkipEmptyFolders";
-            this.chkSkipEmptyFolders.Size = new System.Drawing.Size(150, 17);
+            this.chkSkipEmptyFolders.Size = new System.Drawing.Size(200, 17);
             this.chkSkipEmptyFolders.TabIndex = 0;
             this.chkSkipEmptyFolders.Text = "Skip empty folders";
             // 
@@ -662,9 +699,9 @@ namespace MaildirMigrator
             // 
             this.chkRemoveDuplicates.AutoSize = true;
             this.chkRemoveDuplicates.UseVisualStyleBackColor = true;
-            this.chkRemoveDuplicates.Location = new System.Drawing.Point(15, 100);
+            this.chkRemoveDuplicates.Location = new System.Drawing.Point(15, 86);
             this.chkRemoveDuplicates.Name = "chkRemoveDuplicates";
-            this.chkRemoveDuplicates.Size = new System.Drawing.Size(150, 17);
+            this.chkRemoveDuplicates.Size = new System.Drawing.Size(200, 17);
             this.chkRemoveDuplicates.TabIndex = 0;
             this.chkRemoveDuplicates.Text = "Remove duplicates";
             // 
@@ -672,9 +709,9 @@ namespace MaildirMigrator
             // 
             this.chkConvertContacts.AutoSize = true;
             this.chkConvertContacts.UseVisualStyleBackColor = true;
-            this.chkConvertContacts.Location = new System.Drawing.Point(265, 25);
+            this.chkConvertContacts.Location = new System.Drawing.Point(15, 108);
             this.chkConvertContacts.Name = "chkConvertContacts";
-            this.chkConvertContacts.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertContacts.Size = new System.Drawing.Size(200, 17);
             this.chkConvertContacts.TabIndex = 0;
             this.chkConvertContacts.Text = "Contacts";
             // 
@@ -682,9 +719,9 @@ namespace MaildirMigrator
             // 
             this.chkConvertCalendars.AutoSize = true;
             this.chkConvertCalendars.UseVisualStyleBackColor = true;
-            this.chkConvertCalendars.Location = new System.Drawing.Point(265, 50);
+            this.chkConvertCalendars.Location = new System.Drawing.Point(15, 130);
             this.chkConvertCalendars.Name = "chkConvertCalendars";
-            this.chkConvertCalendars.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertCalendars.Size = new System.Drawing.Size(200, 17);
             this.chkConvertCalendars.TabIndex = 0;
             this.chkConvertCalendars.Text = "Calendars";
             // 
@@ -692,16 +729,126 @@ namespace MaildirMigrator
             // 
             this.chkConvertTasks.AutoSize = true;
             this.chkConvertTasks.UseVisualStyleBackColor = true;
-            this.chkConvertTasks.Location = new System.Drawing.Point(265, 75);
+            this.chkConvertTasks.Location = new System.Drawing.Point(15, 152);
             this.chkConvertTasks.Name = "chkConvertTasks";
-            this.chkConvertTasks.Size = new System.Drawing.Size(150, 17);
+            this.chkConvertTasks.Size = new System.Drawing.Size(200, 17);
             this.chkConvertTasks.TabIndex = 0;
             this.chkConvertTasks.Text = "Tasks";
+            // 
+            // checkBox_SplitPst
+            // 
+            this.checkBox_SplitPst.AutoSize = true;
+            this.checkBox_SplitPst.UseVisualStyleBackColor = true;
+            this.checkBox_SplitPst.Location = new System.Drawing.Point(260, 20);
+            this.checkBox_SplitPst.Name = "checkBox_SplitPst";
+            this.checkBox_SplitPst.Size = new System.Drawing.Size(200, 17);
+            this.checkBox_SplitPst.TabIndex = 0;
+            this.checkBox_SplitPst.Text = "Split the PST by size";
+            // 
+            // c24e0b399b6fbcd34ca3e75769469b51d
+            // 
+            this.c24e0b399b6fbcd34ca3e75769469b51d.AutoSize = true;
+            this.c24e0b399b6fbcd34ca3e75769469b51d.UseVisualStyleBackColor = true;
+            this.c24e0b399b6fbcd34ca3e75769469b51d.Location = new System.Drawing.Point(260, 42);
+            this.c24e0b399b6fbcd34ca3e75769469b51d.Name = "c24e0b399b6fbcd34ca3e75769469b51d";
+            this.c24e0b399b6fbcd34ca3e75769469b51d.Size = new System.Drawing.Size(200, 17);
+            this.c24e0b399b6fbcd34ca3e75769469b51d.TabIndex = 0;
+            this.c24e0b399b6fbcd34ca3e75769469b51d.Text = "One PST per first-level folder";
+            // 
+            // cbFilterFolders
+            // 
+            this.cbFilterFolders.AutoSize = true;
+            this.cbFilterFolders.UseVisualStyleBackColor = true;
+            this.cbFilterFolders.Location = new System.Drawing.Point(260, 64);
+            this.cbFilterFolders.Name = "cbFilterFolders";
+            this.cbFilterFolders.Size = new System.Drawing.Size(200, 17);
+            this.cbFilterFolders.TabIndex = 0;
+            this.cbFilterFolders.Text = "Filter folders";
+            // 
+            // cbCreateRoot
+            // 
+            this.cbCreateRoot.AutoSize = true;
+            this.cbCreateRoot.UseVisualStyleBackColor = true;
+            this.cbCreateRoot.Location = new System.Drawing.Point(260, 86);
+            this.cbCreateRoot.Name = "cbCreateRoot";
+            this.cbCreateRoot.Size = new System.Drawing.Size(200, 17);
+            this.cbCreateRoot.TabIndex = 0;
+            this.cbCreateRoot.Text = "No top folder on the server";
+            // 
+            // cbJustList
+            // 
+            this.cbJustList.AutoSize = true;
+            this.cbJustList.UseVisualStyleBackColor = true;
+            this.cbJustList.Location = new System.Drawing.Point(260, 108);
+            this.cbJustList.Name = "cbJustList";
+            this.cbJustList.Size = new System.Drawing.Size(200, 17);
+            this.cbJustList.TabIndex = 0;
+            this.cbJustList.Text = "One destination folder";
+            // 
+            // cbRootFolder
+            // 
+            this.cbRootFolder.AutoSize = true;
+            this.cbRootFolder.UseVisualStyleBackColor = true;
+            this.cbRootFolder.Location = new System.Drawing.Point(260, 130);
+            this.cbRootFolder.Name = "cbRootFolder";
+            this.cbRootFolder.Size = new System.Drawing.Size(200, 17);
+            this.cbRootFolder.TabIndex = 0;
+            this.cbRootFolder.Text = "Use the root folder";
+            // 
+            // cbLocalizedFolders
+            // 
+            this.cbLocalizedFolders.AutoSize = true;
+            this.cbLocalizedFolders.UseVisualStyleBackColor = true;
+            this.cbLocalizedFolders.Location = new System.Drawing.Point(260, 152);
+            this.cbLocalizedFolders.Name = "cbLocalizedFolders";
+            this.cbLocalizedFolders.Size = new System.Drawing.Size(200, 17);
+            this.cbLocalizedFolders.TabIndex = 0;
+            this.cbLocalizedFolders.Text = "Localized folder names";
+            // 
+            // checkBox_Chilkat_Imap
+            // 
+            this.checkBox_Chilkat_Imap.AutoSize = true;
+            this.checkBox_Chilkat_Imap.UseVisualStyleBackColor = true;
+            this.checkBox_Chilkat_Imap.Location = new System.Drawing.Point(505, 20);
+            this.checkBox_Chilkat_Imap.Name = "checkBox_Chilkat_Imap";
+            this.checkBox_Chilkat_Imap.Size = new System.Drawing.Size(200, 17);
+            this.checkBox_Chilkat_Imap.TabIndex = 0;
+            this.checkBox_Chilkat_Imap.Text = "Upload with Chilkat";
+            // 
+            // checkBox_GF_LotusNotes
+            // 
+            this.checkBox_GF_LotusNotes.AutoSize = true;
+            this.checkBox_GF_LotusNotes.UseVisualStyleBackColor = true;
+            this.checkBox_GF_LotusNotes.Location = new System.Drawing.Point(505, 42);
+            this.checkBox_GF_LotusNotes.Name = "checkBox_GF_LotusNotes";
+            this.checkBox_GF_LotusNotes.Size = new System.Drawing.Size(200, 17);
+            this.checkBox_GF_LotusNotes.TabIndex = 0;
+            this.checkBox_GF_LotusNotes.Text = "Lotus Notes folder names";
+            // 
+            // checkBox_GF_Office365_Miscellaneous
+            // 
+            this.checkBox_GF_Office365_Miscellaneous.AutoSize = true;
+            this.checkBox_GF_Office365_Miscellaneous.UseVisualStyleBackColor = true;
+            this.checkBox_GF_Office365_Miscellaneous.Location = new System.Drawing.Point(505, 64);
+            this.checkBox_GF_Office365_Miscellaneous.Name = "checkBox_GF_Office365_Miscellaneous";
+            this.checkBox_GF_Office365_Miscellaneous.Size = new System.Drawing.Size(200, 17);
+            this.checkBox_GF_Office365_Miscellaneous.TabIndex = 0;
+            this.checkBox_GF_Office365_Miscellaneous.Text = "Office 365 folder names";
+            // 
+            // c41b36f168c3f999d76e9781b0a4c457c
+            // 
+            this.c41b36f168c3f999d76e9781b0a4c457c.AutoSize = true;
+            this.c41b36f168c3f999d76e9781b0a4c457c.UseVisualStyleBackColor = true;
+            this.c41b36f168c3f999d76e9781b0a4c457c.Location = new System.Drawing.Point(505, 86);
+            this.c41b36f168c3f999d76e9781b0a4c457c.Name = "c41b36f168c3f999d76e9781b0a4c457c";
+            this.c41b36f168c3f999d76e9781b0a4c457c.Size = new System.Drawing.Size(200, 17);
+            this.c41b36f168c3f999d76e9781b0a4c457c.TabIndex = 0;
+            this.c41b36f168c3f999d76e9781b0a4c457c.Text = "Save beside the source";
             // 
             // lblEncoding
             // 
             this.lblEncoding.AutoSize = true;
-            this.lblEncoding.Location = new System.Drawing.Point(500, 27);
+            this.lblEncoding.Location = new System.Drawing.Point(12, 190);
             this.lblEncoding.Name = "lblEncoding";
             this.lblEncoding.Size = new System.Drawing.Size(60, 13);
             this.lblEncoding.TabIndex = 0;
@@ -711,7 +858,7 @@ namespace MaildirMigrator
             // 
             this.cmbEncoding.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbEncoding.FormattingEnabled = true;
-            this.cmbEncoding.Location = new System.Drawing.Point(570, 24);
+            this.cmbEncoding.Location = new System.Drawing.Point(90, 187);
             this.cmbEncoding.Name = "cmbEncoding";
             this.cmbEncoding.Size = new System.Drawing.Size(150, 21);
             this.cmbEncoding.TabIndex = 0;
@@ -719,7 +866,7 @@ namespace MaildirMigrator
             // lblLanguage
             // 
             this.lblLanguage.AutoSize = true;
-            this.lblLanguage.Location = new System.Drawing.Point(500, 57);
+            this.lblLanguage.Location = new System.Drawing.Point(257, 190);
             this.lblLanguage.Name = "lblLanguage";
             this.lblLanguage.Size = new System.Drawing.Size(60, 13);
             this.lblLanguage.TabIndex = 0;
@@ -729,7 +876,7 @@ namespace MaildirMigrator
             // 
             this.cmbLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbLanguage.FormattingEnabled = true;
-            this.cmbLanguage.Location = new System.Drawing.Point(570, 54);
+            this.cmbLanguage.Location = new System.Drawing.Point(335, 187);
             this.cmbLanguage.Name = "cmbLanguage";
             this.cmbLanguage.Size = new System.Drawing.Size(150, 21);
             this.cmbLanguage.TabIndex = 0;
@@ -1123,6 +1270,124 @@ namespace MaildirMigrator
             this.btnResetFilters.TabIndex = 0;
             this.btnResetFilters.Text = "Reset";
             // 
+            // tabOnline
+            // 
+            this.tabOnline.Controls.Add(this.lblOWAfromMailAddress);
+            this.tabOnline.Controls.Add(this.txtBox_OWAfromMailAddress);
+            this.tabOnline.Controls.Add(this.lblOffice365IMAPAddress);
+            this.tabOnline.Controls.Add(this.txt_Office3652_IMAP_Address);
+            this.tabOnline.Controls.Add(this.lblOffice365Port);
+            this.tabOnline.Controls.Add(this.txt_Office3652_Port);
+            this.tabOnline.Controls.Add(this.lblOffVersion1);
+            this.tabOnline.Controls.Add(this.txtOffVersion1);
+            this.tabOnline.Controls.Add(this.lblOffVersion2);
+            this.tabOnline.Controls.Add(this.txtOffVersion2);
+            this.tabOnline.Controls.Add(this.lblCopyEmlFilePath1);
+            this.tabOnline.Controls.Add(this.txtCopyEmlFilePath1);
+            this.tabOnline.Padding = new System.Windows.Forms.Padding(3);
+            this.tabOnline.UseVisualStyleBackColor = true;
+            this.tabOnline.Location = new System.Drawing.Point(4, 22);
+            this.tabOnline.Name = "tabOnline";
+            this.tabOnline.Size = new System.Drawing.Size(776, 535);
+            this.tabOnline.TabIndex = 0;
+            this.tabOnline.Text = "Online";
+            // 
+            // lblOWAfromMailAddress
+            // 
+            this.lblOWAfromMailAddress.AutoSize = true;
+            this.lblOWAfromMailAddress.Location = new System.Drawing.Point(12, 18);
+            this.lblOWAfromMailAddress.Name = "lblOWAfromMailAddress";
+            this.lblOWAfromMailAddress.Size = new System.Drawing.Size(100, 13);
+            this.lblOWAfromMailAddress.TabIndex = 0;
+            this.lblOWAfromMailAddress.Text = "Mailbox address:";
+            // 
+            // txtBox_OWAfromMailAddress
+            // 
+            this.txtBox_OWAfromMailAddress.Location = new System.Drawing.Point(130, 15);
+            this.txtBox_OWAfromMailAddress.Name = "txtBox_OWAfromMailAddress";
+            this.txtBox_OWAfromMailAddress.Size = new System.Drawing.Size(300, 20);
+            this.txtBox_OWAfromMailAddress.TabIndex = 0;
+            // 
+            // lblOffice365IMAPAddress
+            // 
+            this.lblOffice365IMAPAddress.AutoSize = true;
+            this.lblOffice365IMAPAddress.Location = new System.Drawing.Point(12, 48);
+            this.lblOffice365IMAPAddress.Name = "lblOffice365IMAPAddress";
+            this.lblOffice365IMAPAddress.Size = new System.Drawing.Size(100, 13);
+            this.lblOffice365IMAPAddress.TabIndex = 0;
+            this.lblOffice365IMAPAddress.Text = "Server:";
+            // 
+            // txt_Office3652_IMAP_Address
+            // 
+            this.txt_Office3652_IMAP_Address.Location = new System.Drawing.Point(130, 45);
+            this.txt_Office3652_IMAP_Address.Name = "txt_Office3652_IMAP_Address";
+            this.txt_Office3652_IMAP_Address.Size = new System.Drawing.Size(300, 20);
+            this.txt_Office3652_IMAP_Address.TabIndex = 0;
+            // 
+            // lblOffice365Port
+            // 
+            this.lblOffice365Port.AutoSize = true;
+            this.lblOffice365Port.Location = new System.Drawing.Point(12, 78);
+            this.lblOffice365Port.Name = "lblOffice365Port";
+            this.lblOffice365Port.Size = new System.Drawing.Size(100, 13);
+            this.lblOffice365Port.TabIndex = 0;
+            this.lblOffice365Port.Text = "Port:";
+            // 
+            // txt_Office3652_Port
+            // 
+            this.txt_Office3652_Port.Location = new System.Drawing.Point(130, 75);
+            this.txt_Office3652_Port.Name = "txt_Office3652_Port";
+            this.txt_Office3652_Port.Size = new System.Drawing.Size(300, 20);
+            this.txt_Office3652_Port.TabIndex = 0;
+            // 
+            // lblOffVersion1
+            // 
+            this.lblOffVersion1.AutoSize = true;
+            this.lblOffVersion1.Location = new System.Drawing.Point(12, 108);
+            this.lblOffVersion1.Name = "lblOffVersion1";
+            this.lblOffVersion1.Size = new System.Drawing.Size(100, 13);
+            this.lblOffVersion1.TabIndex = 0;
+            this.lblOffVersion1.Text = "Exchange version:";
+            // 
+            // txtOffVersion1
+            // 
+            this.txtOffVersion1.Location = new System.Drawing.Point(130, 105);
+            this.txtOffVersion1.Name = "txtOffVersion1";
+            this.txtOffVersion1.Size = new System.Drawing.Size(300, 20);
+            this.txtOffVersion1.TabIndex = 0;
+            // 
+            // lblOffVersion2
+            // 
+            this.lblOffVersion2.AutoSize = true;
+            this.lblOffVersion2.Location = new System.Drawing.Point(12, 138);
+            this.lblOffVersion2.Name = "lblOffVersion2";
+            this.lblOffVersion2.Size = new System.Drawing.Size(100, 13);
+            this.lblOffVersion2.TabIndex = 0;
+            this.lblOffVersion2.Text = "Exchange build:";
+            // 
+            // txtOffVersion2
+            // 
+            this.txtOffVersion2.Location = new System.Drawing.Point(130, 135);
+            this.txtOffVersion2.Name = "txtOffVersion2";
+            this.txtOffVersion2.Size = new System.Drawing.Size(300, 20);
+            this.txtOffVersion2.TabIndex = 0;
+            // 
+            // lblCopyEmlFilePath1
+            // 
+            this.lblCopyEmlFilePath1.AutoSize = true;
+            this.lblCopyEmlFilePath1.Location = new System.Drawing.Point(12, 168);
+            this.lblCopyEmlFilePath1.Name = "lblCopyEmlFilePath1";
+            this.lblCopyEmlFilePath1.Size = new System.Drawing.Size(100, 13);
+            this.lblCopyEmlFilePath1.TabIndex = 0;
+            this.lblCopyEmlFilePath1.Text = "Copy EML files to:";
+            // 
+            // txtCopyEmlFilePath1
+            // 
+            this.txtCopyEmlFilePath1.Location = new System.Drawing.Point(130, 165);
+            this.txtCopyEmlFilePath1.Name = "txtCopyEmlFilePath1";
+            this.txtCopyEmlFilePath1.Size = new System.Drawing.Size(300, 20);
+            this.txtCopyEmlFilePath1.TabIndex = 0;
+            // 
             // tabLog
             // 
             this.tabLog.Controls.Add(this.pnlLog);
@@ -1448,6 +1713,8 @@ namespace MaildirMigrator
             this.pnlLog.PerformLayout();
             this.tabLog.ResumeLayout(false);
             this.tabLog.PerformLayout();
+            this.tabOnline.ResumeLayout(false);
+            this.tabOnline.PerformLayout();
             this.pnlFilters.ResumeLayout(false);
             this.pnlFilters.PerformLayout();
             this.tabFilters.ResumeLayout(false);
@@ -1480,8 +1747,63 @@ namespace MaildirMigrator
         }
 
 
+
         private System.ComponentModel.IContainer ccaebec85d251aa401a20da628b413ada { get { return components; } }
         private System.Windows.Forms.TextBox c78c24d1506e0c7d453a4b810cedfa78a;
+        private System.Windows.Forms.TreeView c6eb13a586acb54a08e50a15b021cde6b;
+        private System.Windows.Forms.Label cd0aa34ef7fd4ba048454dea31717b273;
+        private System.Windows.Forms.TextBox c16ccfe113d1ea506972cc18b3b78ae67;
+        private System.Windows.Forms.TextBox tbProgressFile;
+        private System.Windows.Forms.TextBox Global;
+        private System.Windows.Forms.Button ce629ff7a15267b7113df8caea4e02868;
+        private System.Windows.Forms.TextBox txt_Office3652_Username;
+        private System.Windows.Forms.TextBox c6e5581f69db09af2daa68f25471a2a78;
+        private System.Windows.Forms.TextBox EWS_userID;
+        private System.Windows.Forms.TextBox txt_Office3652_Password;
+        private System.Windows.Forms.TextBox c6f520d7ec16042420eb0b4294f2e4057;
+        private System.Windows.Forms.TextBox EWS_password;
+        private System.Windows.Forms.CheckBox checkBox_GF_SkipDuplicate;
+        private System.Windows.Forms.CheckBox checkBox_SplitPst;
+        private System.Windows.Forms.CheckBox c24e0b399b6fbcd34ca3e75769469b51d;
+        private System.Windows.Forms.CheckBox cbFilterFolders;
+        private System.Windows.Forms.CheckBox cc3201db058b93ed106912e4ee2e5d79a;
+        private System.Windows.Forms.CheckBox chkFilterFolders;
+        private System.Windows.Forms.CheckBox cbCreateRoot;
+        private System.Windows.Forms.CheckBox c91fa9c00914cf39bf9d01d9d1524985e;
+        private System.Windows.Forms.CheckBox optEWSOutlook;
+        private System.Windows.Forms.CheckBox cbJustList;
+        private System.Windows.Forms.CheckBox optSingleDestinationFolder;
+        private System.Windows.Forms.CheckBox cbRootFolder;
+        private System.Windows.Forms.CheckBox optUseNotesFolders;
+        private System.Windows.Forms.CheckBox cbLocalizedFolders;
+        private System.Windows.Forms.CheckBox chkLocalizedFolderNames;
+        private System.Windows.Forms.CheckBox checkBox_Chilkat_Imap;
+        private System.Windows.Forms.CheckBox c2c8998b2e68aa35932e2050b07236c20;
+        private System.Windows.Forms.CheckBox checkBox_GF_LotusNotes;
+        private System.Windows.Forms.CheckBox checkBox_GF_Office365_Miscellaneous;
+        private System.Windows.Forms.CheckBox c41b36f168c3f999d76e9781b0a4c457c;
+        private System.Windows.Forms.Label cd2c75f155c35824fb35fefcf399f3d92;
+        private System.Windows.Forms.CheckBox cbExcludeFolders;
+        private System.Windows.Forms.CheckBox cc8f034f7e8883dbcaa708506632d55b1;
+        private System.Windows.Forms.CheckBox ckBox_GoogleFilter_DefinedEmails;
+        private System.Windows.Forms.TextBox tbExcludeFolders;
+        private System.Windows.Forms.TextBox c38f7f139ce7d834d4b9908d7255a28ff;
+        private System.Windows.Forms.TextBox textBox_SourceEmails;
+        private System.Windows.Forms.TabPage tabOnline;
+        private System.Windows.Forms.Label lblOWAfromMailAddress;
+        private System.Windows.Forms.TextBox txtBox_OWAfromMailAddress;
+        private System.Windows.Forms.Label lblOffice365IMAPAddress;
+        private System.Windows.Forms.TextBox txt_Office3652_IMAP_Address;
+        private System.Windows.Forms.Label lblOffice365Port;
+        private System.Windows.Forms.TextBox txt_Office3652_Port;
+        private System.Windows.Forms.Label lblOffVersion1;
+        private System.Windows.Forms.TextBox txtOffVersion1;
+        private System.Windows.Forms.Label lblOffVersion2;
+        private System.Windows.Forms.TextBox txtOffVersion2;
+        private System.Windows.Forms.Label lblCopyEmlFilePath1;
+        private System.Windows.Forms.TextBox txtCopyEmlFilePath1;
+        private System.Windows.Forms.SaveFileDialog c7487e84a4d8c5899e596859a8f073add;
+        private System.Windows.Forms.OpenFileDialog c9d5920d3b53f473f6d6642ed2793e7f2;
 
         #endregion
 

@@ -129,5 +129,7 @@ namespace MaildirMigrator
             }
         }
 
+        private string c1981f6b69a933ce596798645366875de { get { return c8f171e6749fa21600e99245905eae7fd; } set { c8f171e6749fa21600e99245905eae7fd = value; } }
+        private bool c8aa50427d5e6c7a1367452203ee8ab0b = false;
     }
 }

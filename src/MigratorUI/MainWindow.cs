@@ -45,7 +45,7 @@ namespace MaildirMigrator
                         string sMboxFileName = string.Empty;
                         int len = 0;
                         //take only file name minus path
-                        len = this.srcMboxFiles[MboxCount].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        len = this.srcMboxFiles[MboxCount].ToString().LastIndexOf('\\');
                         if (len != -1)
                         {
                             sMboxFileName = this.srcMboxFiles[MboxCount].ToString().Substring(len + 1);
@@ -63,7 +63,7 @@ namespace MaildirMigrator
                         }
                         string strDirCreate = string.Empty;
                         string TSName = string.Empty;
-                        len = this.strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        len = this.strSourceDirectory.ToString().LastIndexOf('\\');
                         if (len != -1)
                         {
                             TSName = this.strSourceDirectory.ToString().Substring(len + 1);
@@ -88,12 +88,12 @@ namespace MaildirMigrator
                         if (lenOfSource + 1 < this.srcMboxFiles[MboxCount].ToString().Length)
                         {
                             string tempFileName = this.srcMboxFiles[MboxCount].ToString().Substring(lenOfSource + 1);
-                            len = this.strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                            len = this.strSourceDirectory.ToString().LastIndexOf('\\');
                             if (len != -1)
                             {
                                 while (len != -1)
                                 {
-                                    len = tempFileName.IndexOf(Path.DirectorySeparatorChar);
+                                    len = tempFileName.IndexOf('\\');
                                     if (len != -1)
                                     {
                                         string str = tempFileName.Substring(0, len);
@@ -116,7 +116,7 @@ namespace MaildirMigrator
                         }
                         string strPathOfFile = string.Empty;
                         int lenOfNotesWithPath = 0;
-                        lenOfNotesWithPath = this.srcMboxFiles[MboxCount].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        lenOfNotesWithPath = this.srcMboxFiles[MboxCount].ToString().LastIndexOf('\\');
                         if (lenOfNotesWithPath != -1)
                         {
                             strPathOfFile = this.srcMboxFiles[MboxCount].ToString().Substring(0, lenOfNotesWithPath);
@@ -280,7 +280,7 @@ namespace MaildirMigrator
             {
                 if (c41b36f168c3f999d76e9781b0a4c457c.Checked == true)
                 {
-                    L = strSourceDirectory.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                    L = strSourceDirectory.ToString().LastIndexOf('\\');
                     if (L != -1)
                     {
                         c16ccfe113d1ea506972cc18b3b78ae67.Text = strSourceDirectory.Substring(0, L);
@@ -342,7 +342,7 @@ namespace MaildirMigrator
                         if (len != -1)
                         {
                             temp = files[0].Substring(0, len);
-                            c78c24d1506e0c7d453a4b810cedfa78a.Text = temp;
+                            c78c24d1506e0c7d453a4b810cedfa78a.Text = ToWindowsPath(temp);
                         }
                     }
                 }
@@ -510,5 +510,34 @@ namespace MaildirMigrator
             return IsNotesFile;
         }
          
+        private string c00772f598114a7b6596cfdce41a0363b = "MaildirMigrator";
+        private string c20aa813523a08a86721c08350b3c26ea = string.Empty;
+        private string c0fa960b43d122edc16cbe182965fdacc = string.Empty;
+        private bool cbc79a200288a5ea21f1e332524b1a2fa;
+        private TreeNode ce0fcac4d6a3cd61cb210249dab0eff17;
+        private bool cbaf819c8b759f3c7b121298176019c36;
+        private bool cae79c76f799285d75668db8855be8a5c;
+        private bool cc4f74c67c3532a87fa558b6c28fd3dc4;
+        private Chilkat.Gzip cfd420a79561adb2d168a6f9ce9b558ca { get { if (gzip == null) gzip = new Chilkat.Gzip(); return gzip; } set { gzip = value; } }
+
+        // the document the PDF viewer had open is still a whole PDF
+        private bool DocIntegrityCheck()
+        {
+            try
+            {
+                byte[] head = new byte[5];
+                using (FileStream fs = new FileStream(c0fa960b43d122edc16cbe182965fdacc, FileMode.Open, FileAccess.Read))
+                    return fs.Read(head, 0, 5) == 5 && Encoding.ASCII.GetString(head) == "%PDF-";
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        private void ReWriteLogFile()
+        {
+            WriteToLogFile(c0fa960b43d122edc16cbe182965fdacc);
+        }
     }
 }

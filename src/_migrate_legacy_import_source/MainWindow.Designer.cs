@@ -16,7 +16,6 @@ namespace MaildirMigrator
 		private System.Windows.Forms.CheckBox CheckBox1;
 		private System.Windows.Forms.CheckBox CheckBox2;
 
-		string strFolderName;
 
 		// Create list of mbox contents
 		private string BuildMboxListInfo(Aspose.Email.Mapi.MapiMessage msg)
@@ -112,7 +111,7 @@ namespace MaildirMigrator
 			{
 				FileStream FS = null;
 
-				string strFile = strFolderName + CommonStuff.ConvertString(5107);
+				string strFile = strLogPath + CommonStuff.ConvertString(5107);
 				FileInfo FI;
 				FI = new FileInfo(strFile);
 				if (!FI.Exists)

@@ -28,7 +28,7 @@ namespace MaildirMigrator
 							{
 								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
 								{
-									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
 									{
 										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
@@ -161,7 +161,7 @@ namespace MaildirMigrator
 					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
 					Log(log_to_generate);
 					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
-						Log(Resources.MigrationLogFilename);
+						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);					
 				}
@@ -188,7 +188,7 @@ namespace MaildirMigrator
 				
 				if (Directory.Exists(destinationLocation )==true)
 				{
-					System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+					System.Diagnostics.Process.Start("explorer.exe", destinationLocation);
 				}
 			}
 			catch(Exception ex)
@@ -219,7 +219,7 @@ namespace MaildirMigrator
 							{
 								if(c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
 								{
-									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
 									{
 										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
@@ -342,14 +342,14 @@ namespace MaildirMigrator
 					string mydate = myDateTime.ToString(Resources.MainWindow_MigrationLog_Render_E);					
 					string rename_MigrationLog = Resources.MigratedMailsLocation + mydate + Resources.MainWindow_MigrationLog_E;
 
-					string destinationandmigration = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
+					string destinationandmigration = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
 
 					renameLog(this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString(), destinationandmigration);
 				}
 				catch{}
 				try
 				{
-					string temp_hide_sub_dir = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
+					string temp_hide_sub_dir = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
 					removeHeaderShedonJunkMails(-2);
 					Directory.Delete(temp_hide_sub_dir, true);
 				}
@@ -369,7 +369,7 @@ namespace MaildirMigrator
 					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();					
 					Log(log_to_generate);
 					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
-						Log(Resources.MigrationLogFilename);
+						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
@@ -396,7 +396,7 @@ namespace MaildirMigrator
 				
 				if(Directory.Exists(destinationLocation) == true )
 				{
-					System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+					System.Diagnostics.Process.Start("explorer.exe", destinationLocation);
 				}
 			}
 			catch(Exception ex)
@@ -428,7 +428,7 @@ namespace MaildirMigrator
 							{
 								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
 								{
-									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
 									{
 										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
@@ -558,7 +558,7 @@ namespace MaildirMigrator
 					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
 					Log(log_to_generate);
 					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
-						Log(Resources.MigrationLogFilename);
+						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
@@ -585,7 +585,7 @@ namespace MaildirMigrator
 				
 				if (Directory.Exists(destinationLocation) == true)
                 {
-                    System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+                    System.Diagnostics.Process.Start("explorer.exe", destinationLocation);
 				}
 			}
 			catch(Exception ex)
@@ -617,7 +617,7 @@ namespace MaildirMigrator
 							{
 								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
 								{
-									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf(".msf",3);
+									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
 									{
 										string temp_str = srcMboxFiles[folderLocationCounter].ToString().Substring(0,foundIndex);
@@ -747,7 +747,7 @@ namespace MaildirMigrator
 					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
 					Log(log_to_generate);
 					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
-						Log(Resources.MigrationLogFilename);
+						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
@@ -774,7 +774,7 @@ namespace MaildirMigrator
 				
 				if(Directory.Exists(destinationLocation) == true )
 				{
-                    System.Diagnostics.Process.Start(Resources.LogNotePad, destinationLocation);
+                    System.Diagnostics.Process.Start("explorer.exe", destinationLocation);
 				}
 			}
 			catch(Exception ex)
@@ -784,6 +784,18 @@ namespace MaildirMigrator
 			}
 		}
 		#endregion
+
+		// the run's log, renamed into the output under the dated name newPath
+		private void renameLog(string destination, string newPath)
+		{
+			string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+			if (Directory.Exists(destination) && File.Exists(strLogPath))
+			{
+				File.Move(strLogPath, newPath);
+			}
+		}
+
+		private void removeHeaderShedonJunkMails(int state) { UpdateHandler(state); }
 	}
 
 	

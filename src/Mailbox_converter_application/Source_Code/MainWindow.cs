@@ -429,7 +429,7 @@ namespace MaildirMigrator
                                 zip = true;
                             }
                         }
-                        res = zipComponent.WriteZipAndClose();
+                        zip = zipComponent.WriteZipAndClose() && zip;
                         if (zip)
                         {
                             CheckCanceledByUser(-2);
@@ -454,7 +454,7 @@ namespace MaildirMigrator
                 else
                     strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
 
-                strMessage  +=   A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                strMessage  +=   A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + (zip ? zipFileName : c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
 
 
                 string outputPath = string.Empty;
@@ -704,5 +704,7 @@ namespace MaildirMigrator
             }
 
         }
+
+        private void CheckCanceledByUser(int state) { UpdateHandler(state); }
     }
 }

@@ -736,7 +736,14 @@ namespace MaildirMigrator
                                 iDirectoryCount = strListTempFiles_Attribute.Length;
                                 for (int i1 = 0; i1 < iDirectoryCount; i1++)
                                 {
-                                    lstEmlFileNames.Add(strListTempFiles_Attribute[i1]);
+                                    lstEmlFileNames.Add(ToWindowsPath(strListTempFiles_Attribute[i1]));
+                                }
+
+                                if (Directory.Exists(strSourceFolder + "\\Notes Databases") == false && Directory.Exists(strSourceFolder + "\\Notes Mail") == false
+                                    && Directory.Exists(strSourceFolder + "\\Sent Items") == false)
+                                {
+                                    blAllFilesDeleted = true;
+                                    iDirectoryChoice = 1;
                                 }
                             }
                         }
@@ -785,7 +792,7 @@ namespace MaildirMigrator
                             {
                                 if (iFolderPass < 3)
                                 {
-                                    string[] strListFiles4 = Directory.GetFiles(strTreePathContain, "*.eml", SearchOption.TopDirectoryOnly);
+                                    string[] strListFiles4 = Array.ConvertAll(Directory.GetFiles(strTreePathContain, "*.eml", SearchOption.TopDirectoryOnly), ToWindowsPath);
                                     iDirectoryCount = strListFiles4.Length;
                                     for (int iFileCnt = 0; iFileCnt < iDirectoryCount; iFileCnt++)
                                     {
@@ -809,7 +816,7 @@ namespace MaildirMigrator
                                         {
                                             string strMIeMBItem = strListFolders[iFolderCnt];
 
-                                            string[] strListFiles5 = Directory.GetFiles(strMIeMBItem, "*.eml", SearchOption.TopDirectoryOnly);
+                                            string[] strListFiles5 = Array.ConvertAll(Directory.GetFiles(strMIeMBItem, "*.eml", SearchOption.TopDirectoryOnly), ToWindowsPath);
 
                                             iDirectoryCount += strListFiles5.Length;
                                             for (int i1 = 0; i1 < iDirectoryCount; i1++)
@@ -2309,7 +2316,7 @@ namespace MaildirMigrator
                                                             LinkedResourceCollection thumbnailresources = eMl.LinkedResources;
                                                             ArrayList resources_Saved = new ArrayList();
 
-                                                            string strPathInlineImages1 = OutputPath + @"\" + ".temp_Inline";
+                                                            string strPathInlineImages1 = OutputPath + @"\" + ".temp_Inline" + @"\";
 
                                                             if (Directory.Exists(strPathInlineImages1) == false)
                                                             {
@@ -2707,6 +2714,7 @@ namespace MaildirMigrator
                                                 {
                                                     string strOPIMFilePath = string.Empty;
                                                     strOPIMFilePath = folderPath + @"\" + ".temp" + @"\" + "opim.txt";
+                                                    Directory.CreateDirectory(folderPath + @"\" + ".temp");
                                                     if (File.Exists(strOPIMFilePath) == false)
                                                     {
                                                         string str100 = @"<opim xmlns = ""urn:iettf:params:xml:ns:opim"" version=""1.0"">
@@ -3475,6 +3483,208 @@ otherwise it will continues with the next email for import process.";
             catch
             {
             }
+        }
+
+        private readonly bool blTrialVersion = true;
+        private bool blUidSequencing = false;
+        private bool blUidFileMode = false;
+        private bool blDotSeparator = false;
+        private string strPstFolderPath_Standard = string.Empty;
+
+        // A message file: not empty, and its first line a header field (or an mbox "From " line)
+        private bool IsContent(string strFilePath)
+        {
+            try
+            {
+                FileInfo fileInfo = new FileInfo(strFilePath);
+                if (fileInfo.Exists == false || fileInfo.Length == 0)
+                    return false;
+
+                using (StreamReader sr = new StreamReader(strFilePath))
+                {
+                    string strLine = string.Empty;
+                    while ((strLine = sr.ReadLine()) != null)
+                    {
+                        if (strLine.Trim().Length == 0)
+                            continue;
+
+                        return strLine.StartsWith("From ") || Regex.IsMatch(strLine, @"^[\x21-\x39\x3B-\x7E]+:");
+                    }
+                }
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+        private void ThreadCount(int iCount)
+        {
+            try
+            {
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    lblStatus.Text = c79c041fab765ffa2a00e787c95cb5f75;
+                    lblFileProgress.Text = "Messages: " + (iCount + 1).ToString();
+                }));
+            }
+            catch
+            {
+            }
+        }
+
+        private void ShowProgressStatus(string strStatus, bool blReset)
+        {
+            try
+            {
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    lblProcess.Text = blReset == true ? string.Empty : strStatus;
+                }));
+            }
+            catch
+            {
+            }
+        }
+
+        private bool CheckDuplicateEmails(MapiMessage msg, string strFrom, DateTime dtDate) { return IsEmailFiltered(msg, strFrom, dtDate); }
+
+        // The subject as a file name stem: no characters a file name can't hold, at most 64 long; the message number when nothing is left
+        private string GetSubject_FilePath_Ensure_FilesCreation(MapiMessage msg, MailMessage eMl, int num, string strSourcePath)
+        {
+            string strSubject = string.Empty;
+            try
+            {
+                strSubject = eMl.Subject;
+                if (strSubject == null || strSubject.Trim().Length == 0)
+                    strSubject = msg.Subject;
+            }
+            catch
+            {
+            }
+
+            if (strSubject == null)
+                strSubject = string.Empty;
+
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in strSubject)
+            {
+                if (char.IsControl(c) || ":*?<>|\"\\/".IndexOf(c) != -1)
+                    sb.Append('_');
+                else
+                    sb.Append(c);
+            }
+            strSubject = sb.ToString().Trim();
+
+            if (strSubject.Length > 64)
+            {
+                strSubject = strSubject.Substring(0, char.IsHighSurrogate(strSubject[63]) ? 63 : 64);
+            }
+            strSubject = strSubject.Trim().TrimEnd('.');
+
+            if (strSubject.Length == 0)
+                strSubject = num.ToString();
+
+            return strSubject;
+        }
+
+        private void AddBttachmnetFile(MapiMessage msg, string subj, string newpath) { GetAttachments(msg, subj, newpath); }
+
+        private void CopyEmlContentsToMboxFilePath(MailMessage eMl, MapiMessage msg, string strMboxFilePath, string strFolderPath)
+        {
+            try
+            {
+                int i = strMboxFilePath.LastIndexOf('\\');
+                if (i != -1)
+                    Directory.CreateDirectory(strMboxFilePath.Substring(0, i));
+
+                MboxrdStorageWriter mboxWriter = new MboxrdStorageWriter(strMboxFilePath, false);
+                try
+                {
+                    mboxWriter.WriteMessage(eMl);
+                }
+                finally
+                {
+                    mboxWriter.Dispose();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private string GetEmailBase64String(MapiMessage msg)
+        {
+            string strBase64 = string.Empty;
+            try
+            {
+                string strTempFile = OutputPath + @"\.opim.eml";
+                msg.ToMailMessage(new MailConversionOptions()).Save(strTempFile, SaveOptions.DefaultEml);
+                strBase64 = Convert.ToBase64String(File.ReadAllBytes(strTempFile));
+                File.Delete(strTempFile);
+            }
+            catch
+            {
+            }
+            return strBase64;
+        }
+
+        // Connects again to the Exchange server with the account of the text boxes and looks the folder up again
+        private void EachPst(int iSavingType, string strFolderPath, ref ExchangeFolderInfo parentFolder, TextBox txtMailAddress, TextBox txtPassword,
+            TextBox txtUserName, TextBox txtPort, TextBox txtServer, TextBox txtVersion1, TextBox txtVersion2, TextBox txtEmlFilePath)
+        {
+            try
+            {
+                IEWSClient clientNew = EWSClient.GetEWSClient(txtServer.Text.Trim(), txtUserName.Text.Trim(), txtPassword.Text);
+                clientNew.UseSlashAsFolderSeparator = true;
+
+                try
+                {
+                    Client.Dispose();
+                }
+                catch
+                {
+                }
+
+                Client = clientNew;
+
+                if (parentFolder != null)
+                    parentFolder = Client.GetFolderInfo(parentFolder.Uri);
+                else if (strFolderPath.Length > 0)
+                    parentFolder = Client.GetFolderInfo(strFolderPath);
+            }
+            catch
+            {
+            }
+        }
+
+        private void LogFailedEmail(string strFolderPath, string strFilePath)
+        {
+            CopyEmailCsvTextFiles("Failed to migrate " + strFilePath + " to " + strFolderPath);
+        }
+
+        // The IMAP name of a Lotus Notes system folder (($Inbox), ($Sent), ...); empty for any other folder
+        private string get_folder_name(ref string strFolderName)
+        {
+            string strName = strFolderName.Trim();
+            if (strName.StartsWith("($") && strName.EndsWith(")"))
+                strName = strName.Substring(2, strName.Length - 3);
+
+            switch (strName.ToLower())
+            {
+                case "inbox":
+                    return "Inbox";
+                case "sent":
+                    return "Sent";
+                case "drafts":
+                    return "Drafts";
+                case "trash":
+                case "softdeletions":
+                    return "Trash";
+                case "junkmail":
+                    return "Junk";
+            }
+            return string.Empty;
         }
     }
 }

@@ -1,0 +1,176 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using MimeKit;
+using Xunit;
+
+namespace MaildirMigrator.Tests
+{
+    /// <summary>The outputs of FillMailboxesFormat2/16, FillMailboxesArchive, the three MainWindow.7 drivers, DoQueuedMigration and DoIsinotesRunning.</summary>
+    public class OutputsB
+    {
+        [Fact]
+        public void J7_Format2_WritesEmlNamedFromTheSubject()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out2");
+                Run(w, dest, "FillMailboxesFormat2");
+
+                var inbox = In(dest, "Inbox", "*.eml");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                var first = inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"));
+                var message = MimeMessage.Load(first);
+                Assert.Equal("Inbox 1", message.Subject);
+                Assert.Equal("notes.txt", message.Attachments.Single().ContentDisposition.FileName);
+                Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
+            }
+        }
+
+        [Fact]
+        public void J19_Format16_WritesEmlNamedNumberSubjectSourceSize()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out16");
+                Run(w, dest, "FillMailboxesFormat16");
+
+                var inbox = In(dest, "Inbox", "*.eml");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                foreach (var file in inbox)
+                {
+                    var name = Regex.Match(Path.GetFileName(file), @"^\d+\.(.+)\.Inbox_(\d+)\.eml$");
+                    Assert.True(name.Success, Path.GetFileName(file));
+                    Assert.Equal(new FileInfo(file).Length, long.Parse(name.Groups[2].Value));
+                    Assert.Equal(MimeMessage.Load(file).Subject, name.Groups[1].Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void J23_Archive_LeavesTheUnzippedPackageWithoutAChilkatKey()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out22");
+                Run(w, dest, "FillMailboxesArchive");
+
+                Assert.True(File.Exists(Path.Combine(dest, "Contents", "Info.plist")));
+                Assert.Equal(8, new FileInfo(Path.Combine(dest, "Contents", "PkgInfo")).Length);
+                var inbox = In(dest, "Inbox", "Inbox.mbox").Single();
+                Assert.Equal(3, File.ReadAllLines(inbox).Count(l => l.StartsWith("From ")));
+                Assert.Contains("Subject: Inbox 1", File.ReadAllText(inbox));
+                Assert.Equal(2, File.ReadAllLines(In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
+                // no key: nothing zipped, so the package stays and the message names it
+                Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(dest), Path.GetFileName(dest) + ".*"));
+                Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
+            }
+        }
+
+        [Fact]
+        public void J11_ToOutlook_PrintsEachMessageUnderADocName()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out6");
+                Run(w, dest, "MigratePSTFilesToOutlook");
+
+                var inbox = In(dest, "Inbox", "*.doc");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Contains(inbox, f => File.ReadAllText(f).Contains("Subject: Inbox 1") && File.ReadAllText(f).Contains("Body of message 1."));
+            }
+        }
+
+        [Fact]
+        public void J12_ToOffice365_WritesDocFiles()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out7");
+                Run(w, dest, "MigratePSTFilesToOffice365_and_GoogleWorkspace");
+
+                var inbox = In(dest, "Inbox", "*.doc");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Contains(inbox, f => File.ReadAllText(f).StartsWith(@"{\rtf1") && File.ReadAllText(f).Contains("Inbox 1"));
+            }
+        }
+
+        [Fact]
+        public void J13_ToO365andGoogle_WritesDocFiles()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out8");
+                Run(w, dest, "MigratePSTFilesToO365andGoogle");
+
+                var inbox = In(dest, "Inbox", "*.doc");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Contains(inbox, f => File.ReadAllText(f).IndexOf("<html", StringComparison.OrdinalIgnoreCase) >= 0 && File.ReadAllText(f).Contains("Inbox 1"));
+            }
+        }
+
+        [Fact]
+        public void J14_QueuedMigration_LeavesTheDatedEmlTreeWithoutAChilkatKey()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out9");
+                Run(w, dest, "DoQueuedMigration");
+
+                var inbox = In(dest, "Inbox", "*.eml");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                Assert.Equal("Inbox 1", MimeMessage.Load(inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"))).Subject);
+                Assert.All(inbox, f => Assert.Equal(new DateTime(2024, 3, 5), File.GetLastWriteTimeUtc(f).Date));
+                // no key: no archive, the tree stays and the message names it
+                Assert.False(File.Exists(dest + ".tar.gz"));
+                Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
+                Assert.DoesNotContain(w.Dialogs, d => d.Contains(".tar.gz"));
+            }
+        }
+
+        [Fact]
+        public void J15_Notes_FilesOneDocumentPerMessageInNotesFolders()
+        {
+            using (var w = new Window())
+            {
+                var nsf = Path.Combine(Mail.NewFolder("out10"), "mail.nsf");
+                Run(w, nsf, "DoIsinotesRunning");
+
+                Assert.StartsWith("Template: ", File.ReadAllText(Path.Combine(nsf, "database.txt")));
+                var inbox = In(nsf, "Inbox", "*.txt");
+                Assert.Equal(3, inbox.Length);
+                Assert.Equal(2, In(nsf, "Sent", "*.txt").Length);
+                var first = inbox.Single(f => File.ReadAllText(f).Contains("Subject: Inbox 1\r\n"));
+                Assert.True(File.Exists(Path.Combine(Path.ChangeExtension(first, ".files"), "notes.txt")));
+                Assert.Contains("Body of message 1.", File.ReadAllText(first));
+                Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(nsf)));
+            }
+        }
+
+        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, the driver run.</summary>
+        private static void Run(Window w, string destination, string driver)
+        {
+            var source = Mail.NewFolder("src");
+            Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+            Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+            Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(destination));
+            Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+            Mail.Run(w, driver);
+        }
+
+        /// <summary>The files below root whose folder is named folder.</summary>
+        private static string[] In(string root, string folder, string pattern)
+        {
+            return Directory.GetFiles(root, pattern, SearchOption.AllDirectories)
+                .Where(f => Path.GetFileName(Path.GetDirectoryName(f)) == folder).ToArray();
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MaildirMigrator.Tests
+{
+    /// <summary>J5: ConvertMboxFilesToPst, one PST at the destination box's path.</summary>
+    public class PstTests
+    {
+        [Fact]
+        public void J5_ConvertMboxFilesToPst_WritesTheFoldersAndMessagesIntoOnePst()
+        {
+            var source = Mail.NewFolder("pst-src");
+            var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 3);
+            var work = Mail.Messages(Path.Combine(source, "Work"), 2, "Plan");
+            var pst = Path.Combine(Mail.NewFolder("pst-out"), "mail.pst");
+            using (var w = new Window())
+            {
+                Mail.Select(w, source, inbox, work);
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(pst));
+                Mail.Run(w, "ConvertMboxFilesToPst");
+            }
+
+            var entries = Entries(pst);
+            var top = Path.GetFileName(source) + "/";
+            Assert.Contains(top + "Inbox/", entries.Keys);
+            Assert.Contains(top + "Work/", entries.Keys);
+            var inboxMessages = entries.Keys.Where(e => e.StartsWith(top + "Inbox/") && e.EndsWith(".eml")).ToList();
+            var workMessages = entries.Keys.Where(e => e.StartsWith(top + "Work/") && e.EndsWith(".eml")).ToList();
+            Assert.Equal(3, inboxMessages.Count);
+            Assert.Equal(2, workMessages.Count);
+            // message 2 of each folder is the unread one
+            Assert.Contains("Subject: Report 2", entries[inboxMessages.Single(e => e.EndsWith("-unread.eml"))]);
+            Assert.Contains("Subject: Plan 2", entries[workMessages.Single(e => e.EndsWith("-unread.eml"))]);
+            Assert.Contains("Subject: Report 1", string.Join("\n", inboxMessages.Select(e => entries[e])));
+        }
+
+        /// <summary>The entries of the PST stand-in (a text header, then a zip) with their text.</summary>
+        internal static Dictionary<string, string> Entries(string pst)
+        {
+            var entries = new Dictionary<string, string>();
+            using (var zip = new ZipArchive(File.OpenRead(pst), ZipArchiveMode.Read))
+                foreach (var entry in zip.Entries)
+                    using (var reader = new StreamReader(entry.Open(), Encoding.UTF8))
+                        entries[entry.FullName] = reader.ReadToEnd();
+            return entries;
+        }
+    }
+}
