@@ -20,10 +20,9 @@ namespace MaildirMigrator.Tests
                 Run(w, dest, "FillMailboxesFormat2");
 
                 var inbox = In(dest, "Inbox", "*.eml");
-                Assert.Equal(3, inbox.Length);
+                Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, inbox.Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
-                var first = inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"));
-                var message = MimeMessage.Load(first);
+                var message = MimeMessage.Load(inbox.Single(f => Path.GetFileName(f) == "Inbox 1.eml"));
                 Assert.Equal("Inbox 1", message.Subject);
                 Assert.Equal("notes.txt", message.Attachments.Single().ContentDisposition.FileName);
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
@@ -36,17 +35,19 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out16");
-                Run(w, dest, "FillMailboxesFormat16");
+                var source = Run(w, dest, "FillMailboxesFormat16");
 
                 var inbox = In(dest, "Inbox", "*.eml");
                 Assert.Equal(3, inbox.Length);
                 Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                var sources = Directory.GetFiles(Path.Combine(source, "Inbox")).Select(Path.GetFileNameWithoutExtension).ToList();
                 foreach (var file in inbox)
                 {
-                    var name = Regex.Match(Path.GetFileName(file), @"^\d+\.(.+)\.Inbox_(\d+)\.eml$");
+                    var name = Regex.Match(Path.GetFileName(file), @"^\d+\.(.+)\.([^.]+)_(\d+)\.eml$");
                     Assert.True(name.Success, Path.GetFileName(file));
-                    Assert.Equal(new FileInfo(file).Length, long.Parse(name.Groups[2].Value));
                     Assert.Equal(MimeMessage.Load(file).Subject, name.Groups[1].Value);
+                    Assert.True(sources.Remove(name.Groups[2].Value), Path.GetFileName(file));
+                    Assert.Equal(new FileInfo(file).Length, long.Parse(name.Groups[3].Value));
                 }
             }
         }
@@ -125,9 +126,9 @@ namespace MaildirMigrator.Tests
                 Run(w, dest, "DoQueuedMigration");
 
                 var inbox = In(dest, "Inbox", "*.eml");
-                Assert.Equal(3, inbox.Length);
+                Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, inbox.Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
-                Assert.Equal("Inbox 1", MimeMessage.Load(inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"))).Subject);
+                Assert.Equal("Inbox 1", MimeMessage.Load(inbox.Single(f => Path.GetFileName(f) == "Inbox 1.eml")).Subject);
                 Assert.All(inbox, f => Assert.Equal(new DateTime(2024, 3, 5), File.GetLastWriteTimeUtc(f).Date));
                 // no key: no archive, the tree stays and the message names it
                 Assert.False(File.Exists(dest + ".tar.gz"));
@@ -155,8 +156,8 @@ namespace MaildirMigrator.Tests
             }
         }
 
-        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, the driver run.</summary>
-        private static void Run(Window w, string destination, string driver)
+        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, the driver run; returns the source.</summary>
+        private static string Run(Window w, string destination, string driver)
         {
             var source = Mail.NewFolder("src");
             Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
@@ -164,6 +165,7 @@ namespace MaildirMigrator.Tests
             Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(destination));
             Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
             Mail.Run(w, driver);
+            return source;
         }
 
         /// <summary>The files below root whose folder is named folder.</summary>
