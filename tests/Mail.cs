@@ -74,5 +74,23 @@ namespace MaildirMigrator.Tests
             if (error != null)
                 throw error;
         }
+        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, both folders ticked, the driver run; returns the source.</summary>
+        public static string Run(Window w, string destination, string driver)
+        {
+            var source = NewFolder("src");
+            Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+            Messages(Path.Combine(source, "Sent"), 2, "Sent");
+            Window.Ui(() => w.Get<System.Windows.Forms.TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Win(destination));
+            Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+            Run(w, driver);
+            return source;
+        }
+
+        /// <summary>The files below root whose folder is named folder.</summary>
+        public static string[] In(string root, string folder, string pattern)
+        {
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Directory.GetFiles(root, pattern, SearchOption.AllDirectories),
+                f => Path.GetFileName(Path.GetDirectoryName(f)) == folder));
+        }
     }
 }

@@ -18,13 +18,13 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out1");
-                var source = Run(w, dest, "SourceFolderStructure_3");
+                var source = Mail.Run(w, dest, "SourceFolderStructure_3");
 
                 // the source's folders are mirrored below the destination
                 Assert.True(Directory.Exists(Path.Combine(dest, source.TrimStart('/'), "Inbox")));
-                var inbox = In(dest, "Inbox", "*.msg");
+                var inbox = Mail.In(dest, "Inbox", "*.msg");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.msg").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.msg").Length);
                 var messages = inbox.Select(f => new MsgReader.Outlook.Storage.Message(f)).ToList();
                 Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, messages.Select(m => m.Subject).OrderBy(s => s));
                 var first = messages.Single(m => m.Subject == "Inbox 1");
@@ -43,11 +43,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out5");
-                Run(w, dest, "SourceFolderStructure_4");
+                Mail.Run(w, dest, "SourceFolderStructure_4");
 
-                var inbox = In(dest, "Inbox", "*.pdf");
+                var inbox = Mail.In(dest, "Inbox", "*.pdf");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.pdf").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.pdf").Length);
                 foreach (var file in inbox)
                     Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 4));
                 var first = inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"));
@@ -62,7 +62,7 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out13");
-                Run(w, dest, "SourceFolderStructure_2");
+                Mail.Run(w, dest, "SourceFolderStructure_2");
 
                 var inbox = Directory.GetFiles(dest, "*.mbox", SearchOption.AllDirectories)
                     .Where(f => Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(f))) == "Inbox").ToArray();
@@ -86,7 +86,7 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out19");
-                Run(w, dest, "SourceFolderStructure");
+                Mail.Run(w, dest, "SourceFolderStructure");
 
                 var inbox = Directory.GetFiles(dest, "opim.txt", SearchOption.AllDirectories)
                     .Single(f => Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(f))) == "Inbox");
@@ -107,16 +107,16 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out4");
-                Run(w, dest, "MigrateFolderStructure");
+                Mail.Run(w, dest, "MigrateFolderStructure");
 
-                var inbox = File.ReadAllText(In(dest, "Inbox", "Inbox.mbox").Single());
+                var inbox = File.ReadAllText(Mail.In(dest, "Inbox", "Inbox.mbox").Single());
                 Assert.Equal(3, inbox.Split('\n').Count(l => l.StartsWith("From ")));
                 for (int i = 1; i <= 3; i++)
                 {
                     Assert.Contains("Subject: Inbox " + i, inbox);
                     Assert.Contains("Body of message " + i + ".", inbox);
                 }
-                Assert.Equal(2, File.ReadAllLines(In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
+                Assert.Equal(2, File.ReadAllLines(Mail.In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
             }
         }
@@ -127,7 +127,7 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out12");
-                var source = Run(w, dest, "MigrateToMboxSubstructure");
+                var source = Mail.Run(w, dest, "MigrateToMboxSubstructure");
 
                 var sbd = Directory.GetDirectories(dest, Path.GetFileName(source) + "-substructure", SearchOption.AllDirectories).Single();
                 Assert.True(File.Exists(sbd.Substring(0, sbd.Length - "-substructure".Length)));
@@ -148,11 +148,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out20");
-                Run(w, dest, "MigrateWithWordConversion");
+                Mail.Run(w, dest, "MigrateWithWordConversion");
 
-                var inbox = In(dest, "Inbox", "*.xlsx");
+                var inbox = Mail.In(dest, "Inbox", "*.xlsx");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.xlsx").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.xlsx").Length);
                 var first = inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"));
                 string sheet;
                 using (var zip = ZipFile.OpenRead(first))
@@ -171,11 +171,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out3");
-                Run(w, dest, "Start");
+                Mail.Run(w, dest, "Start");
 
-                var inbox = In(dest, "Inbox", "*.html");
+                var inbox = Mail.In(dest, "Inbox", "*.html");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.html").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.html").Length);
                 var first = File.ReadAllText(inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1")));
                 Assert.Contains("<b>Subject", first);
                 Assert.Contains("Inbox 1", first);
@@ -193,35 +193,17 @@ namespace MaildirMigrator.Tests
             {
                 var dest = Mail.NewFolder("out3m");
                 w.Set("iOutputChoice", 7);
-                Run(w, dest, "Start");
+                Mail.Run(w, dest, "Start");
 
-                var inbox = In(dest, "Inbox", "*.mht");
+                var inbox = Mail.In(dest, "Inbox", "*.mht");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.mht").Length);
-                Assert.Empty(In(dest, "Inbox", "*.html"));
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.mht").Length);
+                Assert.Empty(Mail.In(dest, "Inbox", "*.html"));
                 var first = MimeMessage.Load(inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1")));
                 Assert.Contains("Body of message 1.", first.HtmlBody ?? first.TextBody);
             }
         }
 
-        /// <summary>A source of two folders (Inbox 3 messages, Sent 2), the destination box set, both folders ticked, the driver run; returns the source.</summary>
-        private static string Run(Window w, string destination, string driver)
-        {
-            var source = Mail.NewFolder("src");
-            Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
-            Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
-            Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(destination));
-            Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
-            Mail.Run(w, driver);
-            return source;
-        }
-
-        /// <summary>The files below root whose folder is named folder.</summary>
-        private static string[] In(string root, string folder, string pattern)
-        {
-            return Directory.GetFiles(root, pattern, SearchOption.AllDirectories)
-                .Where(f => Path.GetFileName(Path.GetDirectoryName(f)) == folder).ToArray();
-        }
 
         /// <summary>The text of the file embedded in a PDF under the given name (the end of the name stored).</summary>
         private static string Embedded(string pdf, string name)

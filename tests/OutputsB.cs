@@ -17,11 +17,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out2");
-                Run(w, dest, "FillMailboxesFormat2");
+                Mail.Run(w, dest, "FillMailboxesFormat2");
 
-                var inbox = In(dest, "Inbox", "*.eml");
+                var inbox = Mail.In(dest, "Inbox", "*.eml");
                 Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, inbox.Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
                 var message = MimeMessage.Load(inbox.Single(f => Path.GetFileName(f) == "Inbox 1.eml"));
                 Assert.Equal("Inbox 1", message.Subject);
                 Assert.Equal("notes.txt", message.Attachments.Single().ContentDisposition.FileName);
@@ -35,11 +35,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out16");
-                var source = Run(w, dest, "FillMailboxesFormat16");
+                var source = Mail.Run(w, dest, "FillMailboxesFormat16");
 
-                var inbox = In(dest, "Inbox", "*.eml");
+                var inbox = Mail.In(dest, "Inbox", "*.eml");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
                 var sources = Directory.GetFiles(Path.Combine(source, "Inbox")).Select(Path.GetFileNameWithoutExtension).ToList();
                 foreach (var file in inbox)
                 {
@@ -58,14 +58,14 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out22");
-                Run(w, dest, "FillMailboxesArchive");
+                Mail.Run(w, dest, "FillMailboxesArchive");
 
                 Assert.True(File.Exists(Path.Combine(dest, "Contents", "Info.plist")));
                 Assert.Equal(8, new FileInfo(Path.Combine(dest, "Contents", "PkgInfo")).Length);
-                var inbox = In(dest, "Inbox", "Inbox.mbox").Single();
+                var inbox = Mail.In(dest, "Inbox", "Inbox.mbox").Single();
                 Assert.Equal(3, File.ReadAllLines(inbox).Count(l => l.StartsWith("From ")));
                 Assert.Contains("Subject: Inbox 1", File.ReadAllText(inbox));
-                Assert.Equal(2, File.ReadAllLines(In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
+                Assert.Equal(2, File.ReadAllLines(Mail.In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
                 // no key: nothing zipped, so the package stays and the message names it
                 Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(dest), Path.GetFileName(dest) + ".*"));
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
@@ -78,11 +78,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out6");
-                Run(w, dest, "MigratePSTFilesToOutlook");
+                Mail.Run(w, dest, "MigratePSTFilesToOutlook");
 
-                var inbox = In(dest, "Inbox", "*.doc");
+                var inbox = Mail.In(dest, "Inbox", "*.doc");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.doc").Length);
                 Assert.Contains(inbox, f => File.ReadAllText(f).Contains("Subject: Inbox 1") && File.ReadAllText(f).Contains("Body of message 1."));
             }
         }
@@ -93,11 +93,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out7");
-                Run(w, dest, "MigratePSTFilesToOffice365_and_GoogleWorkspace");
+                Mail.Run(w, dest, "MigratePSTFilesToOffice365_and_GoogleWorkspace");
 
-                var inbox = In(dest, "Inbox", "*.doc");
+                var inbox = Mail.In(dest, "Inbox", "*.doc");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.doc").Length);
                 Assert.Contains(inbox, f => File.ReadAllText(f).StartsWith(@"{\rtf1") && File.ReadAllText(f).Contains("Inbox 1"));
             }
         }
@@ -108,11 +108,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out8");
-                Run(w, dest, "MigratePSTFilesToO365andGoogle");
+                Mail.Run(w, dest, "MigratePSTFilesToO365andGoogle");
 
-                var inbox = In(dest, "Inbox", "*.doc");
+                var inbox = Mail.In(dest, "Inbox", "*.doc");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(dest, "Sent", "*.doc").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.doc").Length);
                 Assert.Contains(inbox, f => File.ReadAllText(f).IndexOf("<html", StringComparison.OrdinalIgnoreCase) >= 0 && File.ReadAllText(f).Contains("Inbox 1"));
             }
         }
@@ -123,11 +123,11 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out9");
-                Run(w, dest, "DoQueuedMigration");
+                Mail.Run(w, dest, "DoQueuedMigration");
 
-                var inbox = In(dest, "Inbox", "*.eml");
+                var inbox = Mail.In(dest, "Inbox", "*.eml");
                 Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, inbox.Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal(2, In(dest, "Sent", "*.eml").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
                 Assert.Equal("Inbox 1", MimeMessage.Load(inbox.Single(f => Path.GetFileName(f) == "Inbox 1.eml")).Subject);
                 Assert.All(inbox, f => Assert.Equal(new DateTime(2024, 3, 5), File.GetLastWriteTimeUtc(f).Date));
                 // no key: no archive, the tree stays and the message names it
@@ -143,12 +143,12 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 var nsf = Path.Combine(Mail.NewFolder("out10"), "mail.nsf");
-                Run(w, nsf, "DoIsinotesRunning");
+                Mail.Run(w, nsf, "DoIsinotesRunning");
 
                 Assert.StartsWith("Template: ", File.ReadAllText(Path.Combine(nsf, "database.txt")));
-                var inbox = In(nsf, "Inbox", "*.txt");
+                var inbox = Mail.In(nsf, "Inbox", "*.txt");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, In(nsf, "Sent", "*.txt").Length);
+                Assert.Equal(2, Mail.In(nsf, "Sent", "*.txt").Length);
                 var first = inbox.Single(f => File.ReadAllText(f).Contains("Subject: Inbox 1\r\n"));
                 Assert.True(File.Exists(Path.Combine(Path.ChangeExtension(first, ".files"), "notes.txt")));
                 Assert.Contains("Body of message 1.", File.ReadAllText(first));
@@ -156,23 +156,5 @@ namespace MaildirMigrator.Tests
             }
         }
 
-        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, the driver run; returns the source.</summary>
-        private static string Run(Window w, string destination, string driver)
-        {
-            var source = Mail.NewFolder("src");
-            Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
-            Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
-            Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(destination));
-            Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
-            Mail.Run(w, driver);
-            return source;
-        }
-
-        /// <summary>The files below root whose folder is named folder.</summary>
-        private static string[] In(string root, string folder, string pattern)
-        {
-            return Directory.GetFiles(root, pattern, SearchOption.AllDirectories)
-                .Where(f => Path.GetFileName(Path.GetDirectoryName(f)) == folder).ToArray();
-        }
     }
 }
