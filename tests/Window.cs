@@ -122,6 +122,9 @@ namespace MaildirMigrator.Tests
         {
             Ui(() => Form.Dispose());
             current = null;
+            // finalize the window's fonts now, while the UI thread waits: libgdiplus can crash when
+            // the finalizer frees fonts while another thread is in fontconfig
+            Ui(() => { GC.Collect(); GC.WaitForPendingFinalizers(); });
         }
     }
 }

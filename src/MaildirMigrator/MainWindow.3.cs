@@ -221,4 +221,42 @@ namespace MaildirMigrator
 
         }
     }
+
+    internal static class TreeNodeExtensions
+    {
+        private const int TVIF_STATE = 0x8;
+        private const int TVIS_STATEIMAGEMASK = 0xF000;
+        private const int TVM_SETITEM = 0x1100 + 63;
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        private struct TVITEM
+        {
+            public int mask;
+            public IntPtr hItem;
+            public int state;
+            public int stateMask;
+            public IntPtr pszText;
+            public int cchTextMax;
+            public int iImage;
+            public int iSelectedImage;
+            public int cChildren;
+            public IntPtr lParam;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref TVITEM lParam);
+
+        /// <summary>Takes the check box off a tree node (Windows' tree view state images).</summary>
+        public static void HideCheckBox(this TreeNode node)
+        {
+            try
+            {
+                TVITEM item = new TVITEM { hItem = node.Handle, mask = TVIF_STATE, stateMask = TVIS_STATEIMAGEMASK, state = 0 };
+                SendMessage(node.TreeView.Handle, TVM_SETITEM, IntPtr.Zero, ref item);
+            }
+            catch
+            {
+            }
+        }
+    }
 }

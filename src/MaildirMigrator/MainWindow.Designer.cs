@@ -415,6 +415,7 @@ namespace MaildirMigrator
             this.btnBrowseSource.Size = new System.Drawing.Size(90, 24);
             this.btnBrowseSource.TabIndex = 0;
             this.btnBrowseSource.Text = "Folder...";
+            this.btnBrowseSource.Click += new System.EventHandler(this.btnSelectFolderFolder_Click);
             // 
             // btnSelectFile
             // 
@@ -424,6 +425,7 @@ namespace MaildirMigrator
             this.btnSelectFile.Size = new System.Drawing.Size(90, 24);
             this.btnSelectFile.TabIndex = 0;
             this.btnSelectFile.Text = "Files...";
+            this.btnSelectFile.Click += new System.EventHandler(this.btnSourcePath_Click);
             // 
             // rtbInfo
             // 
@@ -452,6 +454,8 @@ namespace MaildirMigrator
             this.treeFolders.Name = "treeFolders";
             this.treeFolders.Size = new System.Drawing.Size(740, 350);
             this.treeFolders.TabIndex = 0;
+            this.treeFolders.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.label_SkuList_Click);
+            this.treeFolders.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.Choose_Location_Folder_DrawNode);
             // 
             // chkSubFolders
             // 
@@ -1578,6 +1582,7 @@ namespace MaildirMigrator
             this.lnkHelp.Size = new System.Drawing.Size(120, 13);
             this.lnkHelp.TabIndex = 0;
             this.lnkHelp.Text = "Help";
+            this.lnkHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkHelp_LinkClicked);
             // 
             // imageList
             // 

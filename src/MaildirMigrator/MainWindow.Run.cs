@@ -94,7 +94,7 @@ namespace MaildirMigrator
         private void reset_controls() { StopProgress(); }
 
         /// <summary>A path the system hands over with / in the \ form that the code splits.</summary>
-        private static string ToWindowsPath(string path)
+        internal static string ToWindowsPath(string path)
         {
             return path.Replace('/', '\\');
         }
