@@ -28,6 +28,7 @@ namespace MaildirMigrator.Tests
             {
                 Drop(w, one);
                 Assert.Equal(one, Properties.Settings.Default.last_used_directory);
+                Assert.Equal(one.Replace('/', '\\'), Window.Ui(() => w.Get<TextBox>("txtSource").Text));
                 Assert.Empty(w.Dialogs);
 
                 Drop(w, one, two);

@@ -207,6 +207,7 @@ namespace MaildirMigrator
             else
             {
                 Properties.Settings.Default.last_used_directory = e_files[0].Trim();
+                c78c24d1506e0c7d453a4b810cedfa78a.Text = ToWindowsPath(e_files[0].Trim());
                 return;
             }
 
