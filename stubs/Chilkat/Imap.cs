@@ -110,32 +110,12 @@ namespace Chilkat
         {
             try
             {
-                FolderNamespace ns = client.PersonalNamespaces[0];
-                IMailFolder parent = client.GetFolder(ns);
-                string[] parts = mailbox.Split(ns.DirectorySeparator);
-                for (int i = 0; i < parts.Length - 1; i++)
-                {
-                    IMailFolder next;
-                    try
-                    {
-                        next = parent.GetSubfolder(parts[i]);
-                    }
-                    catch (FolderNotFoundException)
-                    {
-                        next = parent.Create(parts[i], true);
-                    }
-                    parent = next;
-                }
-                try
-                {
-                    // MailKit takes the server's "already exists" as success; Chilkat gives false.
-                    parent.GetSubfolder(parts[parts.Length - 1]);
+                string leaf;
+                IMailFolder parent = MailKitFolders.ParentOf(client, mailbox, out leaf);
+                // MailKit takes the server's "already exists" as success; Chilkat gives false.
+                if (MailKitFolders.Exists(parent, leaf))
                     return false;
-                }
-                catch (FolderNotFoundException)
-                {
-                }
-                parent.Create(parts[parts.Length - 1], true);
+                parent.Create(leaf, true);
                 return true;
             }
             catch

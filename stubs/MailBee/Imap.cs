@@ -142,35 +142,12 @@ namespace MailBee.ImapMail
         // CREATE of a full name: the missing levels above it are made on the way.
         public bool CreateFolder(string folderName)
         {
-            FolderNamespace ns = client.PersonalNamespaces[0];
-            IMailFolder parent = client.GetFolder(ns);
-            string[] parts = folderName.Split(ns.DirectorySeparator);
-            for (int i = 0; i < parts.Length - 1; i++)
-            {
-                IMailFolder next;
-                try
-                {
-                    next = parent.GetSubfolder(parts[i]);
-                }
-                catch (FolderNotFoundException)
-                {
-                    next = parent.Create(parts[i], true);
-                }
-                parent = next;
-            }
-            bool exists = true;
-            try
-            {
-                parent.GetSubfolder(parts[parts.Length - 1]);
-            }
-            catch (FolderNotFoundException)
-            {
-                exists = false;
-            }
+            string leaf;
+            IMailFolder parent = MailKitFolders.ParentOf(client, folderName, out leaf);
             // MailKit takes the server's "already exists" as success; MailBee throws.
-            if (exists)
+            if (MailKitFolders.Exists(parent, leaf))
                 throw new InvalidOperationException("The folder already exists: " + folderName);
-            parent.Create(parts[parts.Length - 1], true);
+            parent.Create(leaf, true);
             return true;
         }
 
