@@ -25,7 +25,7 @@ namespace MaildirMigrator
                 {
                 }
                 strTempString = string.Empty;
-                string[] strDirectories = Directory.GetDirectories(strDirectory, "*", SearchOption.TopDirectoryOnly);
+                string[] strDirectories = Array.ConvertAll(Directory.GetDirectories(strDirectory, "*", SearchOption.TopDirectoryOnly), ToWindowsPath);
                 for (int intCounter = 0; intCounter < strDirectories.Length; intCounter++)
                 {
                     strTempString = strDirectories[intCounter];
@@ -66,7 +66,7 @@ namespace MaildirMigrator
                         }
                     if (boolIsForInbound)
                     {
-                        if ((strDirectories[intCounter].LastIndexOf(@"\new") != -1) || (strDirectories[intCounter].LastIndexOf(@"\cur") != -1) || (strDirectories[intCounter].LastIndexOf(@"\tmp") != -1))
+                        if ((strDirectories[intCounter].EndsWith(@"\new")) || (strDirectories[intCounter].EndsWith(@"\cur")) || (strDirectories[intCounter].EndsWith(@"\tmp")))
                         {
                             strTempString = strDirectory;
                             int countExchangeMaildir = 0;
@@ -241,9 +241,9 @@ namespace MaildirMigrator
                     }
                     else
                     {
-                        if ((strDirectories[intCounter].LastIndexOf(@"\new") != -1)
-                            || (strDirectories[intCounter].LastIndexOf(@"\cur") != -1)
-                            || (strDirectories[intCounter].LastIndexOf(@"\tmp") != -1))
+                        if ((strDirectories[intCounter].EndsWith(@"\new"))
+                            || (strDirectories[intCounter].EndsWith(@"\cur"))
+                            || (strDirectories[intCounter].EndsWith(@"\tmp")))
                             continue;
                     }
                     if (boolStopMigration)

@@ -39,6 +39,7 @@ namespace MaildirMigrator
                         c02a09a7aba64d5432d2a5cb86e5207c5.Suspend();
                 }
 
+                c3626c55499dbbf5fa8b00cedd6930bb6 = true;
                 string lv_error_msg = messages.error_waiting_to_finish;
                 MessageBoxButtons lv_msg_box1 = MessageBoxButtons.OK;               
                 
@@ -166,10 +167,10 @@ namespace MaildirMigrator
                                             //strip the machine name prefix from the tree path
 
                                             String lv_envname = Environment.MachineName + c_folder_delimiter;
-                                            String lv_fullpath_clean = node.FullPath.Replace(lv_envname, "");
+                                            String lv_fullpath_clean = path.TrimEnd('\\');
                                             current_dirs.Add(lv_fullpath_clean + c_folder_delimiter);
                                           
-                                            listall.Add(path);
+                                            listall.Add(lv_fullpath_clean);
                                         }
                                     }       
                                 } 

@@ -26,7 +26,7 @@ namespace MaildirMigrator
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.tabControl = new System.Windows.Forms.TabControl();
+            this.tabControl = this.wizControl = this.MainTabControl = new System.Windows.Forms.TabControl();
             this.tabSource = new System.Windows.Forms.TabPage();
             this.pnlStep1 = new System.Windows.Forms.Panel();
             this.pnlStep2 = new System.Windows.Forms.Panel();
@@ -39,24 +39,24 @@ namespace MaildirMigrator
             this.lblStep3 = new System.Windows.Forms.Label();
             this.lblStep4 = new System.Windows.Forms.Label();
             this.pnlFooter = new System.Windows.Forms.Panel();
-            this.btnBack = new System.Windows.Forms.Button();
-            this.btnNext = new System.Windows.Forms.Button();
+            this.btnBack = this.control_btn_Back = new System.Windows.Forms.Button();
+            this.btnNext = this.btn_Next = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.pnlSource = new System.Windows.Forms.Panel();
             this.lblSource = new System.Windows.Forms.Label();
-            this.txtSource = this.c78c24d1506e0c7d453a4b810cedfa78a = new System.Windows.Forms.TextBox();
+            this.txtSource = this.txtSourceDirectory = this.txtSourcePath = this.c78c24d1506e0c7d453a4b810cedfa78a = new System.Windows.Forms.TextBox();
             this.btnBrowseSource = new System.Windows.Forms.Button();
             this.btnSelectFile = new System.Windows.Forms.Button();
             this.rtbInfo = new System.Windows.Forms.RichTextBox();
             this.lblFolders = new System.Windows.Forms.Label();
-            this.treeFolders = this.c6eb13a586acb54a08e50a15b021cde6b = new System.Windows.Forms.TreeView();
+            this.treeFolders = this.srcDirTree = this.nMainTree = this.treeViewFolders = this.c6eb13a586acb54a08e50a15b021cde6b = new System.Windows.Forms.TreeView();
             this.chkSubFolders = new System.Windows.Forms.CheckBox();
             this.lblCount = this.cd0aa34ef7fd4ba048454dea31717b273 = new System.Windows.Forms.Label();
             this.pnlDestination = new System.Windows.Forms.Panel();
             this.lblFormat = new System.Windows.Forms.Label();
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDestination = new System.Windows.Forms.Label();
-            this.txtDestination = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = new System.Windows.Forms.TextBox();
+            this.txtDestination = this.txtLogFile = this.txtTargetPath = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = new System.Windows.Forms.TextBox();
             this.btnBrowseDestination = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
             this.lblFileName = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
@@ -65,9 +65,9 @@ namespace MaildirMigrator
             this.lblSplit = new System.Windows.Forms.Label();
             this.txtSplitSize = new System.Windows.Forms.TextBox();
             this.lblUserName = new System.Windows.Forms.Label();
-            this.txtUserName = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = new System.Windows.Forms.TextBox();
+            this.txtUserName = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = new System.Windows.Forms.TextBox();
             this.lblPassword = new System.Windows.Forms.Label();
-            this.txtPassword = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = new System.Windows.Forms.TextBox();
+            this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = new System.Windows.Forms.TextBox();
             this.chkShowPassword = new System.Windows.Forms.CheckBox();
             this.grpOptions = new System.Windows.Forms.GroupBox();
             this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
@@ -94,27 +94,27 @@ namespace MaildirMigrator
             this.cmbLanguage = new System.Windows.Forms.ComboBox();
             this.pnlProgress = new System.Windows.Forms.Panel();
             this.lblProgress = new System.Windows.Forms.Label();
-            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.progressBar = this.workProgress = new System.Windows.Forms.ProgressBar();
             this.lblFileProgress = new System.Windows.Forms.Label();
             this.progressBarFile = new System.Windows.Forms.ProgressBar();
             this.lblStatus = new System.Windows.Forms.Label();
             this.lblProcess = new System.Windows.Forms.Label();
-            this.lblProcessWait = this.cd2c75f155c35824fb35fefcf399f3d92 = new System.Windows.Forms.Label();
+            this.lblProcessWait = this.lbl_imgmsg_wait = this.cd2c75f155c35824fb35fefcf399f3d92 = new System.Windows.Forms.Label();
             this.btnConvert = new System.Windows.Forms.Button();
-            this.btnStop = new System.Windows.Forms.Button();
+            this.btnStop = this.btnCancelMigrate = new System.Windows.Forms.Button();
             this.btnOpenFolder = new System.Windows.Forms.Button();
             this.tabFilters = new System.Windows.Forms.TabPage();
             this.chkUseFilters = new System.Windows.Forms.CheckBox();
             this.pnlFilters = new System.Windows.Forms.Panel();
-            this.chkFilterFrom = this.CheckBox5 = new System.Windows.Forms.CheckBox();
-            this.txtFrom = this.TextBox5 = new System.Windows.Forms.TextBox();
-            this.chkFilterTo = this.CheckBox2 = new System.Windows.Forms.CheckBox();
+            this.chkFilterFrom = this.cbEmlSender = this.CheckBox5 = new System.Windows.Forms.CheckBox();
+            this.txtFrom = this.txtEmlSender = this.TextBox5 = new System.Windows.Forms.TextBox();
+            this.chkFilterTo = this.cbEmlRecipient = this.CheckBox2 = new System.Windows.Forms.CheckBox();
             this.lblTo = new System.Windows.Forms.Label();
-            this.txtTo = this.TextBox4 = new System.Windows.Forms.TextBox();
-            this.chkFilterSubject = this.CheckBox1 = new System.Windows.Forms.CheckBox();
+            this.txtTo = this.txtEmlRecipient = this.TextBox4 = new System.Windows.Forms.TextBox();
+            this.chkFilterSubject = this.CheckEmlFileiIdSubject = this.CheckBox1 = new System.Windows.Forms.CheckBox();
             this.lblSubject = new System.Windows.Forms.Label();
-            this.txtSubject = this.TextBox3 = new System.Windows.Forms.TextBox();
-            this.chkFilterBody = new System.Windows.Forms.CheckBox();
+            this.txtSubject = this.textEmlFileSubject = this.TextBox3 = new System.Windows.Forms.TextBox();
+            this.chkFilterBody = this.cbBody = new System.Windows.Forms.CheckBox();
             this.txtBody = new System.Windows.Forms.TextBox();
             this.chkExcludeFolders = this.cbExcludeFolders = this.cc8f034f7e8883dbcaa708506632d55b1 = this.ckBox_GoogleFilter_DefinedEmails = new System.Windows.Forms.CheckBox();
             this.lblExcludeFolders = new System.Windows.Forms.Label();
@@ -125,11 +125,11 @@ namespace MaildirMigrator
             this.btnBrowseExclude = new System.Windows.Forms.Button();
             this.chkFilterCc = new System.Windows.Forms.CheckBox();
             this.chkFilterBcc = new System.Windows.Forms.CheckBox();
-            this.chkDateFilter = this.CheckBox3 = new System.Windows.Forms.CheckBox();
+            this.chkDateFilter = this.cbDateFilter = this.CheckBox3 = new System.Windows.Forms.CheckBox();
             this.chkStartDate = new System.Windows.Forms.CheckBox();
-            this.dtpStartDate = this.DateTimePicker1 = new System.Windows.Forms.DateTimePicker();
+            this.dtpStartDate = this.DtStart = this.DateTimePicker1 = new System.Windows.Forms.DateTimePicker();
             this.chkEndDate = new System.Windows.Forms.CheckBox();
-            this.dtpEndDate = this.DateTimePickerSent = new System.Windows.Forms.DateTimePicker();
+            this.dtpEndDate = this.DtEnd = this.DateTimePickerSent = new System.Windows.Forms.DateTimePicker();
             this.btnApplyFilters = new System.Windows.Forms.Button();
             this.btnResetFilters = new System.Windows.Forms.Button();
             this.tabOnline = new System.Windows.Forms.TabPage();
@@ -178,14 +178,67 @@ namespace MaildirMigrator
             this.mnuSelectFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuUnselectFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.cmsLog = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
-            this.saveFileDialog = this.c7487e84a4d8c5899e596859a8f073add = new System.Windows.Forms.SaveFileDialog();
+            this.folderBrowserDialog = this.dlgTargetFolder = new System.Windows.Forms.FolderBrowserDialog();
+            this.saveFileDialog = this.dlgSaveTarget = this.c7487e84a4d8c5899e596859a8f073add = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.openFileDialogSource = this.c9d5920d3b53f473f6d6642ed2793e7f2 = new System.Windows.Forms.OpenFileDialog();
-            this.openFileDialogFilter = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogSource = this.dlgOpenFiles = this.c9d5920d3b53f473f6d6642ed2793e7f2 = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogFilter = this.openFileLoad = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialogLog = new System.Windows.Forms.SaveFileDialog();
-            this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
-            this.backgroundWorkerLoad = new System.ComponentModel.BackgroundWorker();
+            this.lblSourceMailReader = new System.Windows.Forms.Label();
+            this.cboSourceMailReader = new System.Windows.Forms.ComboBox();
+            this.lblEwsAuthenticationMethod = new System.Windows.Forms.Label();
+            this.cboEwsAuthenticationMethod = new System.Windows.Forms.ComboBox();
+            this.lblImapServer = new System.Windows.Forms.Label();
+            this.txtImapServer = new System.Windows.Forms.TextBox();
+            this.img_wait = new System.Windows.Forms.PictureBox();
+            this.chkBoxDestImapDirectory = new System.Windows.Forms.CheckBox();
+            this.chkBoxDestImapServer = new System.Windows.Forms.CheckBox();
+            this.chkBoxDestImapLogin = new System.Windows.Forms.CheckBox();
+            this.chkBoxDestImapPasswd = new System.Windows.Forms.CheckBox();
+            this.chkBoxDestPop3Directory = new System.Windows.Forms.CheckBox();
+            this.txtDestPop3 = new System.Windows.Forms.TextBox();
+            this.chkBoxDestOutlookXp = new System.Windows.Forms.CheckBox();
+            this.txtDstMapiProfile = new System.Windows.Forms.TextBox();
+            this.chkBoxDestLocalFileSystem = new System.Windows.Forms.CheckBox();
+            this.txtEvoDestinationDir = new System.Windows.Forms.TextBox();
+            this.lbl365DirectoryBrowse = new System.Windows.Forms.Label();
+            this.txt365DirectoryBrowse = new System.Windows.Forms.TextBox();
+            this.me365DirectoryBrowseControl = new System.Windows.Forms.Button();
+            this.grpFilterFile = new System.Windows.Forms.GroupBox();
+            this.btnLoadFilter = new System.Windows.Forms.Button();
+            this.cbEmlSenderDomain = new System.Windows.Forms.CheckBox();
+            this.txtEmlSenderDomain = new System.Windows.Forms.TextBox();
+            this.cbEmlRecipientDomain = new System.Windows.Forms.CheckBox();
+            this.txtEmlRecipientDomain = new System.Windows.Forms.TextBox();
+            this.cbSendAndDelivers = new System.Windows.Forms.CheckBox();
+            this.cbAppointmentRelated = new System.Windows.Forms.CheckBox();
+            this.cbContactRelated = new System.Windows.Forms.CheckBox();
+            this.cbTaskRelated = new System.Windows.Forms.CheckBox();
+            this.tabMapping = new System.Windows.Forms.TabPage();
+            this.panelMainConvert = new System.Windows.Forms.Panel();
+            this.btnSelectDestination = new System.Windows.Forms.Button();
+            this.cftpPicture = new System.Windows.Forms.PictureBox();
+            this.ftpNotava = new System.Windows.Forms.Label();
+            this.lblMapping = new System.Windows.Forms.Label();
+            this.groupBoxMapping = new System.Windows.Forms.GroupBox();
+            this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            this.groupBoxLotusOptions = new System.Windows.Forms.GroupBox();
+            this.NotesCodePage = new System.Windows.Forms.CheckBox();
+            this.cstrEncode = new System.Windows.Forms.ComboBox();
+            this.CheckBox4 = new System.Windows.Forms.CheckBox();
+            this.tex1Form = new System.Windows.Forms.Label();
+            this.groupBoxAlias = new System.Windows.Forms.GroupBox();
+            this.cbAliasCSV = new System.Windows.Forms.CheckBox();
+            this.cbAliasJSON = new System.Windows.Forms.CheckBox();
+            this.groupBoxConvertTime = new System.Windows.Forms.GroupBox();
+            this.groupBoxSender = new System.Windows.Forms.GroupBox();
+            this.PanelTarget = new System.Windows.Forms.Panel();
+            this.lblTargetPath = new System.Windows.Forms.Label();
+            this.cbDefaultTarget = new System.Windows.Forms.CheckBox();
+            this.btnMigrateMail = new System.Windows.Forms.Button();
+            this.rcMenu = this.contextMenuStripFolders = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.backgroundWorker = this.workAuxThread = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerLoad = this.workTreeThread = new System.ComponentModel.BackgroundWorker();
             this.tabControl.SuspendLayout();
             this.tabSource.SuspendLayout();
             this.pnlStep1.SuspendLayout();
@@ -214,6 +267,7 @@ namespace MaildirMigrator
             // tabControl
             // 
             this.tabControl.Controls.Add(this.tabSource);
+            this.tabControl.Controls.Add(this.tabMapping);
             this.tabControl.Controls.Add(this.tabOnline);
             this.tabControl.Controls.Add(this.tabFilters);
             this.tabControl.Controls.Add(this.tabLog);
@@ -224,6 +278,7 @@ namespace MaildirMigrator
             this.tabControl.Name = "tabControl";
             this.tabControl.Size = new System.Drawing.Size(784, 561);
             this.tabControl.TabIndex = 0;
+            this.tabControl.SelectedIndexChanged += new System.EventHandler(this.TabControlMigratorSelectedIndexChanged);
             // 
             // tabSource
             // 
@@ -256,6 +311,7 @@ namespace MaildirMigrator
             this.pnlStep2.Controls.Add(this.treeFolders);
             this.pnlStep2.Controls.Add(this.chkSubFolders);
             this.pnlStep2.Controls.Add(this.lblCount);
+            this.pnlStep2.Controls.Add(this.img_wait);
             this.pnlStep2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlStep2.Location = new System.Drawing.Point(3, 63);
             this.pnlStep2.Name = "pnlStep2";
@@ -365,6 +421,7 @@ namespace MaildirMigrator
             this.btnNext.UseVisualStyleBackColor = true;
             this.btnNext.Location = new System.Drawing.Point(590, 10);
             this.btnNext.Name = "btnNext";
+            this.btnNext.Click += new System.EventHandler(this.btnContinue_Click);
             this.btnNext.Size = new System.Drawing.Size(80, 25);
             this.btnNext.TabIndex = 0;
             this.btnNext.Text = "Next >";
@@ -497,6 +554,12 @@ namespace MaildirMigrator
             this.pnlDestination.Controls.Add(this.txtPassword);
             this.pnlDestination.Controls.Add(this.chkShowPassword);
             this.pnlDestination.Controls.Add(this.grpOptions);
+            this.pnlDestination.Controls.Add(this.lblSourceMailReader);
+            this.pnlDestination.Controls.Add(this.cboSourceMailReader);
+            this.pnlDestination.Controls.Add(this.lblEwsAuthenticationMethod);
+            this.pnlDestination.Controls.Add(this.cboEwsAuthenticationMethod);
+            this.pnlDestination.Controls.Add(this.lblImapServer);
+            this.pnlDestination.Controls.Add(this.txtImapServer);
             this.pnlDestination.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDestination.Location = new System.Drawing.Point(0, 0);
             this.pnlDestination.Name = "pnlDestination";
@@ -1040,6 +1103,7 @@ namespace MaildirMigrator
             this.pnlFilters.Controls.Add(this.dtpEndDate);
             this.pnlFilters.Controls.Add(this.btnApplyFilters);
             this.pnlFilters.Controls.Add(this.btnResetFilters);
+            this.pnlFilters.Controls.Add(this.grpFilterFile);
             this.pnlFilters.Location = new System.Drawing.Point(10, 40);
             this.pnlFilters.Name = "pnlFilters";
             this.pnlFilters.Size = new System.Drawing.Size(755, 480);
@@ -1288,6 +1352,19 @@ namespace MaildirMigrator
             this.tabOnline.Controls.Add(this.txtOffVersion2);
             this.tabOnline.Controls.Add(this.lblCopyEmlFilePath1);
             this.tabOnline.Controls.Add(this.txtCopyEmlFilePath1);
+            this.tabOnline.Controls.Add(this.chkBoxDestImapDirectory);
+            this.tabOnline.Controls.Add(this.chkBoxDestImapServer);
+            this.tabOnline.Controls.Add(this.chkBoxDestImapLogin);
+            this.tabOnline.Controls.Add(this.chkBoxDestImapPasswd);
+            this.tabOnline.Controls.Add(this.chkBoxDestPop3Directory);
+            this.tabOnline.Controls.Add(this.txtDestPop3);
+            this.tabOnline.Controls.Add(this.chkBoxDestOutlookXp);
+            this.tabOnline.Controls.Add(this.txtDstMapiProfile);
+            this.tabOnline.Controls.Add(this.chkBoxDestLocalFileSystem);
+            this.tabOnline.Controls.Add(this.txtEvoDestinationDir);
+            this.tabOnline.Controls.Add(this.lbl365DirectoryBrowse);
+            this.tabOnline.Controls.Add(this.txt365DirectoryBrowse);
+            this.tabOnline.Controls.Add(this.me365DirectoryBrowseControl);
             this.tabOnline.Padding = new System.Windows.Forms.Padding(3);
             this.tabOnline.UseVisualStyleBackColor = true;
             this.tabOnline.Location = new System.Drawing.Point(4, 22);
@@ -1689,9 +1766,460 @@ namespace MaildirMigrator
             // backgroundWorker
             // 
             this.backgroundWorker.WorkerSupportsCancellation = true;
+            this.backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.workAuxThread_DoWork);
             // 
             // backgroundWorkerLoad
             // 
+            this.backgroundWorkerLoad.DoWork += new System.ComponentModel.DoWorkEventHandler(this.TreeWorkerDoWork);
+            // 
+            // lblSourceMailReader
+            // 
+            this.lblSourceMailReader.AutoSize = true;
+            this.lblSourceMailReader.Location = new System.Drawing.Point(390, 15);
+            this.lblSourceMailReader.Name = "lblSourceMailReader";
+            this.lblSourceMailReader.Text = "Mail program:";
+            // 
+            // cboSourceMailReader
+            // 
+            this.cboSourceMailReader.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboSourceMailReader.Items.AddRange(new object[] {
+            "Lotus Domino",
+            "Microsoft Exchange",
+            "Linux Mail Directory",
+            "Microsoft Mail Server 3.5",
+            "Macintosh Mac Apple Mail App",
+            "Microsoft Outlook Express",
+            "Microsoft Outlook x86",
+            "Microsoft Outlook x64",
+            "Mozilla Thunderbird",
+            "Microsoft Outlook For Office 365",
+            "The BAT! Standard Version For Windows",
+            "NovellGroupWise",
+            "Toutlook",
+            "Microsoft Entourage",
+            "The BAT! For Mac OSX",
+            "Apple MAC Mail",
+            "Opera For Mac OSX",
+            "Live.com & Hotmail.com & MSN.com",
+            "IceWarp Mail",
+            "Evolution",
+            "Lotus Notes",
+            "Microsoft Exchange Server",
+            "IceWarp Server",
+            "Microsoft Exchange EDB",
+            "ZIP Files & Folders(.zip)",
+            "RAR Files & Folders(.rar)",
+            "7-ZIP Files & Folders(.7z)",
+            "LZH Files & Folders(.lzh)",
+            "TAR Files & Folders(.tar)",
+            "ZSTD Files & Folders(.zstd)",
+            "VM Files & Folders(.vm)"});
+            this.cboSourceMailReader.SelectedIndex = 2;
+            this.cboSourceMailReader.Location = new System.Drawing.Point(470, 12);
+            this.cboSourceMailReader.Name = "cboSourceMailReader";
+            this.cboSourceMailReader.Size = new System.Drawing.Size(285, 21);
+            // 
+            // lblEwsAuthenticationMethod
+            // 
+            this.lblEwsAuthenticationMethod.AutoSize = true;
+            this.lblEwsAuthenticationMethod.Location = new System.Drawing.Point(390, 45);
+            this.lblEwsAuthenticationMethod.Name = "lblEwsAuthenticationMethod";
+            this.lblEwsAuthenticationMethod.Text = "Sign-in:";
+            // 
+            // cboEwsAuthenticationMethod
+            // 
+            this.cboEwsAuthenticationMethod.Items.AddRange(new object[] {
+            "Basic",
+            "OAuth"});
+            this.cboEwsAuthenticationMethod.Location = new System.Drawing.Point(470, 42);
+            this.cboEwsAuthenticationMethod.Name = "cboEwsAuthenticationMethod";
+            this.cboEwsAuthenticationMethod.Size = new System.Drawing.Size(285, 21);
+            // 
+            // lblImapServer
+            // 
+            this.lblImapServer.AutoSize = true;
+            this.lblImapServer.Location = new System.Drawing.Point(390, 105);
+            this.lblImapServer.Name = "lblImapServer";
+            this.lblImapServer.Text = "Server:";
+            // 
+            // txtImapServer
+            // 
+            this.txtImapServer.Location = new System.Drawing.Point(470, 102);
+            this.txtImapServer.Name = "txtImapServer";
+            this.txtImapServer.Size = new System.Drawing.Size(285, 20);
+            // 
+            // img_wait
+            // 
+            this.img_wait.Visible = false;
+            this.img_wait.Location = new System.Drawing.Point(700, 5);
+            this.img_wait.Name = "img_wait";
+            this.img_wait.Size = new System.Drawing.Size(16, 16);
+            // 
+            // chkBoxDestImapDirectory
+            // 
+            this.chkBoxDestImapDirectory.Location = new System.Drawing.Point(400, 15);
+            this.chkBoxDestImapDirectory.Name = "chkBoxDestImapDirectory";
+            this.chkBoxDestImapDirectory.Size = new System.Drawing.Size(200, 17);
+            this.chkBoxDestImapDirectory.Text = "IMAP / POP3 / MAPI destination";
+            // 
+            // chkBoxDestImapServer
+            // 
+            this.chkBoxDestImapServer.Location = new System.Drawing.Point(400, 40);
+            this.chkBoxDestImapServer.Name = "chkBoxDestImapServer";
+            this.chkBoxDestImapServer.Size = new System.Drawing.Size(200, 17);
+            this.chkBoxDestImapServer.Text = "IMAP server";
+            // 
+            // chkBoxDestImapLogin
+            // 
+            this.chkBoxDestImapLogin.Location = new System.Drawing.Point(400, 65);
+            this.chkBoxDestImapLogin.Name = "chkBoxDestImapLogin";
+            this.chkBoxDestImapLogin.Size = new System.Drawing.Size(200, 17);
+            this.chkBoxDestImapLogin.Text = "IMAP login";
+            // 
+            // chkBoxDestImapPasswd
+            // 
+            this.chkBoxDestImapPasswd.Location = new System.Drawing.Point(400, 90);
+            this.chkBoxDestImapPasswd.Name = "chkBoxDestImapPasswd";
+            this.chkBoxDestImapPasswd.Size = new System.Drawing.Size(200, 17);
+            this.chkBoxDestImapPasswd.Text = "IMAP password";
+            // 
+            // chkBoxDestPop3Directory
+            // 
+            this.chkBoxDestPop3Directory.Location = new System.Drawing.Point(400, 115);
+            this.chkBoxDestPop3Directory.Name = "chkBoxDestPop3Directory";
+            this.chkBoxDestPop3Directory.Size = new System.Drawing.Size(100, 17);
+            this.chkBoxDestPop3Directory.Text = "POP3 server:";
+            // 
+            // txtDestPop3
+            // 
+            this.txtDestPop3.Location = new System.Drawing.Point(510, 113);
+            this.txtDestPop3.Name = "txtDestPop3";
+            this.txtDestPop3.Size = new System.Drawing.Size(200, 20);
+            // 
+            // chkBoxDestOutlookXp
+            // 
+            this.chkBoxDestOutlookXp.Location = new System.Drawing.Point(400, 140);
+            this.chkBoxDestOutlookXp.Name = "chkBoxDestOutlookXp";
+            this.chkBoxDestOutlookXp.Size = new System.Drawing.Size(100, 17);
+            this.chkBoxDestOutlookXp.Text = "MAPI profile:";
+            // 
+            // txtDstMapiProfile
+            // 
+            this.txtDstMapiProfile.Location = new System.Drawing.Point(510, 138);
+            this.txtDstMapiProfile.Name = "txtDstMapiProfile";
+            this.txtDstMapiProfile.Size = new System.Drawing.Size(200, 20);
+            // 
+            // chkBoxDestLocalFileSystem
+            // 
+            this.chkBoxDestLocalFileSystem.Location = new System.Drawing.Point(400, 165);
+            this.chkBoxDestLocalFileSystem.Name = "chkBoxDestLocalFileSystem";
+            this.chkBoxDestLocalFileSystem.Size = new System.Drawing.Size(100, 17);
+            this.chkBoxDestLocalFileSystem.Text = "Local folder:";
+            // 
+            // txtEvoDestinationDir
+            // 
+            this.txtEvoDestinationDir.Location = new System.Drawing.Point(510, 163);
+            this.txtEvoDestinationDir.Name = "txtEvoDestinationDir";
+            this.txtEvoDestinationDir.Size = new System.Drawing.Size(200, 20);
+            // 
+            // lbl365DirectoryBrowse
+            // 
+            this.lbl365DirectoryBrowse.AutoSize = true;
+            this.lbl365DirectoryBrowse.Location = new System.Drawing.Point(400, 193);
+            this.lbl365DirectoryBrowse.Name = "lbl365DirectoryBrowse";
+            this.lbl365DirectoryBrowse.Text = "Web edition folder:";
+            // 
+            // txt365DirectoryBrowse
+            // 
+            this.txt365DirectoryBrowse.Location = new System.Drawing.Point(510, 190);
+            this.txt365DirectoryBrowse.Name = "txt365DirectoryBrowse";
+            this.txt365DirectoryBrowse.Size = new System.Drawing.Size(170, 20);
+            // 
+            // me365DirectoryBrowseControl
+            // 
+            this.me365DirectoryBrowseControl.UseVisualStyleBackColor = true;
+            this.me365DirectoryBrowseControl.Location = new System.Drawing.Point(685, 188);
+            this.me365DirectoryBrowseControl.Name = "me365DirectoryBrowseControl";
+            this.me365DirectoryBrowseControl.Size = new System.Drawing.Size(25, 23);
+            this.me365DirectoryBrowseControl.Text = "...";
+            // 
+            // grpFilterFile
+            // 
+            this.grpFilterFile.Controls.Add(this.btnLoadFilter);
+            this.grpFilterFile.Controls.Add(this.cbEmlSenderDomain);
+            this.grpFilterFile.Controls.Add(this.txtEmlSenderDomain);
+            this.grpFilterFile.Controls.Add(this.cbEmlRecipientDomain);
+            this.grpFilterFile.Controls.Add(this.txtEmlRecipientDomain);
+            this.grpFilterFile.Controls.Add(this.cbSendAndDelivers);
+            this.grpFilterFile.Controls.Add(this.cbAppointmentRelated);
+            this.grpFilterFile.Controls.Add(this.cbContactRelated);
+            this.grpFilterFile.Controls.Add(this.cbTaskRelated);
+            this.grpFilterFile.Location = new System.Drawing.Point(10, 310);
+            this.grpFilterFile.Name = "grpFilterFile";
+            this.grpFilterFile.Size = new System.Drawing.Size(735, 165);
+            this.grpFilterFile.Text = "Filter file";
+            // 
+            // btnLoadFilter
+            // 
+            this.btnLoadFilter.UseVisualStyleBackColor = true;
+            this.btnLoadFilter.Click += new System.EventHandler(this.OpenLoginFileClick);
+            this.btnLoadFilter.Location = new System.Drawing.Point(10, 20);
+            this.btnLoadFilter.Name = "btnLoadFilter";
+            this.btnLoadFilter.Size = new System.Drawing.Size(100, 23);
+            this.btnLoadFilter.Text = "Load...";
+            // 
+            // cbEmlSenderDomain
+            // 
+            this.cbEmlSenderDomain.Location = new System.Drawing.Point(10, 52);
+            this.cbEmlSenderDomain.Name = "cbEmlSenderDomain";
+            this.cbEmlSenderDomain.Size = new System.Drawing.Size(120, 17);
+            this.cbEmlSenderDomain.Text = "Sender domain";
+            // 
+            // txtEmlSenderDomain
+            // 
+            this.txtEmlSenderDomain.Location = new System.Drawing.Point(135, 50);
+            this.txtEmlSenderDomain.Name = "txtEmlSenderDomain";
+            this.txtEmlSenderDomain.Size = new System.Drawing.Size(200, 20);
+            // 
+            // cbEmlRecipientDomain
+            // 
+            this.cbEmlRecipientDomain.Location = new System.Drawing.Point(10, 77);
+            this.cbEmlRecipientDomain.Name = "cbEmlRecipientDomain";
+            this.cbEmlRecipientDomain.Size = new System.Drawing.Size(120, 17);
+            this.cbEmlRecipientDomain.Text = "Recipient domain";
+            // 
+            // txtEmlRecipientDomain
+            // 
+            this.txtEmlRecipientDomain.Location = new System.Drawing.Point(135, 75);
+            this.txtEmlRecipientDomain.Name = "txtEmlRecipientDomain";
+            this.txtEmlRecipientDomain.Size = new System.Drawing.Size(200, 20);
+            // 
+            // cbSendAndDelivers
+            // 
+            this.cbSendAndDelivers.Location = new System.Drawing.Point(360, 52);
+            this.cbSendAndDelivers.Name = "cbSendAndDelivers";
+            this.cbSendAndDelivers.Size = new System.Drawing.Size(200, 17);
+            this.cbSendAndDelivers.Text = "Sent and delivered";
+            // 
+            // cbAppointmentRelated
+            // 
+            this.cbAppointmentRelated.Location = new System.Drawing.Point(360, 77);
+            this.cbAppointmentRelated.Name = "cbAppointmentRelated";
+            this.cbAppointmentRelated.Size = new System.Drawing.Size(200, 17);
+            this.cbAppointmentRelated.Text = "Appointments";
+            // 
+            // cbContactRelated
+            // 
+            this.cbContactRelated.Location = new System.Drawing.Point(360, 102);
+            this.cbContactRelated.Name = "cbContactRelated";
+            this.cbContactRelated.Size = new System.Drawing.Size(200, 17);
+            this.cbContactRelated.Text = "Contacts";
+            // 
+            // cbTaskRelated
+            // 
+            this.cbTaskRelated.Location = new System.Drawing.Point(360, 127);
+            this.cbTaskRelated.Name = "cbTaskRelated";
+            this.cbTaskRelated.Size = new System.Drawing.Size(200, 17);
+            this.cbTaskRelated.Text = "Tasks";
+            // 
+            // tabMapping
+            // 
+            this.tabMapping.Controls.Add(this.panelMainConvert);
+            this.tabMapping.Controls.Add(this.lblMapping);
+            this.tabMapping.Controls.Add(this.groupBoxMapping);
+            this.tabMapping.Controls.Add(this.groupBoxLotusOptions);
+            this.tabMapping.Controls.Add(this.groupBoxAlias);
+            this.tabMapping.Controls.Add(this.groupBoxConvertTime);
+            this.tabMapping.Controls.Add(this.groupBoxSender);
+            this.tabMapping.Controls.Add(this.PanelTarget);
+            this.tabMapping.Controls.Add(this.btnMigrateMail);
+            this.tabMapping.UseVisualStyleBackColor = true;
+            this.tabMapping.Location = new System.Drawing.Point(4, 22);
+            this.tabMapping.Name = "tabMapping";
+            this.tabMapping.Size = new System.Drawing.Size(776, 535);
+            this.tabMapping.Text = "Mapping";
+            // 
+            // panelMainConvert
+            // 
+            this.panelMainConvert.Controls.Add(this.btnSelectDestination);
+            this.panelMainConvert.Controls.Add(this.cftpPicture);
+            this.panelMainConvert.Controls.Add(this.ftpNotava);
+            this.panelMainConvert.Location = new System.Drawing.Point(3, 3);
+            this.panelMainConvert.Name = "panelMainConvert";
+            this.panelMainConvert.Size = new System.Drawing.Size(770, 30);
+            // 
+            // btnSelectDestination
+            // 
+            this.btnSelectDestination.UseVisualStyleBackColor = true;
+            this.btnSelectDestination.Click += new System.EventHandler(this.SelectDistinationClick);
+            this.btnSelectDestination.Location = new System.Drawing.Point(10, 3);
+            this.btnSelectDestination.Name = "btnSelectDestination";
+            this.btnSelectDestination.Size = new System.Drawing.Size(150, 23);
+            this.btnSelectDestination.Text = "Select destination";
+            // 
+            // cftpPicture
+            // 
+            this.cftpPicture.Location = new System.Drawing.Point(170, 6);
+            this.cftpPicture.Name = "cftpPicture";
+            this.cftpPicture.Click += new System.EventHandler(this.OtherPictureFileShowClick);
+            this.cftpPicture.Size = new System.Drawing.Size(16, 16);
+            // 
+            // ftpNotava
+            // 
+            this.ftpNotava.AutoSize = true;
+            this.ftpNotava.Location = new System.Drawing.Point(190, 8);
+            this.ftpNotava.Name = "ftpNotava";
+            this.ftpNotava.Text = "";
+            // 
+            // lblMapping
+            // 
+            this.lblMapping.AutoSize = true;
+            this.lblMapping.Location = new System.Drawing.Point(13, 40);
+            this.lblMapping.Name = "lblMapping";
+            this.lblMapping.Text = "Map each folder to its destination folder:";
+            // 
+            // groupBoxMapping
+            // 
+            this.groupBoxMapping.Controls.Add(this.dataGridView1);
+            this.groupBoxMapping.Location = new System.Drawing.Point(10, 58);
+            this.groupBoxMapping.Name = "groupBoxMapping";
+            this.groupBoxMapping.Size = new System.Drawing.Size(755, 270);
+            this.groupBoxMapping.Text = "Mapping";
+            // 
+            // dataGridView1
+            // 
+            this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.ColumnCount = 3;
+            this.dataGridView1.Columns[0].HeaderText = "Folder";
+            this.dataGridView1.Columns[0].Width = 330;
+            this.dataGridView1.Columns[1].HeaderText = "Destination";
+            this.dataGridView1.Columns[1].Width = 300;
+            this.dataGridView1.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DataGridCellMouseClick);
+            this.dataGridView1.Location = new System.Drawing.Point(8, 18);
+            this.dataGridView1.Name = "dataGridView1";
+            this.dataGridView1.Size = new System.Drawing.Size(738, 244);
+            // 
+            // groupBoxLotusOptions
+            // 
+            this.groupBoxLotusOptions.Controls.Add(this.NotesCodePage);
+            this.groupBoxLotusOptions.Controls.Add(this.cstrEncode);
+            this.groupBoxLotusOptions.Controls.Add(this.CheckBox4);
+            this.groupBoxLotusOptions.Controls.Add(this.tex1Form);
+            this.groupBoxLotusOptions.Location = new System.Drawing.Point(10, 335);
+            this.groupBoxLotusOptions.Name = "groupBoxLotusOptions";
+            this.groupBoxLotusOptions.Size = new System.Drawing.Size(370, 110);
+            this.groupBoxLotusOptions.Text = "Lotus Notes";
+            // 
+            // NotesCodePage
+            // 
+            this.NotesCodePage.Location = new System.Drawing.Point(10, 20);
+            this.NotesCodePage.Name = "NotesCodePage";
+            this.NotesCodePage.CheckedChanged += new System.EventHandler(this.NotescodeCheckedChanged);
+            this.NotesCodePage.Size = new System.Drawing.Size(90, 17);
+            this.NotesCodePage.Text = "Code page:";
+            // 
+            // cstrEncode
+            // 
+            this.cstrEncode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cstrEncode.Enabled = false;
+            this.cstrEncode.Items.AddRange(new object[] {
+            "utf-8",
+            "iso-8859-1",
+            "windows-1252",
+            "shift_jis"});
+            this.cstrEncode.SelectedIndexChanged += new System.EventHandler(this.CstrEncodeSelectedIndexChanged);
+            this.cstrEncode.Location = new System.Drawing.Point(105, 18);
+            this.cstrEncode.Name = "cstrEncode";
+            this.cstrEncode.Size = new System.Drawing.Size(250, 21);
+            // 
+            // CheckBox4
+            // 
+            this.CheckBox4.Location = new System.Drawing.Point(10, 50);
+            this.CheckBox4.Name = "CheckBox4";
+            this.CheckBox4.CheckedChanged += new System.EventHandler(this.CheckBox4CheckedChanged);
+            this.CheckBox4.Size = new System.Drawing.Size(200, 17);
+            this.CheckBox4.Text = "Keep the folder names";
+            // 
+            // tex1Form
+            // 
+            this.tex1Form.AutoSize = true;
+            this.tex1Form.Location = new System.Drawing.Point(10, 80);
+            this.tex1Form.Name = "tex1Form";
+            this.tex1Form.Text = "";
+            // 
+            // groupBoxAlias
+            // 
+            this.groupBoxAlias.Controls.Add(this.cbAliasCSV);
+            this.groupBoxAlias.Controls.Add(this.cbAliasJSON);
+            this.groupBoxAlias.Location = new System.Drawing.Point(390, 335);
+            this.groupBoxAlias.Name = "groupBoxAlias";
+            this.groupBoxAlias.Size = new System.Drawing.Size(180, 110);
+            this.groupBoxAlias.Text = "Aliases";
+            // 
+            // cbAliasCSV
+            // 
+            this.cbAliasCSV.Location = new System.Drawing.Point(10, 20);
+            this.cbAliasCSV.Name = "cbAliasCSV";
+            this.cbAliasCSV.Size = new System.Drawing.Size(150, 17);
+            this.cbAliasCSV.Text = "CSV";
+            // 
+            // cbAliasJSON
+            // 
+            this.cbAliasJSON.Location = new System.Drawing.Point(10, 45);
+            this.cbAliasJSON.Name = "cbAliasJSON";
+            this.cbAliasJSON.Size = new System.Drawing.Size(150, 17);
+            this.cbAliasJSON.Text = "JSON";
+            // 
+            // groupBoxConvertTime
+            // 
+            this.groupBoxConvertTime.Location = new System.Drawing.Point(580, 335);
+            this.groupBoxConvertTime.Name = "groupBoxConvertTime";
+            this.groupBoxConvertTime.Size = new System.Drawing.Size(185, 50);
+            this.groupBoxConvertTime.Text = "Time";
+            // 
+            // groupBoxSender
+            // 
+            this.groupBoxSender.Location = new System.Drawing.Point(580, 390);
+            this.groupBoxSender.Name = "groupBoxSender";
+            this.groupBoxSender.Size = new System.Drawing.Size(185, 55);
+            this.groupBoxSender.Text = "Sender";
+            // 
+            // PanelTarget
+            // 
+            this.PanelTarget.Controls.Add(this.lblTargetPath);
+            this.PanelTarget.Controls.Add(this.cbDefaultTarget);
+            this.PanelTarget.Location = new System.Drawing.Point(3, 450);
+            this.PanelTarget.Name = "PanelTarget";
+            this.PanelTarget.Size = new System.Drawing.Size(770, 30);
+            // 
+            // lblTargetPath
+            // 
+            this.lblTargetPath.AutoSize = true;
+            this.lblTargetPath.Location = new System.Drawing.Point(10, 8);
+            this.lblTargetPath.Name = "lblTargetPath";
+            this.lblTargetPath.Text = "Target:";
+            // 
+            // cbDefaultTarget
+            // 
+            this.cbDefaultTarget.Location = new System.Drawing.Point(70, 6);
+            this.cbDefaultTarget.Name = "cbDefaultTarget";
+            this.cbDefaultTarget.CheckedChanged += new System.EventHandler(this.DefaultTargetCheckedChanged);
+            this.cbDefaultTarget.Size = new System.Drawing.Size(150, 17);
+            this.cbDefaultTarget.Text = "Default target";
+            // 
+            // btnMigrateMail
+            // 
+            this.btnMigrateMail.UseVisualStyleBackColor = true;
+            this.btnMigrateMail.Click += new System.EventHandler(this.FolderTransferClick);
+            this.btnMigrateMail.Location = new System.Drawing.Point(10, 490);
+            this.btnMigrateMail.Name = "btnMigrateMail";
+            this.btnMigrateMail.Size = new System.Drawing.Size(120, 28);
+            this.btnMigrateMail.Text = "Migrate";
+            // 
+            // rcMenu
+            // 
+            this.rcMenu.Name = "rcMenu";
+            this.rcMenu.Size = new System.Drawing.Size(180, 26);
             // 
             // MainWindow
             // 
@@ -1705,6 +2233,7 @@ namespace MaildirMigrator
             this.Load += new System.EventHandler(this.MainWindow_Load);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragEnter);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainWindow_Closing);
             this.cmsLog.ResumeLayout(false);
             this.cmsTree.ResumeLayout(false);
             this.tabAbout.ResumeLayout(false);
@@ -1809,6 +2338,92 @@ namespace MaildirMigrator
         private System.Windows.Forms.TextBox txtCopyEmlFilePath1;
         private System.Windows.Forms.SaveFileDialog c7487e84a4d8c5899e596859a8f073add;
         private System.Windows.Forms.OpenFileDialog c9d5920d3b53f473f6d6642ed2793e7f2;
+        private System.Windows.Forms.Label lblSourceMailReader;
+        private System.Windows.Forms.ComboBox cboSourceMailReader;
+        private System.Windows.Forms.Label lblEwsAuthenticationMethod;
+        private System.Windows.Forms.ComboBox cboEwsAuthenticationMethod;
+        private System.Windows.Forms.Label lblImapServer;
+        private System.Windows.Forms.TextBox txtImapServer;
+        private System.Windows.Forms.PictureBox img_wait;
+        private System.Windows.Forms.CheckBox chkBoxDestImapDirectory;
+        private System.Windows.Forms.CheckBox chkBoxDestImapServer;
+        private System.Windows.Forms.CheckBox chkBoxDestImapLogin;
+        private System.Windows.Forms.CheckBox chkBoxDestImapPasswd;
+        private System.Windows.Forms.CheckBox chkBoxDestPop3Directory;
+        private System.Windows.Forms.TextBox txtDestPop3;
+        private System.Windows.Forms.CheckBox chkBoxDestOutlookXp;
+        private System.Windows.Forms.TextBox txtDstMapiProfile;
+        private System.Windows.Forms.CheckBox chkBoxDestLocalFileSystem;
+        private System.Windows.Forms.TextBox txtEvoDestinationDir;
+        private System.Windows.Forms.Label lbl365DirectoryBrowse;
+        private System.Windows.Forms.TextBox txt365DirectoryBrowse;
+        private System.Windows.Forms.Button me365DirectoryBrowseControl;
+        private System.Windows.Forms.GroupBox grpFilterFile;
+        private System.Windows.Forms.Button btnLoadFilter;
+        private System.Windows.Forms.CheckBox cbEmlSenderDomain;
+        private System.Windows.Forms.TextBox txtEmlSenderDomain;
+        private System.Windows.Forms.CheckBox cbEmlRecipientDomain;
+        private System.Windows.Forms.TextBox txtEmlRecipientDomain;
+        private System.Windows.Forms.CheckBox cbSendAndDelivers;
+        private System.Windows.Forms.CheckBox cbAppointmentRelated;
+        private System.Windows.Forms.CheckBox cbContactRelated;
+        private System.Windows.Forms.CheckBox cbTaskRelated;
+        private System.Windows.Forms.TabPage tabMapping;
+        private System.Windows.Forms.Panel panelMainConvert;
+        private System.Windows.Forms.Button btnSelectDestination;
+        private System.Windows.Forms.PictureBox cftpPicture;
+        private System.Windows.Forms.Label ftpNotava;
+        private System.Windows.Forms.Label lblMapping;
+        private System.Windows.Forms.GroupBox groupBoxMapping;
+        private System.Windows.Forms.DataGridView dataGridView1;
+        private System.Windows.Forms.GroupBox groupBoxLotusOptions;
+        private System.Windows.Forms.CheckBox NotesCodePage;
+        private System.Windows.Forms.ComboBox cstrEncode;
+        private System.Windows.Forms.CheckBox CheckBox4;
+        private System.Windows.Forms.Label tex1Form;
+        private System.Windows.Forms.GroupBox groupBoxAlias;
+        private System.Windows.Forms.CheckBox cbAliasCSV;
+        private System.Windows.Forms.CheckBox cbAliasJSON;
+        private System.Windows.Forms.GroupBox groupBoxConvertTime;
+        private System.Windows.Forms.GroupBox groupBoxSender;
+        private System.Windows.Forms.Panel PanelTarget;
+        private System.Windows.Forms.Label lblTargetPath;
+        private System.Windows.Forms.CheckBox cbDefaultTarget;
+        private System.Windows.Forms.Button btnMigrateMail;
+        private System.Windows.Forms.ContextMenuStrip rcMenu;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripFolders;
+        private System.Windows.Forms.TreeView srcDirTree;
+        private System.Windows.Forms.TextBox txtImapSrvLogin;
+        private System.Windows.Forms.TextBox txtImapSrvPasswd;
+        private System.Windows.Forms.TreeView nMainTree;
+        private System.Windows.Forms.TreeView treeViewFolders;
+        private System.Windows.Forms.TextBox txtSourceDirectory;
+        private System.Windows.Forms.TextBox txtSourcePath;
+        private System.Windows.Forms.TextBox txtLogFile;
+        private System.Windows.Forms.TextBox txtTargetPath;
+        private System.Windows.Forms.Button control_btn_Back;
+        private System.Windows.Forms.Button btn_Next;
+        private System.Windows.Forms.TabControl wizControl;
+        private System.Windows.Forms.TabControl MainTabControl;
+        private System.Windows.Forms.ProgressBar workProgress;
+        private System.Windows.Forms.Label lbl_imgmsg_wait;
+        private System.Windows.Forms.Button btnCancelMigrate;
+        private System.Windows.Forms.CheckBox cbDateFilter;
+        private System.Windows.Forms.DateTimePicker DtStart;
+        private System.Windows.Forms.DateTimePicker DtEnd;
+        private System.Windows.Forms.CheckBox CheckEmlFileiIdSubject;
+        private System.Windows.Forms.TextBox textEmlFileSubject;
+        private System.Windows.Forms.CheckBox cbEmlSender;
+        private System.Windows.Forms.TextBox txtEmlSender;
+        private System.Windows.Forms.CheckBox cbEmlRecipient;
+        private System.Windows.Forms.TextBox txtEmlRecipient;
+        private System.Windows.Forms.CheckBox cbBody;
+        private System.Windows.Forms.OpenFileDialog openFileLoad;
+        private System.Windows.Forms.OpenFileDialog dlgOpenFiles;
+        private System.Windows.Forms.FolderBrowserDialog dlgTargetFolder;
+        private System.Windows.Forms.SaveFileDialog dlgSaveTarget;
+        private System.ComponentModel.BackgroundWorker workTreeThread;
+        private System.ComponentModel.BackgroundWorker workAuxThread;
 
         #endregion
 

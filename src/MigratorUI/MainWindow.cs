@@ -219,6 +219,7 @@ namespace MaildirMigrator
                             if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
                                 c02a09a7aba64d5432d2a5cb86e5207c5.Suspend();
 
+                            c3626c55499dbbf5fa8b00cedd6930bb6 = true;
                             strMsg = StringTable.Get(40363);
 
                             buttons = MessageBoxButtons.OK;

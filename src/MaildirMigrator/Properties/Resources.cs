@@ -17,5 +17,12 @@ namespace MaildirMigrator.Properties
         public static string MainWindow_MigrationLog_Render_E = "yyyyMMdd_HHmmss";
         public static string MainWindow_MigrationLog_E = ".txt";
         public static string MainWindow_shedDir_E = "~shed_tmp";
+
+        public static string sStrErrorMessageSelections = "Please map at least one folder to a destination folder.";
+        public static string sStrToolTip2 = "Select the destination of the migration";
+        public static string sStrsChecks0 = "The folder names are kept in the destination.";
+        public static string sStrsChecks2 = "The folders are mapped as the grid shows.";
+        public static string sStrErrorMessageInvalid = "This is not a valid filter file.";
+        public static string sStrSuccessMessageLoadedFilter = "The filters have been loaded.";
     }
 }

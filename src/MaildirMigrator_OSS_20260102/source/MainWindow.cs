@@ -404,7 +404,7 @@ namespace MaildirMigrator
                                                 DateTime Ucal = DateTime.Now;
                                                 string strTimeNows = Ucal.ToString(@"yyyyMMdd.HHmmss");
                                                 strIODestTopOStrSubfolderDir = strIOTopWorkDockSubfolderDir + @"\" + "WebEdition" + @"\" + strTimeNows;
-                                                FileStream tmpFileObj = File.Create(strIODestTopOStrSubfolderDir);
+                                                DirectoryInfo tmpFileObj = Directory.CreateDirectory(strIOTopWorkDockSubfolderDir + @"\" + "WebEdition");
                                                 strIODestTopOStrSubfolderDir = strIOTopWorkDockSubfolderDir + @"\" + "WebEdition" + @"\" + strTimeNows + @"\";
                                                 DirectoryInfo tmpDir = Directory.CreateDirectory(strIODestTopOStrSubfolderDir);
                                                 txtLogFile.Text = strIODestTopOStrSubfolderDir;

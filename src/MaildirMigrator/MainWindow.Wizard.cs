@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+
+namespace MaildirMigrator
+{
+    /// <summary>
+    /// The wizard, the source tree and the starters as the window generations name them: one field, the other names over it;
+    /// each starter one line to its driver.
+    /// </summary>
+    public partial class MainWindow : Form
+    {
+        private delegate void Add(TreeNode treeNodes, string strSource, int iImage, int yImage);
+        private delegate void FinishBufTreeD();
+
+        private enum DstRadioButton { Lotus, Office365, Exchange }
+        private DstRadioButton dRadioButton;
+
+        private TreeNode myNode { get { return ce0fcac4d6a3cd61cb210249dab0eff17; } set { ce0fcac4d6a3cd61cb210249dab0eff17 = value; } }
+        private TreeNode AddNode { get { return ce0fcac4d6a3cd61cb210249dab0eff17; } set { ce0fcac4d6a3cd61cb210249dab0eff17 = value; } }
+        private bool bSelectFiles { get { return cf9d35e2ce8efac8fcb404bca92372586; } set { cf9d35e2ce8efac8fcb404bca92372586 = value; } }
+        private bool boolIncludeInboxFolder { get { return cdf9d2d34bef5390d519079c871f276a2; } set { cdf9d2d34bef5390d519079c871f276a2 = value; } }
+        private bool bLimitFiles { get { return blTrialVersion; } }
+        private bool boolStopMigration { get { return blnStop; } set { blnStop = value; } }
+        private bool blnAbortProcess { get { return blnStop; } set { blnStop = value; } }
+        private System.Threading.Thread workThread { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
+        private string sStrCaption { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
+        private string strMsgCaption { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
+        private string sStrFilePrefix { get { return c00772f598114a7b6596cfdce41a0363b; } set { c00772f598114a7b6596cfdce41a0363b = value; } }
+        private string strIOSourceRConvDir { get { return strSourceDirectory; } set { strSourceDirectory = value; } }
+        private string iostrBaseDir { get { return strLogPath; } set { strLogPath = value; } }
+        private string strIOTopWorkDockSubfolderDir { get { return txtLogFile.Text; } set { txtLogFile.Text = value; } }
+        private int intCmbIndexToMainOptionMigratorTools { get { return cboSourceMailReader.SelectedIndex; } }
+        private string strExportMode { get { return intCmbIndexToMainOptionMigratorTools == 0 || intCmbIndexToMainOptionMigratorTools == 14 ? "IMAP EXPORT" : "FILE EXPORT"; } }
+
+        private TreeView srcFFolders;
+        private bool bDirectoryMode;
+        private bool bDrivesFinishedAndEnabled;
+        private string sCurDir = string.Empty;
+        private string sTipStr = string.Empty;
+        private int iEncodeIndex;
+        private List<string> arrStrSelectedFolders = new List<string>();
+        private int intWizardPageIndex = 2;
+        private bool boolStdReader;
+        private bool boolTreeLoaded;
+        private string strOutputDirectory = string.Empty;
+        private string strLogFileOutDirTop = string.Empty;
+        private string strPostOutputDir = string.Empty;
+        private string strIODestTopOStrSubfolderDir = string.Empty;
+        private int exceptionOption;
+
+        private List<string> onBeforeExpand(TreeNodeCollection treenodes, ref List<string> current_dirs) { return GetCheckedPaths(treenodes, ref current_dirs); }
+        private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
+        private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
+        private void cancelOperations() { StopProgress(); }
+        private void setMainOptionExecuted(int option) { exceptionOption = option; }
+
+        private void lotusDirectRequestProc() { DoIsinotesRunning(); }
+        private void naiveRequestProc() { ImportEWS(); }
+        private void outlook97() { SourceFolderStructure_3(); }
+        private void eudoraRequestProc() { MigrateFolderStructure(); }
+        private void evolutionRequestProc() { SourceFolderStructure_2(); }
+        private void outlookXXxRequestProc() { ConvertMboxFilesToPst(); }
+        private void thunderbirdRequestProc() { MigrateToMboxSubstructure(); }
+        private void office365RequestProc() { MigratePSTFilesToOffice365_and_GoogleWorkspace(); }
+        private void batRequestProc() { FillMailboxesFormat2(); }
+        private void toutlookRequestProc() { MigratePSTFilesToOutlook(); }
+        private void entourageRequestProc() { FillMailboxesArchive(); }
+        private void batMacRequestProc() { ImportToImapServer(); }
+        private void postRequestProc() { SourceFolderStructure_4(); }
+        private void macMailRequestProc() { Start(); }
+        private void iceWarpRequestProc() { FillMailboxesFormat16(); }
+        private void evolutionIMAPRequestProc() { SourceFolderStructure(); }
+        private void realCommonZipWorkerProc() { DoQueuedMigration(); }
+        private void MigrateLotus() { DoIsinotesRunning(); }
+        private void MigrateExchange() { ImportEWS(); }
+
+        /// <summary>A message file: its head holds the header lines of a mail.</summary>
+        private bool IsTextPickerMessage(string strFile)
+        {
+            using (StreamReader reader = new StreamReader(strFile))
+            {
+                string line;
+                for (int i = 0; i < 100 && (line = reader.ReadLine()) != null && line.Length > 0; i++)
+                {
+                    if (line.StartsWith("From:", StringComparison.OrdinalIgnoreCase) || line.StartsWith("Subject:", StringComparison.OrdinalIgnoreCase)
+                        || line.StartsWith("Message-ID:", StringComparison.OrdinalIgnoreCase))
+                        return true;
+                }
+            }
+            return false;
+        }
+
+        private void FindExchangeMaildirSubfolders(TreeNode node, string strTitle)
+        {
+            node.Text = strTitle;
+        }
+
+        /// <summary>Shows the wizard page; the tree page reads the source box, the destination page lists the ticked folders in the mapping grid.</summary>
+        private void checkConvTypeHasEvoExitDir(int page)
+        {
+            ShowStep(page - 1);
+            if (page == 3)
+                strSourceDirectory = txtSourceDirectory.Text;
+            if (page == 4)
+            {
+                dataGridView1.Rows.Clear();
+                foreach (object folder in srcFoldersList)
+                    dataGridView1.Rows.Add(folder, folder, "...");
+            }
+        }
+
+        private void workAuxThread_DoWork(object sender, DoWorkEventArgs e)
+        {
+            exceptionOption = intCmbIndexToMainOptionMigratorTools;
+        }
+
+        /// <summary>Dock.txt, the wizard's log, in the log folder.</summary>
+        private void fnAppendLineInDockFile(string strLine)
+        {
+            File.AppendAllText(iostrBaseDir + @"\Dock.txt", strLine + Environment.NewLine);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MaildirMigrator.Tests
+{
+    /// <summary>The wizard page by page: the source, the tree, the ticked folders, the option's run, stop and abort.</summary>
+    public class WizardTests
+    {
+        private const string NoFolder = "You Must Select At Least One Mailbox Folder For Conversion";
+
+        /// <summary>Source box filled, Next to the tree page; returns once the tree worker is done.</summary>
+        private static void ToTree(Window w, string source)
+        {
+            Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = Mail.Win(source));
+            Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+            var worker = w.Get<BackgroundWorker>("workTreeThread");
+            for (int i = 0; i < 300 && Window.Ui(() => worker.IsBusy); i++)
+                Thread.Sleep(100);
+        }
+
+        private static TreeNode Node(Window w, string prefix)
+        {
+            return Window.Ui(() => Find(w.Get<TreeView>("srcDirTree").Nodes, prefix));
+        }
+
+        private static TreeNode Find(TreeNodeCollection nodes, string prefix)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Text.StartsWith(prefix))
+                    return node;
+                var found = Find(node.Nodes, prefix);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>Ticks the folders, Next to the destination page, destination and option set, Next starts the run.</summary>
+        private static Thread Start(Window w, string destination, int option, params string[] folders)
+        {
+            foreach (var folder in folders)
+                Window.Ui(() => Node(w, folder).Checked = true);
+            Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+            Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(destination));
+            Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = option);
+            Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+            return w.Get<Thread>("workThread");
+        }
+
+        [Fact]
+        public void J3_J4_TheTreeShowsTheFoldersWithCountsAndTheTickedOnesRunAsTheOptionSays()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("wiz");
+                Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+                Mail.Messages(Path.Combine(source, "Junk"), 1, "Junk");
+                ToTree(w, source);
+
+                Assert.Equal(Environment.MachineName, Window.Ui(() => w.Get<TreeView>("srcDirTree").Nodes[0].Text));
+                Assert.Equal("Inbox__3__", Node(w, "Inbox").Text);
+                Assert.Equal("Sent__2__", Node(w, "Sent").Text);
+
+                var dest = Mail.NewFolder("wizout");
+                Start(w, dest, 10, "Inbox", "Sent").Join();
+
+                Assert.Equal(new[] { Mail.Win(Path.Combine(source, "Inbox")), Mail.Win(Path.Combine(source, "Sent")) },
+                    w.Form.srcFoldersList.Cast<string>().OrderBy(f => f));
+                Assert.Equal(new[] { "Inbox", "Sent" }, w.Get<System.Collections.Generic.List<string>>("cboLstMsgIds").OrderBy(f => f));
+                Assert.Equal(2, Window.Ui(() => w.Get<DataGridView>("dataGridView1").Rows.Count));
+                Assert.Equal("Process Started", Window.Ui(() => w.Get<Button>("btn_Next").Text));
+                Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, Mail.In(dest, "Inbox", "*.eml").Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
+                Assert.Empty(Mail.In(dest, "Junk", "*.eml"));
+                var dock = File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "Dock.txt"));
+                Assert.Contains("Source Mail Database:The BAT! Standard Version For Windows", dock);
+            }
+        }
+
+        [Fact]
+        public void TheWizardRefusesAnEmptySourceAndAnEmptySelection()
+        {
+            using (var w = new Window())
+            {
+                Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = "");
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains(NoFolder));
+                Assert.Equal(2, w.Get<int>("intWizardPageIndex"));
+
+                w.Dialogs.Clear();
+                var source = Mail.NewFolder("wizempty");
+                Mail.Messages(Path.Combine(source, "Inbox"), 1);
+                ToTree(w, source);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains(NoFolder));
+                Assert.Equal(3, w.Get<int>("intWizardPageIndex"));
+                Assert.Empty(w.Form.srcMboxFiles);
+            }
+        }
+    }
+}
