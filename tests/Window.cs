@@ -21,6 +21,9 @@ namespace MaildirMigrator.Tests
         public MainWindow Form;
         public readonly List<string> Dialogs = new List<string>();
         public DialogResult Answer = DialogResult.OK;
+        /// <summary>Answers Mono's <see cref="FileDialog"/> with <see cref="FileAnswer"/>, typed into its name box and opened.</summary>
+        public FileDialog FileDialog;
+        public string FileAnswer;
 
         private static void StartUiThread()
         {
@@ -71,8 +74,18 @@ namespace MaildirMigrator.Tests
                         text += "\n" + field.GetValue(f);
                 lock (w.Dialogs)
                     w.Dialogs.Add(text);
-                f.DialogResult = w.Answer;
-                f.Close();
+                if (w.FileDialog != null && f.GetType().Name == "DialogForm")
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(w.FileDialog)).Text = w.FileAnswer;
+                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(w.FileDialog, new object[] { null, EventArgs.Empty });
+                    continue;
+                }
+                var answer = w.Answer;
+                Action close = () => { f.DialogResult = answer; f.Close(); };
+                if (f.InvokeRequired)
+                    f.BeginInvoke(close);   // a box a run shows on its own thread
+                else
+                    close();
             }
         }
 

@@ -104,5 +104,88 @@ namespace MaildirMigrator.Tests
                 Assert.Empty(w.Form.srcMboxFiles);
             }
         }
+            [Fact]
+        public void J28_NextWhileRunningAsksAndAbortsTheRun_StopAndClosingStopItToo()
+        {
+            foreach (var how in new[] { "next", "stop", "close" })
+            {
+                using (var w = new Window())
+                {
+                    var source = Mail.NewFolder("wizstop");
+                    for (int i = 0; i < 6; i++)
+                        Mail.Messages(Path.Combine(source, "F" + i), 25, "F" + i);
+                    ToTree(w, source);
+                    var dest = Mail.NewFolder("wizstopout");
+                    w.Answer = DialogResult.Yes;
+                    var run = Start(w, dest, 15, "F0", "F1", "F2", "F3", "F4", "F5");
+                    Thread.Sleep(500);
+                    if (how == "next")
+                        Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                    else if (how == "stop")
+                        Window.Ui(() => w.Get<Button>("btnStop").PerformClick());
+                    else
+                        Window.Ui(() => w.Form.Close());
+                    Assert.True(w.Get<bool>("blnStop"), how);
+                    Assert.True(run.Join(TimeSpan.FromMinutes(3)), how);
+                    // option 15 writes into the destination named + "IMAP EXPORT"
+                    Assert.InRange(Directory.GetFiles(dest + "IMAP EXPORT", "*.pdf", SearchOption.AllDirectories).Length, 1, 149);
+                    Assert.True(Window.Ui(() => !w.Form.IsDisposed && w.Form.Visible), how);
+                }
+            }
+        }
+
+        [Fact]
+        public void J29_ALoadedFilterFileSetsTheFiltersTheRunApplies()
+        {
+            using (var w = new Window())
+            {
+                var file = Path.Combine(Mail.NewFolder("filter"), "filter.dat");
+                var text = "MaildirMigratorData|0|1|Inbox 2|0|0|0|0|0|0|0|0|0";
+                File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text)));
+                w.FileDialog = w.Get<OpenFileDialog>("openFileLoad");
+                w.FileAnswer = file;
+                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabFilters"));
+                Window.Ui(() => w.Get<Button>("btnLoadFilter").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains("The filters have been loaded."));
+                Assert.Equal("Inbox 2", Window.Ui(() => w.Get<TextBox>("txtSubject").Text));
+
+                var dest = Mail.NewFolder("filterout");
+                Window.Ui(() => w.Get<CheckBox>("checkBox_GF_SkipDuplicate").Checked = true);
+                Mail.Run(w, dest, "FillMailboxesFormat2");
+                Assert.Equal(new[] { "Inbox 2.eml" }, Mail.In(dest, "Inbox", "*.eml").Select(Path.GetFileName));
+
+                File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("SomethingElse|0")));
+                w.Dialogs.Clear();
+                Window.Ui(() => w.Get<Button>("btnLoadFilter").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains("This is not a valid filter file."));
+            }
+        }
+
+        [Fact]
+        public void J31_TheMappingGridListsTheTickedFoldersAndMigratesThemToLotusNotes()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("map");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                ToTree(w, source);
+                Window.Ui(() => Node(w, "Inbox").Checked = true);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                var grid = w.Get<DataGridView>("dataGridView1");
+                Assert.Equal(Mail.Win(Path.Combine(source, "Inbox")), Window.Ui(() => grid.Rows[0].Cells[0].Value));
+
+                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabMapping"));
+                Window.Ui(() => grid.Rows[0].Cells[1].Value = "users");
+                Window.Ui(() => w.Get<Button>("btnMigrateMail").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains("Please map at least one folder"));
+
+                var nsf = Path.Combine(Mail.NewFolder("mapout"), "mail.nsf");
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(nsf));
+                Window.Ui(() => grid.Rows[0].Cells[1].Value = "Mail\\Inbox [Mails]");
+                Window.Ui(() => w.Get<Button>("btnMigrateMail").PerformClick());
+                Assert.Equal(new[] { "Inbox " }, w.Get<System.Collections.Generic.List<string>>("arrStrSelectedFolders"));
+                Assert.Equal(2, Mail.In(nsf, "Inbox", "*.txt").Length);
+            }
+        }
     }
 }

@@ -325,7 +325,6 @@ namespace MaildirMigrator
 
         private void threadEndDisableSettings(int running)
         {
-            btnStop.Enabled = running > 0;
             btnConvert.Enabled = running <= 0;
         }
 

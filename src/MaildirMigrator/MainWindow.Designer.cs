@@ -398,6 +398,9 @@ namespace MaildirMigrator
             // 
             // pnlFooter
             // 
+            this.pnlFooter.Controls.Add(this.progressBar);
+            this.pnlFooter.Controls.Add(this.btnConvert);
+            this.pnlFooter.Controls.Add(this.btnStop);
             this.pnlFooter.Controls.Add(this.btnBack);
             this.pnlFooter.Controls.Add(this.btnNext);
             this.pnlFooter.Controls.Add(this.btnCancel);
@@ -951,14 +954,11 @@ namespace MaildirMigrator
             // pnlProgress
             // 
             this.pnlProgress.Controls.Add(this.lblProgress);
-            this.pnlProgress.Controls.Add(this.progressBar);
             this.pnlProgress.Controls.Add(this.lblFileProgress);
             this.pnlProgress.Controls.Add(this.progressBarFile);
             this.pnlProgress.Controls.Add(this.lblStatus);
             this.pnlProgress.Controls.Add(this.lblProcess);
             this.pnlProgress.Controls.Add(this.lblProcessWait);
-            this.pnlProgress.Controls.Add(this.btnConvert);
-            this.pnlProgress.Controls.Add(this.btnStop);
             this.pnlProgress.Controls.Add(this.btnOpenFolder);
             this.pnlProgress.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlProgress.Location = new System.Drawing.Point(0, 0);
@@ -977,9 +977,9 @@ namespace MaildirMigrator
             // 
             // progressBar
             // 
-            this.progressBar.Location = new System.Drawing.Point(15, 35);
+            this.progressBar.Location = new System.Drawing.Point(10, 11);
             this.progressBar.Name = "progressBar";
-            this.progressBar.Size = new System.Drawing.Size(740, 23);
+            this.progressBar.Size = new System.Drawing.Size(260, 23);
             this.progressBar.TabIndex = 0;
             // 
             // lblFileProgress
@@ -1028,18 +1028,18 @@ namespace MaildirMigrator
             // btnConvert
             // 
             this.btnConvert.UseVisualStyleBackColor = true;
-            this.btnConvert.Location = new System.Drawing.Point(15, 210);
+            this.btnConvert.Location = new System.Drawing.Point(280, 10);
             this.btnConvert.Name = "btnConvert";
-            this.btnConvert.Size = new System.Drawing.Size(100, 28);
+            this.btnConvert.Size = new System.Drawing.Size(100, 25);
             this.btnConvert.TabIndex = 0;
             this.btnConvert.Text = "Start";
             // 
             // btnStop
             // 
             this.btnStop.UseVisualStyleBackColor = true;
-            this.btnStop.Location = new System.Drawing.Point(125, 210);
+            this.btnStop.Location = new System.Drawing.Point(390, 10);
             this.btnStop.Name = "btnStop";
-            this.btnStop.Size = new System.Drawing.Size(100, 28);
+            this.btnStop.Size = new System.Drawing.Size(100, 25);
             this.btnStop.TabIndex = 0;
             this.btnStop.Text = "Stop";
             this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
