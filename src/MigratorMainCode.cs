@@ -171,7 +171,7 @@ namespace MaildirMigrator
                                     }
                                 }
 
-                                if (strMailbox != StringPool.Table.Get(7318))
+                                if (strMailbox != "")
                                 {
                                     try
                                     {

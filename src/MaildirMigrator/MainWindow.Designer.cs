@@ -80,10 +80,11 @@ namespace MaildirMigrator
             this.checkBox_SplitPst = new System.Windows.Forms.CheckBox();
             this.c24e0b399b6fbcd34ca3e75769469b51d = new System.Windows.Forms.CheckBox();
             this.cbFilterFolders = this.cc3201db058b93ed106912e4ee2e5d79a = this.chkFilterFolders = new System.Windows.Forms.CheckBox();
-            this.cbCreateRoot = this.c91fa9c00914cf39bf9d01d9d1524985e = this.optEWSOutlook = new System.Windows.Forms.CheckBox();
+            this.cbCreateRoot = this.c91fa9c00914cf39bf9d01d9d1524985e = this.optEWSOutlook = this.cbOverwriteFoldername = new System.Windows.Forms.CheckBox();
             this.cbJustList = this.optSingleDestinationFolder = new System.Windows.Forms.CheckBox();
-            this.cbRootFolder = this.optUseNotesFolders = new System.Windows.Forms.CheckBox();
-            this.cbLocalizedFolders = this.chkLocalizedFolderNames = new System.Windows.Forms.CheckBox();
+            this.cbRootFolder = this.optUseNotesFolders = this.cbMoveToSpecifiedFolder = new System.Windows.Forms.CheckBox();
+            this.cbLocalizedFolders = this.chkLocalizedFolderNames = this.cbAlternateFolders = new System.Windows.Forms.CheckBox();
+            this.cbSpecifyUser = new System.Windows.Forms.CheckBox();
             this.checkBox_Chilkat_Imap = this.c2c8998b2e68aa35932e2050b07236c20 = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_LotusNotes = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_Office365_Miscellaneous = new System.Windows.Forms.CheckBox();
@@ -718,6 +719,7 @@ namespace MaildirMigrator
             this.grpOptions.Controls.Add(this.cbJustList);
             this.grpOptions.Controls.Add(this.cbRootFolder);
             this.grpOptions.Controls.Add(this.cbLocalizedFolders);
+            this.grpOptions.Controls.Add(this.cbSpecifyUser);
             this.grpOptions.Controls.Add(this.checkBox_Chilkat_Imap);
             this.grpOptions.Controls.Add(this.checkBox_GF_LotusNotes);
             this.grpOptions.Controls.Add(this.checkBox_GF_Office365_Miscellaneous);
@@ -871,6 +873,16 @@ namespace MaildirMigrator
             this.cbLocalizedFolders.Size = new System.Drawing.Size(200, 17);
             this.cbLocalizedFolders.TabIndex = 0;
             this.cbLocalizedFolders.Text = "Localized folder names";
+            // 
+            // cbSpecifyUser
+            // 
+            this.cbSpecifyUser.AutoSize = true;
+            this.cbSpecifyUser.UseVisualStyleBackColor = true;
+            this.cbSpecifyUser.Location = new System.Drawing.Point(260, 174);
+            this.cbSpecifyUser.Name = "cbSpecifyUser";
+            this.cbSpecifyUser.Size = new System.Drawing.Size(200, 17);
+            this.cbSpecifyUser.TabIndex = 0;
+            this.cbSpecifyUser.Text = "Import into another user's mailbox";
             // 
             // checkBox_Chilkat_Imap
             // 
@@ -2303,13 +2315,17 @@ namespace MaildirMigrator
         private System.Windows.Forms.CheckBox cc3201db058b93ed106912e4ee2e5d79a;
         private System.Windows.Forms.CheckBox chkFilterFolders;
         private System.Windows.Forms.CheckBox cbCreateRoot;
+        private System.Windows.Forms.CheckBox cbOverwriteFoldername;
         private System.Windows.Forms.CheckBox c91fa9c00914cf39bf9d01d9d1524985e;
         private System.Windows.Forms.CheckBox optEWSOutlook;
         private System.Windows.Forms.CheckBox cbJustList;
         private System.Windows.Forms.CheckBox optSingleDestinationFolder;
         private System.Windows.Forms.CheckBox cbRootFolder;
+        private System.Windows.Forms.CheckBox cbMoveToSpecifiedFolder;
         private System.Windows.Forms.CheckBox optUseNotesFolders;
         private System.Windows.Forms.CheckBox cbLocalizedFolders;
+        private System.Windows.Forms.CheckBox cbAlternateFolders;
+        private System.Windows.Forms.CheckBox cbSpecifyUser;
         private System.Windows.Forms.CheckBox chkLocalizedFolderNames;
         private System.Windows.Forms.CheckBox checkBox_Chilkat_Imap;
         private System.Windows.Forms.CheckBox c2c8998b2e68aa35932e2050b07236c20;

@@ -317,8 +317,8 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         private string Mailbox(string address)
         {
-            string folder = Path.Combine(root, address);
-            if (!Directory.Exists(folder))
+            string folder = Path.Combine(root, address ?? "");
+            if (string.IsNullOrEmpty(address) || !Directory.Exists(folder))
                 throw new InvalidOperationException("The SMTP address has no mailbox associated with it: " + address);
             return folder;
         }
