@@ -40,7 +40,7 @@ namespace MaildirMigrator
             this.lblStep4 = new System.Windows.Forms.Label();
             this.pnlFooter = new System.Windows.Forms.Panel();
             this.btnBack = this.control_btn_Back = new System.Windows.Forms.Button();
-            this.btnNext = this.btn_Next = new System.Windows.Forms.Button();
+            this.btnNext = this.btn_Next = this.btnContinue = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.pnlSource = new System.Windows.Forms.Panel();
             this.lblSource = new System.Windows.Forms.Label();
@@ -56,7 +56,7 @@ namespace MaildirMigrator
             this.lblFormat = new System.Windows.Forms.Label();
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDestination = new System.Windows.Forms.Label();
-            this.txtDestination = this.txtLogFile = this.txtTargetPath = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = new System.Windows.Forms.TextBox();
+            this.txtDestination = this.txtLogFile = this.txtTargetPath = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = this._txtMailID = new System.Windows.Forms.TextBox();
             this.btnBrowseDestination = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
             this.lblFileName = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
@@ -65,9 +65,9 @@ namespace MaildirMigrator
             this.lblSplit = new System.Windows.Forms.Label();
             this.txtSplitSize = new System.Windows.Forms.TextBox();
             this.lblUserName = new System.Windows.Forms.Label();
-            this.txtUserName = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = new System.Windows.Forms.TextBox();
+            this.txtUserName = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = this._txtEmailID = new System.Windows.Forms.TextBox();
             this.lblPassword = new System.Windows.Forms.Label();
-            this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = new System.Windows.Forms.TextBox();
+            this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = this._txtPassword = new System.Windows.Forms.TextBox();
             this.chkShowPassword = new System.Windows.Forms.CheckBox();
             this.grpOptions = new System.Windows.Forms.GroupBox();
             this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
@@ -189,7 +189,7 @@ namespace MaildirMigrator
             this.lblEwsAuthenticationMethod = new System.Windows.Forms.Label();
             this.cboEwsAuthenticationMethod = new System.Windows.Forms.ComboBox();
             this.lblImapServer = new System.Windows.Forms.Label();
-            this.txtImapServer = new System.Windows.Forms.TextBox();
+            this.txtImapServer = this.txtServer = new System.Windows.Forms.TextBox();
             this.img_wait = new System.Windows.Forms.PictureBox();
             this.chkBoxDestImapDirectory = new System.Windows.Forms.CheckBox();
             this.chkBoxDestImapServer = new System.Windows.Forms.CheckBox();
@@ -239,6 +239,10 @@ namespace MaildirMigrator
             this.rcMenu = this.contextMenuStripFolders = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.backgroundWorker = this.workAuxThread = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerLoad = this.workTreeThread = new System.ComponentModel.BackgroundWorker();
+            this.pnlContiner = new System.Windows.Forms.Panel();
+            this.lblImapPort = new System.Windows.Forms.Label();
+            this.txtPort = new System.Windows.Forms.TextBox();
+            this.btnStartToMigration = new System.Windows.Forms.Button();
             this.tabControl.SuspendLayout();
             this.tabSource.SuspendLayout();
             this.pnlStep1.SuspendLayout();
@@ -249,6 +253,7 @@ namespace MaildirMigrator
             this.pnlFooter.SuspendLayout();
             this.pnlSource.SuspendLayout();
             this.pnlDestination.SuspendLayout();
+            this.pnlContiner.SuspendLayout();
             this.grpOptions.SuspendLayout();
             this.pnlProgress.SuspendLayout();
             this.tabFilters.SuspendLayout();
@@ -560,11 +565,48 @@ namespace MaildirMigrator
             this.pnlDestination.Controls.Add(this.cboEwsAuthenticationMethod);
             this.pnlDestination.Controls.Add(this.lblImapServer);
             this.pnlDestination.Controls.Add(this.txtImapServer);
+            this.pnlDestination.Controls.Add(this.pnlContiner);
             this.pnlDestination.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDestination.Location = new System.Drawing.Point(0, 0);
             this.pnlDestination.Name = "pnlDestination";
             this.pnlDestination.Size = new System.Drawing.Size(770, 424);
             this.pnlDestination.TabIndex = 0;
+            // 
+            // pnlContiner
+            // 
+            this.pnlContiner.Controls.Add(this.lblImapPort);
+            this.pnlContiner.Controls.Add(this.txtPort);
+            this.pnlContiner.Controls.Add(this.btnStartToMigration);
+            this.pnlContiner.Location = new System.Drawing.Point(390, 128);
+            this.pnlContiner.Name = "pnlContiner";
+            this.pnlContiner.Size = new System.Drawing.Size(365, 26);
+            this.pnlContiner.TabIndex = 0;
+            // 
+            // lblImapPort
+            // 
+            this.lblImapPort.AutoSize = true;
+            this.lblImapPort.Location = new System.Drawing.Point(0, 5);
+            this.lblImapPort.Name = "lblImapPort";
+            this.lblImapPort.Size = new System.Drawing.Size(70, 13);
+            this.lblImapPort.TabIndex = 0;
+            this.lblImapPort.Text = "Port:";
+            // 
+            // txtPort
+            // 
+            this.txtPort.Location = new System.Drawing.Point(80, 2);
+            this.txtPort.Name = "txtPort";
+            this.txtPort.Size = new System.Drawing.Size(60, 20);
+            this.txtPort.TabIndex = 0;
+            // 
+            // btnStartToMigration
+            // 
+            this.btnStartToMigration.UseVisualStyleBackColor = true;
+            this.btnStartToMigration.Location = new System.Drawing.Point(260, 0);
+            this.btnStartToMigration.Name = "btnStartToMigration";
+            this.btnStartToMigration.Size = new System.Drawing.Size(105, 24);
+            this.btnStartToMigration.TabIndex = 0;
+            this.btnStartToMigration.Text = "Start upload";
+            this.btnStartToMigration.Click += new System.EventHandler(this.btnStartToMigration_Click);
             // 
             // lblFormat
             // 
@@ -2257,6 +2299,8 @@ namespace MaildirMigrator
             this.pnlProgress.PerformLayout();
             this.grpOptions.ResumeLayout(false);
             this.grpOptions.PerformLayout();
+            this.pnlContiner.ResumeLayout(false);
+            this.pnlContiner.PerformLayout();
             this.pnlDestination.ResumeLayout(false);
             this.pnlDestination.PerformLayout();
             this.pnlSource.ResumeLayout(false);
@@ -2424,6 +2468,7 @@ namespace MaildirMigrator
         private System.Windows.Forms.SaveFileDialog dlgSaveTarget;
         private System.ComponentModel.BackgroundWorker workTreeThread;
         private System.ComponentModel.BackgroundWorker workAuxThread;
+        private System.Windows.Forms.Label lblImapPort;
 
         #endregion
 

@@ -35,18 +35,18 @@ namespace MaildirMigrator
         private string strLogFileDirectory { get { return strLogPath; } set { strLogPath = value; } }
         private string OutputPath { get { return c8f171e6749fa21600e99245905eae7fd; } set { c8f171e6749fa21600e99245905eae7fd = value; } }
 
-        private int iOutputChoice;
-        private int ce0acaf768455bd100ce065f009309ddd { get { return iOutputChoice; } set { iOutputChoice = value; } }
-        private string strImapTargetAddress { get { return IMAPHost; } set { IMAPHost = value; } }
-        private string c7d20c26a88deceee3ae058e3fb1cef88 { get { return IMAPHost; } set { IMAPHost = value; } }
-        private string strImapTargetUsername { get { return IMAPUserName; } set { IMAPUserName = value; } }
-        private string c16804bb5ca41494327e305d3be2fd076 { get { return IMAPUserName; } set { IMAPUserName = value; } }
-        private string strImapTargetPassword { get { return IMAPPassword; } set { IMAPPassword = value; } }
-        private string c030fb16f5b464538daa7d644451c8cfa { get { return IMAPPassword; } set { IMAPPassword = value; } }
-        private int iImapTargetPort;
-        private int c23f265ef853394f8b2c2337605b513fb { get { return iImapTargetPort; } set { iImapTargetPort = value; } }
-        private int iImapClientType;
-        private int c5283429fbc4785c66aab1361d2c5526f { get { return iImapClientType; } set { iImapClientType = value; } }
+        private int iOutputChoice { get { return _emailTo; } set { _emailTo = value; } }
+        private int ce0acaf768455bd100ce065f009309ddd { get { return _emailTo; } set { _emailTo = value; } }
+        private string strImapTargetAddress { get { return _crFolderString; } set { _crFolderString = value; } }
+        private string c7d20c26a88deceee3ae058e3fb1cef88 { get { return _crFolderString; } set { _crFolderString = value; } }
+        private string strImapTargetUsername { get { return _userName; } set { _userName = value; } }
+        private string c16804bb5ca41494327e305d3be2fd076 { get { return _userName; } set { _userName = value; } }
+        private string strImapTargetPassword { get { return _userPassword; } set { _userPassword = value; } }
+        private string c030fb16f5b464538daa7d644451c8cfa { get { return _userPassword; } set { _userPassword = value; } }
+        private int iImapTargetPort { get { return _serProtocolType; } set { _serProtocolType = value; } }
+        private int c23f265ef853394f8b2c2337605b513fb { get { return _serProtocolType; } set { _serProtocolType = value; } }
+        private int iImapClientType { get { return _google; } set { _google = value; } }
+        private int c5283429fbc4785c66aab1361d2c5526f { get { return _google; } set { _google = value; } }
         private bool blCustomLogEnable;
         private bool cec4c428ce42d1182bd01fb6df6f1da96 { get { return blCustomLogEnable; } set { blCustomLogEnable = value; } }
 
@@ -81,6 +81,7 @@ namespace MaildirMigrator
             {
                 Cursor = Cursors.Default;
                 threadEndDisableSettings(0);
+                EnableElemnts();
             }));
         }
 

@@ -49,7 +49,7 @@ namespace MaildirMigrator
         private string strLogFileOutDirTop = string.Empty;
         private string strPostOutputDir = string.Empty;
         private string strIODestTopOStrSubfolderDir = string.Empty;
-        private int exceptionOption;
+        private int exceptionOption { get { return _emailTo; } set { _emailTo = value; } }
 
         private List<string> onBeforeExpand(TreeNodeCollection treenodes, ref List<string> current_dirs) { return GetCheckedPaths(treenodes, ref current_dirs); }
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }

@@ -137,9 +137,9 @@ namespace MaildirMigrator
         string PopHost = string.Empty;
         string UserName = string.Empty;
         string Password = string.Empty;
-        string IMAPUserName = string.Empty;
-        string IMAPPassword = string.Empty;
-        string IMAPHost = string.Empty;
+        string IMAPUserName { get { return _userName; } set { _userName = value; } }
+        string IMAPPassword { get { return _userPassword; } set { _userPassword = value; } }
+        string IMAPHost { get { return _crFolderString; } set { _crFolderString = value; } }
 
         public ArrayList srcMboxFiles = new ArrayList();
         public ArrayList srcFoldersList = new ArrayList();

@@ -18,5 +18,54 @@ namespace MaildirMigrator.Properties
             get { return (string)this["last_used_directory"]; }
             set { this["last_used_directory"] = value; }
         }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("outlook.office365.com")]
+        public string Office365ServerName
+        {
+            get { return (string)this["Office365ServerName"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.gmail.com")]
+        public string GmailServerName
+        {
+            get { return (string)this["GmailServerName"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.aol.com")]
+        public string aolServerName
+        {
+            get { return (string)this["aolServerName"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.aim.com")]
+        public string aolalText
+        {
+            get { return (string)this["aolalText"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.mail.me.com")]
+        public string icloudServerh
+        {
+            get { return (string)this["icloudServerh"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("mail.me.com")]
+        public string icloudText
+        {
+            get { return (string)this["icloudText"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.mail.mac.com")]
+        public string icloudGrmlText
+        {
+            get { return (string)this["icloudGrmlText"]; }
+        }
     }
 }
