@@ -33,9 +33,24 @@ namespace MaildirMigrator.Tests
             var target = NewTarget();
             using (var w = new Window())
             {
-                Source(w);
+                // the wizard: source, tree, Inbox and Sent ticked, Next to the destination page with the panel
+                var source = Mail.NewFolder("src");
+                Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+                Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = Mail.Win(source));
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                var tree = w.Get<System.ComponentModel.BackgroundWorker>("workTreeThread");
+                for (int i = 0; i < 300 && Window.Ui(() => tree.IsBusy); i++)
+                    Thread.Sleep(100);
+                Window.Ui(() =>
+                {
+                    foreach (TreeNode node in w.Get<TreeView>("srcDirTree").Nodes[0].Nodes[0].Nodes)
+                        node.Checked = true;
+                    w.Get<Button>("btn_Next").PerformClick();
+                });
                 Panel(w, 30, "tester", "secret", "127.0.0.1", Port.ToString(), target);
-                Start(w);
+                Window.Ui(() => w.Get<Button>("btnStartToMigration").PerformClick());
+                Join(w);
 
                 Assert.Equal(1, w.Get<int>("iImapClientType"));
                 var inbox = Read("tester", target + "/src/Inbox");
@@ -151,9 +166,9 @@ namespace MaildirMigrator.Tests
 
         private static void Panel(Window w, int service, string user, string password, string server, string port, string target)
         {
-            w.Set("_emailTo", service);
             Window.Ui(() =>
             {
+                w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = service;
                 w.Get<TextBox>("_txtEmailID").Text = user;
                 w.Get<TextBox>("_txtPassword").Text = password;
                 w.Get<TextBox>("txtServer").Text = server;
@@ -162,10 +177,15 @@ namespace MaildirMigrator.Tests
             });
         }
 
-        // the panel's start: GmailOption checks the account on the window's thread, then the upload runs on _doMigrationThred
+        // the panel's start button: GmailOption checks the account on the window's thread, then the upload runs on _doMigrationThred
         private static void Start(Window w)
         {
-            w.Call("GmailOption");
+            w.Call("btnStartToMigration_Click", null, EventArgs.Empty);
+            Join(w);
+        }
+
+        private static void Join(Window w)
+        {
             var thread = w.Get<Thread>("_doMigrationThred");
             if (thread != null && !thread.Join(TimeSpan.FromMinutes(3)))
                 throw new TimeoutException("the upload did not finish");

@@ -10,7 +10,12 @@ namespace MaildirMigrator
     {
         public delegate void MethodInvoker();
 
-        private void btnStartToMigration_Click(object sender, EventArgs e) { GmailOption(); }
+        // the service is the online option chosen in the wizard's list, as its online start takes it (workAuxThread_DoWork)
+        private void btnStartToMigration_Click(object sender, EventArgs e)
+        {
+            exceptionOption = intCmbIndexToMainOptionMigratorTools;
+            GmailOption();
+        }
 
         // the account is checked: the upload runs on the panel's thread (imapClient_CancelorCloseEvent starts DoMigration)
         private void MigrationToMethod() { imapClient_CancelorCloseEvent(); }
