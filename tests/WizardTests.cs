@@ -187,5 +187,27 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(2, Mail.In(nsf, "Inbox", "*.txt").Length);
             }
         }
+
+        [Fact]
+        public void AFormatNumberRunsItsDriverFromTheStartButton()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("fmt");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                var dest = Mail.NewFolder("fmtout");
+                Mail.Select(w, source, Path.Combine(source, "Inbox"));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
+                Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "12 Thunderbird");
+                var run = Window.Ui(() => { w.Get<Button>("buttonStartConvert").PerformClick(); return w.Get<Thread>("WorkerThread"); });
+                Assert.True(run.Join(TimeSpan.FromMinutes(2)));
+
+                Assert.Equal(12, w.Get<int>("exceptionOption"));
+                var inbox = Directory.GetFiles(dest, "Inbox", SearchOption.AllDirectories).Single();
+                Assert.Equal(2, File.ReadAllLines(inbox).Count(l => l.StartsWith("From ")));
+                Assert.True(Window.Ui(() => w.Get<Button>("buttonStartConvert").Enabled));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
+            }
+        }
     }
 }

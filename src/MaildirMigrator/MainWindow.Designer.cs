@@ -41,7 +41,7 @@ namespace MaildirMigrator
             this.pnlFooter = new System.Windows.Forms.Panel();
             this.btnBack = this.control_btn_Back = new System.Windows.Forms.Button();
             this.btnNext = this.btn_Next = this.btnContinue = new System.Windows.Forms.Button();
-            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnCancel = this.buttonCancel = new System.Windows.Forms.Button();
             this.pnlSource = new System.Windows.Forms.Panel();
             this.lblSource = new System.Windows.Forms.Label();
             this.txtSource = this.txtSourceDirectory = this.txtSourcePath = this.c78c24d1506e0c7d453a4b810cedfa78a = new System.Windows.Forms.TextBox();
@@ -57,16 +57,16 @@ namespace MaildirMigrator
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDestination = new System.Windows.Forms.Label();
             this.txtDestination = this.txtLogFile = this.txtTargetPath = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = this._txtMailID = new System.Windows.Forms.TextBox();
-            this.btnBrowseDestination = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
+            this.btnBrowseDestination = this.buttonBrowseMD = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
             this.lblFileName = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
             this.lblNaming = new System.Windows.Forms.Label();
             this.cmbNaming = new System.Windows.Forms.ComboBox();
             this.lblSplit = new System.Windows.Forms.Label();
             this.txtSplitSize = new System.Windows.Forms.TextBox();
-            this.lblUserName = new System.Windows.Forms.Label();
-            this.txtUserName = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = this._txtEmailID = new System.Windows.Forms.TextBox();
-            this.lblPassword = new System.Windows.Forms.Label();
+            this.lblUserName = this.labelUser = new System.Windows.Forms.Label();
+            this.txtUserName = this.txtUser = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = this._txtEmailID = new System.Windows.Forms.TextBox();
+            this.lblPassword = this.labelPassword = new System.Windows.Forms.Label();
             this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = this._txtPassword = new System.Windows.Forms.TextBox();
             this.chkShowPassword = new System.Windows.Forms.CheckBox();
             this.grpOptions = new System.Windows.Forms.GroupBox();
@@ -84,7 +84,7 @@ namespace MaildirMigrator
             this.cbJustList = this.optSingleDestinationFolder = new System.Windows.Forms.CheckBox();
             this.cbRootFolder = this.optUseNotesFolders = this.cbMoveToSpecifiedFolder = new System.Windows.Forms.CheckBox();
             this.cbLocalizedFolders = this.chkLocalizedFolderNames = this.cbAlternateFolders = new System.Windows.Forms.CheckBox();
-            this.cbSpecifyUser = new System.Windows.Forms.CheckBox();
+            this.cbSpecifyUser = this.checkBoxMultipleMailboxes = new System.Windows.Forms.CheckBox();
             this.checkBox_Chilkat_Imap = this.c2c8998b2e68aa35932e2050b07236c20 = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_LotusNotes = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_Office365_Miscellaneous = new System.Windows.Forms.CheckBox();
@@ -98,11 +98,11 @@ namespace MaildirMigrator
             this.progressBar = this.workProgress = new System.Windows.Forms.ProgressBar();
             this.lblFileProgress = new System.Windows.Forms.Label();
             this.progressBarFile = new System.Windows.Forms.ProgressBar();
-            this.lblStatus = new System.Windows.Forms.Label();
+            this.lblStatus = this.labelStatus = new System.Windows.Forms.Label();
             this.lblProcess = new System.Windows.Forms.Label();
             this.lblProcessWait = this.lbl_imgmsg_wait = this.cd2c75f155c35824fb35fefcf399f3d92 = new System.Windows.Forms.Label();
-            this.btnConvert = new System.Windows.Forms.Button();
-            this.btnStop = this.btnCancelMigrate = new System.Windows.Forms.Button();
+            this.btnConvert = this.buttonStartConvert = new System.Windows.Forms.Button();
+            this.btnStop = this.buttonStop = this.btnCancelMigrate = new System.Windows.Forms.Button();
             this.btnOpenFolder = new System.Windows.Forms.Button();
             this.tabFilters = new System.Windows.Forms.TabPage();
             this.chkUseFilters = new System.Windows.Forms.CheckBox();
@@ -190,7 +190,7 @@ namespace MaildirMigrator
             this.lblEwsAuthenticationMethod = new System.Windows.Forms.Label();
             this.cboEwsAuthenticationMethod = new System.Windows.Forms.ComboBox();
             this.lblImapServer = new System.Windows.Forms.Label();
-            this.txtImapServer = this.txtServer = new System.Windows.Forms.TextBox();
+            this.txtImapServer = this.txtServerName = this.txtServer = new System.Windows.Forms.TextBox();
             this.img_wait = new System.Windows.Forms.PictureBox();
             this.chkBoxDestImapDirectory = new System.Windows.Forms.CheckBox();
             this.chkBoxDestImapServer = new System.Windows.Forms.CheckBox();
@@ -238,6 +238,15 @@ namespace MaildirMigrator
             this.cbDefaultTarget = new System.Windows.Forms.CheckBox();
             this.btnMigrateMail = new System.Windows.Forms.Button();
             this.rcMenu = this.contextMenuStripFolders = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.labelBrowse = new System.Windows.Forms.Label();
+            this.lstMailboxes = new System.Windows.Forms.ListBox();
+            this.pictureBoxLogo = new System.Windows.Forms.PictureBox();
+            this.txtStatus = new System.Windows.Forms.TextBox();
+            this.buttonPause = new System.Windows.Forms.Button();
+            this.mnuMapInbox = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuMapSent = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuMapDrafts = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuMapDeleted = new System.Windows.Forms.ToolStripMenuItem();
             this.backgroundWorker = this.workAuxThread = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorkerLoad = this.workTreeThread = new System.ComponentModel.BackgroundWorker();
             this.pnlContiner = new System.Windows.Forms.Panel();
@@ -410,6 +419,7 @@ namespace MaildirMigrator
             this.pnlFooter.Controls.Add(this.btnBack);
             this.pnlFooter.Controls.Add(this.btnNext);
             this.pnlFooter.Controls.Add(this.btnCancel);
+            this.pnlFooter.Controls.Add(this.pictureBoxLogo);
             this.pnlFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlFooter.Location = new System.Drawing.Point(3, 487);
             this.pnlFooter.Name = "pnlFooter";
@@ -570,6 +580,8 @@ namespace MaildirMigrator
             this.pnlDestination.Controls.Add(this.lblImapServer);
             this.pnlDestination.Controls.Add(this.txtImapServer);
             this.pnlDestination.Controls.Add(this.pnlContiner);
+            this.pnlDestination.Controls.Add(this.labelBrowse);
+            this.pnlDestination.Controls.Add(this.lstMailboxes);
             this.pnlDestination.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlDestination.Location = new System.Drawing.Point(0, 0);
             this.pnlDestination.Name = "pnlDestination";
@@ -624,6 +636,34 @@ namespace MaildirMigrator
             // cmbFormat
             // 
             this.cmbFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbFormat.Items.AddRange(new object[] {
+            "0 PST",
+            "1 MSG",
+            "2 EML",
+            "3 HTML",
+            "4 MBOX",
+            "5 PDF",
+            "6 Printout (DOC)",
+            "7 DOC (Office 365 and Google Workspace)",
+            "8 DOC (O365 and Google)",
+            "9 EML tar.gz",
+            "10 Lotus Notes",
+            "12 Thunderbird",
+            "13 MBOX per message",
+            "16 EML (numbered)",
+            "19 OPIM text",
+            "20 DOC per message",
+            "21 Gmail (IMAP)",
+            "22 Exchange Server",
+            "23 G Suite (IMAP)",
+            "24 Office 365",
+            "25 Exchange Server",
+            "26 Exchange Server",
+            "27 Google (IMAP)",
+            "28 Microsoft 365 (IMAP)",
+            "29 IBM Verse (IMAP)",
+            "30 IMAP server"});
+            this.cmbFormat.SelectedIndex = 0;
             this.cmbFormat.FormattingEnabled = true;
             this.cmbFormat.Location = new System.Drawing.Point(120, 12);
             this.cmbFormat.Name = "cmbFormat";
@@ -1014,6 +1054,8 @@ namespace MaildirMigrator
             this.pnlProgress.Controls.Add(this.lblProcess);
             this.pnlProgress.Controls.Add(this.lblProcessWait);
             this.pnlProgress.Controls.Add(this.btnOpenFolder);
+            this.pnlProgress.Controls.Add(this.txtStatus);
+            this.pnlProgress.Controls.Add(this.buttonPause);
             this.pnlProgress.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlProgress.Location = new System.Drawing.Point(0, 0);
             this.pnlProgress.Name = "pnlProgress";
@@ -1084,6 +1126,7 @@ namespace MaildirMigrator
             this.btnConvert.UseVisualStyleBackColor = true;
             this.btnConvert.Location = new System.Drawing.Point(280, 10);
             this.btnConvert.Name = "btnConvert";
+            this.btnConvert.Click += new System.EventHandler(this.buttonStartConvert_Click);
             this.btnConvert.Size = new System.Drawing.Size(100, 25);
             this.btnConvert.TabIndex = 0;
             this.btnConvert.Text = "Start";
@@ -2273,7 +2316,79 @@ namespace MaildirMigrator
             // rcMenu
             // 
             this.rcMenu.Name = "rcMenu";
+            this.rcMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuMapInbox,
+            this.mnuMapSent,
+            this.mnuMapDrafts,
+            this.mnuMapDeleted});
             this.rcMenu.Size = new System.Drawing.Size(180, 26);
+            // 
+            // labelBrowse
+            // 
+            this.labelBrowse.AutoSize = true;
+            this.labelBrowse.Visible = false;
+            this.labelBrowse.Location = new System.Drawing.Point(390, 135);
+            this.labelBrowse.Name = "labelBrowse";
+            this.labelBrowse.Text = "Browse the destination:";
+            // 
+            // lstMailboxes
+            // 
+            this.lstMailboxes.Visible = false;
+            this.lstMailboxes.DoubleClick += new System.EventHandler(this.lstMailboxes_DoubleClick);
+            this.lstMailboxes.Location = new System.Drawing.Point(470, 130);
+            this.lstMailboxes.Name = "lstMailboxes";
+            this.lstMailboxes.Size = new System.Drawing.Size(285, 56);
+            // 
+            // pictureBoxLogo
+            // 
+            this.pictureBoxLogo.Location = new System.Drawing.Point(490, 12);
+            this.pictureBoxLogo.Name = "pictureBoxLogo";
+            this.pictureBoxLogo.Size = new System.Drawing.Size(0, 0);
+            // 
+            // txtStatus
+            // 
+            this.txtStatus.ReadOnly = true;
+            this.txtStatus.Visible = false;
+            this.txtStatus.Location = new System.Drawing.Point(15, 120);
+            this.txtStatus.Name = "txtStatus";
+            this.txtStatus.Size = new System.Drawing.Size(740, 20);
+            // 
+            // buttonPause
+            // 
+            this.buttonPause.UseVisualStyleBackColor = true;
+            this.buttonPause.Visible = false;
+            this.buttonPause.Location = new System.Drawing.Point(15, 150);
+            this.buttonPause.Name = "buttonPause";
+            this.buttonPause.Size = new System.Drawing.Size(100, 25);
+            this.buttonPause.Text = "Pause";
+            // 
+            // mnuMapInbox
+            // 
+            this.mnuMapInbox.Click += new System.EventHandler(this.ToolStripItem_Click);
+            this.mnuMapInbox.Name = "mnuMapInbox";
+            this.mnuMapInbox.Size = new System.Drawing.Size(179, 22);
+            this.mnuMapInbox.Text = "Inbox";
+            // 
+            // mnuMapSent
+            // 
+            this.mnuMapSent.Click += new System.EventHandler(this.ToolStripItem_Click);
+            this.mnuMapSent.Name = "mnuMapSent";
+            this.mnuMapSent.Size = new System.Drawing.Size(179, 22);
+            this.mnuMapSent.Text = "Sent Items";
+            // 
+            // mnuMapDrafts
+            // 
+            this.mnuMapDrafts.Click += new System.EventHandler(this.ToolStripItem_Click);
+            this.mnuMapDrafts.Name = "mnuMapDrafts";
+            this.mnuMapDrafts.Size = new System.Drawing.Size(179, 22);
+            this.mnuMapDrafts.Text = "Drafts";
+            // 
+            // mnuMapDeleted
+            // 
+            this.mnuMapDeleted.Click += new System.EventHandler(this.ToolStripItem_Click);
+            this.mnuMapDeleted.Name = "mnuMapDeleted";
+            this.mnuMapDeleted.Size = new System.Drawing.Size(179, 22);
+            this.mnuMapDeleted.Text = "Deleted Messages";
             // 
             // MainWindow
             // 
@@ -2485,6 +2600,25 @@ namespace MaildirMigrator
         private System.ComponentModel.BackgroundWorker workTreeThread;
         private System.ComponentModel.BackgroundWorker workAuxThread;
         private System.Windows.Forms.Label lblImapPort;
+        private System.Windows.Forms.Label labelBrowse;
+        private System.Windows.Forms.ListBox lstMailboxes;
+        private System.Windows.Forms.PictureBox pictureBoxLogo;
+        private System.Windows.Forms.TextBox txtStatus;
+        private System.Windows.Forms.Button buttonPause;
+        private System.Windows.Forms.ToolStripMenuItem mnuMapInbox;
+        private System.Windows.Forms.ToolStripMenuItem mnuMapSent;
+        private System.Windows.Forms.ToolStripMenuItem mnuMapDrafts;
+        private System.Windows.Forms.ToolStripMenuItem mnuMapDeleted;
+        private System.Windows.Forms.TextBox txtUser;
+        private System.Windows.Forms.TextBox txtServerName;
+        private System.Windows.Forms.Label labelUser;
+        private System.Windows.Forms.Label labelPassword;
+        private System.Windows.Forms.Label labelStatus;
+        private System.Windows.Forms.Button buttonStartConvert;
+        private System.Windows.Forms.Button buttonStop;
+        private System.Windows.Forms.Button buttonCancel;
+        private System.Windows.Forms.Button buttonBrowseMD;
+        private System.Windows.Forms.CheckBox checkBoxMultipleMailboxes;
 
         #endregion
 

@@ -51,6 +51,25 @@ namespace MaildirMigrator
         private string strIODestTopOStrSubfolderDir = string.Empty;
         private int exceptionOption { get { return _emailTo; } set { _emailTo = value; } }
 
+        private System.Threading.Thread WorkerThread { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
+        private string Server { get { return _crFolderString; } set { _crFolderString = value; } }
+        private int ServerPort;
+        private string userName { get { return _userName; } set { _userName = value; } }
+        private string userPassword { get { return _userPassword; } set { _userPassword = value; } }
+        private string applicationName { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
+        private bool isrun { get { return isConverting; } set { isConverting = value; } }
+        private bool isrunning { get { return isConverting; } set { isConverting = value; } }
+        private bool pausePressed { get { return blnPaused; } set { blnPaused = value; } }
+        private bool multipleMailboxes { get { return cdf9d2d34bef5390d519079c871f276a2; } set { cdf9d2d34bef5390d519079c871f276a2 = value; } }
+        private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo selectedMailboxInfo { get { return targetMailboxInfo; } set { targetMailboxInfo = value; } }
+        private Aspose.Email.PersonalInfo.Contact[] mailboxes { get { return contacts; } set { contacts = value; } }
+        private int progress;
+        private bool backupSucceded;
+        private string statusString = string.Empty;
+        private string StartString = "Start";
+        private string ResumeString = "Resume";
+        private string PleaseWaitString = "Please wait...";
+
         private List<string> onBeforeExpand(TreeNodeCollection treenodes, ref List<string> current_dirs) { return GetCheckedPaths(treenodes, ref current_dirs); }
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
         private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
@@ -74,6 +93,8 @@ namespace MaildirMigrator
         private void iceWarpRequestProc() { FillMailboxesFormat16(); }
         private void evolutionIMAPRequestProc() { SourceFolderStructure(); }
         private void realCommonZipWorkerProc() { DoQueuedMigration(); }
+        private void IMAPBackup() { iImapTargetPort = ServerPort; ImportToImapServer(); }
+        private void ExchangeBackGroundProcess() { StartMigration(); BackUp(); }
         private void MigrateLotus() { DoIsinotesRunning(); }
         private void MigrateExchange() { ImportEWS(); }
 
@@ -115,6 +136,78 @@ namespace MaildirMigrator
         private void workAuxThread_DoWork(object sender, DoWorkEventArgs e)
         {
             exceptionOption = intCmbIndexToMainOptionMigratorTools;
+            Invoke(new Action(StartConvert));
+        }
+
+        /// <summary>The format panel's start: cmbFormat's number is the option.</summary>
+        private void buttonStartConvert_Click(object sender, EventArgs e)
+        {
+            exceptionOption = int.Parse(cmbFormat.Text.Split(' ')[0]);
+            StartConvert();
+        }
+
+        private void StartConvert()
+        {
+            if (exceptionOption == 21 || exceptionOption == 23 || (exceptionOption >= 27 && exceptionOption <= 30))
+                IMAPOption();
+            else if (exceptionOption == 22 || exceptionOption == 25 || exceptionOption == 26)
+                ExchangeServerOption();
+            else if (exceptionOption == 24)
+                Office365Option();
+            else
+                OnUiThread_StartBackgroundProcess();
+        }
+
+        /// <summary>The local run of the format panel: the driver whose saving type is the option.</summary>
+        private void BackGroundProcess()
+        {
+            switch (exceptionOption)
+            {
+                case 0: ConvertMboxFilesToPst(); break;
+                case 1: SourceFolderStructure_3(); break;
+                case 2: FillMailboxesFormat2(); break;
+                case 3: Start(); break;
+                case 4: MigrateFolderStructure(); break;
+                case 5: SourceFolderStructure_4(); break;
+                case 6: MigratePSTFilesToOutlook(); break;
+                case 7: MigratePSTFilesToOffice365_and_GoogleWorkspace(); break;
+                case 8: MigratePSTFilesToO365andGoogle(); break;
+                case 9: DoQueuedMigration(); break;
+                case 10: DoIsinotesRunning(); break;
+                case 12: MigrateToMboxSubstructure(); break;
+                case 13: SourceFolderStructure_2(); break;
+                case 16: FillMailboxesFormat16(); break;
+                case 19: SourceFolderStructure(); break;
+                case 20: MigrateWithWordConversion(); break;
+                case 22: FillMailboxesArchive(); break;
+            }
+            BackUp();
+        }
+
+        /// <summary>Stage 0 empties the list of mailboxes; stage 1 lists those the server has, for the user to pick the one to run.</summary>
+        private void ShowMailboxSelection(int stage)
+        {
+            lstMailboxes.Items.Clear();
+            lstMailboxes.Visible = stage == 1;
+            if (stage == 1)
+            {
+                foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
+                    lstMailboxes.Items.Add(mailbox.DisplayName);
+            }
+        }
+
+        /// <summary>-1: the signed-in user's own mailbox; else the mailbox at that place in the list.</summary>
+        private void SetSelectedMailbox(int index)
+        {
+            selectedMailboxInfo = index < 0 ? mailboxInfo : Client.GetMailboxInfo(mailboxes[index].DisplayName);
+            if (index >= 0)
+                mailboxInfo = selectedMailboxInfo;
+        }
+
+        private void lstMailboxes_DoubleClick(object sender, EventArgs e)
+        {
+            SetSelectedMailbox(lstMailboxes.SelectedIndex);
+            ExchangeServerBackup();
         }
 
         /// <summary>Dock.txt, the wizard's log, in the log folder.</summary>

@@ -67,5 +67,41 @@ namespace MaildirMigrator.Properties
         {
             get { return (string)this["icloudGrmlText"]; }
         }
+    
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.notes.na.collabserv.com")]
+        public string IBM_Verse_IMAP_Server
+        {
+            get { return (string)this["IBM_Verse_IMAP_Server"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.notes.ap.collabserv.com")]
+        public string IBM_Verse_Secondary_IMAP_Server
+        {
+            get { return (string)this["IBM_Verse_Secondary_IMAP_Server"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("imap.notes.ce.collabserv.com")]
+        public string Office365_IBM_Verse_IMAP_Server
+        {
+            get { return (string)this["Office365_IBM_Verse_IMAP_Server"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("https://")]
+        public string Exchange_Url_Prefix
+        {
+            get { return (string)this["Exchange_Url_Prefix"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("/EWS/Exchange.asmx")]
+        public string Exchange_Url_Suffix
+        {
+            get { return (string)this["Exchange_Url_Suffix"]; }
+        }
     }
 }
