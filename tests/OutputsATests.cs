@@ -20,8 +20,8 @@ namespace MaildirMigrator.Tests
                 var dest = Mail.NewFolder("out1");
                 var source = Mail.Run(w, dest, "SourceFolderStructure_3");
 
-                // the source's folders are mirrored below the destination
-                Assert.True(Directory.Exists(Path.Combine(dest, source.TrimStart('/'), "Inbox")));
+                // the source's folders are mirrored below the destination from the chosen source folder on
+                Assert.False(Directory.Exists(Path.Combine(dest, source.Split('/')[1])));
                 var inbox = Mail.In(dest, "Inbox", "*.msg");
                 Assert.Equal(3, inbox.Length);
                 Assert.Equal(2, Mail.In(dest, "Sent", "*.msg").Length);

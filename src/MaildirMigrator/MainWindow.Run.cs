@@ -14,9 +14,9 @@ namespace MaildirMigrator
         private bool m_cancel { get { return blnStop; } set { blnStop = value; } }
         private bool blCancelMigration { get { return blnStop; } set { blnStop = value; } }
 
-        private string c981da3b75afa6d51f177665c2c37d5a0 = string.Empty;
-        private string strCurrentMailbox { get { return c981da3b75afa6d51f177665c2c37d5a0; } set { c981da3b75afa6d51f177665c2c37d5a0 = value; } }
-        private string strSelectedSourceFolder { get { return c981da3b75afa6d51f177665c2c37d5a0; } set { c981da3b75afa6d51f177665c2c37d5a0 = value; } }
+        private string c981da3b75afa6d51f177665c2c37d5a0 { get { return strSourceDirectory ?? string.Empty; } set { strSourceDirectory = value; } }
+        private string strCurrentMailbox { get { return strSourceDirectory ?? string.Empty; } set { strSourceDirectory = value; } }
+        private string strSelectedSourceFolder { get { return strSourceDirectory ?? string.Empty; } set { strSourceDirectory = value; } }
 
         private string c79c041fab765ffa2a00e787c95cb5f75 = string.Empty;
         private string strFilePath { get { return c79c041fab765ffa2a00e787c95cb5f75; } set { c79c041fab765ffa2a00e787c95cb5f75 = value; } }
