@@ -79,8 +79,35 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, Mail.In(dest, "Inbox", "*.eml").Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
                 Assert.Empty(Mail.In(dest, "Junk", "*.eml"));
-                var dock = File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "Dock.txt"));
-                Assert.Contains("Source Mail Database:The BAT! Standard Version For Windows", dock);
+                var logs = w.Get<string>("strLogPath").Replace('\\', '/');
+                Assert.Contains("Source Mail Database:The BAT! Standard Version For Windows", File.ReadAllText(Path.Combine(logs, "Dock.txt")));
+                Assert.Contains(Mail.Win(dest), File.ReadAllText(Path.Combine(logs, "MigrateLog.txt")));
+            }
+        }
+
+        [Fact]
+        public void J2_J3_TheFilesButtonPutsTheChosenMessagesInTheTreeAndTheTickedOnesRun()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.Messages(Path.Combine(Mail.NewFolder("files"), "picked"), 3, "Picked");
+                w.FileDialog = w.Get<OpenFileDialog>("dlgOpenFiles");
+                w.FileAnswer = "\"msg1,S.eml\" \"msg2.eml\"";
+                Window.Ui(() => w.FileDialog.InitialDirectory = source);
+                Window.Ui(() => w.Get<Button>("btnSelectFile").PerformClick());
+                Assert.True(w.Get<bool>("bSelectFiles"));
+                Assert.Equal(Mail.Win(source), Window.Ui(() => w.Get<TextBox>("txtSource").Text));
+
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                for (int i = 0; i < 100 && Window.Ui(() => w.Get<BackgroundWorker>("workTreeThread").IsBusy); i++)
+                    Thread.Sleep(100);
+                Assert.Equal(new object[] { Mail.Win(Path.Combine(source, "msg1,S.eml")), Mail.Win(Path.Combine(source, "msg2.eml")) },
+                    Window.Ui(() => Node(w, Mail.Win(source)).Nodes.Cast<TreeNode>().Select(n => n.Tag).OrderBy(t => t).ToArray()));
+
+                var dest = Mail.NewFolder("filesout");
+                Start(w, dest, 10, "msg2.eml").Join();
+                Assert.Equal(new[] { Mail.Win(Path.Combine(source, "msg2.eml")) }, w.Form.srcFoldersList.Cast<string>());
+                Assert.Equal(new[] { "Picked 2.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName));
             }
         }
 

@@ -56,7 +56,7 @@ namespace MaildirMigrator
 					FinishBuildingTree();
 				}
 				else {
-					string[] arrSelected = this.dlgOpenFiles.FileNames;
+					string[] arrSelected = Array.ConvertAll(this.dlgOpenFiles.FileNames, ToWindowsPath);
 					int il = arrSelected.Length;
 					if(arrSelected.Length> 0) {
 						string sFile = string.Empty;
