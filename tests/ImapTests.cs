@@ -20,10 +20,12 @@ namespace MaildirMigrator.Tests
     {
         private const int Port = 10143;
 
-        // the mail services' hosts (settings) are this machine's Dovecot; Mono reads no App.config for a test assembly
+        // the mail services' hosts (settings of Constants and StringResources) are this machine's Dovecot;
+        // Mono reads no App.config for a test assembly
         static ImapTests()
         {
-            foreach (var host in new[] { "Office365ServerName", "GmailServerName", "aolServerName", "aolalText", "icloudServerh", "icloudText", "icloudGrmlText" })
+            foreach (var host in new[] { "Office365ServerName", "GmailServerName", "aolServerName", "aolalText", "icloudServerh", "icloudText", "icloudGrmlText",
+                "IBM_Verse_IMAP_Server", "IBM_Verse_Secondary_IMAP_Server", "Office365_IBM_Verse_IMAP_Server" })
                 Properties.Settings.Default[host] = "127.0.0.1";
         }
 
@@ -150,6 +152,24 @@ namespace MaildirMigrator.Tests
             }
         }
 
+        [Fact]
+        public void IMAPOption_StopsAtTheChilkatLicenceBeforeAnyUpload()
+        {
+            var target = NewTarget();
+            using (var w = new Window())
+            {
+                Source(w);
+                Panel(w, 30, "tester", "secret", "127.0.0.1", Port.ToString(), target);
+                Window.Ui(() => w.Get<Button>("buttonStartConvert").PerformClick());
+
+                Assert.Equal(30, w.Get<int>("exceptionOption"));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringResources.ChilkatLicense_Error));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
+            }
+            using (var client = Server("tester"))
+                Assert.Throws<FolderNotFoundException>(() => client.GetFolder(target));
+        }
+
         private static string NewTarget()
         {
             return "Up" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -168,7 +188,8 @@ namespace MaildirMigrator.Tests
         {
             Window.Ui(() =>
             {
-                w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = service;
+                var format = w.Get<ComboBox>("cmbFormat");
+                format.SelectedItem = format.Items.Cast<string>().Single(i => i.StartsWith(service + " "));
                 w.Get<TextBox>("_txtEmailID").Text = user;
                 w.Get<TextBox>("_txtPassword").Text = password;
                 w.Get<TextBox>("txtServer").Text = server;

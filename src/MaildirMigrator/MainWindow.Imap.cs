@@ -10,10 +10,10 @@ namespace MaildirMigrator
     {
         public delegate void MethodInvoker();
 
-        // the service is the online option chosen in the wizard's list, as its online start takes it (workAuxThread_DoWork)
+        // the service is the number chosen in cmbFormat, as the format panel's start takes it
         private void btnStartToMigration_Click(object sender, EventArgs e)
         {
-            exceptionOption = intCmbIndexToMainOptionMigratorTools;
+            exceptionOption = int.Parse(cmbFormat.Text.Split(' ')[0]);
             GmailOption();
         }
 
