@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange.WebService;
 using MimeKit;
 using Xunit;
@@ -35,6 +40,76 @@ namespace MaildirMigrator.Tests
                 w.Form.Client.UseSlashAsFolderSeparator = true;
                 w.Set("mailboxInfo", w.Form.Client.GetMailboxInfo());
             });
+        }
+
+        /// <summary>The format panel's start: the option chosen in cmbFormat, the account typed in, Start clicked.</summary>
+        private static void Start(Window w, string option, string user, string password, string server)
+        {
+            Window.Ui(() =>
+            {
+                w.Get<ComboBox>("cmbFormat").SelectedItem = option;
+                w.Get<TextBox>("txtUser").Text = user;
+                w.Get<TextBox>("txtPassword").Text = password;
+                w.Get<TextBox>("txtServerName").Text = server;
+                w.Get<Button>("btnConvert").PerformClick();
+            });
+        }
+
+        /// <summary>The run the start began (the Office 365 start signs in first), awaited.</summary>
+        private static void Await(Window w)
+        {
+            Thread worker = null;
+            for (int i = 0; i < 600 && (worker = Window.Ui(() => w.Get<Thread>("WorkerThread"))) == null; i++)
+                Thread.Sleep(50);
+            Assert.NotNull(worker);
+            Assert.True(worker.Join(TimeSpan.FromMinutes(3)));
+        }
+
+        /// <summary>The several-mailbox start stops at the server's mailboxes; once listed, a double click on one runs.</summary>
+        private static string[] Mailboxes(Window w)
+        {
+            var list = w.Get<ListBox>("lstMailboxes");
+            for (int i = 0; i < 600 && Window.Ui(() => list.Items.Count) == 0; i++)
+                Thread.Sleep(50);
+            return Window.Ui(() => list.Items.Cast<string>().OrderBy(m => m).ToArray());
+        }
+
+        private static void Pick(Window w, string mailbox)
+        {
+            Window.Ui(() =>
+            {
+                var list = w.Get<ListBox>("lstMailboxes");
+                list.SelectedItem = mailbox;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+            });
+        }
+
+        /// <summary>A source of one folder per user, its folders ticked; the wizard's page 4 lists the first-level folders.</summary>
+        private static string Users(Window w)
+        {
+            var source = Mail.NewFolder("boxes");
+            Mail.Messages(Path.Combine(source, "alice", "Inbox"), 2, "Alice");
+            Mail.Messages(Path.Combine(source, "alice", "Sent"), 1, "Alice sent");
+            Mail.Messages(Path.Combine(source, "bob", "Inbox"), 3, "Bob");
+            Mail.Messages(Path.Combine(source, "carol", "Inbox"), 1, "Carol");
+            Mail.Select(w, source, Path.Combine(source, "alice", "Inbox"), Path.Combine(source, "alice", "Sent"),
+                Path.Combine(source, "bob", "Inbox"), Path.Combine(source, "carol", "Inbox"));
+            Window.Ui(() => w.Set("mailboxFolderNames", new List<string> { "alice", "bob", "carol" }));
+            Check(w, "cbRootFolder", true);
+            Check(w, "cbJustList", true);
+            Check(w, "cbCreateRoot", true);
+            Check(w, "checkBoxMultipleMailboxes", true);
+            return source;
+        }
+
+        /// <summary>Each user's folders went to the mailbox of the user's name; carol has none and is left out.</summary>
+        private static void AssertUsers(string root, string own)
+        {
+            Assert.Equal(new[] { "Alice 1", "Alice 2" }, Subjects(Path.Combine(root, "alice@example.com", "Inbox")));
+            Assert.Equal(new[] { "Alice sent 1" }, Subjects(Path.Combine(root, "alice@example.com", "Sent Items")));
+            Assert.Equal(new[] { "Bob 1", "Bob 2", "Bob 3" }, Subjects(Path.Combine(root, "bob@example.com", "Inbox")));
+            Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories).Where(f => MimeMessage.Load(f).Subject.StartsWith("Carol")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(root, own), "*.eml", SearchOption.AllDirectories));
         }
 
         private static void Check(Window w, string name, bool value)
@@ -84,64 +159,118 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void WithoutTopFolder_OneMailboxsInboxSentAndInboxSubfoldersGoToTheWellKnownFolders()
+        public void J16_J26_ExchangeServerStart_OneMailboxsInboxSentAndInboxSubfoldersGoToTheWellKnownFolders()
         {
             var root = Server();
             using (var w = new Window())
             {
-                Connect(w);
+                // no top folder: the ticked folders are one mailbox's folders, all under one first-level folder
                 Check(w, "cbRootFolder", true);
                 Check(w, "cbCreateRoot", true);
-                // the ticked folders are one mailbox's folders: all under one first-level folder
                 var john = Path.Combine(Mail.NewFolder("known"), "john");
                 Mail.Messages(Path.Combine(john, "Inbox"), 3, "Inbox");
                 Mail.Messages(Path.Combine(john, "Inbox", "Projects"), 2, "Projects");
                 Mail.Messages(Path.Combine(john, "Sent"), 2, "Sent");
                 Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox"), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"));
-                Mail.Run(w, "StartMigration");
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Await(w);
 
                 var mailbox = Path.Combine(root, User);
                 Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, Subjects(Path.Combine(mailbox, "Inbox")));
                 Assert.Equal(new[] { "Projects 1", "Projects 2" }, Subjects(Folder(Path.Combine(mailbox, "Inbox"), "Projects")));
                 Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Path.Combine(mailbox, "Sent Items")));
+                Assert.Equal(2, Read(Path.Combine(mailbox, "Inbox")));
                 Assert.Equal(1, Read(Path.Combine(mailbox, "Sent Items")));
-                // no top folder: nothing but the well-known folders at the root
+                // nothing but the well-known folders at the root
                 Assert.Equal(10, Directory.GetDirectories(mailbox).Length);
             }
         }
 
         [Fact]
-        public void SeveralMailboxes_EachFirstLevelFolderGoesToItsMailboxAndAnUnmatchedOneIsLeftOut()
+        public void J26_SeveralMailboxes_TheServersMailboxesAreListedAndEachFirstLevelFolderGoesToTheMailboxOfItsName()
         {
             var root = Server("alice@example.com", "bob@example.com");
             using (var w = new Window())
             {
-                Connect(w);
-                Check(w, "cbRootFolder", true);
-                Check(w, "cbJustList", true);
-                Check(w, "cbCreateRoot", true);
-                var source = Mail.NewFolder("boxes");
-                Mail.Messages(Path.Combine(source, "alice", "Inbox"), 2, "Alice");
-                Mail.Messages(Path.Combine(source, "alice", "Sent"), 1, "Alice sent");
-                Mail.Messages(Path.Combine(source, "bob", "Inbox"), 3, "Bob");
-                Mail.Messages(Path.Combine(source, "carol", "Inbox"), 1, "Carol");
-                Mail.Select(w, source, Path.Combine(source, "alice", "Inbox"), Path.Combine(source, "alice", "Sent"),
-                    Path.Combine(source, "bob", "Inbox"), Path.Combine(source, "carol", "Inbox"));
-                Window.Ui(() =>
-                {
-                    // the chosen source folder holds one folder per user; the first-level folders matched to the server's mailboxes
-                    w.Set("strSelectedSourceFolder", Mail.Win(source));
-                    w.Set("blMultipleMailboxes", true);
-                    w.Set("mailboxFolderNames", new List<string> { "alice", "bob", "carol" });
-                    w.Set("mailboxAddresses", new List<string> { "alice@example.com", "bob@example.com", "" });
-                });
-                Mail.Run(w, "StartMigration");
+                Users(w);
+                Start(w, "26 Exchange Server", User, "secret", "127.0.0.1");
 
-                Assert.Equal(new[] { "Alice 1", "Alice 2" }, Subjects(Path.Combine(root, "alice@example.com", "Inbox")));
-                Assert.Equal(new[] { "Alice sent 1" }, Subjects(Path.Combine(root, "alice@example.com", "Sent Items")));
-                Assert.Equal(new[] { "Bob 1", "Bob 2", "Bob 3" }, Subjects(Path.Combine(root, "bob@example.com", "Inbox")));
-                Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories).Where(f => MimeMessage.Load(f).Subject.StartsWith("Carol")));
-                Assert.Empty(Directory.GetFiles(Path.Combine(root, User), "*.eml", SearchOption.AllDirectories));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
+                Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
+                Pick(w, "bob@example.com");
+                Await(w);
+
+                AssertUsers(root, User);
+                // the next mailbox is a resumed run
+                Assert.Equal("Resume", Window.Ui(() => w.Get<Button>("btnConvert").Text));
+            }
+        }
+
+        [Fact]
+        public void ExchangeAndOffice365Starts_AMissingAccountOrARefusedConnectionIsToldAndNothingRuns()
+        {
+            Server();
+            using (var w = new Window())
+            {
+                Start(w, "22 Exchange Server", "", "secret", "127.0.0.1");
+                Start(w, "22 Exchange Server", User, "", "127.0.0.1");
+                Start(w, "25 Exchange Server", User, "secret", " ");
+                Start(w, "24 Office 365", " ", "", "");
+                Assert.Equal(4, w.Dialogs.Count(d => d.Contains(StringResources.Missing_Parameters_Error)));
+
+                // the server can't be reached
+                Directory.Delete(ConfigurationManager.AppSettings["EwsMailboxRoot"], true);
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Assert.Contains(w.Dialogs, d => d.Contains(StringResources.Exchange_Connection_Error));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
+                Assert.Null(w.Form.Client);
+            }
+        }
+
+        [Fact]
+        public void J24_J26_Office365Start_SignsInWithoutPasswordAndFillsTheSignedInUsersMailbox()
+        {
+            var root = Server();
+            using (var w = new Window())
+            {
+                Check(w, "cbRootFolder", true);
+                var source = Mail.NewFolder("o365");
+                Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+                Start(w, "24 Office 365", User, "", "");
+                Await(w);
+
+                Assert.Equal(24, w.Get<int>("nConnectionType"));
+                var mailbox = Path.Combine(root, User);
+                var top = "Import-" + Path.GetFileName(source);
+                Assert.True(Directory.Exists(Path.Combine(mailbox, top)));
+                Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, Subjects(Folder(mailbox, "-Inbox")));
+                Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
+            }
+        }
+
+        [Fact]
+        public void J27_ATokenThatRunsOutWhileARunGoesOnIsRefreshedThroughTheSignInAndTheRunGoesOn()
+        {
+            var root = Server("alice@example.com", "bob@example.com");
+            using (var w = new Window())
+            {
+                Users(w);
+                Start(w, "24 Office 365", User, "", "");
+                Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
+
+                // the connection's token runs out a second from now: the server then answers 401
+                var payload = "{\"upn\":\"" + User + "\",\"exp\":" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1) + "}";
+                var token = "e30." + Convert.ToBase64String(Encoding.UTF8.GetBytes(payload)).TrimEnd('=').Replace('+', '-').Replace('/', '_') + ".x";
+                Window.Ui(() => w.Form.Client = EWSClient.GetEWSClient(w.Get<string>("ewsUrl"), new OAuthNetworkCredential(token)));
+                Thread.Sleep(2000);
+                // no mailbox picked: the run starts from the signed-in user's own one
+                Pick(w, null);
+                Await(w);
+
+                AssertUsers(root, User);
             }
         }
     }

@@ -184,15 +184,29 @@ namespace MaildirMigrator
             BackUp();
         }
 
-        /// <summary>Stage 0 empties the list of mailboxes; stage 1 lists those the server has, for the user to pick the one to run.</summary>
+        /// <summary>
+        /// Stage 0 (before connecting) empties the list of mailboxes; stage 1 lists those the server has, for the user to pick
+        /// the one to run, and gives each first-level folder the mailbox of its name (user or user@domain) to go to.
+        /// </summary>
         private void ShowMailboxSelection(int stage)
         {
             lstMailboxes.Items.Clear();
             lstMailboxes.Visible = stage == 1;
+            mailboxAddresses.Clear();
             if (stage == 1)
             {
                 foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
                     lstMailboxes.Items.Add(mailbox.DisplayName);
+                foreach (string folder in mailboxFolderNames)
+                {
+                    string address = string.Empty;
+                    foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
+                    {
+                        if (mailbox.DisplayName.Equals(folder, StringComparison.OrdinalIgnoreCase) || mailbox.DisplayName.StartsWith(folder + "@", StringComparison.OrdinalIgnoreCase))
+                            address = mailbox.DisplayName;
+                    }
+                    mailboxAddresses.Add(address);
+                }
             }
         }
 

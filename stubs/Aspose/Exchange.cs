@@ -11,7 +11,8 @@
 //   <folder>/NNNNNN.eml                  a message added by AppendMessage; its id is this file's path
 //   <folder>/NNNNNN.read                 beside it while the message is marked read (SetReadFlag)
 // Folder URIs are the folders' full paths; a URI that is not a full path is taken under the current
-// mailbox. Any non-empty user and password, or non-empty token, is accepted; empty ones are refused.
+// mailbox. Any non-empty user and password, or non-empty token, is accepted; empty ones are refused, and
+// a token is refused (HTTP 401, as Exchange Online does) on connect and on each call once its exp time is past.
 using System;
 using System.Configuration;
 using System.IO;
@@ -176,7 +177,10 @@ namespace Aspose.Email.Clients.Exchange.WebService
             }
             if (string.IsNullOrEmpty(token.AccessToken))
                 throw Unauthorized();
-            return new FolderEwsClient(Root(), TokenUser(token.AccessToken));
+            string exp = Claim(token.AccessToken, "exp");
+            var client = new FolderEwsClient(Root(), Claim(token.AccessToken, "upn|preferred_username|unique_name"), exp == null ? long.MaxValue : long.Parse(exp));
+            client.Authorize();
+            return client;
         }
 
         private static string Root()
@@ -187,13 +191,13 @@ namespace Aspose.Email.Clients.Exchange.WebService
             return Path.GetFullPath(root);
         }
 
-        private static WebException Unauthorized()
+        internal static WebException Unauthorized()
         {
             return new WebException("The request failed with HTTP status 401: Unauthorized.", WebExceptionStatus.ProtocolError);
         }
 
-        // The signed-in user of a JWT access token (upn, preferred_username or unique_name), or null.
-        private static string TokenUser(string token)
+        // A claim of a JWT access token (the first present of the names, e.g. "upn|preferred_username"), or null.
+        private static string Claim(string token, string names)
         {
             string[] parts = token.Split('.');
             if (parts.Length != 3)
@@ -203,7 +207,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 string payload = parts[1].Replace('-', '+').Replace('_', '/');
                 payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
                 Match match = Regex.Match(Encoding.UTF8.GetString(Convert.FromBase64String(payload)),
-                    "\"(upn|preferred_username|unique_name)\"\\s*:\\s*\"([^\"]+)\"");
+                    "\"(" + names + ")\"\\s*:\\s*\"?([^\",}]+)");
                 return match.Success ? match.Groups[2].Value : null;
             }
             catch (FormatException)
@@ -222,12 +226,14 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         private readonly string root;
         private readonly string ownAddress;
+        private readonly long expires;
         private string mailbox;
 
-        internal FolderEwsClient(string root, string ownAddress)
+        internal FolderEwsClient(string root, string ownAddress, long expires = long.MaxValue)
         {
             this.root = root;
             this.ownAddress = ownAddress;
+            this.expires = expires;
             if (ownAddress != null)
             {
                 mailbox = Path.Combine(root, ownAddress);
@@ -244,6 +250,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         public ExchangeMailboxInfo GetMailboxInfo(string mailboxAddress)
         {
+            Authorize();
             string folder = Mailbox(mailboxAddress);
             foreach (string name in WellKnownFolders)
                 Directory.CreateDirectory(Path.Combine(folder, name));
@@ -252,16 +259,19 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         public Contact[] GetMailboxes()
         {
+            Authorize();
             return Directory.GetDirectories(root).Select(d => new Contact(Path.GetFileName(d))).ToArray();
         }
 
         public void ImpersonateUser(ItemChoice itemChoice, string value)
         {
+            Authorize();
             mailbox = Mailbox(value);
         }
 
         public ExchangeFolderInfo GetFolderInfo(string folderUri)
         {
+            Authorize();
             string folder = Resolve(folderUri);
             if (!Directory.Exists(folder))
                 throw new InvalidOperationException("The specified folder could not be found in the store: " + folderUri);
@@ -302,6 +312,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         public void SetReadFlag(string messageUri, bool isRead)
         {
+            Authorize();
             if (!File.Exists(messageUri))
                 throw new InvalidOperationException("The specified object was not found in the store: " + messageUri);
             string marker = Path.ChangeExtension(messageUri, ".read");
@@ -313,6 +324,13 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
         public void Dispose()
         {
+        }
+
+        // a token that has run out is refused
+        internal void Authorize()
+        {
+            if ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds >= expires)
+                throw EWSClient.Unauthorized();
         }
 
         private string Mailbox(string address)

@@ -103,5 +103,12 @@ namespace MaildirMigrator.Properties
         {
             get { return (string)this["Exchange_Url_Suffix"]; }
         }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("00000000-0000-0000-0000-000000000000")]
+        public string Office365_Client_Id
+        {
+            get { return (string)this["Office365_Client_Id"]; }
+        }
     }
 }

@@ -3,7 +3,11 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 
+using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange.WebService;
+using MaildirMigrator.Stubs;
+using Microsoft.Identity.Client;
+using Microsoft.Identity.Client.Extensibility;
 
 namespace MaildirMigrator
 {
@@ -132,7 +136,61 @@ namespace MaildirMigrator
         // Microsoft Exchange Online
         public async void Office365Option()
         {
-            return;
+            try
+            {
+                if (txtUser.Text.Trim() == string.Empty)
+                {
+                    MessageBox.Show(StringResources.Missing_Parameters_Error, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    BackUp();
+                    return;
+                }
+
+                if (checkBoxMultipleMailboxes.Checked)
+                {
+                    ShowMailboxSelection(0);
+                }
+                else
+                {
+                    SetSelectedMailbox(-1);
+                }
+
+                // Microsoft's sign-in service is the in-process stand-in (stubs/Microsoft/SignInService.cs)
+                SignInService signIn = new SignInService();
+                app = PublicClientApplicationBuilder.Create(StringResources.Office365_Client_Id)
+                    .WithAuthority(AadAuthorityAudience.AzureAdMultipleOrgs)
+                    .WithDefaultRedirectUri()
+                    .WithHttpClientFactory(signIn)
+                    .Build();
+
+                string[] scopes = new string[] { "https://outlook.office365.com/EWS.AccessAsUser.All" };
+                AuthenticationResult result = await app.AcquireTokenInteractive(scopes).WithLoginHint(txtUser.Text.Trim())
+                    .WithCustomWebUi(signIn).ExecuteAsync();
+
+                credentials = new OAuthNetworkCredential(result.AccessToken);
+                ewsUrl = StringResources.Exchange_Url_Prefix + StringResources.Office365_Server + StringResources.Exchange_Url_Suffix;
+                Client = EWSClient.GetEWSClient(ewsUrl, credentials);
+                Client.UseSlashAsFolderSeparator = true;
+                mailboxInfo = Client.GetMailboxInfo(txtUser.Text.Trim());
+                nConnectionType = 24;
+
+                selectedMailboxInfo = mailboxInfo;
+
+                if (checkBoxMultipleMailboxes.Checked)
+                {
+                    mailboxes = Client.GetMailboxes();
+                    multipleMailboxes = true;
+                    ShowMailboxSelection(1);
+                    return;
+                }
+                multipleMailboxes = false;
+
+                ExchangeServerBackup();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(StringResources.Exchange_Connection_Error, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                BackUp();
+            }
         }
 
         private void OnUiThread_StartBackgroundProcess()
