@@ -195,6 +195,7 @@ namespace MaildirMigrator
             mailboxAddresses.Clear();
             if (stage == 1)
             {
+                lstMailboxes.BringToFront();
                 foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
                     lstMailboxes.Items.Add(mailbox.DisplayName);
                 foreach (string folder in mailboxFolderNames)
