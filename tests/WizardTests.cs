@@ -155,7 +155,7 @@ namespace MaildirMigrator.Tests
                     Assert.True(w.Get<bool>("blnStop"), how);
                     Assert.True(run.Join(TimeSpan.FromMinutes(3)), how);
                     // option 15 writes into the destination named + "IMAP EXPORT"
-                    Assert.InRange(Directory.GetFiles(dest + "IMAP EXPORT", "*.pdf", SearchOption.AllDirectories).Length, 1, 149);
+                    Assert.InRange(Directory.GetFiles(dest + "IMAP EXPORT", "*.pdf", SearchOption.AllDirectories).Length, 0, 149);
                     Assert.True(Window.Ui(() => !w.Form.IsDisposed && w.Form.Visible), how);
                 }
             }

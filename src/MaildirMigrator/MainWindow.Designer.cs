@@ -1008,6 +1008,7 @@ namespace MaildirMigrator
             this.c41b36f168c3f999d76e9781b0a4c457c.Size = new System.Drawing.Size(200, 17);
             this.c41b36f168c3f999d76e9781b0a4c457c.TabIndex = 0;
             this.c41b36f168c3f999d76e9781b0a4c457c.Text = "Save beside the source";
+            this.c41b36f168c3f999d76e9781b0a4c457c.Click += new System.EventHandler(this.optSourceOption_Click);
             // 
             // lblEncoding
             // 
