@@ -13,10 +13,10 @@ namespace MaildirMigrator.Tests
     {
         private const string NoFolder = "You Must Select At Least One Mailbox Folder For Conversion";
 
-        /// <summary>Source box filled, Next to the tree page; returns once the tree worker is done.</summary>
-        private static void ToTree(Window w, string source)
+        /// <summary>Source box filled (in the \ form or as typed on Linux), Next to the tree page; returns once the tree worker is done.</summary>
+        private static void ToTree(Window w, string source, bool windowsForm = true)
         {
-            Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = Mail.Win(source));
+            Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = windowsForm ? Mail.Win(source) : source);
             Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
             var worker = w.Get<BackgroundWorker>("workTreeThread");
             for (int i = 0; i < 300 && Window.Ui(() => worker.IsBusy); i++)
@@ -62,7 +62,7 @@ namespace MaildirMigrator.Tests
                 Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
                 Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
                 Mail.Messages(Path.Combine(source, "Junk"), 1, "Junk");
-                ToTree(w, source);
+                ToTree(w, source, false);
 
                 Assert.Equal(Environment.MachineName, Window.Ui(() => w.Get<TreeView>("srcDirTree").Nodes[0].Text));
                 Assert.Equal("Inbox__3__", Node(w, "Inbox").Text);

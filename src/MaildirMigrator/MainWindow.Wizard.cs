@@ -119,12 +119,12 @@ namespace MaildirMigrator
             node.Text = strTitle;
         }
 
-        /// <summary>Shows the wizard page; the tree page reads the source box, the destination page lists the ticked folders in the mapping grid.</summary>
+        /// <summary>Shows the wizard page; the tree page reads the source box (in the \ form), the destination page lists the ticked folders in the mapping grid.</summary>
         private void checkConvTypeHasEvoExitDir(int page)
         {
             ShowStep(page - 1);
             if (page == 3)
-                strSourceDirectory = txtSourceDirectory.Text;
+                strSourceDirectory = txtSourceDirectory.Text = ToWindowsPath(txtSourceDirectory.Text);
             if (page == 4)
             {
                 dataGridView1.Rows.Clear();
