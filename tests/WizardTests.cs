@@ -226,6 +226,7 @@ namespace MaildirMigrator.Tests
                 Mail.Select(w, source, Path.Combine(source, "Inbox"));
                 Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
                 Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "12 Thunderbird");
+                w.Set("blnStop", true);   // as a stopped run leaves it
                 var run = Window.Ui(() => { w.Get<Button>("buttonStartConvert").PerformClick(); return w.Get<Thread>("WorkerThread"); });
                 Assert.True(run.Join(TimeSpan.FromMinutes(2)));
 

@@ -148,6 +148,7 @@ namespace MaildirMigrator
 
         private void StartConvert()
         {
+            blnStop = false;
             if (exceptionOption == 21 || exceptionOption == 23 || (exceptionOption >= 27 && exceptionOption <= 30))
                 IMAPOption();
             else if (exceptionOption == 22 || exceptionOption == 25 || exceptionOption == 26)
