@@ -164,9 +164,6 @@ namespace MaildirMigrator
 
 
 
-                                            //strip the machine name prefix from the tree path
-
-                                            String lv_envname = Environment.MachineName + c_folder_delimiter;
                                             String lv_fullpath_clean = path.TrimEnd('\\');
                                             current_dirs.Add(lv_fullpath_clean + c_folder_delimiter);
                                           
