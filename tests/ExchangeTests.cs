@@ -187,6 +187,28 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J26_AWizardOnlineEntryRunsTheTargetThatSaveAsNames()
+        {
+            var root = Server();
+            using (var w = new Window())
+            {
+                Check(w, "cbRootFolder", true);
+                Check(w, "cbCreateRoot", true);
+                var source = Mail.NewFolder("wizews");
+                Mail.Messages(Path.Combine(source, "john", "Inbox"), 3, "Inbox");
+                WizardTests.ToTree(w, source);
+                Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "22 Exchange Server");
+                Window.Ui(() => w.Get<TextBox>("txtUser").Text = User);
+                Window.Ui(() => w.Get<TextBox>("txtPassword").Text = "secret");
+                Window.Ui(() => w.Get<TextBox>("txtServerName").Text = "127.0.0.1");
+                WizardTests.Start(w, "Import", 21, "Inbox");
+                Await(w);
+
+                Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, Subjects(Path.Combine(root, User, "Inbox")));
+            }
+        }
+
+        [Fact]
         public void J26_SeveralMailboxes_TheServersMailboxesAreListedAndEachFirstLevelFolderGoesToTheMailboxOfItsName()
         {
             var root = Server("alice@example.com", "bob@example.com");

@@ -14,7 +14,7 @@ namespace MaildirMigrator.Tests
         private const string NoFolder = "You Must Select At Least One Mailbox Folder For Conversion";
 
         /// <summary>Source box filled (in the \ form or as typed on Linux), Next to the tree page; returns once the tree worker is done.</summary>
-        private static void ToTree(Window w, string source, bool windowsForm = true)
+        internal static void ToTree(Window w, string source, bool windowsForm = true)
         {
             Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = windowsForm ? Mail.Win(source) : source);
             Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
@@ -23,7 +23,7 @@ namespace MaildirMigrator.Tests
                 Thread.Sleep(100);
         }
 
-        private static TreeNode Node(Window w, string prefix)
+        internal static TreeNode Node(Window w, string prefix)
         {
             return Window.Ui(() => Find(w.Get<TreeView>("srcDirTree").Nodes, prefix));
         }
@@ -42,7 +42,7 @@ namespace MaildirMigrator.Tests
         }
 
         /// <summary>Ticks the folders, Next to the destination page, destination and option set, Next starts the run.</summary>
-        private static Thread Start(Window w, string destination, int option, params string[] folders)
+        internal static Thread Start(Window w, string destination, int option, params string[] folders)
         {
             foreach (var folder in folders)
                 Window.Ui(() => Node(w, folder).Checked = true);
@@ -75,13 +75,23 @@ namespace MaildirMigrator.Tests
                     w.Form.srcFoldersList.Cast<string>().OrderBy(f => f));
                 Assert.Equal(new[] { "Inbox", "Sent" }, w.Get<System.Collections.Generic.List<string>>("cboLstMsgIds").OrderBy(f => f));
                 Assert.Equal(2, Window.Ui(() => w.Get<DataGridView>("dataGridView1").Rows.Count));
-                Assert.Equal("Process Started", Window.Ui(() => w.Get<Button>("btn_Next").Text));
                 Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml", "Inbox 3.eml" }, Mail.In(dest, "Inbox", "*.eml").Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(2, Mail.In(dest, "Sent", "*.eml").Length);
                 Assert.Empty(Mail.In(dest, "Junk", "*.eml"));
                 var logs = w.Get<string>("strLogPath").Replace('\\', '/');
                 Assert.Contains("Source Mail Database:The BAT! Standard Version For Windows", File.ReadAllText(Path.Combine(logs, "Dock.txt")));
                 Assert.Contains(Mail.Win(dest), File.ReadAllText(Path.Combine(logs, "MigrateLog.txt")));
+
+                // the run's end puts the wizard back: Next starts the next run, a PST (entry 6) into the destination folder
+                Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
+                Assert.True(Window.Ui(() => w.Get<Button>("btnBack").Enabled && w.Get<ComboBox>("cboSourceMailReader").Enabled));
+                var pstDest = Mail.NewFolder("wizpst");
+                Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(pstDest));
+                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 6);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(2)));
+                Assert.Equal(5, PstTests.Entries(Path.Combine(pstDest, Path.GetFileName(source) + ".pst")).Keys.Count(e => e.EndsWith(".eml")));
+                Assert.Equal(Mail.Win(pstDest), Window.Ui(() => w.Get<TextBox>("txtLogFile").Text));
             }
         }
 
@@ -112,7 +122,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void TheWizardRefusesAnEmptySourceAndAnEmptySelection()
+        public void TheWizardRefusesAnEmptySourceAndAnEmptySelection_BackGoesAPageBack_BrowseFillsTheDestination()
         {
             using (var w = new Window())
             {
@@ -129,6 +139,27 @@ namespace MaildirMigrator.Tests
                 Assert.Contains(w.Dialogs, d => d.Contains(NoFolder));
                 Assert.Equal(3, w.Get<int>("intWizardPageIndex"));
                 Assert.Empty(w.Form.srcMboxFiles);
+
+                Window.Ui(() => w.Get<Button>("btnBack").PerformClick());
+                Assert.Equal(2, w.Get<int>("intWizardPageIndex"));
+                Assert.True(Window.Ui(() => w.Get<Panel>("pnlStep1").Visible && !w.Get<Button>("btnBack").Enabled));
+
+                // to the destination page: Browse... gives the PST's file from the save dialog, else a folder, in the \ form
+                ToTree(w, source);
+                Window.Ui(() => Node(w, "Inbox").Checked = true);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                var pst = Path.Combine(source, "out.pst");
+                w.FileDialog = w.Get<SaveFileDialog>("saveFileDialog");
+                w.FileAnswer = pst;
+                Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "0 PST");
+                Window.Ui(() => w.Get<Button>("btnBrowseDestination").PerformClick());
+                Assert.Equal(Mail.Win(pst), Window.Ui(() => w.Get<TextBox>("txtDestination").Text));
+                w.FileDialog = null;
+                Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "2 EML");
+                Window.Ui(() => w.Get<Button>("btnBrowseDestination").PerformClick());
+                var folder = Window.Ui(() => w.Get<TextBox>("txtDestination").Text);
+                Assert.NotEqual(Mail.Win(pst), folder);
+                Assert.DoesNotContain("/", folder);
             }
         }
             [Fact]
@@ -151,13 +182,36 @@ namespace MaildirMigrator.Tests
                     else if (how == "stop")
                         Window.Ui(() => w.Get<Button>("btnStop").PerformClick());
                     else
-                        Window.Ui(() => w.Form.Close());
+                        Window.Ui(() => w.Get<Button>("btnCancel").PerformClick());
                     Assert.True(w.Get<bool>("blnStop"), how);
                     Assert.True(run.Join(TimeSpan.FromMinutes(3)), how);
-                    // option 15 writes into the destination named + "IMAP EXPORT"
-                    Assert.InRange(Directory.GetFiles(dest + "IMAP EXPORT", "*.pdf", SearchOption.AllDirectories).Length, 0, 149);
+                    // option 15 writes into the folder "IMAP EXPORT" of the destination
+                    Assert.InRange(Directory.GetFiles(Path.Combine(dest, "IMAP EXPORT"), "*.pdf", SearchOption.AllDirectories).Length, 0, 149);
                     Assert.True(Window.Ui(() => !w.Form.IsDisposed && w.Form.Visible), how);
                 }
+            }
+        }
+
+        [Fact]
+        public void Entries14And1_CheckTheAccountBoxesAsTheirStartsDo_AMissingFieldIsToldAndTheWizardIsReadyAgain()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("wizacc");
+                Mail.Messages(Path.Combine(source, "Inbox"), 1);
+                ToTree(w, source);
+                Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "30 IMAP server");
+                Window.Ui(() => w.Get<TextBox>("txtUser").Text = "tester");
+                Assert.True(Start(w, Mail.NewFolder("wizaccout"), 14, "Inbox").Join(TimeSpan.FromMinutes(1)));
+                Assert.Contains(w.Dialogs, d => d.Contains(Constants.customNewuserNameAndPassword));
+                Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
+
+                Window.Ui(() => w.Get<TextBox>("txtPassword").Text = "secret");
+                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 1);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(1)));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringResources.Missing_Parameters_Error));
+                Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
             }
         }
 

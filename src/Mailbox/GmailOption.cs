@@ -11,7 +11,6 @@ namespace MaildirMigrator
     {
         #region Variables
         private int _emailTo;
-        private Thread _doMigrationThred;
         private Button btnStartToMigration;
         private Panel pnlContiner;
         private TextBox _txtEmailID;

@@ -431,6 +431,7 @@ namespace MaildirMigrator
             this.btnBack.UseVisualStyleBackColor = true;
             this.btnBack.Location = new System.Drawing.Point(500, 10);
             this.btnBack.Name = "btnBack";
+            this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
             this.btnBack.Size = new System.Drawing.Size(80, 25);
             this.btnBack.TabIndex = 0;
             this.btnBack.Text = "< Back";
@@ -450,6 +451,7 @@ namespace MaildirMigrator
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Location = new System.Drawing.Point(680, 10);
             this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             this.btnCancel.Size = new System.Drawing.Size(80, 25);
             this.btnCancel.TabIndex = 0;
             this.btnCancel.Text = "Cancel";
@@ -652,7 +654,7 @@ namespace MaildirMigrator
             "13 MBOX per message",
             "16 EML (numbered)",
             "19 OPIM text",
-            "20 DOC per message",
+            "20 XLSX per message",
             "21 Gmail (IMAP)",
             "22 Exchange Server",
             "23 G Suite (IMAP)",
@@ -691,6 +693,7 @@ namespace MaildirMigrator
             this.btnBrowseDestination.UseVisualStyleBackColor = true;
             this.btnBrowseDestination.Location = new System.Drawing.Point(660, 40);
             this.btnBrowseDestination.Name = "btnBrowseDestination";
+            this.btnBrowseDestination.Click += new System.EventHandler(this.btnBrowseDestination_Click);
             this.btnBrowseDestination.Size = new System.Drawing.Size(90, 24);
             this.btnBrowseDestination.TabIndex = 0;
             this.btnBrowseDestination.Text = "Browse...";
@@ -784,6 +787,7 @@ namespace MaildirMigrator
             this.chkShowPassword.UseVisualStyleBackColor = true;
             this.chkShowPassword.Location = new System.Drawing.Point(390, 164);
             this.chkShowPassword.Name = "chkShowPassword";
+            this.chkShowPassword.CheckedChanged += new System.EventHandler(this.chkShowPassword_CheckedChanged);
             this.chkShowPassword.Size = new System.Drawing.Size(100, 17);
             this.chkShowPassword.TabIndex = 0;
             this.chkShowPassword.Text = "Show password";
@@ -1147,6 +1151,7 @@ namespace MaildirMigrator
             this.btnOpenFolder.UseVisualStyleBackColor = true;
             this.btnOpenFolder.Location = new System.Drawing.Point(235, 210);
             this.btnOpenFolder.Name = "btnOpenFolder";
+            this.btnOpenFolder.Click += new System.EventHandler(this.btnOpenFolder_Click);
             this.btnOpenFolder.Size = new System.Drawing.Size(120, 28);
             this.btnOpenFolder.TabIndex = 0;
             this.btnOpenFolder.Text = "Open output folder";

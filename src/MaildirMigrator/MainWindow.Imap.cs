@@ -13,7 +13,7 @@ namespace MaildirMigrator
         // the service is the number chosen in cmbFormat, as the format panel's start takes it
         private void btnStartToMigration_Click(object sender, EventArgs e)
         {
-            exceptionOption = int.Parse(cmbFormat.Text.Split(' ')[0]);
+            setMainOptionExecuted(int.Parse(cmbFormat.Text.Split(' ')[0]));
             GmailOption();
         }
 
@@ -33,6 +33,10 @@ namespace MaildirMigrator
             _txtEmailID.Enabled = true;
             txtServer.Enabled = true;
             txtPort.Enabled = true;
+            // the wizard as before the start: Next starts the next run
+            btn_Next.Text = "Next >";
+            cboSourceMailReader.Enabled = cboEwsAuthenticationMethod.Enabled = btnMigrateMail.Enabled = true;
+            ShowStep(intWizardPageIndex - 1);
         }
     }
 }

@@ -50,6 +50,8 @@ namespace MaildirMigrator
         private string strPostOutputDir = string.Empty;
         private string strIODestTopOStrSubfolderDir = string.Empty;
         private int exceptionOption { get { return _emailTo; } set { _emailTo = value; } }
+        private bool blImportEws;
+        private System.Threading.Thread _doMigrationThred { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
 
         private System.Threading.Thread WorkerThread { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
         private string Server { get { return _crFolderString; } set { _crFolderString = value; } }
@@ -74,29 +76,38 @@ namespace MaildirMigrator
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
         private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
         private void cancelOperations() { StopProgress(); }
-        private void setMainOptionExecuted(int option) { exceptionOption = option; }
+        // a start: the option, the stop flag a stopped run left cleared, Stop and the run's page shown (Back waits for the run's end)
+        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; ShowStep(4); btnBack.Enabled = false; }
 
         private void lotusDirectRequestProc() { DoIsinotesRunning(); }
-        private void naiveRequestProc() { ImportEWS(); }
+        private void naiveRequestProc() { Invoke(new Action(MigrateExchange)); }
         private void outlook97() { SourceFolderStructure_3(); }
         private void eudoraRequestProc() { MigrateFolderStructure(); }
         private void evolutionRequestProc() { SourceFolderStructure_2(); }
-        private void outlookXXxRequestProc() { ConvertMboxFilesToPst(); }
+        private void outlookXXxRequestProc()
+        {
+            // the PST goes into the destination folder the wizard made, named after the source folder
+            string strFolder = txtLogFile.Text;
+            Invoke(new Action(() => txtLogFile.Text = strFolder + @"\" + strSourceDirectory.Substring(strSourceDirectory.LastIndexOf('\\') + 1) + ".pst"));
+            ConvertMboxFilesToPst();
+            Invoke(new Action(() => txtLogFile.Text = strFolder));
+        }
         private void thunderbirdRequestProc() { MigrateToMboxSubstructure(); }
         private void office365RequestProc() { MigratePSTFilesToOffice365_and_GoogleWorkspace(); }
         private void batRequestProc() { FillMailboxesFormat2(); }
         private void toutlookRequestProc() { MigratePSTFilesToOutlook(); }
         private void entourageRequestProc() { FillMailboxesArchive(); }
-        private void batMacRequestProc() { ImportToImapServer(); }
+        private void batMacRequestProc() { Invoke(new EventHandler(btnStartToMigration_Click), this, EventArgs.Empty); }
         private void postRequestProc() { SourceFolderStructure_4(); }
         private void macMailRequestProc() { Start(); }
         private void iceWarpRequestProc() { FillMailboxesFormat16(); }
         private void evolutionIMAPRequestProc() { SourceFolderStructure(); }
         private void realCommonZipWorkerProc() { DoQueuedMigration(); }
         private void IMAPBackup() { iImapTargetPort = ServerPort; ImportToImapServer(); }
-        private void ExchangeBackGroundProcess() { StartMigration(); BackUp(); }
+        private void ExchangeBackGroundProcess() { if (blImportEws) ImportEWS(); else StartMigration(); BackUp(); }
         private void MigrateLotus() { DoIsinotesRunning(); }
-        private void MigrateExchange() { ImportEWS(); }
+        // connected from the account boxes as the Exchange / Office 365 starts do, then ImportEWS runs
+        private void MigrateExchange() { blImportEws = true; if (dRadioButton == DstRadioButton.Office365) Office365Option(); else ExchangeServerOption(); }
 
         /// <summary>A message file: its head holds the header lines of a mail.</summary>
         private bool IsTextPickerMessage(string strFile)
@@ -133,10 +144,10 @@ namespace MaildirMigrator
             }
         }
 
+        // the online entries run the target that "Save as" names, as the footer's Start does
         private void workAuxThread_DoWork(object sender, DoWorkEventArgs e)
         {
-            exceptionOption = intCmbIndexToMainOptionMigratorTools;
-            Invoke(new Action(StartConvert));
+            Invoke(new EventHandler(buttonStartConvert_Click), this, EventArgs.Empty);
         }
 
         /// <summary>The format panel's start: cmbFormat's number is the option.</summary>
@@ -148,7 +159,7 @@ namespace MaildirMigrator
 
         private void StartConvert()
         {
-            blnStop = false;
+            setMainOptionExecuted(exceptionOption);
             if (exceptionOption == 21 || exceptionOption == 23 || (exceptionOption >= 27 && exceptionOption <= 30))
                 IMAPOption();
             else if (exceptionOption == 22 || exceptionOption == 25 || exceptionOption == 26)
@@ -196,6 +207,7 @@ namespace MaildirMigrator
             mailboxAddresses.Clear();
             if (stage == 1)
             {
+                ShowStep(3);
                 lstMailboxes.BringToFront();
                 foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
                     lstMailboxes.Items.Add(mailbox.DisplayName);
@@ -230,6 +242,44 @@ namespace MaildirMigrator
         private void fnAppendLineInDockFile(string strLine)
         {
             File.AppendAllText(iostrBaseDir + @"\Dock.txt", strLine + Environment.NewLine);
+        }
+
+        /// <summary>One wizard page back.</summary>
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            intWizardPageIndex--;
+            ShowStep(intWizardPageIndex - 1);
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>The destination in the \ form: the file for "0 PST", else a folder.</summary>
+        private void btnBrowseDestination_Click(object sender, EventArgs e)
+        {
+            if (cmbFormat.Text == "0 PST")
+            {
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                    txtDestination.Text = ToWindowsPath(saveFileDialog.FileName);
+            }
+            else
+            {
+                FolderSelect.FolderSelectDialog fsd = new FolderSelect.FolderSelectDialog();
+                if (fsd.ShowDialog(Handle))
+                    txtDestination.Text = fsd.FileName;
+            }
+        }
+
+        private void btnOpenFolder_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + txtDestination.Text + "\"");
+        }
+
+        private void chkShowPassword_CheckedChanged(object sender, EventArgs e)
+        {
+            txtPassword.PasswordChar = chkShowPassword.Checked ? '\0' : '*';
         }
     }
 }

@@ -379,7 +379,7 @@ namespace MaildirMigrator
                                             string strTimeNows = OcalTimes.ToString(@"yyyyMMdd.HHmmss");
                                             strPostOutputDir = this.txtLogFile.Text;
                                             strPostOutputDir = strPostOutputDir + @"\" + strTimeNows + @"\";
-                                            this.txtLogFile.Text = this.txtLogFile.Text + "IMAP EXPORT";
+                                            this.txtLogFile.Text = this.txtLogFile.Text + @"\" + "IMAP EXPORT";
                                             DirectoryInfo tmpDir = Directory.CreateDirectory(this.txtLogFile.Text);
                                             workThread = new Thread(new ThreadStart(this.postRequestProc));
                                         }

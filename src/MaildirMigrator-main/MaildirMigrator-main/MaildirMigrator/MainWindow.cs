@@ -30,6 +30,9 @@ namespace MaildirMigrator
                 buttonStartConvert.Enabled = true;
                 buttonPause.Visible = false;
                 buttonStop.Visible = false;
+                lstMailboxes.Visible = false;
+                blImportEws = false;
+                EnableElemnts();
 
                 buttonStartConvert.Text = StartString;
                 pausePressed = false; // pause Converting Messages
