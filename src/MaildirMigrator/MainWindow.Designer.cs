@@ -563,6 +563,7 @@ namespace MaildirMigrator
             this.pnlDestination.Controls.Add(this.lblDestination);
             this.pnlDestination.Controls.Add(this.txtDestination);
             this.pnlDestination.Controls.Add(this.btnBrowseDestination);
+            this.pnlDestination.Controls.Add(this.btnOpenFolder);
             this.pnlDestination.Controls.Add(this.lblFileName);
             this.pnlDestination.Controls.Add(this.txtFileName);
             this.pnlDestination.Controls.Add(this.lblNaming);
@@ -1058,7 +1059,6 @@ namespace MaildirMigrator
             this.pnlProgress.Controls.Add(this.lblStatus);
             this.pnlProgress.Controls.Add(this.lblProcess);
             this.pnlProgress.Controls.Add(this.lblProcessWait);
-            this.pnlProgress.Controls.Add(this.btnOpenFolder);
             this.pnlProgress.Controls.Add(this.txtStatus);
             this.pnlProgress.Controls.Add(this.buttonPause);
             this.pnlProgress.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1149,10 +1149,10 @@ namespace MaildirMigrator
             // btnOpenFolder
             // 
             this.btnOpenFolder.UseVisualStyleBackColor = true;
-            this.btnOpenFolder.Location = new System.Drawing.Point(235, 210);
+            this.btnOpenFolder.Location = new System.Drawing.Point(660, 70);
             this.btnOpenFolder.Name = "btnOpenFolder";
             this.btnOpenFolder.Click += new System.EventHandler(this.btnOpenFolder_Click);
-            this.btnOpenFolder.Size = new System.Drawing.Size(120, 28);
+            this.btnOpenFolder.Size = new System.Drawing.Size(105, 24);
             this.btnOpenFolder.TabIndex = 0;
             this.btnOpenFolder.Text = "Open output folder";
             // 

@@ -36,7 +36,7 @@ namespace MaildirMigrator
             // the wizard as before the start: Next starts the next run
             btn_Next.Text = "Next >";
             cboSourceMailReader.Enabled = cboEwsAuthenticationMethod.Enabled = btnMigrateMail.Enabled = true;
-            ShowStep(intWizardPageIndex - 1);
+            control_btn_Back.Enabled = intWizardPageIndex > 2;
         }
     }
 }

@@ -76,8 +76,8 @@ namespace MaildirMigrator
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
         private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
         private void cancelOperations() { StopProgress(); }
-        // a start: the option, the stop flag a stopped run left cleared, Stop and the run's page shown (Back waits for the run's end)
-        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; ShowStep(4); btnBack.Enabled = false; }
+        // a start: the option, the stop flag a stopped run left cleared, Stop shown; Back waits for the run's end
+        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; control_btn_Back.Enabled = false; }
 
         private void lotusDirectRequestProc() { DoIsinotesRunning(); }
         private void naiveRequestProc() { Invoke(new Action(MigrateExchange)); }
@@ -207,7 +207,6 @@ namespace MaildirMigrator
             mailboxAddresses.Clear();
             if (stage == 1)
             {
-                ShowStep(3);
                 lstMailboxes.BringToFront();
                 foreach (Aspose.Email.PersonalInfo.Contact mailbox in mailboxes)
                     lstMailboxes.Items.Add(mailbox.DisplayName);
