@@ -64,15 +64,12 @@ namespace MaildirMigrator.Tests
             }
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void J22_ImportToImapServer_UploadsThroughAsposeOrChilkatWithoutFlags(bool chilkat)
+        [Fact]
+        public void J22_ImportToImapServer_UploadsThroughAsposeWithoutFlags()
         {
             var target = NewTarget();
             using (var w = new Window())
             {
-                Window.Ui(() => w.Get<CheckBox>("checkBox_Chilkat_Imap").Checked = chilkat);
                 w.Set("strImapTargetAddress", "127.0.0.1");
                 w.Set("iImapTargetPort", Port);
                 w.Set("strImapTargetUsername", "tester");
@@ -153,7 +150,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void IMAPOption_StopsAtTheChilkatLicenceBeforeAnyUpload()
+        public void WithoutAChilkatLicence_IMAPOptionStopsAndTheChilkatUploadIsRefused()
         {
             var target = NewTarget();
             using (var w = new Window())
@@ -165,9 +162,24 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(30, w.Get<int>("exceptionOption"));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringResources.ChilkatLicense_Error));
                 Assert.Null(w.Get<Thread>("WorkerThread"));
+
+                using (var client = Server("tester"))
+                    Assert.Throws<FolderNotFoundException>(() => client.GetFolder(target));
+
+                // the panel's "Start upload" with "Upload with Chilkat": the account check (MailBee) makes the target folder,
+                // then the Imap that was not unlocked connects nowhere and each message's upload fails (answered Ignore)
+                Window.Ui(() => w.Get<CheckBox>("checkBox_Chilkat_Imap").Checked = true);
+                w.Answer = DialogResult.Ignore;
+                Start(w);
+                Assert.Equal(5, w.Dialogs.Count(d => d.Contains("File saving is getting stuck")));
             }
             using (var client = Server("tester"))
-                Assert.Throws<FolderNotFoundException>(() => client.GetFolder(target));
+            {
+                var folder = client.GetFolder(target);
+                Assert.Empty(folder.GetSubfolders());
+                folder.Open(FolderAccess.ReadOnly);
+                Assert.Equal(0, folder.Count);
+            }
         }
 
         private static string NewTarget()

@@ -1,7 +1,8 @@
 // Stand-in for Chilkat's Imap, Mailboxes and Email (Chilkat can't be had here): Imap hands on to
 // MailKit's ImapClient, Email holds a MimeKit message. Only the members the code calls.
 // Like Chilkat, a failure gives false (or a null Mailboxes) and throws nothing.
-// UnlockComponent: no key is valid here, it returns false; the other members work regardless.
+// UnlockComponent: no key is valid here, it returns false. Like Chilkat, a component that was not
+// unlocked refuses its work: Connect gives false, so nothing that needs the connection works either.
 // The connection's security follows the port (SecureSocketOptions.Auto: 993 SSL on connect,
 // otherwise STARTTLS when the server offers it); Ssl is kept but does not choose it.
 // Certificates: MailKit's own checks, which on net48 use
@@ -20,6 +21,8 @@ namespace Chilkat
     {
         private readonly ImapClient client = new ImapClient();
 
+        private bool unlocked = false;   // no key is valid here
+
         public bool Ssl { get; set; }
 
         public int Port { get; set; } = 143;
@@ -37,11 +40,13 @@ namespace Chilkat
 
         public bool UnlockComponent(string unlockCode)
         {
-            return false;
+            return unlocked;
         }
 
         public bool Connect(string hostname)
         {
+            if (!unlocked)
+                return false;
             try
             {
                 client.Connect(hostname, Port, SecureSocketOptions.Auto);
