@@ -164,8 +164,9 @@ namespace MaildirMigrator.Tests
             var root = Server();
             using (var w = new Window())
             {
-                // no top folder: the ticked folders are one mailbox's folders, all under one first-level folder
-                Check(w, "cbRootFolder", true);
+                // the destination page's options as the window opens ("Use the root folder" ticked); no top folder:
+                // the ticked folders are one mailbox's folders, all under one first-level folder
+                w.Call("ShowStep", 3);
                 Check(w, "cbCreateRoot", true);
                 var john = Path.Combine(Mail.NewFolder("known"), "john");
                 Mail.Messages(Path.Combine(john, "Inbox"), 3, "Inbox");

@@ -942,6 +942,7 @@ namespace MaildirMigrator
             // cbRootFolder
             // 
             this.cbRootFolder.AutoSize = true;
+            this.cbRootFolder.Checked = true;
             this.cbRootFolder.UseVisualStyleBackColor = true;
             this.cbRootFolder.Location = new System.Drawing.Point(260, 130);
             this.cbRootFolder.Name = "cbRootFolder";
