@@ -48,8 +48,14 @@ namespace MaildirMigrator.Tests
                 var inbox = Mail.In(dest, "Inbox", "*.pdf");
                 Assert.Equal(3, inbox.Length);
                 Assert.Equal(2, Mail.In(dest, "Sent", "*.pdf").Length);
-                foreach (var file in inbox)
-                    Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 4));
+                // the trial's watermark on every page of every PDF, with an attachment or without
+                foreach (var file in inbox.Concat(Mail.In(dest, "Sent", "*.pdf")))
+                {
+                    var reader = new iTextSharp.text.pdf.PdfReader(file);
+                    for (int page = 1; page <= reader.NumberOfPages; page++)
+                        Assert.Contains("(For Contoso Trial Edition)Tj", Encoding.ASCII.GetString(reader.GetPageContent(page)));
+                    reader.Close();
+                }
                 var first = inbox.Single(f => Path.GetFileName(f).Contains("Inbox 1"));
                 Assert.Equal("attached text", Embedded(first, "notes.txt").Trim());
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));

@@ -1584,7 +1584,7 @@ namespace MaildirMigrator
                                                     pdfStamper1.Close();
                                                     reader1.Close();
 
-                                                    if (File.Exists(strFileSaved) == true && thumbnailMM_Mapi.Attachments.Count > 0)
+                                                    if (File.Exists(strFileSaved) == true)
                                                     {
                                                         if (File.Exists(pdfAttchs) == true)
                                                             File.Delete(pdfAttchs);
