@@ -224,6 +224,10 @@ namespace MaildirMigrator.Tests
                 Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
                 var dest = Mail.NewFolder("fmtout");
                 Mail.Select(w, source, Path.Combine(source, "Inbox"));
+                // no destination: the wizard's message, and nothing starts
+                Window.Ui(() => w.Get<Button>("buttonStartConvert").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains("You Must Specify An Output Directory Message"));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
                 Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
                 Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "12 Thunderbird");
                 w.Set("blnStop", true);   // as a stopped run leaves it

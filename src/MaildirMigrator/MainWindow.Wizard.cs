@@ -143,6 +143,13 @@ namespace MaildirMigrator
         private void buttonStartConvert_Click(object sender, EventArgs e)
         {
             exceptionOption = int.Parse(cmbFormat.Text.Split(' ')[0]);
+            if (exceptionOption < 21 && this.txtDestination.Text.Trim() == String.Empty)
+            {
+                String strError = "You Must Specify An Output Directory Message";
+                MessageBoxButtons messageButtons = MessageBoxButtons.OK;
+                DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                return;
+            }
             StartConvert();
         }
 
