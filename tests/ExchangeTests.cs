@@ -193,7 +193,6 @@ namespace MaildirMigrator.Tests
             var root = Server();
             using (var w = new Window())
             {
-                Check(w, "cbRootFolder", true);
                 Check(w, "cbCreateRoot", true);
                 var source = Mail.NewFolder("wizews");
                 Mail.Messages(Path.Combine(source, "john", "Inbox"), 3, "Inbox");
