@@ -193,7 +193,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void Entries14And1_CheckTheAccountBoxesAsTheirStartsDo_AMissingFieldIsToldAndTheWizardIsReadyAgain()
+        public void Entries14_1_21_StartAsTheirTargetsDo_AMissingFieldOrTheLicenceIsToldAndTheWizardIsReadyAgain()
         {
             using (var w = new Window())
             {
@@ -211,6 +211,15 @@ namespace MaildirMigrator.Tests
                 Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
                 Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(1)));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringResources.Missing_Parameters_Error));
+                Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
+
+                // an online entry runs Save as's "30 IMAP server", which stops at the Chilkat licence
+                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 21);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                var aux = w.Get<BackgroundWorker>("workAuxThread");
+                for (int i = 0; i < 300 && Window.Ui(() => aux.IsBusy); i++)
+                    Thread.Sleep(100);
+                Assert.Contains(w.Dialogs, d => d.Contains(StringResources.ChilkatLicense_Error));
                 Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
             }
         }

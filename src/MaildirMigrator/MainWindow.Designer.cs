@@ -730,7 +730,7 @@ namespace MaildirMigrator
             this.cmbNaming.FormattingEnabled = true;
             this.cmbNaming.Location = new System.Drawing.Point(470, 72);
             this.cmbNaming.Name = "cmbNaming";
-            this.cmbNaming.Size = new System.Drawing.Size(180, 21);
+            this.cmbNaming.Size = new System.Drawing.Size(165, 21);
             this.cmbNaming.TabIndex = 0;
             // 
             // lblSplit
@@ -1150,10 +1150,10 @@ namespace MaildirMigrator
             // btnOpenFolder
             // 
             this.btnOpenFolder.UseVisualStyleBackColor = true;
-            this.btnOpenFolder.Location = new System.Drawing.Point(660, 70);
+            this.btnOpenFolder.Location = new System.Drawing.Point(640, 70);
             this.btnOpenFolder.Name = "btnOpenFolder";
             this.btnOpenFolder.Click += new System.EventHandler(this.btnOpenFolder_Click);
-            this.btnOpenFolder.Size = new System.Drawing.Size(105, 24);
+            this.btnOpenFolder.Size = new System.Drawing.Size(110, 24);
             this.btnOpenFolder.TabIndex = 0;
             this.btnOpenFolder.Text = "Open output folder";
             // 

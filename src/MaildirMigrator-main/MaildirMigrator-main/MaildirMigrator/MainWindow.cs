@@ -424,6 +424,7 @@ namespace MaildirMigrator
                     {
                         var result = MessageBox.Show(StringResources.ChilkatLicense_Error, applicationName, 
                             MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        BackUp();
                         return;
                     }
                 }
@@ -431,6 +432,7 @@ namespace MaildirMigrator
                 {
                     MessageBox.Show(StringResources.ChilkatLicense_Error, applicationName, 
                         MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    BackUp();
                     return;
                 }
 
