@@ -162,26 +162,43 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J29_ALoadedFilterFileSetsTheFiltersTheRunApplies()
+        public void J29_ALoadedFilterFileWithUseFiltersTickedLetsOnlyWhatPassesIntoTheRun_ResetClearsTheFilters()
         {
             using (var w = new Window())
             {
                 var file = Path.Combine(Mail.NewFolder("filter"), "filter.dat");
-                var text = "MaildirMigratorData|0|1|Inbox 2|0|0|0|0|0|0|0|0|0";
+                var text = "MaildirMigratorData|0|0|1|alice|0|0|0|0|0|0|0|0";
                 File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text)));
                 w.FileDialog = w.Get<OpenFileDialog>("openFileLoad");
                 w.FileAnswer = file;
                 Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabFilters"));
                 Window.Ui(() => w.Get<Button>("btnLoadFilter").PerformClick());
                 Assert.Contains(w.Dialogs, d => d.Contains("The filters have been loaded."));
-                Assert.Equal("Inbox 2", Window.Ui(() => w.Get<TextBox>("txtSubject").Text));
+                Assert.Equal("alice", Window.Ui(() => w.Get<TextBox>("txtFrom").Text));
+
+                var source = Mail.NewFolder("filtersrc");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                File.WriteAllText(Path.Combine(source, "Inbox", "carol.eml"), Mail.Message("Carol", "Hi.", false).Replace("alice", "carol"));
+                Mail.Messages(Path.Combine(source, "Junk"), 1, "Junk");
+                Window.Ui(() => w.Get<CheckBox>("chkExcludeFolders").Checked = true);
+                w.FileDialog = null;
+                Window.Ui(() => w.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = Path.Combine(source, "Junk"));
+                Window.Ui(() => w.Get<Button>("btnBrowseExclude").PerformClick());
+                Assert.Equal("Junk", Window.Ui(() => w.Get<TextBox>("txtExcludeFolders").Text));
+                Window.Ui(() => w.Get<Button>("btnApplyFilters").PerformClick());
 
                 var dest = Mail.NewFolder("filterout");
-                Window.Ui(() => w.Get<CheckBox>("checkBox_GF_SkipDuplicate").Checked = true);
-                Mail.Run(w, dest, "FillMailboxesFormat2");
-                Assert.Equal(new[] { "Inbox 2.eml" }, Mail.In(dest, "Inbox", "*.eml").Select(Path.GetFileName));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Junk"));
+                Mail.Run(w, "FillMailboxesFormat2");
+                Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
+
+                Window.Ui(() => w.Get<Button>("btnResetFilters").PerformClick());
+                Assert.Equal(new object[] { false, false, false, "", "" }, Window.Ui(() => new object[] { w.Get<CheckBox>("chkUseFilters").Checked,
+                    w.Get<CheckBox>("chkFilterFrom").Checked, w.Get<CheckBox>("chkExcludeFolders").Checked, w.Get<TextBox>("txtFrom").Text, w.Get<TextBox>("txtExcludeFolders").Text }));
 
                 File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("SomethingElse|0")));
+                w.FileDialog = w.Get<OpenFileDialog>("openFileLoad");
                 w.Dialogs.Clear();
                 Window.Ui(() => w.Get<Button>("btnLoadFilter").PerformClick());
                 Assert.Contains(w.Dialogs, d => d.Contains("This is not a valid filter file."));
@@ -189,29 +206,44 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J31_TheMappingGridListsTheTickedFoldersAndMigratesThemToLotusNotes()
+        public void J31_TheMappingTabsDestinationAndEachRowsFolderReachTheLotusNotesRun()
         {
             using (var w = new Window())
             {
                 var source = Mail.NewFolder("map");
                 Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 1, "Sent");
                 ToTree(w, source);
-                Window.Ui(() => Node(w, "Inbox").Checked = true);
+                Window.Ui(() => Node(w, "Inbox").Checked = Node(w, "Sent").Checked = true);
                 Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
                 var grid = w.Get<DataGridView>("dataGridView1");
                 Assert.Equal(Mail.Win(Path.Combine(source, "Inbox")), Window.Ui(() => grid.Rows[0].Cells[0].Value));
 
-                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabMapping"));
-                Window.Ui(() => grid.Rows[0].Cells[1].Value = "users");
+                var mapping = w.Get<TabPage>("tabMapping");
+                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = mapping);
+                Window.Ui(() => grid.Rows[0].Cells[1].Value = grid.Rows[1].Cells[1].Value = "users");
                 Window.Ui(() => w.Get<Button>("btnMigrateMail").PerformClick());
                 Assert.Contains(w.Dialogs, d => d.Contains("Please map at least one folder"));
 
+                Window.Ui(() => grid.Rows[1].Cells[1].Value = grid.Rows[1].Cells[0].Value);
+                Window.Ui(() => typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, 0) }));
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuMapDrafts").PerformClick());
+                Assert.Equal("Drafts", Window.Ui(() => grid.Rows[0].Cells[1].Value));
+                foreach (var choice in new[] { "rbDestExchange", "rbDestLotus" })
+                {
+                    Window.Ui(() => w.Get<RadioButton>(choice).Checked = true);
+                    Window.Ui(() => w.Get<Button>("btnSelectDestination").PerformClick());
+                    Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = mapping);
+                    Assert.Equal(choice == "rbDestExchange", Window.Ui(() => w.Get<GroupBox>("groupBoxMapping").Visible));
+                }
+
                 var nsf = Path.Combine(Mail.NewFolder("mapout"), "mail.nsf");
                 Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(nsf));
-                Window.Ui(() => grid.Rows[0].Cells[1].Value = "Mail\\Inbox [Mails]");
                 Window.Ui(() => w.Get<Button>("btnMigrateMail").PerformClick());
-                Assert.Equal(new[] { "Inbox " }, w.Get<System.Collections.Generic.List<string>>("arrStrSelectedFolders"));
-                Assert.Equal(2, Mail.In(nsf, "Inbox", "*.txt").Length);
+                Assert.Equal(2, Mail.In(nsf, "Drafts", "*.txt").Length);
+                Assert.Single(Mail.In(nsf, "Sent", "*.txt"));
+                Assert.Empty(Mail.In(nsf, "Inbox", "*.txt"));
             }
         }
 

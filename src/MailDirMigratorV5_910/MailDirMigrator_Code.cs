@@ -402,7 +402,7 @@ namespace MaildirMigrator
                         try
                         {
                             ReadFolderStructure(intCounter, 10, null, "", srcFoldersList[intArrayCounter].ToString(),
-                                strSubFolderName, null, null, null, null,
+                                MappedFolder(intArrayCounter, strSubFolderName), null, null, null, null,
                                 (srcMboxFiles[intArrayCounter].ToString()));
                         }
                         catch

@@ -774,6 +774,7 @@ namespace MaildirMigrator
                         {
                         }
 
+                        objDestEWSFolder = MappedMailboxFolder(j, objDestEWSFolder);
                         ReadFolderStructure(intArrayCount, 24, null, "", srcFoldersList[j].ToString(), "", objDestEWSFolder, null, null, null, srcMboxFiles[j].ToString());
                     }
                     catch

@@ -73,10 +73,10 @@ namespace MaildirMigrator
             this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
             this.chkMaintainHierarchy = new System.Windows.Forms.CheckBox();
             this.chkSkipEmptyFolders = new System.Windows.Forms.CheckBox();
-            this.chkRemoveDuplicates = this.checkBox_GF_SkipDuplicate = new System.Windows.Forms.CheckBox();
-            this.chkConvertContacts = new System.Windows.Forms.CheckBox();
-            this.chkConvertCalendars = new System.Windows.Forms.CheckBox();
-            this.chkConvertTasks = new System.Windows.Forms.CheckBox();
+            this.chkRemoveDuplicates = new System.Windows.Forms.CheckBox();
+            this.chkConvertContacts = this.cbContactRelated = new System.Windows.Forms.CheckBox();
+            this.chkConvertCalendars = this.cbAppointmentRelated = new System.Windows.Forms.CheckBox();
+            this.chkConvertTasks = this.cbTaskRelated = new System.Windows.Forms.CheckBox();
             this.checkBox_SplitPst = new System.Windows.Forms.CheckBox();
             this.c24e0b399b6fbcd34ca3e75769469b51d = new System.Windows.Forms.CheckBox();
             this.cbFilterFolders = this.cc3201db058b93ed106912e4ee2e5d79a = this.chkFilterFolders = new System.Windows.Forms.CheckBox();
@@ -90,7 +90,7 @@ namespace MaildirMigrator
             this.checkBox_GF_Office365_Miscellaneous = new System.Windows.Forms.CheckBox();
             this.c41b36f168c3f999d76e9781b0a4c457c = new System.Windows.Forms.CheckBox();
             this.lblEncoding = new System.Windows.Forms.Label();
-            this.cmbEncoding = new System.Windows.Forms.ComboBox();
+            this.cmbEncoding = this.cstrEncode = new System.Windows.Forms.ComboBox();
             this.lblLanguage = new System.Windows.Forms.Label();
             this.cmbLanguage = new System.Windows.Forms.ComboBox();
             this.pnlProgress = new System.Windows.Forms.Panel();
@@ -105,7 +105,7 @@ namespace MaildirMigrator
             this.btnStop = this.buttonStop = this.btnCancelMigrate = new System.Windows.Forms.Button();
             this.btnOpenFolder = new System.Windows.Forms.Button();
             this.tabFilters = new System.Windows.Forms.TabPage();
-            this.chkUseFilters = new System.Windows.Forms.CheckBox();
+            this.chkUseFilters = this.checkBox_GF_SkipDuplicate = new System.Windows.Forms.CheckBox();
             this.pnlFilters = new System.Windows.Forms.Panel();
             this.chkFilterFrom = this.cbEmlSender = this.CheckBox5 = new System.Windows.Forms.CheckBox();
             this.txtFrom = this.txtEmlSender = this.TextBox5 = new System.Windows.Forms.TextBox();
@@ -212,9 +212,6 @@ namespace MaildirMigrator
             this.cbEmlRecipientDomain = new System.Windows.Forms.CheckBox();
             this.txtEmlRecipientDomain = new System.Windows.Forms.TextBox();
             this.cbSendAndDelivers = new System.Windows.Forms.CheckBox();
-            this.cbAppointmentRelated = new System.Windows.Forms.CheckBox();
-            this.cbContactRelated = new System.Windows.Forms.CheckBox();
-            this.cbTaskRelated = new System.Windows.Forms.CheckBox();
             this.tabMapping = new System.Windows.Forms.TabPage();
             this.panelMainConvert = new System.Windows.Forms.Panel();
             this.btnSelectDestination = new System.Windows.Forms.Button();
@@ -225,7 +222,6 @@ namespace MaildirMigrator
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.groupBoxLotusOptions = new System.Windows.Forms.GroupBox();
             this.NotesCodePage = new System.Windows.Forms.CheckBox();
-            this.cstrEncode = new System.Windows.Forms.ComboBox();
             this.CheckBox4 = new System.Windows.Forms.CheckBox();
             this.tex1Form = new System.Windows.Forms.Label();
             this.groupBoxAlias = new System.Windows.Forms.GroupBox();
@@ -237,6 +233,9 @@ namespace MaildirMigrator
             this.lblTargetPath = new System.Windows.Forms.Label();
             this.cbDefaultTarget = new System.Windows.Forms.CheckBox();
             this.btnMigrateMail = new System.Windows.Forms.Button();
+            this.rbDestLotus = new System.Windows.Forms.RadioButton();
+            this.rbDestOffice365 = new System.Windows.Forms.RadioButton();
+            this.rbDestExchange = new System.Windows.Forms.RadioButton();
             this.rcMenu = this.contextMenuStripFolders = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.labelBrowse = new System.Windows.Forms.Label();
             this.lstMailboxes = new System.Windows.Forms.ListBox();
@@ -324,7 +323,6 @@ namespace MaildirMigrator
             // 
             this.pnlStep2.Controls.Add(this.lblFolders);
             this.pnlStep2.Controls.Add(this.treeFolders);
-            this.pnlStep2.Controls.Add(this.chkSubFolders);
             this.pnlStep2.Controls.Add(this.lblCount);
             this.pnlStep2.Controls.Add(this.img_wait);
             this.pnlStep2.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -561,10 +559,6 @@ namespace MaildirMigrator
             this.pnlDestination.Controls.Add(this.lblDestination);
             this.pnlDestination.Controls.Add(this.txtDestination);
             this.pnlDestination.Controls.Add(this.btnBrowseDestination);
-            this.pnlDestination.Controls.Add(this.lblFileName);
-            this.pnlDestination.Controls.Add(this.txtFileName);
-            this.pnlDestination.Controls.Add(this.lblNaming);
-            this.pnlDestination.Controls.Add(this.cmbNaming);
             this.pnlDestination.Controls.Add(this.lblSplit);
             this.pnlDestination.Controls.Add(this.txtSplitSize);
             this.pnlDestination.Controls.Add(this.lblUserName);
@@ -790,10 +784,6 @@ namespace MaildirMigrator
             // 
             // grpOptions
             // 
-            this.grpOptions.Controls.Add(this.chkSaveAttachments);
-            this.grpOptions.Controls.Add(this.chkMaintainHierarchy);
-            this.grpOptions.Controls.Add(this.chkSkipEmptyFolders);
-            this.grpOptions.Controls.Add(this.chkRemoveDuplicates);
             this.grpOptions.Controls.Add(this.chkConvertContacts);
             this.grpOptions.Controls.Add(this.chkConvertCalendars);
             this.grpOptions.Controls.Add(this.chkConvertTasks);
@@ -809,10 +799,6 @@ namespace MaildirMigrator
             this.grpOptions.Controls.Add(this.checkBox_GF_LotusNotes);
             this.grpOptions.Controls.Add(this.checkBox_GF_Office365_Miscellaneous);
             this.grpOptions.Controls.Add(this.c41b36f168c3f999d76e9781b0a4c457c);
-            this.grpOptions.Controls.Add(this.lblEncoding);
-            this.grpOptions.Controls.Add(this.cmbEncoding);
-            this.grpOptions.Controls.Add(this.lblLanguage);
-            this.grpOptions.Controls.Add(this.cmbLanguage);
             this.grpOptions.Location = new System.Drawing.Point(15, 190);
             this.grpOptions.Name = "grpOptions";
             this.grpOptions.Size = new System.Drawing.Size(740, 225);
@@ -863,7 +849,7 @@ namespace MaildirMigrator
             // 
             this.chkConvertContacts.AutoSize = true;
             this.chkConvertContacts.UseVisualStyleBackColor = true;
-            this.chkConvertContacts.Location = new System.Drawing.Point(15, 108);
+            this.chkConvertContacts.Location = new System.Drawing.Point(15, 20);
             this.chkConvertContacts.Name = "chkConvertContacts";
             this.chkConvertContacts.Size = new System.Drawing.Size(200, 17);
             this.chkConvertContacts.TabIndex = 0;
@@ -873,7 +859,7 @@ namespace MaildirMigrator
             // 
             this.chkConvertCalendars.AutoSize = true;
             this.chkConvertCalendars.UseVisualStyleBackColor = true;
-            this.chkConvertCalendars.Location = new System.Drawing.Point(15, 130);
+            this.chkConvertCalendars.Location = new System.Drawing.Point(15, 42);
             this.chkConvertCalendars.Name = "chkConvertCalendars";
             this.chkConvertCalendars.Size = new System.Drawing.Size(200, 17);
             this.chkConvertCalendars.TabIndex = 0;
@@ -883,7 +869,7 @@ namespace MaildirMigrator
             // 
             this.chkConvertTasks.AutoSize = true;
             this.chkConvertTasks.UseVisualStyleBackColor = true;
-            this.chkConvertTasks.Location = new System.Drawing.Point(15, 152);
+            this.chkConvertTasks.Location = new System.Drawing.Point(15, 64);
             this.chkConvertTasks.Name = "chkConvertTasks";
             this.chkConvertTasks.Size = new System.Drawing.Size(200, 17);
             this.chkConvertTasks.TabIndex = 0;
@@ -1018,15 +1004,6 @@ namespace MaildirMigrator
             this.lblEncoding.Size = new System.Drawing.Size(60, 13);
             this.lblEncoding.TabIndex = 0;
             this.lblEncoding.Text = "Encoding:";
-            // 
-            // cmbEncoding
-            // 
-            this.cmbEncoding.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbEncoding.FormattingEnabled = true;
-            this.cmbEncoding.Location = new System.Drawing.Point(90, 187);
-            this.cmbEncoding.Name = "cmbEncoding";
-            this.cmbEncoding.Size = new System.Drawing.Size(150, 21);
-            this.cmbEncoding.TabIndex = 0;
             // 
             // lblLanguage
             // 
@@ -1188,16 +1165,9 @@ namespace MaildirMigrator
             this.pnlFilters.Controls.Add(this.chkExcludeFolders);
             this.pnlFilters.Controls.Add(this.lblExcludeFolders);
             this.pnlFilters.Controls.Add(this.txtExcludeFolders);
-            this.pnlFilters.Controls.Add(this.chkAttachmentFilter);
-            this.pnlFilters.Controls.Add(this.lblAttachmentFilter);
-            this.pnlFilters.Controls.Add(this.txtAttachmentFilter);
             this.pnlFilters.Controls.Add(this.btnBrowseExclude);
-            this.pnlFilters.Controls.Add(this.chkFilterCc);
-            this.pnlFilters.Controls.Add(this.chkFilterBcc);
             this.pnlFilters.Controls.Add(this.chkDateFilter);
-            this.pnlFilters.Controls.Add(this.chkStartDate);
             this.pnlFilters.Controls.Add(this.dtpStartDate);
-            this.pnlFilters.Controls.Add(this.chkEndDate);
             this.pnlFilters.Controls.Add(this.dtpEndDate);
             this.pnlFilters.Controls.Add(this.btnApplyFilters);
             this.pnlFilters.Controls.Add(this.btnResetFilters);
@@ -1350,6 +1320,7 @@ namespace MaildirMigrator
             this.btnBrowseExclude.UseVisualStyleBackColor = true;
             this.btnBrowseExclude.Location = new System.Drawing.Point(640, 133);
             this.btnBrowseExclude.Name = "btnBrowseExclude";
+            this.btnBrowseExclude.Click += new System.EventHandler(this.btnBrowseExclude_Click);
             this.btnBrowseExclude.Size = new System.Drawing.Size(90, 24);
             this.btnBrowseExclude.TabIndex = 0;
             this.btnBrowseExclude.Text = "Browse...";
@@ -1423,6 +1394,7 @@ namespace MaildirMigrator
             this.btnApplyFilters.UseVisualStyleBackColor = true;
             this.btnApplyFilters.Location = new System.Drawing.Point(10, 275);
             this.btnApplyFilters.Name = "btnApplyFilters";
+            this.btnApplyFilters.Click += new System.EventHandler(this.btnApplyFilters_Click);
             this.btnApplyFilters.Size = new System.Drawing.Size(100, 25);
             this.btnApplyFilters.TabIndex = 0;
             this.btnApplyFilters.Text = "Apply";
@@ -1432,6 +1404,7 @@ namespace MaildirMigrator
             this.btnResetFilters.UseVisualStyleBackColor = true;
             this.btnResetFilters.Location = new System.Drawing.Point(120, 275);
             this.btnResetFilters.Name = "btnResetFilters";
+            this.btnResetFilters.Click += new System.EventHandler(this.btnResetFilters_Click);
             this.btnResetFilters.Size = new System.Drawing.Size(100, 25);
             this.btnResetFilters.TabIndex = 0;
             this.btnResetFilters.Text = "Reset";
@@ -1644,6 +1617,7 @@ namespace MaildirMigrator
             this.btnSaveLog.UseVisualStyleBackColor = true;
             this.btnSaveLog.Location = new System.Drawing.Point(560, 8);
             this.btnSaveLog.Name = "btnSaveLog";
+            this.btnSaveLog.Click += new System.EventHandler(this.btnSaveLog_Click);
             this.btnSaveLog.Size = new System.Drawing.Size(95, 25);
             this.btnSaveLog.TabIndex = 0;
             this.btnSaveLog.Text = "Save log...";
@@ -1653,6 +1627,7 @@ namespace MaildirMigrator
             this.btnClearLog.UseVisualStyleBackColor = true;
             this.btnClearLog.Location = new System.Drawing.Point(665, 8);
             this.btnClearLog.Name = "btnClearLog";
+            this.btnClearLog.Click += new System.EventHandler(this.btnClearLog_Click);
             this.btnClearLog.Size = new System.Drawing.Size(95, 25);
             this.btnClearLog.TabIndex = 0;
             this.btnClearLog.Text = "Clear";
@@ -1789,6 +1764,7 @@ namespace MaildirMigrator
             // mnuSelectAll
             // 
             this.mnuSelectAll.Name = "mnuSelectAll";
+            this.mnuSelectAll.Click += new System.EventHandler(this.mnuSelectAll_Click);
             this.mnuSelectAll.Size = new System.Drawing.Size(159, 22);
             this.mnuSelectAll.Text = "Select all";
             // 
@@ -1800,6 +1776,7 @@ namespace MaildirMigrator
             // mnuUnselectAll
             // 
             this.mnuUnselectAll.Name = "mnuUnselectAll";
+            this.mnuUnselectAll.Click += new System.EventHandler(this.mnuUnselectAll_Click);
             this.mnuUnselectAll.Size = new System.Drawing.Size(159, 22);
             this.mnuUnselectAll.Text = "Unselect all";
             // 
@@ -1811,12 +1788,14 @@ namespace MaildirMigrator
             // mnuExpandAll
             // 
             this.mnuExpandAll.Name = "mnuExpandAll";
+            this.mnuExpandAll.Click += new System.EventHandler(this.mnuExpandAll_Click);
             this.mnuExpandAll.Size = new System.Drawing.Size(159, 22);
             this.mnuExpandAll.Text = "Expand all";
             // 
             // mnuCollapseAll
             // 
             this.mnuCollapseAll.Name = "mnuCollapseAll";
+            this.mnuCollapseAll.Click += new System.EventHandler(this.mnuCollapseAll_Click);
             this.mnuCollapseAll.Size = new System.Drawing.Size(159, 22);
             this.mnuCollapseAll.Text = "Collapse all";
             // 
@@ -1828,12 +1807,14 @@ namespace MaildirMigrator
             // mnuSelectFolder
             // 
             this.mnuSelectFolder.Name = "mnuSelectFolder";
+            this.mnuSelectFolder.Click += new System.EventHandler(this.mnuSelectFolder_Click);
             this.mnuSelectFolder.Size = new System.Drawing.Size(159, 22);
             this.mnuSelectFolder.Text = "Select folder";
             // 
             // mnuUnselectFolder
             // 
             this.mnuUnselectFolder.Name = "mnuUnselectFolder";
+            this.mnuUnselectFolder.Click += new System.EventHandler(this.mnuUnselectFolder_Click);
             this.mnuUnselectFolder.Size = new System.Drawing.Size(159, 22);
             this.mnuUnselectFolder.Text = "Unselect folder";
             // 
@@ -2049,9 +2030,6 @@ namespace MaildirMigrator
             this.grpFilterFile.Controls.Add(this.cbEmlRecipientDomain);
             this.grpFilterFile.Controls.Add(this.txtEmlRecipientDomain);
             this.grpFilterFile.Controls.Add(this.cbSendAndDelivers);
-            this.grpFilterFile.Controls.Add(this.cbAppointmentRelated);
-            this.grpFilterFile.Controls.Add(this.cbContactRelated);
-            this.grpFilterFile.Controls.Add(this.cbTaskRelated);
             this.grpFilterFile.Location = new System.Drawing.Point(10, 310);
             this.grpFilterFile.Name = "grpFilterFile";
             this.grpFilterFile.Size = new System.Drawing.Size(735, 165);
@@ -2099,27 +2077,6 @@ namespace MaildirMigrator
             this.cbSendAndDelivers.Size = new System.Drawing.Size(200, 17);
             this.cbSendAndDelivers.Text = "Sent and delivered";
             // 
-            // cbAppointmentRelated
-            // 
-            this.cbAppointmentRelated.Location = new System.Drawing.Point(360, 77);
-            this.cbAppointmentRelated.Name = "cbAppointmentRelated";
-            this.cbAppointmentRelated.Size = new System.Drawing.Size(200, 17);
-            this.cbAppointmentRelated.Text = "Appointments";
-            // 
-            // cbContactRelated
-            // 
-            this.cbContactRelated.Location = new System.Drawing.Point(360, 102);
-            this.cbContactRelated.Name = "cbContactRelated";
-            this.cbContactRelated.Size = new System.Drawing.Size(200, 17);
-            this.cbContactRelated.Text = "Contacts";
-            // 
-            // cbTaskRelated
-            // 
-            this.cbTaskRelated.Location = new System.Drawing.Point(360, 127);
-            this.cbTaskRelated.Name = "cbTaskRelated";
-            this.cbTaskRelated.Size = new System.Drawing.Size(200, 17);
-            this.cbTaskRelated.Text = "Tasks";
-            // 
             // tabMapping
             // 
             this.tabMapping.Controls.Add(this.panelMainConvert);
@@ -2131,6 +2088,10 @@ namespace MaildirMigrator
             this.tabMapping.Controls.Add(this.groupBoxSender);
             this.tabMapping.Controls.Add(this.PanelTarget);
             this.tabMapping.Controls.Add(this.btnMigrateMail);
+            this.tabMapping.Controls.Add(this.rbDestLotus);
+            this.tabMapping.Controls.Add(this.rbDestOffice365);
+            this.tabMapping.Controls.Add(this.rbDestExchange);
+            this.tabMapping.Controls.Add(this.btnSelectDestination);
             this.tabMapping.UseVisualStyleBackColor = true;
             this.tabMapping.Location = new System.Drawing.Point(4, 22);
             this.tabMapping.Name = "tabMapping";
@@ -2139,7 +2100,6 @@ namespace MaildirMigrator
             // 
             // panelMainConvert
             // 
-            this.panelMainConvert.Controls.Add(this.btnSelectDestination);
             this.panelMainConvert.Controls.Add(this.cftpPicture);
             this.panelMainConvert.Controls.Add(this.ftpNotava);
             this.panelMainConvert.Location = new System.Drawing.Point(3, 3);
@@ -2150,7 +2110,7 @@ namespace MaildirMigrator
             // 
             this.btnSelectDestination.UseVisualStyleBackColor = true;
             this.btnSelectDestination.Click += new System.EventHandler(this.SelectDistinationClick);
-            this.btnSelectDestination.Location = new System.Drawing.Point(10, 3);
+            this.btnSelectDestination.Location = new System.Drawing.Point(455, 492);
             this.btnSelectDestination.Name = "btnSelectDestination";
             this.btnSelectDestination.Size = new System.Drawing.Size(150, 23);
             this.btnSelectDestination.Text = "Select destination";
@@ -2313,6 +2273,31 @@ namespace MaildirMigrator
             this.btnMigrateMail.Name = "btnMigrateMail";
             this.btnMigrateMail.Size = new System.Drawing.Size(120, 28);
             this.btnMigrateMail.Text = "Migrate";
+            // 
+            // rbDestLotus
+            // 
+            this.rbDestLotus.Checked = true;
+            this.rbDestLotus.CheckedChanged += new System.EventHandler(this.DstRadioButtonCheckedChanged);
+            this.rbDestLotus.Location = new System.Drawing.Point(150, 495);
+            this.rbDestLotus.Name = "rbDestLotus";
+            this.rbDestLotus.Size = new System.Drawing.Size(95, 20);
+            this.rbDestLotus.Text = "Lotus Notes";
+            // 
+            // rbDestOffice365
+            // 
+            this.rbDestOffice365.CheckedChanged += new System.EventHandler(this.DstRadioButtonCheckedChanged);
+            this.rbDestOffice365.Location = new System.Drawing.Point(250, 495);
+            this.rbDestOffice365.Name = "rbDestOffice365";
+            this.rbDestOffice365.Size = new System.Drawing.Size(95, 20);
+            this.rbDestOffice365.Text = "Office 365";
+            // 
+            // rbDestExchange
+            // 
+            this.rbDestExchange.CheckedChanged += new System.EventHandler(this.DstRadioButtonCheckedChanged);
+            this.rbDestExchange.Location = new System.Drawing.Point(350, 495);
+            this.rbDestExchange.Name = "rbDestExchange";
+            this.rbDestExchange.Size = new System.Drawing.Size(95, 20);
+            this.rbDestExchange.Text = "Exchange";
             // 
             // rcMenu
             // 
@@ -2566,6 +2551,9 @@ namespace MaildirMigrator
         private System.Windows.Forms.Label lblTargetPath;
         private System.Windows.Forms.CheckBox cbDefaultTarget;
         private System.Windows.Forms.Button btnMigrateMail;
+        private System.Windows.Forms.RadioButton rbDestLotus;
+        private System.Windows.Forms.RadioButton rbDestOffice365;
+        private System.Windows.Forms.RadioButton rbDestExchange;
         private System.Windows.Forms.ContextMenuStrip rcMenu;
         private System.Windows.Forms.ContextMenuStrip contextMenuStripFolders;
         private System.Windows.Forms.TreeView srcDirTree;

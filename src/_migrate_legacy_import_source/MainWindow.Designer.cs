@@ -126,6 +126,7 @@ namespace MaildirMigrator
 				StreamWriter sw = new StreamWriter(FS);
 				sw.WriteLine(logMessage);
 				sw.Close();
+				AddLogRow(logMessage);
 			}
 			catch
 			{}

@@ -1,0 +1,65 @@
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MaildirMigrator.Tests
+{
+    /// <summary>The Log tab and the tree's menu.</summary>
+    public class TabsTests
+    {
+        private static bool[] Ticks(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n.Checked }.Concat(Ticks(n.Nodes))).ToArray();
+        }
+
+        [Fact]
+        public void J30_TheRunsLogLinesFillTheLogTabWhichSavesAndClears_TheTreeMenuTicksTheFoldersOfTheRun()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("log");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 1, "Sent");
+                Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = Mail.Win(source));
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                for (int i = 0; i < 300 && Window.Ui(() => w.Get<BackgroundWorker>("workTreeThread").IsBusy); i++)
+                    Thread.Sleep(100);
+
+                var tree = w.Get<TreeView>("treeFolders");
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuSelectAll").PerformClick());
+                Assert.All(Window.Ui(() => Ticks(tree.Nodes)), Assert.True);
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuCollapseAll").PerformClick());
+                Assert.False(Window.Ui(() => tree.Nodes[0].IsExpanded));
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuExpandAll").PerformClick());
+                Assert.True(Window.Ui(() => tree.Nodes[0].Nodes[0].IsExpanded));
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuUnselectAll").PerformClick());
+                Assert.All(Window.Ui(() => Ticks(tree.Nodes)), Assert.False);
+                Window.Ui(() => tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("Sent")));
+                Window.Ui(() => w.Get<ToolStripMenuItem>("mnuSelectFolder").PerformClick());
+
+                var dest = Mail.NewFolder("logout");
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(dest));
+                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 10);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                w.Get<Thread>("workThread").Join();
+                Assert.Equal(new[] { "Sent 1.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName));
+
+                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabLog"));
+                var grid = w.Get<DataGridView>("dgvLog");
+                var rows = Window.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray());
+                Assert.Equal(new[] { "The output folder: " + Mail.Win(dest), "The migration is complete for all folders." }, rows.Skip(rows.Length - 2));
+                var saved = Path.Combine(dest, "log.txt");
+                w.FileDialog = w.Get<SaveFileDialog>("saveFileDialogLog");
+                w.FileAnswer = saved;
+                Window.Ui(() => w.Get<Button>("btnSaveLog").PerformClick());
+                Assert.Equal(rows, File.ReadAllLines(saved));
+                Window.Ui(() => w.Get<Button>("btnClearLog").PerformClick());
+                Assert.Equal(0, Window.Ui(() => grid.Rows.Count));
+            }
+        }
+    }
+}
