@@ -138,6 +138,7 @@ namespace MaildirMigrator
                 strSourceDirectory = txtSourceDirectory.Text = ToWindowsPath(txtSourceDirectory.Text);
             if (page == 4)
             {
+                txtDestination.Visible = true;   // the Mapping tab's Select destination hides it as txtTargetPath
                 dataGridView1.Rows.Clear();
                 foreach (object folder in srcFoldersList)
                     dataGridView1.Rows.Add(folder, folder, "...");
