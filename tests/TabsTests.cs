@@ -1,7 +1,5 @@
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,10 +21,7 @@ namespace MaildirMigrator.Tests
                 var source = Mail.NewFolder("log");
                 Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
                 Mail.Messages(Path.Combine(source, "Sent"), 1, "Sent");
-                Window.Ui(() => w.Get<TextBox>("txtSourceDirectory").Text = Mail.Win(source));
-                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-                for (int i = 0; i < 300 && Window.Ui(() => w.Get<BackgroundWorker>("workTreeThread").IsBusy); i++)
-                    Thread.Sleep(100);
+                WizardTests.ToTree(w, source);
 
                 var tree = w.Get<TreeView>("treeFolders");
                 Window.Ui(() => w.Get<ToolStripMenuItem>("mnuSelectAll").PerformClick());
@@ -41,11 +36,7 @@ namespace MaildirMigrator.Tests
                 Window.Ui(() => w.Get<ToolStripMenuItem>("mnuSelectFolder").PerformClick());
 
                 var dest = Mail.NewFolder("logout");
-                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-                Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(dest));
-                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 10);
-                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-                w.Get<Thread>("workThread").Join();
+                WizardTests.Start(w, dest, 10).Join();
                 Assert.Equal(new[] { "Sent 1.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName));
 
                 Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabLog"));
