@@ -70,6 +70,9 @@ namespace MaildirMigrator.Tests
 
                 var dest = Mail.NewFolder("wizout");
                 Start(w, dest, 10, "Inbox", "Sent").Join();
+                // nothing runs after the run's end: Stop asks as before the first run
+                Window.Ui(() => w.Get<Button>("btnStop").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains(messages.error_halt));
 
                 Assert.Equal(new[] { Mail.Win(Path.Combine(source, "Inbox")), Mail.Win(Path.Combine(source, "Sent")) },
                     w.Form.srcFoldersList.Cast<string>().OrderBy(f => f));
@@ -326,7 +329,20 @@ namespace MaildirMigrator.Tests
                 Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
                 Window.Ui(() => w.Get<ComboBox>("cmbFormat").SelectedItem = "12 Thunderbird");
                 w.Set("blnStop", true);   // as a stopped run leaves it
-                var run = Window.Ui(() => { w.Get<Button>("buttonStartConvert").PerformClick(); return w.Get<Thread>("WorkerThread"); });
+                w.Set("intWizardPageIndex", 4);
+                // Start again and Next during the run start nothing: Next asks to abort (No), the run stays the one thread
+                var runs = Window.Ui(() =>
+                {
+                    var start = w.Get<Button>("buttonStartConvert");
+                    start.PerformClick();
+                    var first = w.Get<Thread>("WorkerThread");
+                    start.PerformClick();
+                    w.Get<Button>("btn_Next").PerformClick();
+                    return new[] { first, w.Get<Thread>("WorkerThread") };
+                });
+                var run = runs[0];
+                Assert.Same(run, runs[1]);
+                Assert.Contains(w.Dialogs, d => d.Contains("Are You Sure You Want To Abort The Process ?"));
                 Assert.True(run.Join(TimeSpan.FromMinutes(2)));
 
                 Assert.Equal(12, w.Get<int>("exceptionOption"));

@@ -80,6 +80,7 @@ namespace MaildirMigrator
             BeginInvoke(new MethodInvoker(delegate
             {
                 Cursor = Cursors.Default;
+                workThread = null;   // the run has ended: Stop and Start act as before it
                 threadEndDisableSettings(0);
                 EnableElemnts();
             }));

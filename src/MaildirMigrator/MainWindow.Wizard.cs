@@ -76,8 +76,8 @@ namespace MaildirMigrator
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
         private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
         private void cancelOperations() { StopProgress(); }
-        // a start: the option, the stop flag a stopped run left cleared, Stop shown; Back waits for the run's end
-        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; control_btn_Back.Enabled = false; }
+        // a start: the option, the stop flag a stopped run left cleared, Stop shown; Back waits for the run's end, Next asks to abort it
+        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; control_btn_Back.Enabled = false; btn_Next.Text = "Process Started"; }
 
         private void lotusDirectRequestProc() { DoIsinotesRunning(); }
         private void naiveRequestProc() { Invoke(new Action(MigrateExchange)); }
@@ -154,6 +154,8 @@ namespace MaildirMigrator
         /// <summary>The format panel's start: cmbFormat's number is the option.</summary>
         private void buttonStartConvert_Click(object sender, EventArgs e)
         {
+            if (workThread != null && workThread.IsAlive)
+                return;   // one run at a time
             exceptionOption = int.Parse(cmbFormat.Text.Split(' ')[0]);
             if (exceptionOption < 21 && this.txtDestination.Text.Trim() == String.Empty)
             {
