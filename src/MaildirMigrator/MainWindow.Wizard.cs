@@ -76,8 +76,8 @@ namespace MaildirMigrator
         private void AddSubDirectories(string strDirectory, TreeNode curParentNode) { SourceB(strDirectory, curParentNode); }
         private bool IsExchangeMessage(string strFile) { return IsTextPickerMessage(strFile); }
         private void cancelOperations() { StopProgress(); }
-        // a start: the option, the stop flag a stopped run left cleared, Stop shown; Back waits for the run's end, Next asks to abort it
-        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = false; buttonStop.Visible = true; control_btn_Back.Enabled = false; btn_Next.Text = "Process Started"; }
+        // a start: the option, the stop and error flags a run left cleared, Stop shown; Back waits for the run's end, Next asks to abort it
+        private void setMainOptionExecuted(int option) { exceptionOption = option; blnStop = blnMigrationError = false; buttonStop.Visible = true; control_btn_Back.Enabled = false; btn_Next.Text = "Process Started"; }
 
         private void lotusDirectRequestProc() { DoIsinotesRunning(); }
         private void naiveRequestProc() { Invoke(new Action(MigrateExchange)); }
@@ -105,9 +105,9 @@ namespace MaildirMigrator
         private void realCommonZipWorkerProc() { DoQueuedMigration(); }
         private void IMAPBackup() { iImapTargetPort = ServerPort; ImportToImapServer(); }
         private void ExchangeBackGroundProcess() { if (blImportEws) ImportEWS(); else StartMigration(); BackUp(); }
-        private void MigrateLotus() { DoIsinotesRunning(); }
+        private void MigrateLotus() { blnMigrationError = false; DoIsinotesRunning(); }
         // connected from the account boxes as the Exchange / Office 365 starts do, then ImportEWS runs
-        private void MigrateExchange() { blImportEws = true; if (dRadioButton == DstRadioButton.Office365) Office365Option(); else ExchangeServerOption(); }
+        private void MigrateExchange() { blImportEws = true; blnMigrationError = false; if (dRadioButton == DstRadioButton.Office365) Office365Option(); else ExchangeServerOption(); }
 
         /// <summary>A message file: its head holds the header lines of a mail.</summary>
         private bool IsTextPickerMessage(string strFile)
