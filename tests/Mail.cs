@@ -74,11 +74,12 @@ namespace MaildirMigrator.Tests
             if (error != null)
                 throw error;
         }
-        /// <summary>A source of two folders (Inbox: 3 messages, Sent: 2), the destination box set, both folders ticked, the driver run; returns the source.</summary>
-        public static string Run(Window w, string destination, string driver)
+        /// <summary>A source of two folders (Inbox: 3 messages, the first one's attachment named <paramref name="attachment"/>; Sent: 2), the destination box set, both folders ticked, the driver run; returns the source.</summary>
+        public static string Run(Window w, string destination, string driver, string attachment = "notes.txt")
         {
             var source = NewFolder("src");
-            Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
+            var first = Path.Combine(Messages(Path.Combine(source, "Inbox"), 3, "Inbox"), "msg1,S.eml");
+            File.WriteAllText(first, File.ReadAllText(first).Replace("notes.txt", attachment));
             Messages(Path.Combine(source, "Sent"), 2, "Sent");
             Window.Ui(() => w.Get<System.Windows.Forms.TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Win(destination));
             Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));

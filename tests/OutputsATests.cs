@@ -63,6 +63,19 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J10_SourceFolderStructure4_EmbedsAnAttachmentWhoseNameHasAFolderPart()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out5");
+                Mail.Run(w, dest, "SourceFolderStructure_4", "dir/notes.txt");
+
+                var first = Mail.In(dest, "Inbox", "*.pdf").Single(f => Path.GetFileName(f).Contains("Inbox 1"));
+                Assert.Equal("attached text", Embedded(first, "notes.txt").Trim());
+            }
+        }
+
+        [Fact]
         public void J18_SourceFolderStructure2_WritesOneMboxPerMessage()
         {
             using (var w = new Window())

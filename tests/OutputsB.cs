@@ -73,17 +73,31 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J11_ToOutlook_PrintsEachMessageUnderADocName()
+        public void J11_ToOutlook_PrintsEachMessageUnderAnXpsName()
         {
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out6");
                 Mail.Run(w, dest, "MigratePSTFilesToOutlook");
 
-                var inbox = Mail.In(dest, "Inbox", "*.doc");
+                var inbox = Mail.In(dest, "Inbox", "*.xps");
                 Assert.Equal(3, inbox.Length);
-                Assert.Equal(2, Mail.In(dest, "Sent", "*.doc").Length);
+                Assert.Equal(2, Mail.In(dest, "Sent", "*.xps").Length);
                 Assert.Contains(inbox, f => File.ReadAllText(f).Contains("Subject: Inbox 1") && File.ReadAllText(f).Contains("Body of message 1."));
+            }
+        }
+
+        [Fact]
+        public void J11_ToOutlook_PrintsAMessageWhoseAttachmentNameHasAFolderPart()
+        {
+            using (var w = new Window())
+            {
+                var dest = Mail.NewFolder("out6");
+                Mail.Run(w, dest, "MigratePSTFilesToOutlook", "dir/notes.txt");
+
+                var inbox = Mail.In(dest, "Inbox", "*.xps");
+                Assert.Equal(3, inbox.Length);
+                Assert.Contains(inbox, f => File.ReadAllText(f).Contains("Subject: Inbox 1"));
             }
         }
 
@@ -153,6 +167,19 @@ namespace MaildirMigrator.Tests
                 Assert.True(File.Exists(Path.Combine(Path.ChangeExtension(first, ".files"), "notes.txt")));
                 Assert.Contains("Body of message 1.", File.ReadAllText(first));
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(nsf)));
+            }
+        }
+
+        [Fact]
+        public void J15_Notes_EmbedsAnAttachmentWhoseNameHasAFolderPart()
+        {
+            using (var w = new Window())
+            {
+                var nsf = Path.Combine(Mail.NewFolder("out10"), "mail.nsf");
+                Mail.Run(w, nsf, "DoIsinotesRunning", "dir/notes.txt");
+
+                var first = Mail.In(nsf, "Inbox", "*.txt").Single(f => File.ReadAllText(f).Contains("Subject: Inbox 1\r\n"));
+                Assert.True(File.Exists(Path.Combine(Path.ChangeExtension(first, ".files"), "notes.txt")));
             }
         }
 

@@ -1540,6 +1540,7 @@ namespace MaildirMigrator
 
                                                         try
                                                         {
+                                                            iFileName_Att = Path.GetFileName(iFileName_Att);
                                                             if (iFileName_Att != null)
                                                             {
                                                                 mapiAttachment.Save(folderPath + '\\' + iFileName_Att);
@@ -1653,6 +1654,7 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.DisplayName;
                                                         else if (mapiAttachment.FileName != null)
                                                             iFileName_Att = mapiAttachment.FileName;
+                                                        iFileName_Att = Path.GetFileName(iFileName_Att);
 
                                                         string filepath111 = folderPath + @"\" + ".temp_Attach";
 
@@ -1769,12 +1771,12 @@ namespace MaildirMigrator
                                                     strSubject = GetSubject_FilePath_Ensure_FilesCreation(msTempMail, thumbnailMM,
                                                         num, strTreePath);
 
-                                                    strfilepath1 = folderPath + @"\" + strSubject + ".doc";
+                                                    strfilepath1 = folderPath + @"\" + strSubject + ".xps";
 
                                                     if (File.Exists(strfilepath1) == true)
                                                     {
                                                         strfilepath1 = string.Empty;
-                                                        strfilepath1 = folderPath + @"\" + strSubject + "_" + num + ".doc";
+                                                        strfilepath1 = folderPath + @"\" + strSubject + "_" + num + ".xps";
                                                     }
 
                                                     try
@@ -1799,7 +1801,7 @@ namespace MaildirMigrator
                                                     }
                                                     else
                                                     {
-                                                        strfilepath1 = folderPath + @"\" + num.ToString() + ".pdf";
+                                                        strfilepath1 = folderPath + @"\" + num.ToString() + ".xps";
                                                     }
 
                                                     MailPrinter printer = new MailPrinter();
@@ -1861,6 +1863,7 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.DisplayName;
                                                         else if (mapiAttachment.FileName != null)
                                                             iFileName_Att = mapiAttachment.FileName;
+                                                        iFileName_Att = Path.GetFileName(iFileName_Att);
 
                                                         string filepath111 = folderPath + @"\" + ".temp_Attach";
 
@@ -2071,6 +2074,7 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.DisplayName;
                                                         else if (mapiAttachment.FileName != null)
                                                             iFileName_Att = mapiAttachment.FileName;
+                                                        iFileName_Att = Path.GetFileName(iFileName_Att);
 
                                                         string filepath111 = folderPath + @"\" + ".temp_Attach";
 
@@ -2327,9 +2331,9 @@ namespace MaildirMigrator
                                                             {
                                                                 try
                                                                 {
-                                                                    resource.Save(strPathInlineImages1 + resource.ContentType.Name);
+                                                                    resource.Save(strPathInlineImages1 + Path.GetFileName(resource.ContentType.Name));
 
-                                                                    resources_Saved.Add(strPathInlineImages1 + resource.ContentType.Name);
+                                                                    resources_Saved.Add(strPathInlineImages1 + Path.GetFileName(resource.ContentType.Name));
                                                                 }
                                                                 catch
                                                                 {
@@ -2412,7 +2416,7 @@ namespace MaildirMigrator
                                                             {
                                                                 try
                                                                 {
-                                                                    string FileAttchPath = strPathInlineImages1 + attachment.Name;
+                                                                    string FileAttchPath = strPathInlineImages1 + Path.GetFileName(attachment.Name);
                                                                     attachment.Save(FileAttchPath);
                                                                     resources_Saved.Add(FileAttchPath);
                                                                     NotesEmbeddedObject notesEmbeddedObject1 = item4.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", FileAttchPath, "Attachment");
@@ -2795,6 +2799,7 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.DisplayName;
                                                         else if (mapiAttachment.FileName != null)
                                                             iFileName_Att = mapiAttachment.FileName;
+                                                        iFileName_Att = Path.GetFileName(iFileName_Att);
 
                                                         string filepath111 = folderPath + @"\" + ".temp_Attach";
 
@@ -2956,7 +2961,7 @@ namespace MaildirMigrator
                                                     }
                                                     else
                                                     {
-                                                        strfilepath1 = folderPath + @"\" + num.ToString() + ".doc";
+                                                        strfilepath1 = folderPath + @"\" + num.ToString() + ".xlsx";
                                                     }
 
                                                     int resulte_save = useOfficeConverter.ConvertFile(filepath6, strfilepath1,
@@ -2991,7 +2996,7 @@ namespace MaildirMigrator
 
                                                     while (true)
                                                     {
-                                                        bool strfilepath1 = true;
+                                                        bool strfilepath1 = blFlagCheck1;
                                                         try
                                                         {
                                                             if (blFlagCheck1 == true)
@@ -3152,7 +3157,7 @@ otherwise it will continues with the next email for import process.";
 
                                                         while (true)
                                                         {
-                                                            bool strfilepath1 = true;
+                                                            bool strfilepath1 = blFlagCheck1;
                                                             try
                                                             {
                                                                 if (blFlagCheck1 == true)
@@ -3204,7 +3209,8 @@ otherwise it will continues with the next email for import process.";
                                                                     }
                                                                     catch { }
 
-                                                                    break;
+                                                                    if (clientImapTargetX.IsConnected == true)
+                                                                        continue;
                                                                 }
                                                             }
 
