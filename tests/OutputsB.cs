@@ -138,6 +138,26 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J14_QueuedMigration_AFolderThatCannotBeMadeIsToldAtTheEnd()
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("src");
+                Mail.Messages(Path.Combine(source, "Inbox"), 1, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 1, "Sent");
+                var dest = Mail.NewFolder("out9");
+                // a plain file stands where the Inbox folder of the output goes
+                File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dest, Path.GetFileName(source))).FullName, "Inbox"), "");
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest));
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+                Mail.Run(w, "DoQueuedMigration");
+
+                Assert.Single(Mail.In(dest, "Sent", "*.eml"));
+                Assert.Contains(w.Dialogs, d => d.Contains(variableConstants_MaildirMigrator.strCleanUpTemporaryFiles));
+            }
+        }
+
+        [Fact]
         public void J15_Notes_FilesOneDocumentPerMessageInNotesFolders()
         {
             using (var w = new Window())

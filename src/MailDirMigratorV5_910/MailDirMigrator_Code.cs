@@ -150,8 +150,10 @@ namespace MaildirMigrator
                             srcFoldersList[intArrayCounter].ToString(), "", null, null, null, null,
                             srcMboxFiles[intArrayCounter].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
 
@@ -405,12 +407,16 @@ namespace MaildirMigrator
                                 MappedFolder(intArrayCounter, strSubFolderName), null, null, null, null,
                                 (srcMboxFiles[intArrayCounter].ToString()));
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                            createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
 

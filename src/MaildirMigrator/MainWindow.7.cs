@@ -177,8 +177,10 @@ namespace MaildirMigrator
                             "", null, null, null, null,
                             srcMboxFiles[srcCounter].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 
@@ -409,8 +411,10 @@ namespace MaildirMigrator
                             "", null, null, null, null,
                             srcMboxFiles[srcCounter].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 
@@ -648,8 +652,10 @@ namespace MaildirMigrator
                             "", null, null, null, null,
                             srcMboxFiles[srcCounter].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 

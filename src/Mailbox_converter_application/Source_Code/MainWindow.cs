@@ -155,7 +155,7 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 2, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch { }
+                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
 
                 }
 
@@ -399,7 +399,7 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 22, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch { }
+                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
                 }
 
 
@@ -650,7 +650,7 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 16, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch { }
+                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
 
                 }
 
