@@ -272,6 +272,23 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J29_TheSentDateFilterLetsInTheMessagesOfItsLastDay()
+        {
+            using (var w = new Window())
+            {
+                Window.Ui(() =>
+                {
+                    w.Get<CheckBox>("chkUseFilters").Checked = w.Get<CheckBox>("chkDateFilter").Checked = true;
+                    w.Get<DateTimePicker>("dtpStartDate").Value = new DateTime(2024, 3, 1);
+                    w.Get<DateTimePicker>("dtpEndDate").Value = new DateTime(2024, 3, 5);
+                });
+                var dest = Mail.NewFolder("dateout");
+                Mail.Run(w, dest, "FillMailboxesFormat2");
+                Assert.Equal(5, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Length);
+            }
+        }
+
+        [Fact]
         public void J31_TheMappingTabsDestinationAndEachRowsFolderReachTheLotusNotesRun()
         {
             using (var w = new Window())

@@ -40,7 +40,7 @@ namespace MaildirMigrator
 				// Subject
 				try
 				{
-					strContent = "" + strContent + c.ToString() + msg.Subject + c.ToString() + d.ToString();
+					strContent = "" + strContent + c.ToString() + msg.Subject.Replace(CommonStuff.ConvertString(32536), "") + c.ToString() + d.ToString();
 				}
 				catch
 				{
@@ -161,7 +161,7 @@ namespace MaildirMigrator
 					iQty = iQty + 1;
 					if (strSubject.Length > 0)
 					{
-						strSubject.Trim();
+						strSubject = strSubject.Trim();
 						strSubject = strSubject.Replace(':', '_');
 						strSubject = strSubject.Replace('*', '_');
 						strSubject = strSubject.Replace('?', '_');
@@ -193,7 +193,7 @@ namespace MaildirMigrator
 					iQty = iQty + 1;
 					if (strWhereTo.Length > 0)
 					{
-						strWhereTo.Trim();
+						strWhereTo = strWhereTo.Trim();
 						strWhereTo = strWhereTo.Replace(':', '_');
 						strWhereTo = strWhereTo.Replace('*', '_');
 						strWhereTo = strWhereTo.Replace('?', '_');
@@ -225,7 +225,7 @@ namespace MaildirMigrator
 					iQty = iQty + 1;
 					if (strTo.Length > 0)
 					{
-						strTo.Trim();
+						strTo = strTo.Trim();
 						strTo = strTo.Replace(':', '_');
 						strTo = strTo.Replace('*', '_');
 						strTo = strTo.Replace('?', '_');
@@ -265,7 +265,7 @@ namespace MaildirMigrator
 					{ // positive
 						System.DateTime dFrom = new DateTime(dtTill.Year, dtTill.Month, dtTill.Day);
 						iRetVal = DateTime.Compare(dEmail, dFrom);
-						if (iRetVal < 0)
+						if (iRetVal <= 0)
 						{ // positive
 							iMatchCnt = iMatchCnt + 1;
 						}
