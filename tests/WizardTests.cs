@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -95,6 +96,33 @@ namespace MaildirMigrator.Tests
                 Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(2)));
                 Assert.Equal(5, PstTests.Entries(Path.Combine(pstDest, Path.GetFileName(source) + ".pst")).Keys.Count(e => e.EndsWith(".eml")));
                 Assert.Equal(Mail.Win(pstDest), Window.Ui(() => w.Get<TextBox>("txtLogFile").Text));
+            }
+        }
+
+        [Fact]
+        public void J3_EachFolderOfAMaildirHasItsOwnNodeUnderItsDottedParents()
+        {
+            using (var w = new Window())
+            {
+                // the inbox (cur, new, tmp) beside folders in Maildir++'s dotted names
+                var source = Mail.NewFolder("maildir");
+                foreach (var folder in new[] { "", ".Archive", ".Sent", ".Drafts", ".Trash", ".Old.Sent", ".Old.Drafts", ".Old.Trash", ".Projects.Project.Docs" })
+                    foreach (var sub in new[] { "cur", "new", "tmp" })
+                        Directory.CreateDirectory(Path.Combine(source, folder, sub));
+                ToTree(w, source);
+
+                IEnumerable<TreeNode> All(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+                // the place under the source's node of the node whose tag is the folder
+                string Place(string folder) => Window.Ui(() =>
+                {
+                    var node = All(w.Get<TreeView>("srcDirTree").Nodes).FirstOrDefault(n => (string)n.Tag == Mail.Win(Path.Combine(source, folder)) + "\\");
+                    string place = node?.Text;
+                    for (; node != null && node.Level > 2; node = node.Parent)
+                        place = node.Parent.Text + "/" + place;
+                    return place;
+                });
+                Assert.Equal(new[] { "Archive__0__", "Archive__0__", "Old/Sent__0__", "Old/Drafts__0__", "Old/Trash__0__", "Projects/Project/Docs__0__" },
+                    new[] { "__Inbox__", ".Archive", ".Old.Sent", ".Old.Drafts", ".Old.Trash", ".Projects.Project.Docs" }.Select(Place));
             }
         }
 

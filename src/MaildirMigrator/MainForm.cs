@@ -217,7 +217,7 @@ namespace MaildirMigrator
                             strTempString = strDirectory + @"\__Inbox__";
                             object[] objFolderTitle = { @"Archive", @"__", countExchangeMaildir, @"__" };
                             string strTitle = string.Concat(objFolderTitle);
-                            string strInboxNodeFound = @"Archive";
+                            string strInboxNodeFound = strTempString;
                             bool boolFoundNode = false;
                             for (int intCounter2 = 0; intCounter2 < curParentNode.Nodes.Count; intCounter2++)
                             {
@@ -235,6 +235,7 @@ namespace MaildirMigrator
                                 this.treeViewFolders.Invoke(new Add(Add1), curParentNode, strTitle, 2, 2);
                                 TreeNode curNode = this.AddNode;
                                 curNode.Tag = strTempString + @"\";
+                                curNode.Name = strInboxNodeFound;
                             }
                             continue;
                         }
@@ -454,9 +455,9 @@ namespace MaildirMigrator
                                     string strPartName = strRemainingPath.Substring(0, posSeparator);
                                     strRemainingPath = strRemainingPath.Remove(0, posSeparator + 1);
                                     bool boolFoundNameProper = false;
-                                    for (int propercounter2 = 0; propercounter2 < curParentNode.Nodes.Count; propercounter2++)
+                                    for (int propercounter2 = 0; (tempParent == curParentNode) && (propercounter2 < curParentNode.Nodes.Count); propercounter2++)
                                     {
-                                        if (curParentNode.Nodes[propercounter2].Name.IndexOf(strPartName, 0, StringComparison.OrdinalIgnoreCase) == 0)
+                                        if ((curParentNode.Nodes[propercounter2].Name + @"__").IndexOf(strPartName + @"__", 0, StringComparison.OrdinalIgnoreCase) == 0)
                                         {
                                             boolFoundNameProper = true;
                                             tempParent = curParentNode.Nodes[propercounter2];
@@ -467,7 +468,7 @@ namespace MaildirMigrator
                                     {
                                         for (int propercounter2 = 0; propercounter2 < tempParent.Nodes.Count; propercounter2++)
                                         {
-                                            if (tempParent.Nodes[propercounter2].Name.IndexOf(strPartName, 0, StringComparison.OrdinalIgnoreCase) == 0)
+                                            if ((tempParent.Nodes[propercounter2].Name + @"__").IndexOf(strPartName + @"__", 0, StringComparison.OrdinalIgnoreCase) == 0)
                                             {
                                                 boolFoundNameProper = true;
                                                 tempParent = tempParent.Nodes[propercounter2];
@@ -485,12 +486,14 @@ namespace MaildirMigrator
                                 }
                                 else
                                 {
-                                    if (!curParentNode.Nodes.ContainsKey(strRemainingPath))
+                                    if (!tempParent.Nodes.ContainsKey(strRemainingPath))
                                     {
                                         this.treeViewFolders.Invoke(new Add(Add1), tempParent, strRemainingPath, 2, 2);
                                         curNodeParent = this.AddNode;
                                         curNodeParent.Tag = strDirectories[intCounter] + @"\";
                                     }
+                                    else
+                                        curNodeParent = tempParent.Nodes[strRemainingPath];
                                     break;
                                 }
                             }
@@ -501,7 +504,7 @@ namespace MaildirMigrator
                             for (int intCounter2 = 0; intCounter2 < curParentNode.Nodes.Count; intCounter2++)
                             {
                                 string tempString = curParentNode.Nodes[intCounter2].Name;
-                                if (tempString.IndexOf(strTitle, 0, StringComparison.OrdinalIgnoreCase) == 0)
+                                if (string.Compare(tempString, strTitle, true) == 0)
                                 {
                                     boolFoundNode = true;
                                     curNodeParent = curParentNode.Nodes[intCounter2];
