@@ -640,7 +640,7 @@ namespace MaildirMigrator
             "3 HTML",
             "4 MBOX",
             "5 PDF",
-            "6 Printout (DOC)",
+            "6 Printout (XPS)",
             "7 DOC (Office 365 and Google Workspace)",
             "8 DOC (O365 and Google)",
             "9 EML tar.gz",
