@@ -85,6 +85,26 @@ namespace MaildirMigrator.Tests
             }
         }
 
+        // a login the server refuses (Aspose: at its first folder call; MailBee: at the start) ends with the run's error box
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void J22_ImportToImapServer_ARefusedLoginEndsWithTheErrorBox(int client)
+        {
+            using (var w = new Window())
+            {
+                w.Set("strImapTargetAddress", "127.0.0.1");
+                w.Set("iImapTargetPort", Port);
+                w.Set("strImapTargetUsername", "tester");
+                w.Set("strImapTargetPassword", "wrong");
+                w.Set("iImapClientType", client);
+                w.Set("iOutputChoice", 30);
+                Mail.Run(w, NewTarget(), "ImportToImapServer");
+
+                Assert.Contains(w.Dialogs, d => d.Contains(StringTable.Get(29082)));
+            }
+        }
+
         [Fact]
         public void J25_AccountPanel_RefusesMissingOrWrongCredentialsWithTheCodesMessages()
         {
@@ -167,11 +187,11 @@ namespace MaildirMigrator.Tests
                     Assert.Throws<FolderNotFoundException>(() => client.GetFolder(target));
 
                 // the panel's "Start upload" with "Upload with Chilkat": the account check (MailBee) makes the target folder,
-                // then the Imap that was not unlocked connects nowhere and each message's upload fails (answered Ignore)
+                // then the Imap that was not unlocked connects nowhere: no folder is handed to it, and the run ends saying so
                 Window.Ui(() => w.Get<CheckBox>("checkBox_Chilkat_Imap").Checked = true);
-                w.Answer = DialogResult.Ignore;
                 Start(w);
-                Assert.Equal(5, w.Dialogs.Count(d => d.Contains("File saving is getting stuck")));
+                Assert.DoesNotContain(w.Dialogs, d => d.Contains("File saving is getting stuck"));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringTable.Get(29082)));
             }
             using (var client = Server("tester"))
             {

@@ -16,7 +16,7 @@ namespace MaildirMigrator
                 Chilkat.Imap _cum = null;
                 ImapClient _dno = null;
                 Imap _cch = new Imap();
-                bool _cht = true;
+                bool _cht = false;
                 if (c2c8998b2e68aa35932e2050b07236c20.Checked)
                 {
                     try
@@ -62,7 +62,7 @@ namespace MaildirMigrator
                                     }
                                     catch { }
                         }
-                        catch { }
+                        catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(c7d20c26a88deceee3ae058e3fb1cef88 + " " + ex.Message); }
                     }
                 for (int i = 0; i < srcMboxFiles.Count; i++)
                 {
@@ -142,6 +142,7 @@ namespace MaildirMigrator
                                 newDir = newDir.Replace(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27003), "");
                                 this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", ca5a3be9cb51888d4b65f28805be885e8, null, _cum, null, this.srcMboxFiles[i].ToString());
                             }
+                            else { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString()); }
                         }
                         else
                         {
@@ -158,7 +159,7 @@ namespace MaildirMigrator
                                             _dno.CreateFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
                                         }
                                     }
-                                    catch { }
+                                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(srcMboxFiles[i] + " " + ex.Message); }
                                 }
                                 else
                                 {
