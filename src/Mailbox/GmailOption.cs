@@ -158,17 +158,22 @@ namespace MaildirMigrator
                 catch (Exception ex)
                 {
                     folderError = true;
-                    if (ex.Message.IndexOf("already exists on target") != -1)
+                    try
                     {
-                        toBox = "[Total Mail]" + toBox;
-                        bool created1 = imapClient.CreateFolder(toBox);
-                        if (created1)
+                        if (ex.Message.IndexOf("already exists on target") != -1)
                         {
-                            folderError = false;
-                            changeCheckTotalMail(toBox);
-                            _folders = true;
+                            toBox = "[Total Mail]" + toBox;
+                            bool created1 = imapClient.CreateFolder(toBox);
+                            if (created1)
+                            {
+                                folderError = false;
+                                changeCheckTotalMail(toBox);
+                                _folders = true;
+                            }
                         }
+                        imapClient.Disconnect();
                     }
+                    catch { }
                 }
                 if (folderError)
                 {
@@ -226,6 +231,7 @@ namespace MaildirMigrator
                     catch
                     {
                         folderError = true;
+                        try { imapClient.Disconnect(); } catch { }
                     }
                 }
                 if (folderError && _emailTo == 29)
@@ -279,6 +285,7 @@ namespace MaildirMigrator
                     catch
                     {
                         folderError = true;
+                        try { imapClient.Disconnect(); } catch { }
                     }
                 }
                 if (folderError)
@@ -465,6 +472,7 @@ namespace MaildirMigrator
                                 {
                                     result3 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                                 }
+                                try { imapClient.Dispose(); } catch { }
                                 EnableElemnts();
                                 return;
                             }
@@ -512,6 +520,7 @@ namespace MaildirMigrator
                                 {
                                     DialogResult result2 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                                 }
+                                try { imapClient.Dispose(); } catch { }
                                 EnableElemnts();
                                 return;
                             }
