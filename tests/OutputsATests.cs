@@ -210,6 +210,34 @@ namespace MaildirMigrator.Tests
             }
         }
 
+        [Theory]
+        [InlineData("SourceFolderStructure_3", "")]          // J6
+        [InlineData("Start", "")]                            // J8
+        [InlineData("MigrateFolderStructure", "")]           // J9
+        [InlineData("SourceFolderStructure_4", "")]          // J10
+        [InlineData("SourceFolderStructure_2", "MboxFiles")] // J18
+        [InlineData("SourceFolderStructure", "")]            // J20
+        public void AFolderWhoseOutputFolderCannotBeMadeIsToldAndLogged_TheOtherFolderIsMigrated(string driver, string output)
+        {
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("src");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+                var dest = Mail.NewFolder("outerr");
+                var root = Directory.CreateDirectory(Path.Combine(dest, output, Path.GetFileName(source))).FullName;
+                File.WriteAllText(Path.Combine(root, "Inbox"), "a plain file where the Inbox's folder goes");
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest));
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+                Mail.Run(w, driver);
+
+                Assert.NotEmpty(Directory.GetFiles(Path.Combine(root, "Sent"), "*", SearchOption.AllDirectories));
+                Assert.Contains(w.Dialogs, d => d.Contains(Properties.Resources.email_LabelMessage_Success));
+                var rows = Window.Ui(() => w.Get<DataGridView>("dgvLog").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray());
+                Assert.Contains(rows, r => r.Contains(Mail.Win(Path.Combine(source, "Inbox"))));
+            }
+        }
+
 
         /// <summary>The text of the file embedded in a PDF under the given name (the end of the name stored).</summary>
         private static string Embedded(string pdf, string name)

@@ -125,7 +125,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void TheWizardRefusesAnEmptySourceAndAnEmptySelection_BackGoesAPageBack_BrowseFillsTheDestination()
+        public void TheWizardRefusesAnEmptySourceAndAnEmptySelection_BackGoesAPageBack_BrowseFillsTheDestination_ADestinationThatCannotBeMadeIsTold()
         {
             using (var w = new Window())
             {
@@ -163,6 +163,14 @@ namespace MaildirMigrator.Tests
                 var folder = Window.Ui(() => w.Get<TextBox>("txtDestination").Text);
                 Assert.NotEqual(Mail.Win(pst), folder);
                 Assert.DoesNotContain("/", folder);
+
+                // a destination whose folder can't be made (a plain file of that name) is told, and the wizard is ready again
+                w.Dialogs.Clear();
+                Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(Path.Combine(source, "Inbox", "msg1,S.eml")));
+                Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 10);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                Assert.Contains(w.Dialogs, d => d.Contains("msg1,S.eml"));
+                Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
             }
         }
             [Fact]

@@ -25,6 +25,7 @@ namespace MaildirMigrator
                     {
                         string text = "UseONLINE_OFFICE# returned error code " + num.ToString() + ", unable to process MBOX file.";
                         DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text, this.c14718e18ee8eeed2427b55922313b01c);
+                        this.cce20999e0e7c3c59a563cf22b7c84e3b();
                         return;
                     }
                 }
@@ -132,7 +133,7 @@ namespace MaildirMigrator
                         else num5 = i;
                         this.ReadFolderStructure(num5, 20, null, text5, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch { }
+                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
                 try { this.c5542e44cf6e9316c3354bdd2fdf16616.CloseWord(); } catch { }
                 string text10;
@@ -300,7 +301,7 @@ namespace MaildirMigrator
                         else num = i;
                         this.ReadFolderStructure(num, 12, null, text4, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch { }
+                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
                 bool flag7 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
                 if (flag7)
@@ -450,7 +451,7 @@ namespace MaildirMigrator
                         else num = i;
                         this.ReadFolderStructure(num, 4, null, text4, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch { }
+                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
                 bool flag3 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
                 if (flag3)

@@ -135,8 +135,10 @@ namespace MaildirMigrator
 
                         #endregion
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        WriteToLogFile(this.srcMboxFiles[MboxCount].ToString() + " " + ex.Message);
                     }
                 }
 

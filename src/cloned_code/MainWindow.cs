@@ -144,7 +144,7 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch{}
+					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 
 			 
@@ -333,7 +333,7 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch{}
+					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 
 				try
@@ -542,7 +542,7 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch{}
+					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 				// create a log msg
 				string LabelString;
@@ -731,7 +731,7 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch{}
+					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 				// create a log msg
 				string LabelString;

@@ -120,14 +120,14 @@ namespace MaildirMigrator
                         {
                             if (btn_Next.Text == "Process Started")
                             {
-                                if (workThread != null)
+                                if (workThread != null && workThread.IsAlive)
                                     workThread.Suspend();
                                 DialogResult dialogResult = MessageBox.Show("Are You Sure You Want To Abort The Process ?", strMsgCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (dialogResult == DialogResult.Yes)
                                     blnAbortProcess = true;
                                 else
                                     blnAbortProcess = false;
-                                if (workThread != null)
+                                if (workThread != null && workThread.IsAlive)
                                     workThread.Resume();
                             }
                             else
@@ -453,6 +453,7 @@ namespace MaildirMigrator
                         }
                         catch (Exception ex)
                         {
+                            this.cancelOperations();
                             DialogResult dialogResult = MessageBox.Show(ex.ToString());
                         }
                         return;
