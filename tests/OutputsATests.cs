@@ -137,6 +137,10 @@ namespace MaildirMigrator.Tests
                 }
                 Assert.Equal(2, File.ReadAllLines(Mail.In(dest, "Sent", "Sent.mbox").Single()).Count(l => l.StartsWith("From ")));
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
+
+                // the same run again: the folders' mboxes are there, their writers append
+                Mail.Run(w, "MigrateFolderStructure");
+                Assert.Equal(6, File.ReadAllLines(Mail.In(dest, "Inbox", "Inbox.mbox").Single()).Count(l => l.StartsWith("From ")));
             }
         }
 
@@ -158,6 +162,11 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(2, sent.Split('\n').Count(l => l.StartsWith("From ")));
                 Assert.Contains("Subject: Sent 1", sent);
                 Assert.Contains(w.Dialogs, d => d.Contains(Mail.Win(dest)));
+
+                // the same run again: the folders' mboxes are there, their writers append
+                Mail.Run(w, "MigrateToMboxSubstructure");
+                Assert.Equal(6, File.ReadAllLines(Path.Combine(sbd, "Inbox")).Count(l => l.StartsWith("From ")));
+                Assert.Equal(4, File.ReadAllLines(Path.Combine(sbd, "Sent")).Count(l => l.StartsWith("From ")));
             }
         }
 

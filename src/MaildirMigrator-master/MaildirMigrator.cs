@@ -283,6 +283,12 @@ namespace MaildirMigrator
                                             }
                                             this.c09f26e8e5c2a33032c9ca3fcd0700d2a = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(this.c13cb69d0f7a596aabacc6eb6054efb50, false);
                                         }
+                                        else
+                                        {
+                                            // the folder's mbox was made before (an earlier file of it, an earlier run): its writer appends
+                                            if (this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null) this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
+                                            this.c09f26e8e5c2a33032c9ca3fcd0700d2a = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(new FileStream(this.c13cb69d0f7a596aabacc6eb6054efb50, FileMode.Append), false);
+                                        }
                                     }
                                     else text4 = text4 + '\\' + text7;
                                     text6 = text6.Remove(0, num3 + 1);

@@ -151,11 +151,19 @@ namespace Aspose.Email.Storage.Mbox
 {
     public class MboxrdStorageWriter : IDisposable
     {
-        private readonly FileStream file;
+        private readonly Stream file;
+        private readonly bool leaveOpen;
 
         public MboxrdStorageWriter(string path, bool leaveOpen)
         {
             file = new FileStream(path, FileMode.Create, FileAccess.Write);
+        }
+
+        // writes where the stream stands (e.g. at the end of an mbox opened with FileMode.Append)
+        public MboxrdStorageWriter(Stream stream, bool leaveOpen)
+        {
+            file = stream;
+            this.leaveOpen = leaveOpen;
         }
 
         // Writes "From <sender> <asctime date>", the message with Unix line ends and every line that
@@ -201,7 +209,8 @@ namespace Aspose.Email.Storage.Mbox
 
         public void Dispose()
         {
-            file.Dispose();
+            if (!leaveOpen)
+                file.Dispose();
         }
     }
 }

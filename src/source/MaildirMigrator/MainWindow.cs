@@ -613,6 +613,12 @@ namespace MaildirMigrator
                             }
                             mbox_mbox = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(strfilepath1, false);
                         }
+                        else
+                        {
+                            // the folder's mbox was made before (an earlier file of it, an earlier run): its writer appends
+                            if (mbox_mbox != null) mbox_mbox.Dispose();
+                            mbox_mbox = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(new FileStream(strfilepath1, FileMode.Append), false);
+                        }
                     }
                 }
                 else if (iSavingType == 12)
