@@ -257,6 +257,7 @@ namespace MaildirMigrator
                         var strWarning = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(40006);
 
                         var drWarning = TopMostMessageBox.Show(strWarning, c14718e18ee8eeed2427b55922313b01c);
+                        ClearAll();
                         return;
                     }
                 }
@@ -498,6 +499,7 @@ namespace MaildirMigrator
                         var strWarning = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(40006);
 
                         var drWarning = TopMostMessageBox.Show(strWarning, c14718e18ee8eeed2427b55922313b01c);
+                        ClearAll();
                         return;
                     }
                 }
