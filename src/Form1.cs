@@ -104,8 +104,12 @@ namespace MaildirMigrator
 
                             mbInfo = mbInfo2;
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            folderColl = null;
+                            blSomeFoldersToBeRemoved = true;
+                            CreateLogWindow(userId + " " + ex.Message);
+                            return;
                         }
                     }
                 }
@@ -248,7 +252,7 @@ namespace MaildirMigrator
                                 if (!rootFolderCreated)
                                 {
                                     if (compareTo.ToLower().EndsWith(@".calendar"))
-                                        folderColl = Client.GetFolderInfo(mbInfo.NotesUri);
+                                        folderColl = Client.GetFolderInfo(mbInfo.CalendarUri);
                                     else if (compareTo.ToLower().EndsWith(@".tasks"))
                                         folderColl = Client.GetFolderInfo(mbInfo.TasksUri);
                                     else if (compareTo.ToLower().EndsWith(@".process"))
@@ -257,7 +261,7 @@ namespace MaildirMigrator
                                         folderColl = Client.GetFolderInfo(mbInfo.DeletedItemsUri);
                                     else if (compareTo.ToLower().EndsWith(@".drafts"))
                                         folderColl = Client.GetFolderInfo(mbInfo.DraftsUri);
-                                    else if (compareTo.ToLower().EndsWith(@".sent") || compareTo.ToLower().EndsWith(sentItems))
+                                    else if (compareTo.ToLower().EndsWith(@".sent") || compareTo.ToLower().EndsWith(sentItems.ToLower()))
                                         folderColl = Client.GetFolderInfo(mbInfo.SentItemsUri);
                                     else if (compareTo.ToLower().EndsWith(@".outbox"))
                                         folderColl = Client.GetFolderInfo(mbInfo.OutboxUri);
@@ -269,9 +273,9 @@ namespace MaildirMigrator
 
                                         string dn_2 = foldername.Replace("/Maildir/.", @"/");
 
-                                        Client.FolderExists(mbInfo.NotesUri, dn_2, out folderColl);
+                                        Client.FolderExists(mbInfo.CalendarUri, dn_2, out folderColl);
                                         if (folderColl == null)
-                                            folderColl = Client.CreateFolder(mbInfo.NotesUri, dn_2);
+                                            folderColl = Client.CreateFolder(mbInfo.CalendarUri, dn_2);
                                     }
                                     else if (userId.IndexOf(@"tasks", System.StringComparison.OrdinalIgnoreCase) != -1)
                                     {
@@ -313,7 +317,7 @@ namespace MaildirMigrator
                                         int removeStart_2 = userId.IndexOf(@".trash", System.StringComparison.OrdinalIgnoreCase);
                                         if (removeStart_2 >= 0)
                                         {
-                                            userId = userId.Remove(removeStart_2, 14);
+                                            userId = userId.Remove(removeStart_2, @".trash".Length);
                                         }
 
                                         string dn_2 = userId.Replace("/Maildir/.", @"/");
@@ -351,7 +355,7 @@ namespace MaildirMigrator
                                         int removeStart_2 = userId.IndexOf(tilde_Sent + @"/", System.StringComparison.OrdinalIgnoreCase);
                                         if (removeStart_2 >= 0)
                                         {
-                                            userId = userId.Remove(removeStart_2, 11);
+                                            userId = userId.Remove(removeStart_2, tilde_Sent.Length + 1);
                                         }
 
                                         int removeStart_3 = userId.IndexOf(@".sent", System.StringComparison.OrdinalIgnoreCase);
@@ -394,14 +398,20 @@ namespace MaildirMigrator
                                             if (folderColl == null)
                                                 folderColl = Client.CreateFolder(mbInfo.RootUri, dn_2);
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
+                                            folderColl = null;
+                                            blSomeFoldersToBeRemoved = true;
+                                            CreateLogWindow(userId + " " + ex.Message);
                                         }
                                     }
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                folderColl = null;
+                                blSomeFoldersToBeRemoved = true;
+                                CreateLogWindow(userId + " " + ex.Message);
                             }
                         }
                         else
@@ -413,8 +423,11 @@ namespace MaildirMigrator
                                 if (folderColl == null)
                                     folderColl = Client.CreateFolder(mbInfo.RootUri, dn_2);
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                folderColl = null;
+                                blSomeFoldersToBeRemoved = true;
+                                CreateLogWindow(userId + " " + ex.Message);
                             }
                         }
                     }
@@ -440,14 +453,22 @@ namespace MaildirMigrator
                         string dn_3 = maildir_folder + @"/" + dn_2;
 
                         bool folderCreated = Client.FolderExists(baseUri, dn_3, out folderColl);
+                        if (folderColl == null)
+                            folderColl = Client.CreateFolder(baseUri, dn_3);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    folderColl = null;
+                    blSomeFoldersToBeRemoved = true;
+                    CreateLogWindow(userId + " " + ex.Message);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                folderColl = null;
+                blSomeFoldersToBeRemoved = true;
+                CreateLogWindow(userId + " " + ex.Message);
             }
         }
     }

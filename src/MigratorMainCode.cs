@@ -214,8 +214,10 @@ namespace MaildirMigrator
                                             strLastMailbox = strUser;
                                         }
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
+                                        blSomeFoldersToBeRemoved = true;
+                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
                                         continue;
                                     }
                                 }
@@ -669,14 +671,20 @@ namespace MaildirMigrator
                                                     Client.FolderExists(mailboxInfo.RootUri, strServerFolder, out uCurFolder);
                                                     if (uCurFolder == null) uCurFolder = Client.CreateFolder(mailboxInfo.RootUri, strServerFolder);
                                                 }
-                                                catch
+                                                catch (Exception ex)
                                                 {
+                                                    blSomeFoldersToBeRemoved = true;
+                                                    CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                                    continue;
                                                 }
                                             }
                                         }
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        blSomeFoldersToBeRemoved = true;
+                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                        continue;
                                     }
                                 }
                                 else
@@ -687,8 +695,11 @@ namespace MaildirMigrator
                                         Client.FolderExists(mailboxInfo.RootUri, strServerFolder, out uCurFolder);
                                         if (uCurFolder == null) uCurFolder = Client.CreateFolder(mailboxInfo.RootUri, strServerFolder);
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        blSomeFoldersToBeRemoved = true;
+                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                        continue;
                                     }
                                 }
                             }
@@ -708,14 +719,19 @@ namespace MaildirMigrator
                                 uCurFolder = Client.CreateFolder(stBaseDestFolder, strNewFolder);
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            blSomeFoldersToBeRemoved = true;
+                            CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                            continue;
                         }
 
                         ReadFolderStructure(nRecurseK, 11, null, "", srcFoldersList[x].ToString(), "", uCurFolder, null, null, null, srcMboxFiles[x].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        blSomeFoldersToBeRemoved = true;
+                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
                     }
                 }
 

@@ -188,6 +188,44 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J16_AFolderThatCantBeMadeOnTheServerIsToldAtTheEndAndTheOtherFoldersGoOn()
+        {
+            var root = Server();
+            var mailbox = Path.Combine(root, User);
+            using (var w = new Window())
+            {
+                // with a top folder: a plain file stands where the Inbox's folder would be made
+                Check(w, "cbRootFolder", true);
+                var source = Mail.NewFolder("nofolder");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+                Directory.CreateDirectory(mailbox);
+                File.WriteAllText(Path.Combine(mailbox, "Import-" + Path.GetFileName(source) + "-Inbox"), "");
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Await(w);
+
+                Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
+
+                // without a top folder: a plain file stands where the Inbox's subfolder would be made
+                w.Dialogs.Clear();
+                Check(w, "cbCreateRoot", true);
+                var john = Path.Combine(Mail.NewFolder("nosub"), "john");
+                Mail.Messages(Path.Combine(john, "Inbox", "Projects"), 2, "Projects");
+                Mail.Messages(Path.Combine(john, "Sent"), 2, "Sent");
+                Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"));
+                File.WriteAllText(Path.Combine(mailbox, "Inbox", "john-Projects"), "");
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Await(w);
+
+                Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Path.Combine(mailbox, "Sent Items")));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
+            }
+        }
+
+        [Fact]
         public void J26_AWizardOnlineEntryRunsTheTargetThatSaveAsNames()
         {
             var root = Server();
@@ -225,6 +263,26 @@ namespace MaildirMigrator.Tests
                 AssertUsers(root, User);
                 // the next mailbox is a resumed run
                 Assert.Equal("Resume", Window.Ui(() => w.Get<Button>("btnConvert").Text));
+            }
+        }
+
+        [Fact]
+        public void J26_SeveralMailboxes_AMailboxThatCantBeOpenedIsToldAtTheEndAndTheOthersGoOn()
+        {
+            var root = Server("alice@example.com", "bob@example.com");
+            // bob's mailbox can't be opened: a plain file stands where its Inbox is
+            File.WriteAllText(Path.Combine(root, "bob@example.com", "Inbox"), "");
+            using (var w = new Window())
+            {
+                Users(w);
+                Start(w, "26 Exchange Server", User, "secret", "127.0.0.1");
+                Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
+                Pick(w, null);
+                Await(w);
+
+                Assert.Equal(new[] { "Alice 1", "Alice 2" }, Subjects(Path.Combine(root, "alice@example.com", "Inbox")));
+                Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories).Where(f => MimeMessage.Load(f).Subject.StartsWith("Bob")));
+                Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
             }
         }
 
