@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange.WebService;
+using Microsoft.Identity.Client;
 using MimeKit;
 using Xunit;
 
@@ -159,6 +160,29 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
+        public void J24_ImportEWS_TheAttachmentsOfAMessageOver30MbAreSavedAsideAndOneThatCantBeIsToldAtTheEnd()
+        {
+            var root = Server();
+            using (var w = new Window())
+            {
+                Connect(w);
+                // the attachments of a message of 30 MB or more are saved aside and left out of the upload; the second one's name is too long for a file
+                var inbox = Path.Combine(Mail.NewFolder("big"), "Inbox");
+                Directory.CreateDirectory(inbox);
+                var body = string.Join("\r\n", Enumerable.Repeat(new string('x', 76), 410000));
+                var second = "\r\n--b1\r\nContent-Type: text/plain\r\nContent-Disposition: attachment; filename=\"" + new string('n', 300) + ".txt\"\r\n\r\nmore\r\n--b1--";
+                File.WriteAllText(Path.Combine(inbox, "big,S.eml"), Mail.Message("Big", body, true).Replace("\r\n--b1--", second));
+                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Mail.Select(w, Path.GetDirectoryName(inbox), inbox);
+                Mail.Run(w, "ImportEWS");
+
+                Assert.Single(Directory.GetFiles(Path.Combine(root, User), "*.eml", SearchOption.AllDirectories));
+                Assert.Equal("attached text", File.ReadAllText(Path.Combine(w.Get<string>("OutputPath").Replace('\\', '/'), "Attach", "Big", "notes.txt")));
+                Assert.Contains(w.Dialogs, d => d.Contains("并提示错误信息"));
+            }
+        }
+
+        [Fact]
         public void J16_J26_ExchangeServerStart_OneMailboxsInboxSentAndInboxSubfoldersGoToTheWellKnownFolders()
         {
             var root = Server();
@@ -283,17 +307,44 @@ namespace MaildirMigrator.Tests
                 Start(w, "24 Office 365", User, "", "");
                 Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
 
-                // the connection's token runs out a second from now: the server then answers 401
-                var payload = "{\"upn\":\"" + User + "\",\"exp\":" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1) + "}";
-                var token = "e30." + Convert.ToBase64String(Encoding.UTF8.GetBytes(payload)).TrimEnd('=').Replace('+', '-').Replace('/', '_') + ".x";
-                Window.Ui(() => w.Form.Client = EWSClient.GetEWSClient(w.Get<string>("ewsUrl"), new OAuthNetworkCredential(token)));
-                Thread.Sleep(2000);
+                RunOutToken(w);
                 // no mailbox picked: the run starts from the signed-in user's own one
                 Pick(w, null);
                 Await(w);
 
                 AssertUsers(root, User);
             }
+        }
+
+        [Fact]
+        public void J27_ATokenThatCantBeRefreshedBecauseTheAccountLeftTheSignInCacheIsToldAtTheEnd()
+        {
+            var root = Server("alice@example.com", "bob@example.com");
+            using (var w = new Window())
+            {
+                Users(w);
+                Start(w, "24 Office 365", User, "", "");
+                Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
+
+                var app = w.Get<IPublicClientApplication>("app");
+                foreach (var account in app.GetAccountsAsync().Result)
+                    app.RemoveAsync(account).Wait();
+                RunOutToken(w);
+                Pick(w, null);
+                Await(w);
+
+                Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories));
+                Assert.Contains(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));
+            }
+        }
+
+        /// <summary>The connection's token runs out a second from now (the server then answers 401), and that second passes.</summary>
+        private static void RunOutToken(Window w)
+        {
+            var payload = "{\"upn\":\"" + User + "\",\"exp\":" + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1) + "}";
+            var token = "e30." + Convert.ToBase64String(Encoding.UTF8.GetBytes(payload)).TrimEnd('=').Replace('+', '-').Replace('/', '_') + ".x";
+            Window.Ui(() => w.Form.Client = EWSClient.GetEWSClient(w.Get<string>("ewsUrl"), new OAuthNetworkCredential(token)));
+            Thread.Sleep(2000);
         }
     }
 }

@@ -39,6 +39,56 @@ namespace MaildirMigrator.Tests
             Assert.Contains("Subject: Report 1", string.Join("\n", inboxMessages.Select(e => entries[e])));
         }
 
+        [Fact]
+        public void J5_ExcludeFolders_ATrailingCommaOrASpaceAfterACommaLeavesOutJustTheNamedFolders()
+        {
+            var source = Mail.NewFolder("pst-excl");
+            var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 2);
+            var junk = Mail.Messages(Path.Combine(source, "Junk"), 1);
+            var work = Mail.Messages(Path.Combine(source, "Work"), 1);
+            var pst = Path.Combine(Mail.NewFolder("pst-excl-out"), "mail.pst");
+            using (var w = new Window())
+            {
+                Mail.Select(w, source, inbox, junk, work);
+                Window.Ui(() =>
+                {
+                    w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(pst);
+                    w.Get<CheckBox>("cbFilterFolders").Checked = true;
+                    w.Get<CheckBox>("chkExcludeFolders").Checked = true;
+                    w.Get<TextBox>("txtExcludeFolders").Text = "Junk, Work,";
+                });
+                Mail.Run(w, "ConvertMboxFilesToPst");
+            }
+
+            var messages = Entries(pst).Keys.Where(e => e.EndsWith(".eml")).ToList();
+            Assert.Equal(2, messages.Count);
+            Assert.All(messages, e => Assert.StartsWith(Path.GetFileName(source) + "/Inbox/", e));
+        }
+
+        [Fact]
+        public void J5_OnePstPerFolder_AFolderWhosePstCantBeMadeIsToldAtTheEndAndTheOthersAreWritten()
+        {
+            var source = Mail.NewFolder("pst-per");
+            var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 2);
+            var sent = Mail.Messages(Path.Combine(source, "Sent"), 1);
+            var dest = Mail.NewFolder("pst-per-out");
+            Directory.CreateDirectory(Path.Combine(dest, "Inbox.pst"));   // a folder of the PST's name stands there
+            using (var w = new Window())
+            {
+                Mail.Select(w, source, inbox, sent);
+                Window.Ui(() =>
+                {
+                    w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest);
+                    w.Get<CheckBox>("c24e0b399b6fbcd34ca3e75769469b51d").Checked = true;
+                });
+                Mail.Run(w, "ConvertMboxFilesToPst");
+
+                Assert.Contains(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));
+                Assert.Contains(Mail.Win(inbox), File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "MigrateLog.txt")));
+            }
+            Assert.Single(Entries(Path.Combine(dest, "Sent.pst")).Keys.Where(e => e.EndsWith(".eml")));
+        }
+
         /// <summary>The entries of the PST stand-in (a text header, then a zip) with their text.</summary>
         internal static Dictionary<string, string> Entries(string pst)
         {

@@ -74,13 +74,17 @@ namespace MaildirMigrator
                             break;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        cd41294938f8872b1d3779128cd0c41f9(strTreePath + " " + ex.Message);
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                cd41294938f8872b1d3779128cd0c41f9(strTreePath + " " + ex.Message);
             }
         }
 
@@ -128,9 +132,9 @@ namespace MaildirMigrator
                                         string[] array = text7.Split(',');
                                         for (int j = 0; j < array.Length; j++)
                                         {
-                                            text7 = array[j];
+                                            text7 = array[j].Trim();
                                             string text8 = text6;
-                                            if (text8.Length > 0 && text6.IndexOf(text7, 0, StringComparison.OrdinalIgnoreCase) != -1)
+                                            if (text8.Length > 0 && text7.Length > 0 && text6.IndexOf(text7, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                             {
                                                 flag2 = true;
                                                 break;
@@ -164,7 +168,7 @@ namespace MaildirMigrator
                             if (cdf9d2d34bef5390d519079c871f276a2)
                             {
                                 num3 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), strSourceDirectory.Length, StringComparison.CurrentCultureIgnoreCase);
-                                int num4 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num3 + 1, StringComparison.CurrentCultureIgnoreCase);
+                                int num4 = num3 == -1 ? -1 : srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num3 + 1, StringComparison.CurrentCultureIgnoreCase);
                                 if (num4 != -1)
                                 {
                                     cbda27ea032e214ebc6255b9a8d315e6c = true;
@@ -371,8 +375,10 @@ namespace MaildirMigrator
                         }
                         ReadFolderStructure(i, 0, folderInfo, "", srcFoldersList[num2].ToString(), text13, null, null, null, null, srcMboxFiles[num2].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        cd41294938f8872b1d3779128cd0c41f9(srcMboxFiles[num2] + " " + ex.Message);
                     }
                 }
                 ca882df8359bb22525323027c1453d3ed.Dispose();

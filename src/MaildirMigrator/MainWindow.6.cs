@@ -38,8 +38,10 @@ namespace MaildirMigrator
                 Client.UseSlashAsFolderSeparator = true;
                 cf42f00551b3693762e31a11f464907d2 = Client.GetMailboxInfo(c6e5581f69db09af2daa68f25471a2a78.Text);
             }
-            catch
+            catch (System.Exception ex)
             {
+                blSomeFoldersToBeRemoved = true;
+                CreateLogWindow(ex.GetBaseException().Message);
             }
         }
 

@@ -71,6 +71,8 @@ namespace MaildirMigrator
                         }
 
                         sName = System.IO.Path.GetFileName(sName);
+                        if (sName.Length == 0)
+                            sName = @"_no_name_";
                         sFileName = sPath + @"\" + sName;
                         if (!IsInsideDirectory(sPath, sFileName))
                             continue;
@@ -82,6 +84,8 @@ namespace MaildirMigrator
                     }
                     catch (Exception e)
                     {
+                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        WriteToLogFile(subj + " " + sName + " " + e.Message);
                     }
                 }
             }
@@ -92,7 +96,7 @@ namespace MaildirMigrator
 
         private static bool IsInsideDirectory(string sDir, string sFile)
         {
-            string sBase = System.IO.Path.GetFullPath(sDir).TrimEnd('\\') + @"\";
+            string sBase = System.IO.Path.GetFullPath(sDir).TrimEnd('\\', System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
             string sFull = System.IO.Path.GetFullPath(sFile);
             return sFull.StartsWith(sBase, StringComparison.OrdinalIgnoreCase);
         }
@@ -124,8 +128,10 @@ namespace MaildirMigrator
                     System.IO.File.Copy(sData, sDir, true);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                WriteToLogFile(sData + " " + e.Message);
             }
         }
 
