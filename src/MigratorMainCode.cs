@@ -111,8 +111,8 @@ namespace MaildirMigrator
 
                                     for (int y = 0; y < strExcludes.Length; y++)
                                     {
-                                        string strExclude = strExcludes[y];
-                                        if (strMboxFile.Length > 0)
+                                        string strExclude = strExcludes[y].Trim();
+                                        if (strMboxFile.Length > 0 && strExclude.Length > 0)
                                         {
                                             if (strMboxFile.IndexOf(strExclude, 0, System.StringComparison.OrdinalIgnoreCase) != -1)
                                             {

@@ -196,7 +196,12 @@ namespace MaildirMigrator.Tests
                 Mail.Messages(Path.Combine(john, "Inbox"), 3, "Inbox");
                 Mail.Messages(Path.Combine(john, "Inbox", "Projects"), 2, "Projects");
                 Mail.Messages(Path.Combine(john, "Sent"), 2, "Sent");
-                Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox"), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"));
+                Mail.Messages(Path.Combine(john, "Old"), 1, "Old");
+                // the excluded folders, written with a space after the comma
+                Check(w, "cbFilterFolders", true);
+                Check(w, "chkExcludeFolders", true);
+                Window.Ui(() => w.Get<TextBox>("txtExcludeFolders").Text = "Trash, Old");
+                Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox"), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"), Path.Combine(john, "Old"));
                 Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
                 Await(w);
 

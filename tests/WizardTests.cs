@@ -295,6 +295,13 @@ namespace MaildirMigrator.Tests
                 Mail.Run(w, "FillMailboxesFormat2");
                 Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
 
+                // a space after a comma and a trailing comma: the named folders are left out, no others
+                Window.Ui(() => w.Get<TextBox>("txtExcludeFolders").Text = "Work, Junk,");
+                dest = Mail.NewFolder("filterout");
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
+                Mail.Run(w, "FillMailboxesFormat2");
+                Assert.Equal(new[] { "Inbox 1.eml", "Inbox 2.eml" }, Directory.GetFiles(dest, "*.eml", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
+
                 Window.Ui(() => w.Get<Button>("btnResetFilters").PerformClick());
                 Assert.Equal(new object[] { false, false, false, "", "" }, Window.Ui(() => new object[] { w.Get<CheckBox>("chkUseFilters").Checked,
                     w.Get<CheckBox>("chkFilterFrom").Checked, w.Get<CheckBox>("chkExcludeFolders").Checked, w.Get<TextBox>("txtFrom").Text, w.Get<TextBox>("txtExcludeFolders").Text }));

@@ -647,9 +647,9 @@ namespace MaildirMigrator
                                 string[] strFilterEmailss = textBox_SourceEmails.Text.Split(',');
                                 foreach (string s in strFilterEmailss)
                                 {
-                                    string strEmailAddress = s;
+                                    string strEmailAddress = s.Trim();
                                     string str55 = strTreePath;
-                                    if (str55.Length > 0)
+                                    if (str55.Length > 0 && strEmailAddress.Length > 0)
                                     {
                                         if (strTreePath.IndexOf(strEmailAddress, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                         {
