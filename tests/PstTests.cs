@@ -85,8 +85,16 @@ namespace MaildirMigrator.Tests
 
                 Assert.Contains(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));
                 Assert.Contains(Mail.Win(inbox), File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "MigrateLog.txt")));
+                Assert.Single(Entries(Path.Combine(dest, "Sent.pst")).Keys.Where(e => e.EndsWith(".eml")));
+
+                // the next run in the same window, with nothing in the way: both folders' PSTs
+                Directory.Delete(Path.Combine(dest, "Inbox.pst"));
+                w.Dialogs.Clear();
+                w.Call("setMainOptionExecuted", 0);
+                Mail.Run(w, "ConvertMboxFilesToPst");
+                Assert.DoesNotContain(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));
+                Assert.Equal(2, Entries(Path.Combine(dest, "Inbox.pst")).Keys.Count(e => e.EndsWith(".eml")));
             }
-            Assert.Single(Entries(Path.Combine(dest, "Sent.pst")).Keys.Where(e => e.EndsWith(".eml")));
         }
 
         /// <summary>The entries of the PST stand-in (a text header, then a zip) with their text.</summary>

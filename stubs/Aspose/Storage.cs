@@ -41,6 +41,7 @@ namespace Aspose.Email.Storage.Pst
 
         private readonly FileStream file;
         private readonly ZipArchive zip;
+        private bool disposed;
         private readonly Dictionary<StandardIpmFolder, FolderInfo> predefined = new Dictionary<StandardIpmFolder, FolderInfo>();
         private int messages;
 
@@ -79,8 +80,12 @@ namespace Aspose.Email.Storage.Pst
             return info;
         }
 
+        // a second Dispose does nothing, as IDisposable has it
         public void Dispose()
         {
+            if (disposed)
+                return;
+            disposed = true;
             Write("DisplayName.txt", Encoding.UTF8.GetBytes(Store.DisplayName ?? ""));
             zip.Dispose();
             file.Dispose();
