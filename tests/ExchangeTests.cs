@@ -17,10 +17,10 @@ namespace MaildirMigrator.Tests
     /// <summary>Uploads to Exchange / Office 365 over EWS (J16, J24, J26, J27), into the Exchange stand-in's mailbox folders.</summary>
     public class ExchangeTests
     {
-        private const string User = "tester@example.com";
+        internal const string User = "tester@example.com";
 
         /// <summary>An empty stand-in server: its root (the EwsMailboxRoot setting) made anew, holding the given mailboxes.</summary>
-        private static string Server(params string[] mailboxes)
+        internal static string Server(params string[] mailboxes)
         {
             var root = ConfigurationManager.AppSettings["EwsMailboxRoot"];
             if (Directory.Exists(root))
@@ -117,7 +117,7 @@ namespace MaildirMigrator.Tests
             Window.Ui(() => w.Get<CheckBox>(name).Checked = value);
         }
 
-        private static string[] Subjects(string folder)
+        internal static string[] Subjects(string folder)
         {
             return Directory.GetFiles(folder, "*.eml").Select(f => MimeMessage.Load(f).Subject).OrderBy(s => s).ToArray();
         }
@@ -155,6 +155,29 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(1, Read(Folder(mailbox, "-Sent")));
                 Assert.Empty(Directory.GetFiles(Path.Combine(mailbox, "Inbox")));
                 Assert.Contains(w.Dialogs, d => d.Contains("导出完成"));
+            }
+        }
+
+        [Fact]
+        public void J24_ImportEWS_ARunAgainAddsToTheFoldersOfTheFirst_AFolderThatCantBeMadeIsToldAtTheEnd()
+        {
+            var root = Server();
+            using (var w = new Window())
+            {
+                Connect(w);
+                Check(w, "optUseNotesFolders", true);
+                var source = Mail.Run(w, "Import", "ImportEWS");
+                var mailbox = Path.Combine(root, User);
+                // the Inbox's folder on the server is now a plain file: it can't be made again
+                var inbox = Folder(mailbox, "-Inbox");
+                Directory.Delete(inbox, true);
+                File.WriteAllText(inbox, "");
+                Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
+                Mail.Run(w, "ImportEWS");
+
+                Assert.Equal(new[] { "Sent 1", "Sent 1", "Sent 2", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
+                Assert.Equal(2, w.Dialogs.Count(d => d.Contains("导出完成")));
+                Assert.Single(w.Dialogs, d => d.Contains("提示错误信息"));
             }
         }
 
@@ -246,6 +269,12 @@ namespace MaildirMigrator.Tests
                 Assert.Contains(w.Dialogs, d => d.Contains(StringResources.Exchange_Connection_Error));
                 Assert.Null(w.Get<Thread>("WorkerThread"));
                 Assert.Null(w.Form.Client);
+
+                // the client is made, but the account's mailbox can't be read (its Inbox is a plain file)
+                File.WriteAllText(Path.Combine(Server(User), User, "Inbox"), "");
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Assert.Contains(w.Dialogs, d => d.Contains("Username or Password are invalid"));
+                Assert.Null(w.Get<Thread>("WorkerThread"));
             }
         }
 

@@ -1,11 +1,12 @@
 using System.IO;
+using System.Threading;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>The Log tab and the tree's menu.</summary>
+    /// <summary>The Log tab, the tree's menu, and the Mapping tab's Exchange destination.</summary>
     public class TabsTests
     {
         private static bool[] Ticks(TreeNodeCollection nodes)
@@ -50,6 +51,37 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(rows, File.ReadAllLines(saved));
                 Window.Ui(() => w.Get<Button>("btnClearLog").PerformClick());
                 Assert.Equal(0, Window.Ui(() => grid.Rows.Count));
+            }
+        }
+
+        [Fact]
+        public void J24_J31_AMappedDeletedMessagesRowGoesToDeletedItems_AMappedFolderThatCantBeMadeIsToldAtTheEnd()
+        {
+            var root = ExchangeTests.Server(ExchangeTests.User);
+            using (var w = new Window())
+            {
+                var source = Mail.NewFolder("mapews");
+                Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
+                Mail.Messages(Path.Combine(source, "Sent"), 1, "Sent");
+                WizardTests.ToTree(w, source);
+                Window.Ui(() => WizardTests.Node(w, "Inbox").Checked = WizardTests.Node(w, "Sent").Checked = true);
+                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
+                // the mailbox holds a plain file where the Sent row's folder would be made
+                File.WriteAllText(Path.Combine(root, ExchangeTests.User, "Archive"), "");
+                var grid = w.Get<DataGridView>("dataGridView1");
+                Window.Ui(() => { grid.Rows[0].Cells[1].Value = "Deleted Messages"; grid.Rows[1].Cells[1].Value = "Archive"; });
+                Window.Ui(() => w.Get<TabControl>("tabControl").SelectedTab = w.Get<TabPage>("tabMapping"));
+                Window.Ui(() => w.Get<RadioButton>("rbDestExchange").Checked = true);
+                Window.Ui(() => w.Get<TextBox>("txtUser").Text = ExchangeTests.User);
+                Window.Ui(() => w.Get<TextBox>("txtPassword").Text = "secret");
+                Window.Ui(() => w.Get<TextBox>("txtServerName").Text = "127.0.0.1");
+                var run = Window.Ui(() => { w.Get<Button>("btnMigrateMail").PerformClick(); return w.Get<Thread>("WorkerThread"); });
+                Assert.True(run.Join(System.TimeSpan.FromMinutes(3)));
+
+                var mailbox = Path.Combine(root, ExchangeTests.User);
+                Assert.Equal(new[] { "Inbox 1", "Inbox 2" }, ExchangeTests.Subjects(Path.Combine(mailbox, "Deleted Items")));
+                Assert.False(Directory.Exists(Path.Combine(mailbox, "Deleted Messages")));
+                Assert.Contains(w.Dialogs, d => d.Contains("提示错误信息"));
             }
         }
     }

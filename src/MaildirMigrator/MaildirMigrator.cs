@@ -86,7 +86,9 @@ namespace MaildirMigrator
                     }
                     else
                     {
-                        objEWSRootFolder = objClientExchange.CreateFolder(ewsUri, strErrorInfo);
+                        bool bFound = objClientExchange.FolderExists(ewsUri, strErrorInfo, out objEWSRootFolder);
+                        if (objEWSRootFolder == null)
+                            objEWSRootFolder = objClientExchange.CreateFolder(ewsUri, strErrorInfo);
                     }
                 }
 
@@ -213,6 +215,8 @@ namespace MaildirMigrator
                                     }
                                     catch (Exception ex)
                                     {
+                                        blnMigrationError = true;
+                                        append_update_log(srcMboxFiles[j] + " " + ex.Message);
                                         continue;
                                     }
                                 }
@@ -588,23 +592,23 @@ namespace MaildirMigrator
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.TasksUri);
                                             }
-                                            else if (strOriginalPath.ToLower().EndsWith("inbox"))
+                                            else if (strOriginalPath.ToLower().EndsWith("inbox") || strOriginalPath.ToLower().EndsWith(strInbox.ToLower()))
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.InboxUri);
                                             }
-                                            else if (strOriginalPath.ToLower().EndsWith("deleted items"))
+                                            else if (strOriginalPath.ToLower().EndsWith("deleted items") || strOriginalPath.ToLower().EndsWith(strDeletedItems.ToLower()))
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.DeletedItemsUri);
                                             }
-                                            else if (strOriginalPath.ToLower().EndsWith("drafts"))
+                                            else if (strOriginalPath.ToLower().EndsWith("drafts") || strOriginalPath.ToLower().EndsWith(strDrafts.ToLower()))
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.DraftsUri);
                                             }
-                                            else if (strOriginalPath.ToLower().EndsWith("sent items") || strOriginalPath.ToLower().EndsWith("sent"))
+                                            else if (strOriginalPath.ToLower().EndsWith("sent items") || strOriginalPath.ToLower().EndsWith("sent") || strOriginalPath.ToLower().EndsWith(strSentItems.ToLower()))
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.SentItemsUri);
                                             }
-                                            else if (strOriginalPath.ToLower().EndsWith("outbox"))
+                                            else if (strOriginalPath.ToLower().EndsWith("outbox") || strOriginalPath.ToLower().EndsWith(strOutbox.ToLower()))
                                             {
                                                 objDestEWSFolder = Client.GetFolderInfo(Mailbox.OutboxUri);
                                             }
@@ -614,7 +618,7 @@ namespace MaildirMigrator
                                             }
                                             else if (strFolderPath.IndexOf(@"notes\", StringComparison.OrdinalIgnoreCase) != -1)
                                             {
-                                                strFolderPath = strFolderPath.Replace(@"Notes\", "");
+                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"notes\", StringComparison.OrdinalIgnoreCase), 6);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                                 bool bFound = Client.FolderExists(Mailbox.NotesUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
@@ -622,7 +626,7 @@ namespace MaildirMigrator
                                             }
                                             else if (strFolderPath.IndexOf(@"tasks\", StringComparison.OrdinalIgnoreCase) != -1)
                                             {
-                                                strFolderPath = strFolderPath.Replace(@"Tasks\", "");
+                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"tasks\", StringComparison.OrdinalIgnoreCase), 6);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                                 bool bFound = Client.FolderExists(Mailbox.TasksUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
@@ -703,7 +707,7 @@ namespace MaildirMigrator
                                             }
                                             else if (strFolderPath.IndexOf(@"outbox\", StringComparison.OrdinalIgnoreCase) != -1)
                                             {
-                                                strFolderPath = strFolderPath.Replace(@"Outbox\", "");
+                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"outbox\", StringComparison.OrdinalIgnoreCase), 7);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                                 Client.FolderExists(Mailbox.OutboxUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
@@ -711,7 +715,7 @@ namespace MaildirMigrator
                                             }
                                             else if (strFolderPath.IndexOf(@"journal\", StringComparison.OrdinalIgnoreCase) != -1)
                                             {
-                                                strFolderPath = strFolderPath.Replace(@"Journal\", "");
+                                                strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"journal\", StringComparison.OrdinalIgnoreCase), 8);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                                 Client.FolderExists(Mailbox.JournalUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
@@ -726,14 +730,18 @@ namespace MaildirMigrator
                                                     if (objDestEWSFolder == null)
                                                         objDestEWSFolder = Client.CreateFolder(Mailbox.RootUri, strEWSFolderName);
                                                 }
-                                                catch
+                                                catch (Exception ex)
                                                 {
+                                                    blnMigrationError = true;
+                                                    append_update_log(srcMboxFiles[j] + " " + ex.Message);
                                                 }
                                             }
                                         }
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        blnMigrationError = true;
+                                        append_update_log(srcMboxFiles[j] + " " + ex.Message);
                                     }
                                 }
                                 else
@@ -745,8 +753,10 @@ namespace MaildirMigrator
                                         if (objDestEWSFolder == null)
                                             objDestEWSFolder = Client.CreateFolder(Mailbox.RootUri, strEWSFolderName);
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        blnMigrationError = true;
+                                        append_update_log(srcMboxFiles[j] + " " + ex.Message);
                                     }
                                 }
                             }
@@ -767,18 +777,24 @@ namespace MaildirMigrator
                                 }
                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                 string strFullFolderName = strSrcDirectory + "-" + strEWSFolderName;
-                                objDestEWSFolder = Client.CreateFolder(ewsUri, strFullFolderName);
+                                Client.FolderExists(ewsUri, strFullFolderName, out objDestEWSFolder);
+                                if (objDestEWSFolder == null)
+                                    objDestEWSFolder = Client.CreateFolder(ewsUri, strFullFolderName);
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            blnMigrationError = true;
+                            append_update_log(srcMboxFiles[j] + " " + ex.Message);
                         }
 
                         objDestEWSFolder = MappedMailboxFolder(j, objDestEWSFolder);
                         ReadFolderStructure(intArrayCount, 24, null, "", srcFoldersList[j].ToString(), "", objDestEWSFolder, null, null, null, srcMboxFiles[j].ToString());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        blnMigrationError = true;
+                        append_update_log(srcMboxFiles[j] + " " + ex.Message);
                     }
                 }
 

@@ -149,7 +149,7 @@ namespace MaildirMigrator
             string strFolder = MappedFolder(index, null);
             if (strFolder == null)
                 return objDestEWSFolder;
-            if (strFolder.Length == 0)
+            if (strFolder.Length == 0 || strFolder == StringResources.Deleted_Messages)
                 return Client.GetFolderInfo(Mailbox.DeletedItemsUri);
             ExchangeFolderInfo objMappedFolder;
             Client.FolderExists(Mailbox.RootUri, strFolder, out objMappedFolder);

@@ -319,6 +319,7 @@ namespace MaildirMigrator
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                     else
@@ -335,6 +336,7 @@ namespace MaildirMigrator
                         BackUp();
                         return;
                     }
+                    throw;
                 }
 
                 ExchangeServerBackup();
@@ -505,6 +507,10 @@ namespace MaildirMigrator
                         if (Va == true)
                         {
                             bool bSuccess = imap.Disconnect();
+                        }
+                        else
+                        {
+                            imap.Disconnect();
                         }
                     }
 
