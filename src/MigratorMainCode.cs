@@ -84,7 +84,12 @@ namespace MaildirMigrator
 
                         destBaseFolder = theClient.GetFolderInfo(stBaseDestFolder);
                     }
-                    else destBaseFolder = theClient.CreateFolder(stBaseDestFolder, strProgressFileName);
+                    else
+                    {
+                        // a run again: the top folder of the first is there
+                        theClient.FolderExists(stBaseDestFolder, strProgressFileName, out destBaseFolder);
+                        if (destBaseFolder == null) destBaseFolder = theClient.CreateFolder(stBaseDestFolder, strProgressFileName);
+                    }
                 }
 
                 string strMailboxFolder = string.Empty;
@@ -716,7 +721,8 @@ namespace MaildirMigrator
 
                                 string strServerFolder = strFolderPath.Replace(StringPool.Table.Get(4482), StringPool.Table.Get(22460));
                                 string strNewFolder = strSaveLogFile + StringPool.Table.Get(22460) + strServerFolder;
-                                uCurFolder = Client.CreateFolder(stBaseDestFolder, strNewFolder);
+                                Client.FolderExists(stBaseDestFolder, strNewFolder, out uCurFolder);
+                                if (uCurFolder == null) uCurFolder = Client.CreateFolder(stBaseDestFolder, strNewFolder);
                             }
                         }
                         catch (Exception ex)

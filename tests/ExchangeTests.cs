@@ -261,6 +261,15 @@ namespace MaildirMigrator.Tests
                 Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
 
+                // the same run again, with nothing in the way: the folders of the first run take the messages
+                File.Delete(Path.Combine(mailbox, "Import-" + Path.GetFileName(source) + "-Inbox"));
+                w.Dialogs.Clear();
+                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
+                Await(w);
+                Assert.Equal(new[] { "Inbox 1", "Inbox 2" }, Subjects(Folder(mailbox, "-Inbox")));
+                Assert.Equal(new[] { "Sent 1", "Sent 1", "Sent 2", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
+                Assert.DoesNotContain(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
+
                 // without a top folder: a plain file stands where the Inbox's subfolder would be made
                 w.Dialogs.Clear();
                 Check(w, "cbCreateRoot", true);

@@ -115,7 +115,7 @@ namespace MaildirMigrator
                                     string[] strExcludeArray = strExclude.Split(new char[] { ',' });
                                     for (int intExcludeIndex = 0; intExcludeIndex < strExcludeArray.Length; intExcludeIndex++)
                                     {
-                                        strExclude = strExcludeArray[intExcludeIndex];
+                                        strExclude = strExcludeArray[intExcludeIndex].Trim();
                                         strFolderHierarchy = strMboxFile;
                                         if (strFolderHierarchy.Length > 0 && strExclude.Length > 0)
                                         {
