@@ -172,7 +172,7 @@ namespace MaildirMigrator.Tests
                 var body = string.Join("\r\n", Enumerable.Repeat(new string('x', 76), 410000));
                 var second = "\r\n--b1\r\nContent-Type: text/plain\r\nContent-Disposition: attachment; filename=\"" + new string('n', 300) + ".txt\"\r\n\r\nmore\r\n--b1--";
                 File.WriteAllText(Path.Combine(inbox, "big,S.eml"), Mail.Message("Big", body, true).Replace("\r\n--b1--", second));
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = "Import");
                 Mail.Select(w, Path.GetDirectoryName(inbox), inbox);
                 Mail.Run(w, "ImportEWS");
 
@@ -251,7 +251,7 @@ namespace MaildirMigrator.Tests
                 var source = Mail.NewFolder("nofolder");
                 Mail.Messages(Path.Combine(source, "Inbox"), 2, "Inbox");
                 Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = "Import");
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
                 Directory.CreateDirectory(mailbox);
                 File.WriteAllText(Path.Combine(mailbox, "Import-" + Path.GetFileName(source) + "-Inbox"), "");
@@ -384,7 +384,7 @@ namespace MaildirMigrator.Tests
                 var source = Mail.NewFolder("o365");
                 Mail.Messages(Path.Combine(source, "Inbox"), 3, "Inbox");
                 Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = "Import");
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = "Import");
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
                 Start(w, "24 Office 365", User, "", "");
                 Await(w);

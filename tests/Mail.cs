@@ -81,7 +81,7 @@ namespace MaildirMigrator.Tests
             var first = Path.Combine(Messages(Path.Combine(source, "Inbox"), 3, "Inbox"), "msg1,S.eml");
             File.WriteAllText(first, File.ReadAllText(first).Replace("notes.txt", attachment));
             Messages(Path.Combine(source, "Sent"), 2, "Sent");
-            Window.Ui(() => w.Get<System.Windows.Forms.TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Win(destination));
+            Window.Ui(() => w.Get<System.Windows.Forms.TextBox>("txtDestination").Text = Win(destination));
             Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
             Run(w, driver);
             return source;

@@ -249,7 +249,7 @@ namespace MaildirMigrator.Tests
                 var dest = Mail.NewFolder("outerr");
                 var root = Directory.CreateDirectory(Path.Combine(dest, output, Path.GetFileName(source))).FullName;
                 File.WriteAllText(Path.Combine(root, "Inbox"), "a plain file where the Inbox's folder goes");
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
                 Mail.Run(w, driver);
 

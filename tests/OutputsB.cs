@@ -162,7 +162,7 @@ namespace MaildirMigrator.Tests
                 var dest = Mail.NewFolder("out9");
                 // a plain file stands where the Inbox folder of the output goes
                 File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dest, Path.GetFileName(source))).FullName, "Inbox"), "");
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(dest));
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
                 Mail.Run(w, "DoQueuedMigration");
 

@@ -21,7 +21,7 @@ namespace MaildirMigrator.Tests
             using (var w = new Window())
             {
                 Mail.Select(w, source, inbox, work);
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(pst));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(pst));
                 Mail.Run(w, "ConvertMboxFilesToPst");
             }
 
@@ -52,7 +52,7 @@ namespace MaildirMigrator.Tests
                 Mail.Select(w, source, inbox, junk, work);
                 Window.Ui(() =>
                 {
-                    w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(pst);
+                    w.Get<TextBox>("txtDestination").Text = Mail.Win(pst);
                     w.Get<CheckBox>("cbFilterFolders").Checked = true;
                     w.Get<CheckBox>("chkExcludeFolders").Checked = true;
                     w.Get<TextBox>("txtExcludeFolders").Text = "Junk, Work,";
@@ -78,8 +78,8 @@ namespace MaildirMigrator.Tests
                 Mail.Select(w, source, inbox, sent);
                 Window.Ui(() =>
                 {
-                    w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(dest);
-                    w.Get<CheckBox>("c24e0b399b6fbcd34ca3e75769469b51d").Checked = true;
+                    w.Get<TextBox>("txtDestination").Text = Mail.Win(dest);
+                    w.Get<CheckBox>("chkPstPerFolder").Checked = true;
                 });
                 Mail.Run(w, "ConvertMboxFilesToPst");
 

@@ -43,11 +43,11 @@ namespace MaildirMigrator.Tests
             {
                 Window.Ui(() =>
                 {
-                    w.Set("c64ac61bbae440a60d1f54939c2f8a37b", Mail.Win(first));
-                    w.Set("cf09df52dc54df7ccc020cc6aed911552", Mail.Win(big));
-                    w.Set("cdf13b692b75c7c1868e1a3d6681beeee", "mail");
-                    w.Set("c17e04518557d4543aa496ce1f626756b", 0);
-                    w.Set("ca882df8359bb22525323027c1453d3ed", PersonalStorage.Create(first, FileFormatVersion.Unicode));
+                    w.Set("strPstBasePath", Mail.Win(first));
+                    w.Set("strCurrentPstPath", Mail.Win(big));
+                    w.Set("strPstDisplayName", "mail");
+                    w.Set("iPstPartNumber", 0);
+                    w.Set("pst", PersonalStorage.Create(first, FileFormatVersion.Unicode));
                 });
 
                 // 5 GB chosen: a part of 2 GB + 1 goes on
@@ -60,13 +60,13 @@ namespace MaildirMigrator.Tests
                 Assert.NotNull(CheckPstSize(w, "Inbox\\Sub\\"));
                 var second = Path.Combine(dir, "mail_1.pst");
                 Assert.True(File.Exists(second));
-                Assert.Equal(Mail.Win(second), w.Get<string>("cf09df52dc54df7ccc020cc6aed911552"));
-                Assert.True(w.Get<bool>("c00db9f589f71378392f841b098703cb3"));
+                Assert.Equal(Mail.Win(second), w.Get<string>("strCurrentPstPath"));
+                Assert.True(w.Get<bool>("blPstSplit"));
 
                 // the new part is small: no third part
                 Assert.Null(CheckPstSize(w, "Inbox\\Sub\\"));
                 Assert.False(File.Exists(Path.Combine(dir, "mail_2.pst")));
-                Window.Ui(() => w.Get<PersonalStorage>("ca882df8359bb22525323027c1453d3ed").Dispose());
+                Window.Ui(() => w.Get<PersonalStorage>("pst").Dispose());
             }
 
             File.Delete(big);

@@ -23,7 +23,7 @@ namespace MaildirMigrator.Tests
                 var chosen = Window.Ui(() => w.Get<TextBox>("txtSource").Text);
                 Assert.Equal(chosen, w.Get<string>("strSourceDirectory"));
                 Assert.DoesNotContain("/", chosen);
-                Assert.False(w.Get<bool>("cdf9d2d34bef5390d519079c871f276a2"));
+                Assert.False(w.Get<bool>("blMultipleMailboxes"));
             }
         }
     }

@@ -13,7 +13,7 @@ namespace MaildirMigrator.Tests
             {
                 Assert.True(Window.Ui(() => w.Get<Panel>("pnlStep1").Visible));
                 Assert.False(Window.Ui(() => w.Get<Panel>("pnlStep2").Visible));
-                var temp = w.Get<string>("c8f171e6749fa21600e99245905eae7fd");
+                var temp = w.Get<string>("strTempPath");
                 Assert.StartsWith(Path.GetTempPath(), temp);
                 Assert.True(Directory.Exists(temp.TrimEnd('\\')));
             }

@@ -365,7 +365,7 @@ namespace MaildirMigrator.Tests
                 }
 
                 var nsf = Path.Combine(Mail.NewFolder("mapout"), "mail.nsf");
-                Window.Ui(() => w.Get<TextBox>("c16ccfe113d1ea506972cc18b3b78ae67").Text = Mail.Win(nsf));
+                Window.Ui(() => w.Get<TextBox>("txtDestination").Text = Mail.Win(nsf));
                 Window.Ui(() => w.Get<Button>("btnMigrateMail").PerformClick());
                 Assert.Equal(2, Mail.In(nsf, "Drafts", "*.txt").Length);
                 Assert.Single(Mail.In(nsf, "Sent", "*.txt"));

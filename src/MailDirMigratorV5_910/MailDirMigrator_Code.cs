@@ -24,7 +24,7 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                         {
                             break;
                         }
@@ -32,7 +32,7 @@ namespace MaildirMigrator
                         try
                         {
 
-                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (strSelectedSourceFolder.Length == 0)
                             {
                                 int intNabiWeu75 = this.srcMboxFiles[intArrayCounter].ToString().IndexOf("\\", 3);
                                 if (!(intNabiWeu75 == -1))
@@ -58,15 +58,15 @@ namespace MaildirMigrator
                         if (!(intLastBackSlash34675 == -1))
                         {
                             strMailFileName = (this.srcMboxFiles[intArrayCounter].ToString().Substring((intLastBackSlash34675 + 1)));
-                            c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash34675);
-                            string strTemplongmsgdir = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = this.srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash34675);
+                            string strTemplongmsgdir = strCurrentFolderPath;
                             if (strTemplongmsgdir.Length > 40)
                             {
                                 strTemplongmsgdir = strTemplongmsgdir.Remove(0, (strTemplongmsgdir.Length - 40));
                                 strTemplongmsgdir = "\\\\?\\" + strTemplongmsgdir;
                             }
 
-                            c79c041fab765ffa2a00e787c95cb5f75 = strTemplongmsgdir;
+                            strCurrentFolderPath = strTemplongmsgdir;
                             intLastBackSlash34675 = (strMailFileName.ToString().LastIndexOf('.'));
                             if (!(intLastBackSlash34675 == -1))
                                 strMailFileName = strMailFileName.ToString().Substring(0, intLastBackSlash34675);
@@ -82,7 +82,7 @@ namespace MaildirMigrator
                             strDatabaseTitle = strParentFolderName;
                             try
                             {
-                                strDatabaseTitle = ((c16ccfe113d1ea506972cc18b3b78ae67.Text) + '\\' + strDatabaseTitle);
+                                strDatabaseTitle = ((txtDestination.Text) + '\\' + strDatabaseTitle);
                                 if ((!Directory.Exists(strDatabaseTitle)))
                                     curdirectory = Directory.CreateDirectory(strDatabaseTitle);
 
@@ -93,7 +93,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            strDatabaseTitle = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            strDatabaseTitle = txtDestination.Text;
                         }
 
                         if (intSourceDirectoryLength == 3)
@@ -152,14 +152,14 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
 
                 try
                 {
-                    string strtarfilepath = this.c16ccfe113d1ea506972cc18b3b78ae67
+                    string strtarfilepath = this.txtDestination
                         .Text;
                     UpdateHandler(-1);
                     Chilkat.Tar targiz = new Chilkat.Tar();
@@ -171,7 +171,7 @@ namespace MaildirMigrator
                         btartargiz = targiz.AddDirRoot(strtarfilepath);
                         if (btartargiz)
                         {
-                            btartargiz = targiz.WriteTarGz(c5d6f2a16b29b0473d0ca6c7fb0405c13);
+                            btartargiz = targiz.WriteTarGz(strTarGzFilePath);
                             if (btartargiz)
                             {
                                 UpdateHandler(-2);
@@ -186,17 +186,17 @@ namespace MaildirMigrator
 
 
                 string strAllComplete;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                if (blnStop)
                     strAllComplete = variableConstants_MaildirMigrator.strAllConversionComplete;
                 else
                     strAllComplete = variableConstants_MaildirMigrator.strAllRestoreComplete;
                 strAllComplete = strAllComplete + variableConstants_MaildirMigrator.strTarFilePath +
-                                 (File.Exists(c5d6f2a16b29b0473d0ca6c7fb0405c13) ? c5d6f2a16b29b0473d0ca6c7fb0405c13 : c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                                 (File.Exists(strTarGzFilePath) ? strTarGzFilePath : txtDestination.Text.Trim());
                 string strtempstrtarfilepath = String.Empty;
-                int tarpath = c5d6f2a16b29b0473d0ca6c7fb0405c13.LastIndexOf('\\');
+                int tarpath = strTarGzFilePath.LastIndexOf('\\');
                 if (!(tarpath == -1))
                 {
-                    strtempstrtarfilepath = c5d6f2a16b29b0473d0ca6c7fb0405c13.Substring(0);
+                    strtempstrtarfilepath = strTarGzFilePath.Substring(0);
                     strtempstrtarfilepath = (strtempstrtarfilepath.Remove(tarpath + 1));
 
                 }
@@ -207,7 +207,7 @@ namespace MaildirMigrator
                     string strEventFilterCheckFile =
                         variableConstants_MaildirMigrator.sEventFilterCheckStartPath + strtempstrtarfilepath;
                     createtarfile(strEventFilterCheckFile);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    if (blnStop)
                     {
                         string[] EventfilterCheck = new string[]
                         {
@@ -233,16 +233,16 @@ namespace MaildirMigrator
                 StopProgress();
 
                 DialogResult a34679 = MainWindow.TopMostMessageBox.Show(strAllComplete,
-                    c14718e18ee8eeed2427b55922313b01c);
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                    strMessageBoxCaption);
+                if (blnMigrationError)
                 {
                     strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
                     DialogResult a34677 = MainWindow.TopMostMessageBox.Show(strAllComplete,
-                        c14718e18ee8eeed2427b55922313b01c);
+                        strMessageBoxCaption);
 
                 }
 
-                var txtFilePathToSave = c5a2cb5e50813a3583467c2903a9c817b + "\\" + "MigrationComplete.txt";
+                var txtFilePathToSave = strLogFilePath + "\\" + "MigrationComplete.txt";
                 if (File.Exists(txtFilePathToSave))
                 {
                     System.Diagnostics.Process proc =
@@ -271,9 +271,9 @@ namespace MaildirMigrator
                 try
                 {
                     StartProgress(-1);
-                    c65b4d3636e61b230245b899b83f771e6 = new NotesSessionClass();
-                    c65b4d3636e61b230245b899b83f771e6.Initialize("");
-                    String strnotesver = c65b4d3636e61b230245b899b83f771e6.NotesVersion;
+                    notesSession = new NotesSessionClass();
+                    notesSession.Initialize("");
+                    String strnotesver = notesSession.NotesVersion;
                     strnotesver = strnotesver.Replace(variableConstants_MaildirMigrator.strBuild, "");
                     strVersion = strnotesver.Substring(0, 3);
                     if (strVersion.Length > 0)
@@ -287,7 +287,7 @@ namespace MaildirMigrator
                     strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
                         .strLoadErrorMsgNotesNotRunning;
                     DialogResult a34684 = MainWindow.TopMostMessageBox.Show(strErrMsg,
-                        c14718e18ee8eeed2427b55922313b01c, MessageBoxButtons.OK);
+                        strMessageBoxCaption, MessageBoxButtons.OK);
                     StopProgress();
                     return;
 
@@ -298,14 +298,14 @@ namespace MaildirMigrator
 
                 try
                 {
-                    c59263397be4ef7b7b6c1cf5fbc445645 = null;
-                    c0ed837069503f7a6bfad30ddeb9e543c = null;
-                    string strProblemServerName = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                    notesSourceDatabase = null;
+                    notesTargetDatabase = null;
+                    string strProblemServerName = txtDestination.Text;
                     string strDirName = variableConstants_MaildirMigrator.strLogParentFolder + strVersion +
                                         variableConstants_MaildirMigrator.strLogSubFolderMaildirMigrator;
-                    curdatabase = c65b4d3636e61b230245b899b83f771e6.GetDatabase("", strDirName, true);
-                    c0ed837069503f7a6bfad30ddeb9e543c = curdatabase.CreateFromTemplate("", strProblemServerName, true);
-                    c0ed837069503f7a6bfad30ddeb9e543c.GrantAccess(variableConstants_MaildirMigrator.strDominoAdmin,
+                    curdatabase = notesSession.GetDatabase("", strDirName, true);
+                    notesTargetDatabase = curdatabase.CreateFromTemplate("", strProblemServerName, true);
+                    notesTargetDatabase.GrantAccess(variableConstants_MaildirMigrator.strDominoAdmin,
                         Domino.ACLLEVEL.ACLLEVEL_READER);
                 }
                 catch
@@ -314,7 +314,7 @@ namespace MaildirMigrator
                     strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
                         .strLoadErrorMsgCannotCreateLogFile;
                     DialogResult a34688 = MainWindow.TopMostMessageBox.Show(strErrMsg,
-                        c14718e18ee8eeed2427b55922313b01c, MessageBoxButtons.OK);
+                        strMessageBoxCaption, MessageBoxButtons.OK);
                     StopProgress();
                     return;
 
@@ -328,7 +328,7 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                             break;
                         string strCurMigrationTime = String.Empty;
                         int intLastBackSlash =
@@ -337,15 +337,15 @@ namespace MaildirMigrator
                         {
                             strCurMigrationTime =
                                 (srcMboxFiles[intArrayCounter].ToString().Substring((intLastBackSlash + 1)));
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash);
-                            string strTemplongmsgdir = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = srcMboxFiles[intArrayCounter].ToString().Substring(0, intLastBackSlash);
+                            string strTemplongmsgdir = strCurrentFolderPath;
                             if (strTemplongmsgdir.Length > 40)
                             {
                                 strTemplongmsgdir = strTemplongmsgdir.Remove(0, (strTemplongmsgdir.Length - 40));
                                 strTemplongmsgdir = "\\\\?\\" + strTemplongmsgdir;
                             }
 
-                            c79c041fab765ffa2a00e787c95cb5f75 = strTemplongmsgdir;
+                            strCurrentFolderPath = strTemplongmsgdir;
                             intLastBackSlash =
                                 (strCurMigrationTime.ToString().LastIndexOf('.'));
                             if (!(intLastBackSlash == -1))
@@ -409,13 +409,13 @@ namespace MaildirMigrator
                         }
                         catch (Exception ex)
                         {
-                            c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                            blnMigrationError = true;
                             createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                         }
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
@@ -423,10 +423,10 @@ namespace MaildirMigrator
 
                 try
                 {
-                    c59263397be4ef7b7b6c1cf5fbc445645 = null;
-                    c0ed837069503f7a6bfad30ddeb9e543c = null;
+                    notesSourceDatabase = null;
+                    notesTargetDatabase = null;
                     curdatabase = null;
-                    c65b4d3636e61b230245b899b83f771e6 = null;
+                    notesSession = null;
                 }
                 catch
                 {
@@ -435,19 +435,19 @@ namespace MaildirMigrator
 
 
                 string strAllComplete;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                if (blnStop)
                     strAllComplete = variableConstants_MaildirMigrator.strAllConversionComplete;
                 else
                     strAllComplete = variableConstants_MaildirMigrator.strAllRestoreComplete;
-                string strPath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                string strPath = txtDestination.Text.Trim();
                 strAllComplete = strAllComplete + variableConstants_MaildirMigrator.strTarFilePath +
                                  strPath;
                 try
                 {
                     string strEventFilterCheckFile = variableConstants_MaildirMigrator.sEventFilterCheckStartPath +
-                                                     c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                                                     txtDestination.Text.Trim();
                     createtarfile(strEventFilterCheckFile);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    if (blnStop)
                     {
                         string[] EventfilterCheck = new string[]
                         {
@@ -471,26 +471,26 @@ namespace MaildirMigrator
                 }
 
                 string strParentPath = String.Empty;
-                int intPathBackSlash = c16ccfe113d1ea506972cc18b3b78ae67.Text.LastIndexOf('\\');
+                int intPathBackSlash = txtDestination.Text.LastIndexOf('\\');
                 if (!(intPathBackSlash == -1))
                 {
-                    strParentPath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                    strParentPath = txtDestination.Text.Substring(0);
                     strParentPath = strParentPath.Remove(intPathBackSlash + 1);
                 }
 
                 StopProgress();
                 DialogResult a34693 =
                     MainWindow.TopMostMessageBox.Show(strAllComplete,
-                        c14718e18ee8eeed2427b55922313b01c);
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                        strMessageBoxCaption);
+                if (blnMigrationError)
                 {
                     strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
                     DialogResult a34689 =
                         MainWindow.TopMostMessageBox.Show(strAllComplete,
-                            c14718e18ee8eeed2427b55922313b01c);
+                            strMessageBoxCaption);
                 }
 
-                var txtFilePathToSave = c5a2cb5e50813a3583467c2903a9c817b + "\\" + "MigrationComplete.txt";
+                var txtFilePathToSave = strLogFilePath + "\\" + "MigrationComplete.txt";
                 if (File.Exists(txtFilePathToSave))
                 {
                     System.Diagnostics.Process proc =
@@ -513,9 +513,7 @@ namespace MaildirMigrator
         #endregion
 
         /// <summary>The archive DoQueuedMigration writes: the destination folder packed next to it.</summary>
-        private string c5d6f2a16b29b0473d0ca6c7fb0405c13 { get { return c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim().TrimEnd('\\') + ".tar.gz"; } }
-
-        private NotesDatabase c59263397be4ef7b7b6c1cf5fbc445645;
+        private string strTarGzFilePath { get { return txtDestination.Text.Trim().TrimEnd('\\') + ".tar.gz"; } }
 
         /// <summary>A run starts: busy cursor, Stop on, Convert off (StopProgress undoes it).</summary>
         private void StartProgress(int count)

@@ -25,7 +25,7 @@ namespace MaildirMigrator
         private string _userName;
         private string _userPassword;
         private string _crFolderString;
-        private string _emailId { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
+        private string _emailId { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
         private bool ErrorForLoginCredentials()
         {
             Imap imapClient = null;

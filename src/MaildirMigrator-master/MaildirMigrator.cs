@@ -13,19 +13,19 @@ namespace MaildirMigrator
             {
                 try
                 {
-                    this.c5542e44cf6e9316c3354bdd2fdf16616 = new SautinSoft.UseOffice();
-                    this.c5542e44cf6e9316c3354bdd2fdf16616.Serial = "YOUR-USEOFFICE-SERIAL";
+                    this.useOfficeConverter = new SautinSoft.UseOffice();
+                    this.useOfficeConverter.Serial = "YOUR-USEOFFICE-SERIAL";
                 }
                 catch { }
                 int num = 0;
                 try
                 {
-                    num = this.c5542e44cf6e9316c3354bdd2fdf16616.InitWord();
+                    num = this.useOfficeConverter.InitWord();
                     if (num == 4)
                     {
                         string text = "UseONLINE_OFFICE# returned error code " + num.ToString() + ", unable to process MBOX file.";
-                        DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text, this.c14718e18ee8eeed2427b55922313b01c);
-                        this.cce20999e0e7c3c59a563cf22b7c84e3b();
+                        DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text, this.strMessageBoxCaption);
+                        this.StopProgress();
                         return;
                     }
                 }
@@ -38,10 +38,10 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (this.c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (this.blnStop) break;
                         try
                         {
-                            if (this.c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (this.strSelectedSourceFolder.Length == 0)
                             {
                                 int num3 = this.srcMboxFiles[i].ToString().IndexOf("\\", 3);
                                 if (num3 != -1)
@@ -62,14 +62,14 @@ namespace MaildirMigrator
                         if (num2 != -1)
                         {
                             text3 = this.srcMboxFiles[i].ToString().Substring(num2 + 1);
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[i].ToString().Substring(0, num2);
-                            string text4 = this.c79c041fab765ffa2a00e787c95cb5f75;
+                            this.strCurrentFolderPath = this.srcMboxFiles[i].ToString().Substring(0, num2);
+                            string text4 = this.strCurrentFolderPath;
                             if (text4.Length > 40)
                             {
                                 text4 = text4.Remove(0, text4.Length - 40);
                                 text4 = "...\\" + text4;
                             }
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = text4;
+                            this.strCurrentFolderPath = text4;
                             num2 = text3.ToString().LastIndexOf('.');
                             if (num2 != -1) text3 = text3.ToString().Substring(0, num2);
                         }
@@ -82,7 +82,7 @@ namespace MaildirMigrator
                             text5 = text6;
                             try
                             {
-                                text5 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + text5;
+                                text5 = this.txtDestination.Text + '\\' + text5;
                                 bool flag = System.IO.Directory.Exists(text5);
                                 if (!flag)
                                 {
@@ -93,7 +93,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            text5 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            text5 = this.txtDestination.Text;
                         }
                         if (length == 3) length = 2;
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
@@ -133,28 +133,28 @@ namespace MaildirMigrator
                         else num5 = i;
                         this.ReadFolderStructure(num5, 20, null, text5, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
+                    catch (Exception ex) { this.blnMigrationError = true; this.WriteToLogFile(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
-                try { this.c5542e44cf6e9316c3354bdd2fdf16616.CloseWord(); } catch { }
+                try { this.useOfficeConverter.CloseWord(); } catch { }
                 string text10;
-                if (this.c3626c55499dbbf5fa8b00cedd6930bb6) text10 = "Migration cancelled. ";
+                if (this.blnStop) text10 = "Migration cancelled. ";
                 else text10 = "Migration successful. ";
-                text10 = text10 + "All emails from directory \r\n" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                text10 = text10 + "All emails from directory \r\n" + this.txtDestination.Text.Trim();
                 try {
-                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                    this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
-                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
+                    string str = StringTable.Get(26210) + this.txtDestination.Text.Trim();
+                    this.WriteToLogFile(str);
+                    if (this.blnStop) this.WriteToLogFile(StringTable.Get(26249));
+                    else this.WriteToLogFile(StringTable.Get(26304));
                 } catch { }
-                string text11 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
-                this.cce20999e0e7c3c59a563cf22b7c84e3b();
-                DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
-                if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
+                string text11 = this.txtDestination.Text;
+                this.StopProgress();
+                DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                if (this.blnMigrationError)
                 {
                     text10 = StringTable.Get(26389);
-                    DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 }
-                string text12 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
+                string text12 = this.strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(text12))
                 {
                     Process process = Process.Start("notepad.exe", text12);
@@ -181,10 +181,10 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (this.c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (this.blnStop) break;
                         try
                         {
-                            if (this.c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (this.strSelectedSourceFolder.Length == 0)
                             {
                                 int num2 = this.srcMboxFiles[i].ToString().IndexOf("\\", 3);
                                 if (num2 != -1)
@@ -205,14 +205,14 @@ namespace MaildirMigrator
                         if (num3 != -1)
                         {
                             text2 = this.srcMboxFiles[i].ToString().Substring(num3 + 1);
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[i].ToString().Substring(0, num3);
-                            string text3 = this.c79c041fab765ffa2a00e787c95cb5f75;
+                            this.strCurrentFolderPath = this.srcMboxFiles[i].ToString().Substring(0, num3);
+                            string text3 = this.strCurrentFolderPath;
                             if (text3.Length > 40)
                             {
                                 text3 = text3.Remove(0, text3.Length - 40);
                                 text3 = "...\\" + text3;
                             }
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = text3;
+                            this.strCurrentFolderPath = text3;
                             num3 = text2.ToString().LastIndexOf('.');
                             if (num3 != -1) text2 = text2.ToString().Substring(0, num3);
                         }
@@ -225,22 +225,22 @@ namespace MaildirMigrator
                             text4 = text5;
                             try
                             {
-                                text4 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + text4 + "-substructure\\";
+                                text4 = this.txtDestination.Text + '\\' + text4 + "-substructure\\";
                                 bool flag = System.IO.Directory.Exists(text4);
                                 if (!flag)
                                 {
                                     DirectoryInfo directoryInfo = Directory.CreateDirectory(text4);
-                                    this.c13cb69d0f7a596aabacc6eb6054efb50 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + text5;
-                                    bool flag2 = System.IO.File.Exists(this.c13cb69d0f7a596aabacc6eb6054efb50);
+                                    this.strFolderMboxPath = this.txtDestination.Text + '\\' + text5;
+                                    bool flag2 = System.IO.File.Exists(this.strFolderMboxPath);
                                     if (!flag2)
                                     {
-                                        bool flag3 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
+                                        bool flag3 = this.writer != null;
                                         if (flag3)
                                         {
-                                            this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
-                                            this.c09f26e8e5c2a33032c9ca3fcd0700d2a = null;
+                                            this.writer.Dispose();
+                                            this.writer = null;
                                         }
-                                        this.c09f26e8e5c2a33032c9ca3fcd0700d2a = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(this.c13cb69d0f7a596aabacc6eb6054efb50, false);
+                                        this.writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(this.strFolderMboxPath, false);
                                     }
                                 }
                             }
@@ -248,7 +248,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            text4 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            text4 = this.txtDestination.Text;
                         }
                         if (length == 3) length = 2;
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
@@ -271,23 +271,23 @@ namespace MaildirMigrator
                                         string text8 = text4 + "\\" + text7;
                                         text4 = text4 + '\\' + text7 + "-substructure\\";
                                         DirectoryInfo directoryInfo = Directory.CreateDirectory(text4);
-                                        this.c13cb69d0f7a596aabacc6eb6054efb50 = text8;
-                                        bool flag5 = System.IO.File.Exists(this.c13cb69d0f7a596aabacc6eb6054efb50);
+                                        this.strFolderMboxPath = text8;
+                                        bool flag5 = System.IO.File.Exists(this.strFolderMboxPath);
                                         if (!flag5)
                                         {
-                                            bool flag6 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
+                                            bool flag6 = this.writer != null;
                                             if (flag6)
                                             {
-                                                this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
-                                                this.c09f26e8e5c2a33032c9ca3fcd0700d2a = null;
+                                                this.writer.Dispose();
+                                                this.writer = null;
                                             }
-                                            this.c09f26e8e5c2a33032c9ca3fcd0700d2a = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(this.c13cb69d0f7a596aabacc6eb6054efb50, false);
+                                            this.writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(this.strFolderMboxPath, false);
                                         }
                                         else
                                         {
                                             // the folder's mbox was made before (an earlier file of it, an earlier run): its writer appends
-                                            if (this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null) this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
-                                            this.c09f26e8e5c2a33032c9ca3fcd0700d2a = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(new FileStream(this.c13cb69d0f7a596aabacc6eb6054efb50, FileMode.Append), false);
+                                            if (this.writer != null) this.writer.Dispose();
+                                            this.writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(new FileStream(this.strFolderMboxPath, FileMode.Append), false);
                                         }
                                     }
                                     else text4 = text4 + '\\' + text7;
@@ -307,35 +307,35 @@ namespace MaildirMigrator
                         else num = i;
                         this.ReadFolderStructure(num, 12, null, text4, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
+                    catch (Exception ex) { this.blnMigrationError = true; this.WriteToLogFile(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
-                bool flag7 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
+                bool flag7 = this.writer != null;
                 if (flag7)
                 {
-                    this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
-                    this.c09f26e8e5c2a33032c9ca3fcd0700d2a = null;
+                    this.writer.Dispose();
+                    this.writer = null;
                 }
                 string text10;
-                if (this.c3626c55499dbbf5fa8b00cedd6930bb6) text10 = "Migration cancelled. ";
+                if (this.blnStop) text10 = "Migration cancelled. ";
                 else text10 = "Migration successful. ";
-                string text11 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                if (this.ce0acaf768455bd100ce065f009309ddd == 17) text10 += "All emails from 'qmail' Maildir01 directory \r\n" + text11;
+                string text11 = this.txtDestination.Text.Trim();
+                if (this.iOutputChoice == 17) text10 += "All emails from 'qmail' Maildir01 directory \r\n" + text11;
                 else text10 += "All emails from Maildir directory \r\n" + text11;
                 try {
-                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                    this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
-                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
+                    string str = StringTable.Get(26210) + this.txtDestination.Text.Trim();
+                    this.WriteToLogFile(str);
+                    if (this.blnStop) this.WriteToLogFile(StringTable.Get(26249));
+                    else this.WriteToLogFile(StringTable.Get(26304));
                 } catch { }
-                string text12 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
-                this.cce20999e0e7c3c59a563cf22b7c84e3b();
-                DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
-                if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
+                string text12 = this.txtDestination.Text;
+                this.StopProgress();
+                DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                if (this.blnMigrationError)
                 {
                     text10 = StringTable.Get(26389);
-                    DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 }
-                string text13 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
+                string text13 = this.strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(text13))
                 {
                     Process process = Process.Start("notepad.exe", text13);
@@ -362,10 +362,10 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (this.c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (this.blnStop) break;
                         try
                         {
-                            if (this.c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (this.strSelectedSourceFolder.Length == 0)
                             {
                                 int num2 = this.srcMboxFiles[i].ToString().IndexOf("\\", 3);
                                 if (num2 != -1)
@@ -386,14 +386,14 @@ namespace MaildirMigrator
                         if (num3 != -1)
                         {
                             text2 = this.srcMboxFiles[i].ToString().Substring(num3 + 1);
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[i].ToString().Substring(0, num3);
-                            string text3 = this.c79c041fab765ffa2a00e787c95cb5f75;
+                            this.strCurrentFolderPath = this.srcMboxFiles[i].ToString().Substring(0, num3);
+                            string text3 = this.strCurrentFolderPath;
                             if (text3.Length > 40)
                             {
                                 text3 = text3.Remove(0, text3.Length - 40);
                                 text3 = "...\\" + text3;
                             }
-                            this.c79c041fab765ffa2a00e787c95cb5f75 = text3;
+                            this.strCurrentFolderPath = text3;
                             num3 = text2.ToString().LastIndexOf('.');
                             if (num3 != -1) text2 = text2.ToString().Substring(0, num3);
                         }
@@ -406,7 +406,7 @@ namespace MaildirMigrator
                             text4 = text5;
                             try
                             {
-                                text4 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + text4;
+                                text4 = this.txtDestination.Text + '\\' + text4;
                                 bool flag = System.IO.Directory.Exists(text4);
                                 if (!flag)
                                 {
@@ -417,7 +417,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            text4 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            text4 = this.txtDestination.Text;
                         }
                         if (length == 3) length = 2;
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
@@ -457,16 +457,16 @@ namespace MaildirMigrator
                         else num = i;
                         this.ReadFolderStructure(num, 4, null, text4, this.srcFoldersList[i].ToString(), "", null, null, null, null, this.srcMboxFiles[i].ToString());
                     }
-                    catch (Exception ex) { this.c902e321dc0f9b4dd4dcb2008e63bf130 = true; this.cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
+                    catch (Exception ex) { this.blnMigrationError = true; this.WriteToLogFile(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
-                bool flag3 = this.c09f26e8e5c2a33032c9ca3fcd0700d2a != null;
+                bool flag3 = this.writer != null;
                 if (flag3)
                 {
-                    this.c09f26e8e5c2a33032c9ca3fcd0700d2a.Dispose();
-                    this.c09f26e8e5c2a33032c9ca3fcd0700d2a = null;
+                    this.writer.Dispose();
+                    this.writer = null;
                 }
                 string text9;
-                if (this.c3626c55499dbbf5fa8b00cedd6930bb6)
+                if (this.blnStop)
                 {
                     text9 = "Migration cancelled. ";
                 }
@@ -474,26 +474,26 @@ namespace MaildirMigrator
                 {
                     text9 = "Migration successful. ";
                 }
-                text9 = text9 + "All emails from directory \r\n" + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                text9 = text9 + "All emails from directory \r\n" + this.txtDestination.Text.Trim();
                 try
                 {
-                    string str = StringTable.Get(26210) + this.c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                    this.cd41294938f8872b1d3779128cd0c41f9(str);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6) this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26249));
-                    else this.cd41294938f8872b1d3779128cd0c41f9(StringTable.Get(26304));
+                    string str = StringTable.Get(26210) + this.txtDestination.Text.Trim();
+                    this.WriteToLogFile(str);
+                    if (this.blnStop) this.WriteToLogFile(StringTable.Get(26249));
+                    else this.WriteToLogFile(StringTable.Get(26304));
                 }
                 catch
                 {
                 }
-                string text10 = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
-                this.cce20999e0e7c3c59a563cf22b7c84e3b();
-                DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text9, this.c14718e18ee8eeed2427b55922313b01c);
-                if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
+                string text10 = this.txtDestination.Text;
+                this.StopProgress();
+                DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
+                if (this.blnMigrationError)
                 {
                     text9 = StringTable.Get(26389);
-                    DialogResult dialogResult4 = MainWindow.TopMostMessageBox.Show(text9, this.c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult dialogResult4 = MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
                 }
-                string text11 = this.c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
+                string text11 = this.strLogFilePath + StringTable.Get(5107);
                 if (File.Exists(text11))
                 {
                     Process process = Process.Start("notepad.exe", text11);
@@ -509,6 +509,6 @@ namespace MaildirMigrator
             }
         }
 
-        private string c13cb69d0f7a596aabacc6eb6054efb50 = string.Empty;
+        private string strFolderMboxPath = string.Empty;
     }
 }

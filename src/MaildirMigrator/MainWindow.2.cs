@@ -29,26 +29,26 @@ namespace MaildirMigrator
         private void btnStop_Click(object sender, EventArgs e)
         {
 
-            bool threadRunning = c02a09a7aba64d5432d2a5cb86e5207c5 != null;
+            bool threadRunning = workThread != null;
 
             if (threadRunning)
             {
-                if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
+                if (workThread != null)
                 {
-                    if (c02a09a7aba64d5432d2a5cb86e5207c5.IsAlive)
-                        c02a09a7aba64d5432d2a5cb86e5207c5.Suspend();
+                    if (workThread.IsAlive)
+                        workThread.Suspend();
                 }
 
-                c3626c55499dbbf5fa8b00cedd6930bb6 = true;
+                blnStop = true;
                 string lv_error_msg = messages.error_waiting_to_finish;
                 MessageBoxButtons lv_msg_box1 = MessageBoxButtons.OK;               
                 
-                DialogResult lv_result = MessageBox.Show(lv_error_msg, c14718e18ee8eeed2427b55922313b01c, lv_msg_box1, MessageBoxIcon.Warning);
+                DialogResult lv_result = MessageBox.Show(lv_error_msg, strMessageBoxCaption, lv_msg_box1, MessageBoxIcon.Warning);
 
-                if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
+                if (workThread != null)
                 {
-                    if (c02a09a7aba64d5432d2a5cb86e5207c5.IsAlive)
-                        c02a09a7aba64d5432d2a5cb86e5207c5.Resume();
+                    if (workThread.IsAlive)
+                        workThread.Resume();
                 }
              
             }
@@ -57,12 +57,12 @@ namespace MaildirMigrator
 
                 String lv_error_msg = messages.error_halt;
                 MessageBoxButtons lv_msg_box1 = MessageBoxButtons.YesNo;
-                DialogResult lv_result = MessageBox.Show(lv_error_msg, c14718e18ee8eeed2427b55922313b01c, lv_msg_box1, MessageBoxIcon.Question);
+                DialogResult lv_result = MessageBox.Show(lv_error_msg, strMessageBoxCaption, lv_msg_box1, MessageBoxIcon.Question);
 
                 if (lv_result == DialogResult.Yes)
                 {
-                    c6c683b881a7db9f17e1d558dfbe1470b--;
-                    threadEndDisableSettings(c6c683b881a7db9f17e1d558dfbe1470b);
+                    iRunningThreads--;
+                    threadEndDisableSettings(iRunningThreads);
                 }    
  
 
@@ -79,16 +79,16 @@ namespace MaildirMigrator
         {
             //root
 
-            c2f76d2b6421d14e115fa401bd6c6f8a7 = new TreeNode(System.Environment.MachineName, 0, 0);           
+            rootNode = new TreeNode(System.Environment.MachineName, 0, 0);           
 
-            TreeNode lv_local_node = new TreeNode(c78c24d1506e0c7d453a4b810cedfa78a.Text, 2, 2);
-            lv_local_node.Tag = c78c24d1506e0c7d453a4b810cedfa78a.Text;   //full path
-            lv_local_node.Text = c78c24d1506e0c7d453a4b810cedfa78a.Text;   //shortname
+            TreeNode lv_local_node = new TreeNode(txtSourcePath.Text, 2, 2);
+            lv_local_node.Tag = txtSourcePath.Text;   //full path
+            lv_local_node.Text = txtSourcePath.Text;   //shortname
                        
             
            
             TreeNode a_empty_node = lv_local_node.Nodes.Add(c_PROG_SEL_DIR);
-            c2f76d2b6421d14e115fa401bd6c6f8a7.Nodes.Add(lv_local_node);
+            rootNode.Nodes.Add(lv_local_node);
 
             Object obj = this.Invoke(new MethodInvoker(ShowRootTree));
 
@@ -127,7 +127,7 @@ namespace MaildirMigrator
                                 }
                                                        
 
-                                if (cf9d35e2ce8efac8fcb404bca92372586)
+                                if (bSelectFiles)
                                 {
                                    //only files...
                                     if ((attr & FileAttributes.Directory) != FileAttributes.Directory)
@@ -145,7 +145,7 @@ namespace MaildirMigrator
 
                                         bool exception = false;
 
-                                        if (cdf9d2d34bef5390d519079c871f276a2)
+                                        if (blMultipleMailboxes)
                                         {
                                             if (node.Level <= 2)
                                                 exception = true;
@@ -205,7 +205,7 @@ namespace MaildirMigrator
             else
             {
                 Properties.Settings.Default.last_used_directory = e_files[0].Trim();
-                c78c24d1506e0c7d453a4b810cedfa78a.Text = ToWindowsPath(e_files[0].Trim());
+                txtSourcePath.Text = ToWindowsPath(e_files[0].Trim());
                 return;
             }
 
@@ -229,33 +229,33 @@ namespace MaildirMigrator
         {
             RemoteCertificateValidationCallback pv_plugin = ServicePointManager.ServerCertificateValidationCallback;
 
-            if (c4852244f0f46f74c850619256d2bb228 == null)
+            if (certificateValidationCallback == null)
             {
-                c4852244f0f46f74c850619256d2bb228 = new RemoteCertificateValidationCallback(ValidateServerCertificate);
+                certificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
             }
             ServicePointManager.ServerCertificateValidationCallback =
-                Delegate.Combine(pv_plugin, c4852244f0f46f74c850619256d2bb228) as RemoteCertificateValidationCallback;
+                Delegate.Combine(pv_plugin, certificateValidationCallback) as RemoteCertificateValidationCallback;
         }
         private void MainWindow_Load(object sender, EventArgs e)
         {
             
-            c8f171e6749fa21600e99245905eae7fd = Path.GetTempPath();
+            strTempPath = Path.GetTempPath();
 
             try
             {
                 string lv_date = System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
-                c8f171e6749fa21600e99245905eae7fd = c8f171e6749fa21600e99245905eae7fd + c_EXT_MIGR + c_TMP_NAME + lv_date;
+                strTempPath = strTempPath + c_EXT_MIGR + c_TMP_NAME + lv_date;
 
                 try
                 {                    
-                    if (!Directory.Exists(c8f171e6749fa21600e99245905eae7fd))
+                    if (!Directory.Exists(strTempPath))
                     {
-                        DirectoryInfo di = Directory.CreateDirectory(c8f171e6749fa21600e99245905eae7fd);
+                        DirectoryInfo di = Directory.CreateDirectory(strTempPath);
                     }
                     else
                     {
-                        Directory.Delete(c8f171e6749fa21600e99245905eae7fd, true);
-                        DirectoryInfo di = Directory.CreateDirectory(c8f171e6749fa21600e99245905eae7fd);
+                        Directory.Delete(strTempPath, true);
+                        DirectoryInfo di = Directory.CreateDirectory(strTempPath);
                     }
                 }
                 catch
@@ -263,7 +263,7 @@ namespace MaildirMigrator
 
                 }
 
-                c8f171e6749fa21600e99245905eae7fd = c8f171e6749fa21600e99245905eae7fd + c_folder_delimiter;  
+                strTempPath = strTempPath + c_folder_delimiter;  
             }
             catch
             {
@@ -286,14 +286,14 @@ namespace MaildirMigrator
         private const string c_EXT_MIGR = "MaildirMigrator";
         private const string c_TMP_NAME = "_tmp_";
 
-        private static RemoteCertificateValidationCallback c4852244f0f46f74c850619256d2bb228;
-        private System.Threading.Thread c02a09a7aba64d5432d2a5cb86e5207c5;
-        private int c6c683b881a7db9f17e1d558dfbe1470b;
-        private TreeNode c2f76d2b6421d14e115fa401bd6c6f8a7;
-        private bool cf9d35e2ce8efac8fcb404bca92372586;
-        private bool cdf9d2d34bef5390d519079c871f276a2;
-        private string c8f171e6749fa21600e99245905eae7fd;
-        private string c14718e18ee8eeed2427b55922313b01c = "MaildirMigrator";
+        private static RemoteCertificateValidationCallback certificateValidationCallback;
+        private System.Threading.Thread workThread;
+        private int iRunningThreads;
+        private TreeNode rootNode;
+        private bool bSelectFiles;
+        private bool blMultipleMailboxes;
+        private string strTempPath;
+        private string strMessageBoxCaption = "MaildirMigrator";
 
         private static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
@@ -302,22 +302,22 @@ namespace MaildirMigrator
 
         private void LoadSettings()
         {
-            c78c24d1506e0c7d453a4b810cedfa78a.Text = Properties.Settings.Default.last_used_directory;
-            strLogPath = c8f171e6749fa21600e99245905eae7fd;
+            txtSourcePath.Text = Properties.Settings.Default.last_used_directory;
+            strLogPath = strTempPath;
         }
 
         private void PrepareControls()
         {
-            this.Text = c14718e18ee8eeed2427b55922313b01c;
+            this.Text = strMessageBoxCaption;
             treeFolders.PathSeparator = c_folder_delimiter;
-            threadEndDisableSettings(c6c683b881a7db9f17e1d558dfbe1470b);
+            threadEndDisableSettings(iRunningThreads);
         }
 
         private void ShowRootTree()
         {
             treeFolders.Nodes.Clear();
-            treeFolders.Nodes.Add(c2f76d2b6421d14e115fa401bd6c6f8a7);
-            c2f76d2b6421d14e115fa401bd6c6f8a7.Expand();
+            treeFolders.Nodes.Add(rootNode);
+            rootNode.Expand();
         }
 
         private void threadEndDisableSettings(int running)

@@ -24,21 +24,21 @@ namespace MaildirMigrator
             {
                 AddFolderHelp Help = new AddFolderHelp();
                 Help.ShowDialog();
-                cdf9d2d34bef5390d519079c871f276a2 = Help.blMultipleUsers;
+                blMultipleMailboxes = Help.blMultipleUsers;
                 if (Help.blClicked)
                 {
                     FolderSelectDialog fsd = new FolderSelectDialog();
                     if (fsd.ShowDialog(Handle))
                     {
-                        c78c24d1506e0c7d453a4b810cedfa78a.Text = fsd.FileName;
-                        cf9d35e2ce8efac8fcb404bca92372586 = false;
+                        txtSourcePath.Text = fsd.FileName;
+                        bSelectFiles = false;
                         strSourceDirectory = fsd.FileName;
                     }
                 }
             }
             catch
             {
-                cd2c75f155c35824fb35fefcf399f3d92.Visible = false;
+                lbl_imgmsg_wait.Visible = false;
             }
         }
         private void gtSKU_KeyUp(object sender, EventArgs e)

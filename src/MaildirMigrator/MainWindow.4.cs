@@ -17,31 +17,31 @@ namespace MaildirMigrator
                 ImapClient _dno = null;
                 Imap _cch = new Imap();
                 bool _cht = false;
-                if (c2c8998b2e68aa35932e2050b07236c20.Checked)
+                if (checkBox_Chilkat_Imap.Checked)
                 {
                     try
                     {
                         _cum = new Chilkat.Imap();
-                        Boolean success = _cum.UnlockComponent(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(23255));
+                        Boolean success = _cum.UnlockComponent(StringTable.Get(23255));
                     }
                     catch
                     {
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
-                        DialogResult unlockResult = System.Windows.Forms.MessageBox.Show(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(23310), this.c14718e18ee8eeed2427b55922313b01c, buttons, System.Windows.Forms.MessageBoxIcon.Hand);
+                        DialogResult unlockResult = System.Windows.Forms.MessageBox.Show(StringTable.Get(23310), this.strMessageBoxCaption, buttons, System.Windows.Forms.MessageBoxIcon.Hand);
                         return;
                     }
                     _cum.Ssl = true;
-                    _cum.Port = c23f265ef853394f8b2c2337605b513fb;
-                    Boolean connected = _cum.Connect(c7d20c26a88deceee3ae058e3fb1cef88);
+                    _cum.Port = iImapTargetPort;
+                    Boolean connected = _cum.Connect(strImapTargetAddress);
                     if (connected)
                     {
-                        _cht = _cum.Login(c16804bb5ca41494327e305d3be2fd076, c030fb16f5b464538daa7d644451c8cfa);
+                        _cht = _cum.Login(strImapTargetUsername, strImapTargetPassword);
                     }
                 }
                 else
-                    if (c5283429fbc4785c66aab1361d2c5526f == 0)
+                    if (iImapClientType == 0)
                     {
-                        _dno = new ImapClient(c7d20c26a88deceee3ae058e3fb1cef88, c23f265ef853394f8b2c2337605b513fb, c16804bb5ca41494327e305d3be2fd076, c030fb16f5b464538daa7d644451c8cfa);
+                        _dno = new ImapClient(strImapTargetAddress, iImapTargetPort, strImapTargetUsername, strImapTargetPassword);
                         _dno.Timeout = 400000;
                     }
                     else
@@ -49,20 +49,20 @@ namespace MaildirMigrator
                         try
                         {
                             _cch = new Imap();
-                            if (_cch.Connect(c7d20c26a88deceee3ae058e3fb1cef88, c23f265ef853394f8b2c2337605b513fb))
-                                if (_cch.Login(c16804bb5ca41494327e305d3be2fd076, c030fb16f5b464538daa7d644451c8cfa))
+                            if (_cch.Connect(strImapTargetAddress, iImapTargetPort))
+                                if (_cch.Login(strImapTargetUsername, strImapTargetPassword))
                                     try
                                     {
-                                        if (cec4c428ce42d1182bd01fb6df6f1da96)
+                                        if (blCustomLogEnable)
                                         {
                                             _cch.Log.Enabled = true;
-                                            _cch.Log.Filename = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26986);
+                                            _cch.Log.Filename = strLogFilePath + StringTable.Get(26986);
                                             _cch.Log.MaxSize = 5242880;
                                         }
                                     }
                                     catch { }
                         }
-                        catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(c7d20c26a88deceee3ae058e3fb1cef88 + " " + ex.Message); }
+                        catch (Exception ex) { blnMigrationError = true; WriteToLogFile(strImapTargetAddress + " " + ex.Message); }
                     }
                 for (int i = 0; i < srcMboxFiles.Count; i++)
                 {
@@ -75,37 +75,37 @@ namespace MaildirMigrator
                         {
                             sourceDirFirstCut = strSourceDirectory.ToString().Substring(l + 1);
                             int pos = srcMboxFiles[i].ToString().LastIndexOf('\\');
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[i].ToString().Substring(0, pos);
-                            string bigLocalFolerName = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = srcMboxFiles[i].ToString().Substring(0, pos);
+                            string bigLocalFolerName = strCurrentFolderPath;
                             if (bigLocalFolerName.Length > 40)
                             {
                                 bigLocalFolerName = bigLocalFolerName.Remove(0, bigLocalFolerName.Length - 40);
-                                bigLocalFolerName = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + bigLocalFolerName;
+                                bigLocalFolerName = StringTable.Get(7318) + bigLocalFolerName;
                             }
-                            c79c041fab765ffa2a00e787c95cb5f75 = bigLocalFolerName;
+                            strCurrentFolderPath = bigLocalFolerName;
                             newDir = sourceDirFirstCut;
                             try
                             {
-                                newDir = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + newDir;
+                                newDir = txtDestination.Text + '\\' + newDir;
                                 if (newDir.Length > 5)
                                 {
                                     string lastIrregularChars = newDir.Substring(newDir.Length - 5, 5);
-                                    if (lastIrregularChars == A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27003))
-                                        newDir = newDir.Replace(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27003), "");
+                                    if (lastIrregularChars == StringTable.Get(27003))
+                                        newDir = newDir.Replace(StringTable.Get(27003), "");
                                 }
                             }
                             catch { }
                         }
                         else
                         {
-                            newDir = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            newDir = txtDestination.Text;
                         }
-                        if (c91fa9c00914cf39bf9d01d9d1524985e.Checked) newDir = string.Empty;
+                        if (cbCreateRoot.Checked) newDir = string.Empty;
                         string relativePath = string.Empty;
                         try
                         {
                             relativePath = srcMboxFiles[i].ToString().Substring(_ind + 1);
-                            if (cea033451eb0c7d2a8d53c16b16815212.Count == 1 && c91fa9c00914cf39bf9d01d9d1524985e.Checked)
+                            if (cboLstMsgIds.Count == 1 && cbCreateRoot.Checked)
                             {
                                 l = relativePath.IndexOf('\\');
                                 if (l != -1)
@@ -132,43 +132,43 @@ namespace MaildirMigrator
                                 }
                             }
                         }
-                        if (c2c8998b2e68aa35932e2050b07236c20.Checked)
+                        if (checkBox_Chilkat_Imap.Checked)
                         {
                             if ((_cht) && (_cum != null))
                             {
-                                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                                if (blnStop)
                                     break;
-                                cdb074113e8894a35468863eda0d8b443 = _cum;
-                                newDir = newDir.Replace(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27003), "");
-                                this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", ca5a3be9cb51888d4b65f28805be885e8, null, _cum, null, this.srcMboxFiles[i].ToString());
+                                chilkatImap = _cum;
+                                newDir = newDir.Replace(StringTable.Get(27003), "");
+                                this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, null, _cum, null, this.srcMboxFiles[i].ToString());
                             }
-                            else { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(this.srcMboxFiles[i].ToString()); }
+                            else { blnMigrationError = true; WriteToLogFile(this.srcMboxFiles[i].ToString()); }
                         }
                         else
                         {
-                            if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                            if (blnStop)
                                 break;
-                            if (!c91fa9c00914cf39bf9d01d9d1524985e.Checked) //no replacing, keeping it
+                            if (!cbCreateRoot.Checked) //no replacing, keeping it
                             {
-                                if (c5283429fbc4785c66aab1361d2c5526f == 0)
+                                if (iImapClientType == 0)
                                 {
                                     try
                                     {
-                                        if (!_dno.ExistFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString()))
+                                        if (!_dno.ExistFolder(txtDestination.Text.ToString()))
                                         {
-                                            _dno.CreateFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
+                                            _dno.CreateFolder(txtDestination.Text.ToString());
                                         }
                                     }
-                                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; cd41294938f8872b1d3779128cd0c41f9(srcMboxFiles[i] + " " + ex.Message); }
+                                    catch (Exception ex) { blnMigrationError = true; WriteToLogFile(srcMboxFiles[i] + " " + ex.Message); }
                                 }
                                 else
                                 {
                                     try
                                     {
-                                        FolderCollection folders = _cch.DownloadFolders(false, null, c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
+                                        FolderCollection folders = _cch.DownloadFolders(false, null, txtDestination.Text.ToString());
                                         if (folders.Count == 0)
                                         {
-                                            bool created = _cch.CreateFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
+                                            bool created = _cch.CreateFolder(txtDestination.Text.ToString());
                                         }
                                     }
                                     catch { }
@@ -176,11 +176,11 @@ namespace MaildirMigrator
                             }
                             else //replace
                             {
-                                if (c5283429fbc4785c66aab1361d2c5526f == 0)
+                                if (iImapClientType == 0)
                                 {
                                     try
                                     {
-                                        _dno.DeleteFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
+                                        _dno.DeleteFolder(txtDestination.Text.ToString());
                                     }
                                     catch { }
                                 }
@@ -188,15 +188,15 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        bool deleted = _cch.DeleteFolder(c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString());
+                                        bool deleted = _cch.DeleteFolder(txtDestination.Text.ToString());
                                     }
                                     catch (Exception)
                                     {
                                     }
                                 }
                             }
-                            cebf10cd0ba418bbaabef6145879dfc55 = _dno;
-                            this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", ca5a3be9cb51888d4b65f28805be885e8, _dno, null, _cch, this.srcMboxFiles[i].ToString());
+                            imapClient = _dno;
+                            this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, _dno, null, _cch, this.srcMboxFiles[i].ToString());
                         }
                     }
                     catch (Exception ex)
@@ -206,7 +206,7 @@ namespace MaildirMigrator
                         return;
                     }
                 }
-                if (c2c8998b2e68aa35932e2050b07236c20.Checked)
+                if (checkBox_Chilkat_Imap.Checked)
                 {
                     try
                     {
@@ -218,7 +218,7 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c5283429fbc4785c66aab1361d2c5526f == 0)
+                        if (iImapClientType == 0)
                             _dno.Dispose();
                         else
                         {
@@ -228,73 +228,73 @@ namespace MaildirMigrator
                     catch { }
                 }
                 string _ins;
-                if (this.c3626c55499dbbf5fa8b00cedd6930bb6) _ins = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
-                else _ins = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
-                string lala = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                if (c91fa9c00914cf39bf9d01d9d1524985e.Checked)
+                if (this.blnStop) _ins = StringTable.Get(26035);
+                else _ins = StringTable.Get(26074);
+                string lala = txtDestination.Text.Trim();
+                if (cbCreateRoot.Checked)
                 {
-                    lala = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27014);
-                    if (ce0acaf768455bd100ce065f009309ddd == 21)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27051) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 27)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27215) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 23)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27383) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 28)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27547) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 29)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27719) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 30)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(27903) + lala;
+                    lala = StringTable.Get(27014);
+                    if (iOutputChoice == 21)
+                        _ins = _ins + StringTable.Get(27051) + lala;
+                    else if (iOutputChoice == 27)
+                        _ins = _ins + StringTable.Get(27215) + lala;
+                    else if (iOutputChoice == 23)
+                        _ins = _ins + StringTable.Get(27383) + lala;
+                    else if (iOutputChoice == 28)
+                        _ins = _ins + StringTable.Get(27547) + lala;
+                    else if (iOutputChoice == 29)
+                        _ins = _ins + StringTable.Get(27719) + lala;
+                    else if (iOutputChoice == 30)
+                        _ins = _ins + StringTable.Get(27903) + lala;
                 }
                 else
                 {
-                    if (ce0acaf768455bd100ce065f009309ddd == 21)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28055) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 27)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28187) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 23)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28323) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 28)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28455) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 29)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28595) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 30)
-                        _ins = _ins + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28747) + lala;
+                    if (iOutputChoice == 21)
+                        _ins = _ins + StringTable.Get(28055) + lala;
+                    else if (iOutputChoice == 27)
+                        _ins = _ins + StringTable.Get(28187) + lala;
+                    else if (iOutputChoice == 23)
+                        _ins = _ins + StringTable.Get(28323) + lala;
+                    else if (iOutputChoice == 28)
+                        _ins = _ins + StringTable.Get(28455) + lala;
+                    else if (iOutputChoice == 29)
+                        _ins = _ins + StringTable.Get(28595) + lala;
+                    else if (iOutputChoice == 30)
+                        _ins = _ins + StringTable.Get(28747) + lala;
                 }
                 try
                 {
                     string he = string.Empty;
-                    if (ce0acaf768455bd100ce065f009309ddd == 21)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28866) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 27)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28897) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 23)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28932) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 28)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(28963) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 29)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(29002) + lala;
-                    else if (ce0acaf768455bd100ce065f009309ddd == 30)
-                        he = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(29053) + lala;
-                    this.cd41294938f8872b1d3779128cd0c41f9(he);
-                    if (this.c3626c55499dbbf5fa8b00cedd6930bb6)
-                        this.cd41294938f8872b1d3779128cd0c41f9(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (iOutputChoice == 21)
+                        he = StringTable.Get(28866) + lala;
+                    else if (iOutputChoice == 27)
+                        he = StringTable.Get(28897) + lala;
+                    else if (iOutputChoice == 23)
+                        he = StringTable.Get(28932) + lala;
+                    else if (iOutputChoice == 28)
+                        he = StringTable.Get(28963) + lala;
+                    else if (iOutputChoice == 29)
+                        he = StringTable.Get(29002) + lala;
+                    else if (iOutputChoice == 30)
+                        he = StringTable.Get(29053) + lala;
+                    this.WriteToLogFile(he);
+                    if (this.blnStop)
+                        this.WriteToLogFile(StringTable.Get(26249));
                     else
-                        this.cd41294938f8872b1d3779128cd0c41f9(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        this.WriteToLogFile(StringTable.Get(26304));
                 }
                 catch { }
                 Do_last_steps();
-                MainWindow.TopMostMessageBox.Show(_ins, this.c14718e18ee8eeed2427b55922313b01c);
-                if (this.c902e321dc0f9b4dd4dcb2008e63bf130)
+                MainWindow.TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
+                if (this.blnMigrationError)
                 {
-                    _ins = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(29082);
-                    DialogResult noticeResult = TopMostMessageBox.Show(_ins, this.c14718e18ee8eeed2427b55922313b01c);
+                    _ins = StringTable.Get(29082);
+                    DialogResult noticeResult = TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
                 }
-                string fileArchiv = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(5107);
+                string fileArchiv = strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(fileArchiv))
                 {
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), fileArchiv);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), fileArchiv);
                 }
             }
             catch (Exception ex)
@@ -305,8 +305,5 @@ namespace MaildirMigrator
         }
 
         // The IMAP clients and EWS folder of a run under this generation's names (fields in MaildirMigrator/MainWindow.cs)
-        private Chilkat.Imap cdb074113e8894a35468863eda0d8b443 { get { return chilkatImap; } set { chilkatImap = value; } }
-        private ImapClient cebf10cd0ba418bbaabef6145879dfc55 { get { return imapClient; } set { imapClient = value; } }
-        private Aspose.Email.Clients.Exchange.ExchangeFolderInfo ca5a3be9cb51888d4b65f28805be885e8 { get { return exchangeFolderInfo; } set { exchangeFolderInfo = value; } }
 	}
 }

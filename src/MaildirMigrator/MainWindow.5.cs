@@ -12,33 +12,33 @@ namespace MaildirMigrator
         {
             try
             {
-                long length = new FileInfo(cf09df52dc54df7ccc020cc6aed911552).Length;
+                long length = new FileInfo(strCurrentPstPath).Length;
                 long num = 2147483648L;
-                if (ca5a12032e57827420d5fc811bc876217 == 0)
+                if (iPstSplitSizeIndex == 0)
                 {
                     num = 2147483648L;
                 }
-                else if (ca5a12032e57827420d5fc811bc876217 == 1)
+                else if (iPstSplitSizeIndex == 1)
                 {
                     num = 5368709120L;
                 }
-                else if (ca5a12032e57827420d5fc811bc876217 == 2)
+                else if (iPstSplitSizeIndex == 2)
                 {
                     num = 10737418240L;
                 }
                 if (length > num)
                 {
-                    c00db9f589f71378392f841b098703cb3 = true;
-                    c17e04518557d4543aa496ce1f626756b++;
-                    ca882df8359bb22525323027c1453d3ed.Dispose();
-                    string text = c64ac61bbae440a60d1f54939c2f8a37b;
+                    blPstSplit = true;
+                    iPstPartNumber++;
+                    pst.Dispose();
+                    string text = strPstBasePath;
                     text = text.Remove(text.Length - 4, 4);
-                    text = text + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(6791) + c17e04518557d4543aa496ce1f626756b.ToString() + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(16393);
-                    cf09df52dc54df7ccc020cc6aed911552 = text;
-                    ca882df8359bb22525323027c1453d3ed = PersonalStorage.Create(text, FileFormatVersion.Unicode);
-                    string displayName = cdf13b692b75c7c1868e1a3d6681beeee + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(6791) + c17e04518557d4543aa496ce1f626756b.ToString();
-                    ca882df8359bb22525323027c1453d3ed.Store.ChangeDisplayName(displayName);
-                    folderInfo_Write = ca882df8359bb22525323027c1453d3ed.RootFolder;
+                    text = text + StringTable.Get(6791) + iPstPartNumber.ToString() + StringTable.Get(16393);
+                    strCurrentPstPath = text;
+                    pst = PersonalStorage.Create(text, FileFormatVersion.Unicode);
+                    string displayName = strPstDisplayName + StringTable.Get(6791) + iPstPartNumber.ToString();
+                    pst.Store.ChangeDisplayName(displayName);
+                    folderInfo_Write = pst.RootFolder;
                     try
                     {
                         string text2 = strCurrentFolder.Substring(0, strCurrentFolder.Length - 1);
@@ -76,15 +76,15 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
-                        cd41294938f8872b1d3779128cd0c41f9(strTreePath + " " + ex.Message);
+                        blnMigrationError = true;
+                        WriteToLogFile(strTreePath + " " + ex.Message);
                     }
                 }
             }
             catch (Exception ex)
             {
-                c902e321dc0f9b4dd4dcb2008e63bf130 = true;
-                cd41294938f8872b1d3779128cd0c41f9(strTreePath + " " + ex.Message);
+                blnMigrationError = true;
+                WriteToLogFile(strTreePath + " " + ex.Message);
             }
         }
 
@@ -96,22 +96,22 @@ namespace MaildirMigrator
                 string text2 = string.Empty;
                 int num = -1;
                 string text3 = string.Empty;
-                if (!c24e0b399b6fbcd34ca3e75769469b51d.Checked || flag)
+                if (!chkPstPerFolder.Checked || flag)
                 {
-                    c64ac61bbae440a60d1f54939c2f8a37b = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                    cf09df52dc54df7ccc020cc6aed911552 = c64ac61bbae440a60d1f54939c2f8a37b;
-                    cdf13b692b75c7c1868e1a3d6681beeee = c7487e84a4d8c5899e596859a8f073add.FileName;
-                    c17e04518557d4543aa496ce1f626756b = 0;
-                    ca882df8359bb22525323027c1453d3ed = PersonalStorage.Create(c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim(), FileFormatVersion.Unicode);
-                    ca882df8359bb22525323027c1453d3ed.Store.ChangeDisplayName(c7487e84a4d8c5899e596859a8f073add.FileName);
+                    strPstBasePath = txtDestination.Text.Trim();
+                    strCurrentPstPath = strPstBasePath;
+                    strPstDisplayName = saveFileDialog.FileName;
+                    iPstPartNumber = 0;
+                    pst = PersonalStorage.Create(txtDestination.Text.Trim(), FileFormatVersion.Unicode);
+                    pst.Store.ChangeDisplayName(saveFileDialog.FileName);
                     num = strSourceDirectory.Length;
                 }
                 else
                 {
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                    DirectoryInfo directoryInfo = Directory.CreateDirectory(txtDestination.Text.Trim());
                 }
-                c3f138b6ce0acd041a49731463dd6bd73 = true;
-                cbda27ea032e214ebc6255b9a8d315e6c = false;
+                blPstPerFolderPossible = true;
+                blWriteToPstRoot = false;
                 string text5 = string.Empty;
                 int i = 0;
                 for (int num2 = 0; num2 < srcMboxFiles.Count; num2++)
@@ -120,15 +120,15 @@ namespace MaildirMigrator
                     {
                         try
                         {
-                            if (cc3201db058b93ed106912e4ee2e5d79a.Checked)
+                            if (chkFilterFolders.Checked)
                             {
                                 try
                                 {
-                                    if (cc8f034f7e8883dbcaa708506632d55b1.Checked)
+                                    if (chkExcludeFolders.Checked)
                                     {
                                         string text6 = srcMboxFiles[num2].ToString();
                                         bool flag2 = false;
-                                        string text7 = c38f7f139ce7d834d4b9908d7255a28ff.Text;
+                                        string text7 = txtExcludeFolders.Text;
                                         string[] array = text7.Split(',');
                                         for (int j = 0; j < array.Length; j++)
                                         {
@@ -154,24 +154,24 @@ namespace MaildirMigrator
                         catch
                         {
                         }
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                         {
                             break;
                         }
-                        cbda27ea032e214ebc6255b9a8d315e6c = false;
+                        blWriteToPstRoot = false;
                         string text9 = string.Empty;
-                        if (c24e0b399b6fbcd34ca3e75769469b51d.Checked && c3f138b6ce0acd041a49731463dd6bd73)
+                        if (chkPstPerFolder.Checked && blPstPerFolderPossible)
                         {
                             num = strSourceDirectory.Length;
                             bool flag3 = false;
                             int num3 = -1;
-                            if (cdf9d2d34bef5390d519079c871f276a2)
+                            if (blMultipleMailboxes)
                             {
-                                num3 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), strSourceDirectory.Length, StringComparison.CurrentCultureIgnoreCase);
-                                int num4 = num3 == -1 ? -1 : srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num3 + 1, StringComparison.CurrentCultureIgnoreCase);
+                                num3 = srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), strSourceDirectory.Length, StringComparison.CurrentCultureIgnoreCase);
+                                int num4 = num3 == -1 ? -1 : srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), num3 + 1, StringComparison.CurrentCultureIgnoreCase);
                                 if (num4 != -1)
                                 {
-                                    cbda27ea032e214ebc6255b9a8d315e6c = true;
+                                    blWriteToPstRoot = true;
                                     num = num4;
                                 }
                                 if (num3 != -1)
@@ -181,20 +181,20 @@ namespace MaildirMigrator
                             }
                             else
                             {
-                                num3 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), strSourceDirectory.Length, StringComparison.CurrentCultureIgnoreCase);
+                                num3 = srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), strSourceDirectory.Length, StringComparison.CurrentCultureIgnoreCase);
                                 if (num3 != -1)
                                 {
                                     num3++;
                                 }
                                 else
                                 {
-                                    c3f138b6ce0acd041a49731463dd6bd73 = false;
-                                    c17e04518557d4543aa496ce1f626756b = 0;
-                                    c64ac61bbae440a60d1f54939c2f8a37b = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                                    cf09df52dc54df7ccc020cc6aed911552 = c64ac61bbae440a60d1f54939c2f8a37b;
-                                    cdf13b692b75c7c1868e1a3d6681beeee = c7487e84a4d8c5899e596859a8f073add.FileName;
-                                    ca882df8359bb22525323027c1453d3ed = PersonalStorage.Create(c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim(), FileFormatVersion.Unicode);
-                                    ca882df8359bb22525323027c1453d3ed.Store.ChangeDisplayName(c7487e84a4d8c5899e596859a8f073add.FileName);
+                                    blPstPerFolderPossible = false;
+                                    iPstPartNumber = 0;
+                                    strPstBasePath = txtDestination.Text.Trim();
+                                    strCurrentPstPath = strPstBasePath;
+                                    strPstDisplayName = saveFileDialog.FileName;
+                                    pst = PersonalStorage.Create(txtDestination.Text.Trim(), FileFormatVersion.Unicode);
+                                    pst.Store.ChangeDisplayName(saveFileDialog.FileName);
                                     num = strSourceDirectory.Length;
                                 }
                             }
@@ -202,7 +202,7 @@ namespace MaildirMigrator
                             {
                                 if (!flag3)
                                 {
-                                    int num4 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num3);
+                                    int num4 = srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), num3);
                                     if (num4 != -1)
                                     {
                                         text3 = srcMboxFiles[num2].ToString().Substring(num3, num4 - num3);
@@ -215,14 +215,14 @@ namespace MaildirMigrator
                                 else
                                 {
                                     num3 += 8;
-                                    int num4 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num3);
+                                    int num4 = srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), num3);
                                     if (num4 != -1)
                                     {
                                         num4++;
-                                        int num5 = srcMboxFiles[num2].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), num4);
+                                        int num5 = srcMboxFiles[num2].ToString().IndexOf(StringTable.Get(4482), num4);
                                         if (num5 != -1)
                                         {
-                                            cbda27ea032e214ebc6255b9a8d315e6c = true;
+                                            blWriteToPstRoot = true;
                                             text3 = srcMboxFiles[num2].ToString().Substring(num4, num5 - num4);
                                             num = num4 + num5 - num4;
                                         }
@@ -235,30 +235,30 @@ namespace MaildirMigrator
                             }
                             if (text2 != text3 && text3.Length > 0)
                             {
-                                if (ca882df8359bb22525323027c1453d3ed != null)
+                                if (pst != null)
                                 {
-                                    ca882df8359bb22525323027c1453d3ed.Dispose();
+                                    pst.Dispose();
                                 }
-                                string text10 = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0, c16ccfe113d1ea506972cc18b3b78ae67.Text.Length);
-                                text10 = text10 + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482) + text3 + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(16393);
-                                c17e04518557d4543aa496ce1f626756b = 0;
-                                ca882df8359bb22525323027c1453d3ed = PersonalStorage.Create(text10.Trim(), FileFormatVersion.Unicode);
-                                c64ac61bbae440a60d1f54939c2f8a37b = text10.Trim();
-                                cf09df52dc54df7ccc020cc6aed911552 = c64ac61bbae440a60d1f54939c2f8a37b;
-                                cdf13b692b75c7c1868e1a3d6681beeee = c7487e84a4d8c5899e596859a8f073add.FileName;
-                                text9 = c7487e84a4d8c5899e596859a8f073add.FileName + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(14204) + text3;
-                                ca882df8359bb22525323027c1453d3ed.Store.ChangeDisplayName(text9);
+                                string text10 = txtDestination.Text.Substring(0, txtDestination.Text.Length);
+                                text10 = text10 + StringTable.Get(4482) + text3 + StringTable.Get(16393);
+                                iPstPartNumber = 0;
+                                pst = PersonalStorage.Create(text10.Trim(), FileFormatVersion.Unicode);
+                                strPstBasePath = text10.Trim();
+                                strCurrentPstPath = strPstBasePath;
+                                strPstDisplayName = saveFileDialog.FileName;
+                                text9 = saveFileDialog.FileName + StringTable.Get(14204) + text3;
+                                pst.Store.ChangeDisplayName(text9);
                                 text2 = text3;
                             }
                         }
-                        cc50d1b221c3fc8b3fbbeeeb0b46cf438 = srcMboxFiles[num2].ToString();
+                        strCurrentSourceFolder = srcMboxFiles[num2].ToString();
                         FolderInfo folderInfo = null;
                         int num6 = 0;
-                        if (cbda27ea032e214ebc6255b9a8d315e6c)
+                        if (blWriteToPstRoot)
                         {
                             try
                             {
-                                folderInfo = ca882df8359bb22525323027c1453d3ed.RootFolder;
+                                folderInfo = pst.RootFolder;
                             }
                             catch
                             {
@@ -273,32 +273,32 @@ namespace MaildirMigrator
                                 int num7 = srcMboxFiles[num2].ToString().LastIndexOf('\\');
                                 if (num7 != -1)
                                 {
-                                    c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[num2].ToString().Substring(0, num7);
-                                    string text8 = c79c041fab765ffa2a00e787c95cb5f75;
+                                    strCurrentFolderPath = srcMboxFiles[num2].ToString().Substring(0, num7);
+                                    string text8 = strCurrentFolderPath;
                                     if (text8.Length > 40)
                                     {
                                         text8 = text8.Remove(0, text8.Length - 40);
-                                        text8 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + text8;
+                                        text8 = StringTable.Get(7318) + text8;
                                     }
-                                    c79c041fab765ffa2a00e787c95cb5f75 = text8;
+                                    strCurrentFolderPath = text8;
                                 }
                                 text11 = strSourceDirectory.ToString().Substring(num6 + 1);
                                 if (text11 == string.Empty)
                                 {
-                                    text11 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(32099);
+                                    text11 = StringTable.Get(32099);
                                 }
                                 try
                                 {
-                                    folderInfo = ca882df8359bb22525323027c1453d3ed.CreatePredefinedFolder(text11, StandardIpmFolder.Inbox);
+                                    folderInfo = pst.CreatePredefinedFolder(text11, StandardIpmFolder.Inbox);
                                 }
                                 catch
                                 {
-                                    folderInfo = ca882df8359bb22525323027c1453d3ed.GetPredefinedFolder(StandardIpmFolder.Inbox);
+                                    folderInfo = pst.GetPredefinedFolder(StandardIpmFolder.Inbox);
                                 }
                             }
                             else
                             {
-                                folderInfo = ca882df8359bb22525323027c1453d3ed.CreatePredefinedFolder(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(25228), StandardIpmFolder.Inbox);
+                                folderInfo = pst.CreatePredefinedFolder(StringTable.Get(25228), StandardIpmFolder.Inbox);
                             }
                         }
                         if (num == 3)
@@ -316,14 +316,14 @@ namespace MaildirMigrator
                                 int num7 = srcMboxFiles[num2].ToString().LastIndexOf('\\');
                                 if (num7 != -1)
                                 {
-                                    c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[num2].ToString().Substring(0, num7);
-                                    string text10 = c79c041fab765ffa2a00e787c95cb5f75;
+                                    strCurrentFolderPath = srcMboxFiles[num2].ToString().Substring(0, num7);
+                                    string text10 = strCurrentFolderPath;
                                     if (text10.Length > 40)
                                     {
                                         text10 = text10.Remove(0, text10.Length - 40);
-                                        text10 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + text10;
+                                        text10 = StringTable.Get(7318) + text10;
                                     }
-                                    c79c041fab765ffa2a00e787c95cb5f75 = text10;
+                                    strCurrentFolderPath = text10;
                                 }
                                 while (true)
                                 {
@@ -335,7 +335,7 @@ namespace MaildirMigrator
                                             break;
                                         }
                                         string text15 = text14.Substring(0, num6);
-                                        if (text15 != A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(32108) && text15 != A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(32115) && text15 != A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(32122))
+                                        if (text15 != StringTable.Get(32108) && text15 != StringTable.Get(32115) && text15 != StringTable.Get(32122))
                                         {
                                             FolderInfo subFolder = folderInfo.GetSubFolder(text15);
                                             if (subFolder == null)
@@ -377,90 +377,89 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
-                        cd41294938f8872b1d3779128cd0c41f9(srcMboxFiles[num2] + " " + ex.Message);
+                        blnMigrationError = true;
+                        WriteToLogFile(srcMboxFiles[num2] + " " + ex.Message);
                     }
                 }
-                ca882df8359bb22525323027c1453d3ed.Dispose();
+                pst.Dispose();
                 string text17;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                if (blnStop)
                 {
-                    text17 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                    text17 = StringTable.Get(26035);
                 }
                 else
                 {
-                    text17 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
+                    text17 = StringTable.Get(26074);
                 }
-                string text18 = c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
-                if (c24e0b399b6fbcd34ca3e75769469b51d.Checked)
+                string text18 = txtDestination.Text.Trim();
+                if (chkPstPerFolder.Checked)
                 {
                     text18 = text18.Substring(0, text18.Length);
-                    text18 += A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(32129);
+                    text18 += StringTable.Get(32129);
                 }
-                text17 += A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + text18;
+                text17 += StringTable.Get(26143) + text18;
                 try
                 {
-                    string logLine = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26210) + text18;
-                    cd41294938f8872b1d3779128cd0c41f9(logLine);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                    string logLine = StringTable.Get(26210) + text18;
+                    WriteToLogFile(logLine);
+                    if (blnStop)
                     {
-                        cd41294938f8872b1d3779128cd0c41f9(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                        WriteToLogFile(StringTable.Get(26249));
                     }
                     else
                     {
-                        cd41294938f8872b1d3779128cd0c41f9(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteToLogFile(StringTable.Get(26304));
                     }
                 }
                 catch
                 {
                 }
                 string text19 = string.Empty;
-                int num8 = c16ccfe113d1ea506972cc18b3b78ae67.Text.LastIndexOf('\\');
+                int num8 = txtDestination.Text.LastIndexOf('\\');
                 if (num8 != -1)
                 {
-                    if (c24e0b399b6fbcd34ca3e75769469b51d.Checked)
+                    if (chkPstPerFolder.Checked)
                     {
-                        text19 = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                        text19 = txtDestination.Text.Substring(0);
                     }
                     else
                     {
-                        text19 = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                        text19 = txtDestination.Text.Substring(0);
                         text19 = text19.Remove(num8 + 1);
                     }
                 }
-                cce20999e0e7c3c59a563cf22b7c84e3b();
-                MainWindow.TopMostMessageBox.Show(text17, c14718e18ee8eeed2427b55922313b01c);
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                StopProgress();
+                MainWindow.TopMostMessageBox.Show(text17, strMessageBoxCaption);
+                if (blnMigrationError)
                 {
-                    text17 = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26389);
-                    DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text17, c14718e18ee8eeed2427b55922313b01c);
+                    text17 = StringTable.Get(26389);
+                    DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text17, strMessageBoxCaption);
                 }
-                string text20 = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(5107);
+                string text20 = strLogFilePath + StringTable.Get(5107);
                 if (File.Exists(text20))
                 {
-                    Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), text20);
+                    Process.Start(StringTable.Get(26635), text20);
                 }
                 if (Directory.Exists(text19))
                 {
-                    Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), text19);
+                    Process.Start(StringTable.Get(26635), text19);
                 }
             }
             catch (Exception ex)
             {
                 DialogResult dialogResult = MessageBox.Show(ex.Message);
-                cce20999e0e7c3c59a563cf22b7c84e3b();
+                StopProgress();
             }
         }
 
-        private PersonalStorage ca882df8359bb22525323027c1453d3ed { get { return pst; } set { pst = value; } }
-        private string cf09df52dc54df7ccc020cc6aed911552 = string.Empty;
-        private string c64ac61bbae440a60d1f54939c2f8a37b = string.Empty;
-        private string cdf13b692b75c7c1868e1a3d6681beeee = string.Empty;
-        private string cc50d1b221c3fc8b3fbbeeeb0b46cf438 = string.Empty;
-        private int c17e04518557d4543aa496ce1f626756b = 0;
-        private int ca5a12032e57827420d5fc811bc876217 { get { return int.TryParse(txtSplitSize.Text.Trim(), out int iSize) ? (iSize >= 10 ? 2 : (iSize >= 5 ? 1 : 0)) : 0; } }
-        private bool c00db9f589f71378392f841b098703cb3 = false;
-        private bool c3f138b6ce0acd041a49731463dd6bd73 = false;
-        private bool cbda27ea032e214ebc6255b9a8d315e6c = false;
+        private string strCurrentPstPath = string.Empty;
+        private string strPstBasePath = string.Empty;
+        private string strPstDisplayName = string.Empty;
+        private string strCurrentSourceFolder = string.Empty;
+        private int iPstPartNumber = 0;
+        private int iPstSplitSizeIndex { get { return int.TryParse(txtSplitSize.Text.Trim(), out int iSize) ? (iSize >= 10 ? 2 : (iSize >= 5 ? 1 : 0)) : 0; } }
+        private bool blPstSplit = false;
+        private bool blPstPerFolderPossible = false;
+        private bool blWriteToPstRoot = false;
     }
 }

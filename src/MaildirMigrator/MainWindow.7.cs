@@ -40,18 +40,18 @@ namespace MaildirMigrator
                     try
                     {
                         //Verifying if the folder is a subfolder or not
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                             break;
 
                         try
                         {
                             //Check if it is mozilla thunderbird or maildir
                             //If condition for checking the file type in case of thunderbird
-                            if ((c981da3b75afa6d51f177665c2c37d5a0.Length == 0))
+                            if ((strSelectedSourceFolder.Length == 0))
                             {
                                 //In this case Directory exists in file name, so we need to remove directory info from source directory
                                 colrt1 = srcMboxFiles[srcCounter].ToString()
-                                    .IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                    .IndexOf(StringTable.Get(4482), 3);
 
                                 if (colrt1 != -1)
                                 {
@@ -77,17 +77,17 @@ namespace MaildirMigrator
                         if (colrt1 != -1)
                         {
                             filenoname = srcMboxFiles[srcCounter].ToString().Substring(colrt1 + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
+                            strCurrentFolderPath = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
 
                             //If we try to open the outlook pst in explorer because file path is length not, it calls exception so for that we are using below code which uses only numbers.
-                            var strPath_New = c79c041fab765ffa2a00e787c95cb5f75;
+                            var strPath_New = strCurrentFolderPath;
                             if (strPath_New.Length > 40)
                             {
                                 strPath_New = strPath_New.Remove(0, strPath_New.Length - 40);
-                                strPath_New = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strPath_New;
+                                strPath_New = StringTable.Get(7318) + strPath_New;
                             }
 
-                            c79c041fab765ffa2a00e787c95cb5f75 = strPath_New;
+                            strCurrentFolderPath = strPath_New;
 
                             colrt1 = filenoname.ToString().LastIndexOf('.');
                             if (colrt1 != -1)
@@ -106,7 +106,7 @@ namespace MaildirMigrator
                             outDirectory = subFolderName;
                             try
                             {
-                                outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + outDirectory;
+                                outDirectory = txtDestination.Text + '\\' + outDirectory;
 
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
@@ -120,7 +120,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            outDirectory = txtDestination.Text;
                         }
 
                         if (colrt == 3)
@@ -179,46 +179,46 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 
                 string strMessage;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
-                strMessage += string.Concat(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143),
-                    c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                    strMessage = StringTable.Get(26074);
+                strMessage += string.Concat(StringTable.Get(26143),
+                    txtDestination.Text.Trim());
                 try
                 {
-                    var strLogFilePath = "Logs\\" + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    var strLogFilePath = "Logs\\" + txtDestination.Text.Trim();
                     WriteLogFile(strLogFilePath);
 
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLogFile(StringTable.Get(26249));
                     else
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLogFile(StringTable.Get(26304));
                 }
                 catch
                 {
                 }
 
-                var strOutputPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
 
-                    var dr1 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = c5a2cb5e50813a3583467c2903a9c817b + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))
@@ -242,8 +242,8 @@ namespace MaildirMigrator
             {
                 try
                 {
-                    c5542e44cf6e9316c3354bdd2fdf16616 = new UseOffice();
-                    c5542e44cf6e9316c3354bdd2fdf16616.Serial = "YOUR-USEOFFICE-SERIAL";
+                    useOfficeConverter = new UseOffice();
+                    useOfficeConverter.Serial = "YOUR-USEOFFICE-SERIAL";
                 }
                 catch
                 {
@@ -251,12 +251,12 @@ namespace MaildirMigrator
 
                 try
                 {
-                    var resAr = c5542e44cf6e9316c3354bdd2fdf16616.InitWord();
+                    var resAr = useOfficeConverter.InitWord();
                     if (resAr == 4)
                     {
-                        var strWarning = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(40006);
+                        var strWarning = StringTable.Get(40006);
 
-                        var drWarning = TopMostMessageBox.Show(strWarning, c14718e18ee8eeed2427b55922313b01c);
+                        var drWarning = TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
                         ClearAll();
                         return;
                     }
@@ -275,18 +275,18 @@ namespace MaildirMigrator
                     try
                     {
                         //Verifying if the folder is a subfolder or not
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                             break;
 
                         try
                         {
                             //Check if it is mozilla thunderbird or maildir
                             //If condition for checking the file type in case of thunderbird
-                            if ((c981da3b75afa6d51f177665c2c37d5a0.Length == 0))
+                            if ((strSelectedSourceFolder.Length == 0))
                             {
                                 //In this case Directory exists in file name, so we need to remove directory info from source directory
                                 colrt1 = srcMboxFiles[srcCounter].ToString()
-                                    .IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                    .IndexOf(StringTable.Get(4482), 3);
 
                                 if (colrt1 != -1)
                                 {
@@ -312,17 +312,17 @@ namespace MaildirMigrator
                         if (colrt1 != -1)
                         {
                             filenoname = srcMboxFiles[srcCounter].ToString().Substring(colrt1 + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
+                            strCurrentFolderPath = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
 
                             //'If we try to open the outlook pst in explorer because file path is length not, it calls exception so for that we are using below code which uses only numbers.
-                            var strPath_New = c79c041fab765ffa2a00e787c95cb5f75;
+                            var strPath_New = strCurrentFolderPath;
                             if (strPath_New.Length > 40)
                             {
                                 strPath_New = strPath_New.Remove(0, strPath_New.Length - 40);
-                                strPath_New = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strPath_New;
+                                strPath_New = StringTable.Get(7318) + strPath_New;
                             }
 
-                            c79c041fab765ffa2a00e787c95cb5f75 = strPath_New;
+                            strCurrentFolderPath = strPath_New;
 
                             colrt1 = filenoname.ToString().LastIndexOf('.');
                             if (colrt1 != -1)
@@ -341,7 +341,7 @@ namespace MaildirMigrator
                             outDirectory = subFolderName;
                             try
                             {
-                                outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + outDirectory;
+                                outDirectory = txtDestination.Text + '\\' + outDirectory;
 
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
@@ -355,7 +355,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            outDirectory = txtDestination.Text;
                         }
 
                         if (colrt == 3)
@@ -414,53 +414,53 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 
                 try
                 {
-                    c5542e44cf6e9316c3354bdd2fdf16616.CloseWord();
+                    useOfficeConverter.CloseWord();
                 }
                 catch
                 {
                 }
 
                 string strMessage;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
-                strMessage += string.Concat(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143),
-                    c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                    strMessage = StringTable.Get(26074);
+                strMessage += string.Concat(StringTable.Get(26143),
+                    txtDestination.Text.Trim());
                 try
                 {
-                    var strLogFilePath = "Logs\\" + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    var strLogFilePath = "Logs\\" + txtDestination.Text.Trim();
                     WriteLogFile(strLogFilePath);
 
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLogFile(StringTable.Get(26249));
                     else
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLogFile(StringTable.Get(26304));
                 }
                 catch
                 {
                 }
 
-                var strOutputPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
-                    var dr1 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = c5a2cb5e50813a3583467c2903a9c817b + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))
@@ -484,8 +484,8 @@ namespace MaildirMigrator
             {
                 try
                 {
-                    c5542e44cf6e9316c3354bdd2fdf16616 = new UseOffice();
-                    c5542e44cf6e9316c3354bdd2fdf16616.Serial = "YOUR-USEOFFICE-SERIAL";
+                    useOfficeConverter = new UseOffice();
+                    useOfficeConverter.Serial = "YOUR-USEOFFICE-SERIAL";
                 }
                 catch
                 {
@@ -493,12 +493,12 @@ namespace MaildirMigrator
 
                 try
                 {
-                    var resAr = c5542e44cf6e9316c3354bdd2fdf16616.InitWord();
+                    var resAr = useOfficeConverter.InitWord();
                     if (resAr == 4)
                     {
-                        var strWarning = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(40006);
+                        var strWarning = StringTable.Get(40006);
 
-                        var drWarning = TopMostMessageBox.Show(strWarning, c14718e18ee8eeed2427b55922313b01c);
+                        var drWarning = TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
                         ClearAll();
                         return;
                     }
@@ -517,17 +517,17 @@ namespace MaildirMigrator
                     try
                     {
                         //Verifying if the folder is a subfolder or not
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6)
+                        if (blnStop)
                             break;
 
                         try
                         {
                             //Check if it is mozilla thunderbird or maildir
                             //If condition for checking the file type in case of thunderbird
-                            if ((c981da3b75afa6d51f177665c2c37d5a0.Length == 0))
+                            if ((strSelectedSourceFolder.Length == 0))
                             {
                                 //In this case Directory exists in file name, so we need to remove directory info from source directory
-                                colrt1 = srcMboxFiles[srcCounter].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                colrt1 = srcMboxFiles[srcCounter].ToString().IndexOf(StringTable.Get(4482), 3);
 
                                 if (colrt1 != -1)
                                 {
@@ -554,17 +554,17 @@ namespace MaildirMigrator
                         if (colrt1 != -1)
                         {
                             filenoname = srcMboxFiles[srcCounter].ToString().Substring(colrt1 + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
+                            strCurrentFolderPath = srcMboxFiles[srcCounter].ToString().Substring(0, colrt1);
 
                             //'If we try to open the outlook pst in explorer because file path is length not, it calls exception so for that we are using below code which uses only numbers.
-                            var strPath_New = c79c041fab765ffa2a00e787c95cb5f75;
+                            var strPath_New = strCurrentFolderPath;
                             if (strPath_New.Length > 40)
                             {
                                 strPath_New = strPath_New.Remove(0, strPath_New.Length - 40);
-                                strPath_New = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strPath_New;
+                                strPath_New = StringTable.Get(7318) + strPath_New;
                             }
 
-                            c79c041fab765ffa2a00e787c95cb5f75 = strPath_New;
+                            strCurrentFolderPath = strPath_New;
 
                             colrt1 = filenoname.ToString().LastIndexOf('.');
                             if (colrt1 != -1)
@@ -583,7 +583,7 @@ namespace MaildirMigrator
                             outDirectory = subFolderName;
                             try
                             {
-                                outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + outDirectory;
+                                outDirectory = txtDestination.Text + '\\' + outDirectory;
 
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
@@ -597,7 +597,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            outDirectory = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            outDirectory = txtDestination.Text;
                         }
 
                         if (colrt == 3)
@@ -656,53 +656,53 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         WriteLogFile(srcMboxFiles[srcCounter] + " " + ex.Message);
                     }
                 }
 
                 try
                 {
-                    c5542e44cf6e9316c3354bdd2fdf16616.CloseWord();
+                    useOfficeConverter.CloseWord();
                 }
                 catch
                 {
                 }
 
                 string strMessage;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
-                strMessage += string.Concat(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143),
-                    c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                    strMessage = StringTable.Get(26074);
+                strMessage += string.Concat(StringTable.Get(26143),
+                    txtDestination.Text.Trim());
                 try
                 {
-                    var strLogFilePath = "Logs\\" + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    var strLogFilePath = "Logs\\" + txtDestination.Text.Trim();
                     WriteLogFile(strLogFilePath);
 
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLogFile(StringTable.Get(26249));
                     else
-                        WriteLogFile(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLogFile(StringTable.Get(26304));
                 }
                 catch
                 {
                 }
 
-                var strOutputPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
-                    var dr1 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = c5a2cb5e50813a3583467c2903a9c817b + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))

@@ -12,9 +12,9 @@ namespace MaildirMigrator
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (ccaebec85d251aa401a20da628b413ada != null))
+            if (disposing && (components != null))
             {
-                ccaebec85d251aa401a20da628b413ada.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -44,20 +44,20 @@ namespace MaildirMigrator
             this.btnCancel = this.buttonCancel = new System.Windows.Forms.Button();
             this.pnlSource = new System.Windows.Forms.Panel();
             this.lblSource = new System.Windows.Forms.Label();
-            this.txtSource = this.txtSourceDirectory = this.txtSourcePath = this.c78c24d1506e0c7d453a4b810cedfa78a = new System.Windows.Forms.TextBox();
+            this.txtSource = this.txtSourceDirectory = this.txtSourcePath = new System.Windows.Forms.TextBox();
             this.btnBrowseSource = new System.Windows.Forms.Button();
             this.btnSelectFile = new System.Windows.Forms.Button();
             this.rtbInfo = new System.Windows.Forms.RichTextBox();
             this.lblFolders = new System.Windows.Forms.Label();
-            this.treeFolders = this.srcDirTree = this.nMainTree = this.treeViewFolders = this.c6eb13a586acb54a08e50a15b021cde6b = new System.Windows.Forms.TreeView();
+            this.treeFolders = this.srcDirTree = this.nMainTree = this.treeViewFolders = new System.Windows.Forms.TreeView();
             this.chkSubFolders = new System.Windows.Forms.CheckBox();
-            this.lblCount = this.cd0aa34ef7fd4ba048454dea31717b273 = new System.Windows.Forms.Label();
+            this.lblCount = new System.Windows.Forms.Label();
             this.pnlDestination = new System.Windows.Forms.Panel();
             this.lblFormat = new System.Windows.Forms.Label();
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDestination = new System.Windows.Forms.Label();
-            this.txtDestination = this.txtLogFile = this.txtTargetPath = this.c16ccfe113d1ea506972cc18b3b78ae67 = this.tbProgressFile = this.Global = this._txtMailID = new System.Windows.Forms.TextBox();
-            this.btnBrowseDestination = this.buttonBrowseMD = this.ce629ff7a15267b7113df8caea4e02868 = new System.Windows.Forms.Button();
+            this.txtDestination = this.txtLogFile = this.txtTargetPath = this.tbProgressFile = this.Global = this._txtMailID = new System.Windows.Forms.TextBox();
+            this.btnBrowseDestination = this.buttonBrowseMD = new System.Windows.Forms.Button();
             this.lblFileName = new System.Windows.Forms.Label();
             this.txtFileName = new System.Windows.Forms.TextBox();
             this.lblNaming = new System.Windows.Forms.Label();
@@ -65,9 +65,9 @@ namespace MaildirMigrator
             this.lblSplit = new System.Windows.Forms.Label();
             this.txtSplitSize = new System.Windows.Forms.TextBox();
             this.lblUserName = this.labelUser = new System.Windows.Forms.Label();
-            this.txtUserName = this.txtUser = this.txtImapSrvLogin = this.txt_Office3652_Username = this.c6e5581f69db09af2daa68f25471a2a78 = this.EWS_userID = this._txtEmailID = new System.Windows.Forms.TextBox();
+            this.txtUserName = this.txtUser = this.txtImapSrvLogin = this.txt_Office3652_Username = this.EWS_userID = this._txtEmailID = new System.Windows.Forms.TextBox();
             this.lblPassword = this.labelPassword = new System.Windows.Forms.Label();
-            this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.c6f520d7ec16042420eb0b4294f2e4057 = this.EWS_password = this._txtPassword = new System.Windows.Forms.TextBox();
+            this.txtPassword = this.txtImapSrvPasswd = this.txt_Office3652_Password = this.EWS_password = this._txtPassword = new System.Windows.Forms.TextBox();
             this.chkShowPassword = new System.Windows.Forms.CheckBox();
             this.grpOptions = new System.Windows.Forms.GroupBox();
             this.chkSaveAttachments = new System.Windows.Forms.CheckBox();
@@ -78,17 +78,17 @@ namespace MaildirMigrator
             this.chkConvertCalendars = this.cbAppointmentRelated = new System.Windows.Forms.CheckBox();
             this.chkConvertTasks = this.cbTaskRelated = new System.Windows.Forms.CheckBox();
             this.checkBox_SplitPst = new System.Windows.Forms.CheckBox();
-            this.c24e0b399b6fbcd34ca3e75769469b51d = new System.Windows.Forms.CheckBox();
-            this.cbFilterFolders = this.cc3201db058b93ed106912e4ee2e5d79a = this.chkFilterFolders = new System.Windows.Forms.CheckBox();
-            this.cbCreateRoot = this.c91fa9c00914cf39bf9d01d9d1524985e = this.optEWSOutlook = this.cbOverwriteFoldername = new System.Windows.Forms.CheckBox();
+            this.chkPstPerFolder = new System.Windows.Forms.CheckBox();
+            this.cbFilterFolders = this.chkFilterFolders = new System.Windows.Forms.CheckBox();
+            this.cbCreateRoot = this.optEWSOutlook = this.cbOverwriteFoldername = new System.Windows.Forms.CheckBox();
             this.cbJustList = this.optSingleDestinationFolder = new System.Windows.Forms.CheckBox();
             this.cbRootFolder = this.optUseNotesFolders = this.cbMoveToSpecifiedFolder = new System.Windows.Forms.CheckBox();
             this.cbLocalizedFolders = this.chkLocalizedFolderNames = this.cbAlternateFolders = new System.Windows.Forms.CheckBox();
             this.cbSpecifyUser = this.checkBoxMultipleMailboxes = new System.Windows.Forms.CheckBox();
-            this.checkBox_Chilkat_Imap = this.c2c8998b2e68aa35932e2050b07236c20 = new System.Windows.Forms.CheckBox();
+            this.checkBox_Chilkat_Imap = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_LotusNotes = new System.Windows.Forms.CheckBox();
             this.checkBox_GF_Office365_Miscellaneous = new System.Windows.Forms.CheckBox();
-            this.c41b36f168c3f999d76e9781b0a4c457c = new System.Windows.Forms.CheckBox();
+            this.chkSaveBesideSource = new System.Windows.Forms.CheckBox();
             this.lblEncoding = new System.Windows.Forms.Label();
             this.cmbEncoding = this.cstrEncode = new System.Windows.Forms.ComboBox();
             this.lblLanguage = new System.Windows.Forms.Label();
@@ -100,7 +100,7 @@ namespace MaildirMigrator
             this.progressBarFile = new System.Windows.Forms.ProgressBar();
             this.lblStatus = this.labelStatus = new System.Windows.Forms.Label();
             this.lblProcess = new System.Windows.Forms.Label();
-            this.lblProcessWait = this.lbl_imgmsg_wait = this.cd2c75f155c35824fb35fefcf399f3d92 = new System.Windows.Forms.Label();
+            this.lblProcessWait = this.lbl_imgmsg_wait = new System.Windows.Forms.Label();
             this.btnConvert = this.buttonStartConvert = new System.Windows.Forms.Button();
             this.btnStop = this.buttonStop = this.btnCancelMigrate = new System.Windows.Forms.Button();
             this.btnOpenFolder = new System.Windows.Forms.Button();
@@ -117,9 +117,9 @@ namespace MaildirMigrator
             this.txtSubject = this.textEmlFileSubject = this.TextBox3 = new System.Windows.Forms.TextBox();
             this.chkFilterBody = this.cbBody = new System.Windows.Forms.CheckBox();
             this.txtBody = new System.Windows.Forms.TextBox();
-            this.chkExcludeFolders = this.cbExcludeFolders = this.cc8f034f7e8883dbcaa708506632d55b1 = this.ckBox_GoogleFilter_DefinedEmails = new System.Windows.Forms.CheckBox();
+            this.chkExcludeFolders = this.cbExcludeFolders = this.ckBox_GoogleFilter_DefinedEmails = new System.Windows.Forms.CheckBox();
             this.lblExcludeFolders = new System.Windows.Forms.Label();
-            this.txtExcludeFolders = this.tbExcludeFolders = this.c38f7f139ce7d834d4b9908d7255a28ff = this.textBox_SourceEmails = new System.Windows.Forms.TextBox();
+            this.txtExcludeFolders = this.tbExcludeFolders = this.textBox_SourceEmails = new System.Windows.Forms.TextBox();
             this.chkAttachmentFilter = new System.Windows.Forms.CheckBox();
             this.lblAttachmentFilter = new System.Windows.Forms.Label();
             this.txtAttachmentFilter = new System.Windows.Forms.TextBox();
@@ -180,9 +180,9 @@ namespace MaildirMigrator
             this.mnuUnselectFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.cmsLog = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.folderBrowserDialog = this.dlgTargetFolder = new System.Windows.Forms.FolderBrowserDialog();
-            this.saveFileDialog = this.dlgSaveTarget = this.c7487e84a4d8c5899e596859a8f073add = new System.Windows.Forms.SaveFileDialog();
+            this.saveFileDialog = this.dlgSaveTarget = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.openFileDialogSource = this.dlgOpenFiles = this.c9d5920d3b53f473f6d6642ed2793e7f2 = new System.Windows.Forms.OpenFileDialog();
+            this.openFileDialogSource = this.dlgOpenFiles = new System.Windows.Forms.OpenFileDialog();
             this.openFileDialogFilter = this.openFileLoad = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialogLog = new System.Windows.Forms.SaveFileDialog();
             this.lblSourceMailReader = new System.Windows.Forms.Label();
@@ -793,7 +793,7 @@ namespace MaildirMigrator
             this.grpOptions.Controls.Add(this.chkConvertCalendars);
             this.grpOptions.Controls.Add(this.chkConvertTasks);
             this.grpOptions.Controls.Add(this.checkBox_SplitPst);
-            this.grpOptions.Controls.Add(this.c24e0b399b6fbcd34ca3e75769469b51d);
+            this.grpOptions.Controls.Add(this.chkPstPerFolder);
             this.grpOptions.Controls.Add(this.cbFilterFolders);
             this.grpOptions.Controls.Add(this.cbCreateRoot);
             this.grpOptions.Controls.Add(this.cbJustList);
@@ -803,7 +803,7 @@ namespace MaildirMigrator
             this.grpOptions.Controls.Add(this.checkBox_Chilkat_Imap);
             this.grpOptions.Controls.Add(this.checkBox_GF_LotusNotes);
             this.grpOptions.Controls.Add(this.checkBox_GF_Office365_Miscellaneous);
-            this.grpOptions.Controls.Add(this.c41b36f168c3f999d76e9781b0a4c457c);
+            this.grpOptions.Controls.Add(this.chkSaveBesideSource);
             this.grpOptions.Location = new System.Drawing.Point(15, 190);
             this.grpOptions.Name = "grpOptions";
             this.grpOptions.Size = new System.Drawing.Size(740, 225);
@@ -890,15 +890,15 @@ namespace MaildirMigrator
             this.checkBox_SplitPst.TabIndex = 0;
             this.checkBox_SplitPst.Text = "Split the PST by size";
             // 
-            // c24e0b399b6fbcd34ca3e75769469b51d
+            // chkPstPerFolder
             // 
-            this.c24e0b399b6fbcd34ca3e75769469b51d.AutoSize = true;
-            this.c24e0b399b6fbcd34ca3e75769469b51d.UseVisualStyleBackColor = true;
-            this.c24e0b399b6fbcd34ca3e75769469b51d.Location = new System.Drawing.Point(260, 42);
-            this.c24e0b399b6fbcd34ca3e75769469b51d.Name = "c24e0b399b6fbcd34ca3e75769469b51d";
-            this.c24e0b399b6fbcd34ca3e75769469b51d.Size = new System.Drawing.Size(200, 17);
-            this.c24e0b399b6fbcd34ca3e75769469b51d.TabIndex = 0;
-            this.c24e0b399b6fbcd34ca3e75769469b51d.Text = "One PST per first-level folder";
+            this.chkPstPerFolder.AutoSize = true;
+            this.chkPstPerFolder.UseVisualStyleBackColor = true;
+            this.chkPstPerFolder.Location = new System.Drawing.Point(260, 42);
+            this.chkPstPerFolder.Name = "chkPstPerFolder";
+            this.chkPstPerFolder.Size = new System.Drawing.Size(200, 17);
+            this.chkPstPerFolder.TabIndex = 0;
+            this.chkPstPerFolder.Text = "One PST per first-level folder";
             // 
             // cbFilterFolders
             // 
@@ -991,16 +991,16 @@ namespace MaildirMigrator
             this.checkBox_GF_Office365_Miscellaneous.TabIndex = 0;
             this.checkBox_GF_Office365_Miscellaneous.Text = "Office 365 folder names";
             // 
-            // c41b36f168c3f999d76e9781b0a4c457c
+            // chkSaveBesideSource
             // 
-            this.c41b36f168c3f999d76e9781b0a4c457c.AutoSize = true;
-            this.c41b36f168c3f999d76e9781b0a4c457c.UseVisualStyleBackColor = true;
-            this.c41b36f168c3f999d76e9781b0a4c457c.Location = new System.Drawing.Point(505, 86);
-            this.c41b36f168c3f999d76e9781b0a4c457c.Name = "c41b36f168c3f999d76e9781b0a4c457c";
-            this.c41b36f168c3f999d76e9781b0a4c457c.Size = new System.Drawing.Size(200, 17);
-            this.c41b36f168c3f999d76e9781b0a4c457c.TabIndex = 0;
-            this.c41b36f168c3f999d76e9781b0a4c457c.Text = "Save beside the source";
-            this.c41b36f168c3f999d76e9781b0a4c457c.Click += new System.EventHandler(this.optSourceOption_Click);
+            this.chkSaveBesideSource.AutoSize = true;
+            this.chkSaveBesideSource.UseVisualStyleBackColor = true;
+            this.chkSaveBesideSource.Location = new System.Drawing.Point(505, 86);
+            this.chkSaveBesideSource.Name = "chkSaveBesideSource";
+            this.chkSaveBesideSource.Size = new System.Drawing.Size(200, 17);
+            this.chkSaveBesideSource.TabIndex = 0;
+            this.chkSaveBesideSource.Text = "Save beside the source";
+            this.chkSaveBesideSource.Click += new System.EventHandler(this.optSourceOption_Click);
             // 
             // lblEncoding
             // 
@@ -2445,29 +2445,21 @@ namespace MaildirMigrator
 
 
 
-        private System.ComponentModel.IContainer ccaebec85d251aa401a20da628b413ada { get { return components; } }
-        private System.Windows.Forms.TextBox c78c24d1506e0c7d453a4b810cedfa78a;
-        private System.Windows.Forms.TreeView c6eb13a586acb54a08e50a15b021cde6b;
-        private System.Windows.Forms.Label cd0aa34ef7fd4ba048454dea31717b273;
-        private System.Windows.Forms.TextBox c16ccfe113d1ea506972cc18b3b78ae67;
+        private System.Windows.Forms.TextBox txtSourcePath;
+        private System.Windows.Forms.TreeView treeViewFolders;
         private System.Windows.Forms.TextBox tbProgressFile;
         private System.Windows.Forms.TextBox Global;
-        private System.Windows.Forms.Button ce629ff7a15267b7113df8caea4e02868;
         private System.Windows.Forms.TextBox txt_Office3652_Username;
-        private System.Windows.Forms.TextBox c6e5581f69db09af2daa68f25471a2a78;
         private System.Windows.Forms.TextBox EWS_userID;
         private System.Windows.Forms.TextBox txt_Office3652_Password;
-        private System.Windows.Forms.TextBox c6f520d7ec16042420eb0b4294f2e4057;
         private System.Windows.Forms.TextBox EWS_password;
         private System.Windows.Forms.CheckBox checkBox_GF_SkipDuplicate;
         private System.Windows.Forms.CheckBox checkBox_SplitPst;
-        private System.Windows.Forms.CheckBox c24e0b399b6fbcd34ca3e75769469b51d;
+        private System.Windows.Forms.CheckBox chkPstPerFolder;
         private System.Windows.Forms.CheckBox cbFilterFolders;
-        private System.Windows.Forms.CheckBox cc3201db058b93ed106912e4ee2e5d79a;
         private System.Windows.Forms.CheckBox chkFilterFolders;
         private System.Windows.Forms.CheckBox cbCreateRoot;
         private System.Windows.Forms.CheckBox cbOverwriteFoldername;
-        private System.Windows.Forms.CheckBox c91fa9c00914cf39bf9d01d9d1524985e;
         private System.Windows.Forms.CheckBox optEWSOutlook;
         private System.Windows.Forms.CheckBox cbJustList;
         private System.Windows.Forms.CheckBox optSingleDestinationFolder;
@@ -2479,16 +2471,13 @@ namespace MaildirMigrator
         private System.Windows.Forms.CheckBox cbSpecifyUser;
         private System.Windows.Forms.CheckBox chkLocalizedFolderNames;
         private System.Windows.Forms.CheckBox checkBox_Chilkat_Imap;
-        private System.Windows.Forms.CheckBox c2c8998b2e68aa35932e2050b07236c20;
         private System.Windows.Forms.CheckBox checkBox_GF_LotusNotes;
         private System.Windows.Forms.CheckBox checkBox_GF_Office365_Miscellaneous;
-        private System.Windows.Forms.CheckBox c41b36f168c3f999d76e9781b0a4c457c;
-        private System.Windows.Forms.Label cd2c75f155c35824fb35fefcf399f3d92;
+        private System.Windows.Forms.CheckBox chkSaveBesideSource;
+        private System.Windows.Forms.Label lbl_imgmsg_wait;
         private System.Windows.Forms.CheckBox cbExcludeFolders;
-        private System.Windows.Forms.CheckBox cc8f034f7e8883dbcaa708506632d55b1;
         private System.Windows.Forms.CheckBox ckBox_GoogleFilter_DefinedEmails;
         private System.Windows.Forms.TextBox tbExcludeFolders;
-        private System.Windows.Forms.TextBox c38f7f139ce7d834d4b9908d7255a28ff;
         private System.Windows.Forms.TextBox textBox_SourceEmails;
         private System.Windows.Forms.TabPage tabOnline;
         private System.Windows.Forms.Label lblOWAfromMailAddress;
@@ -2503,8 +2492,7 @@ namespace MaildirMigrator
         private System.Windows.Forms.TextBox txtOffVersion2;
         private System.Windows.Forms.Label lblCopyEmlFilePath1;
         private System.Windows.Forms.TextBox txtCopyEmlFilePath1;
-        private System.Windows.Forms.SaveFileDialog c7487e84a4d8c5899e596859a8f073add;
-        private System.Windows.Forms.OpenFileDialog c9d5920d3b53f473f6d6642ed2793e7f2;
+        private System.Windows.Forms.OpenFileDialog dlgOpenFiles;
         private System.Windows.Forms.Label lblSourceMailReader;
         private System.Windows.Forms.ComboBox cboSourceMailReader;
         private System.Windows.Forms.Label lblEwsAuthenticationMethod;
@@ -2566,9 +2554,7 @@ namespace MaildirMigrator
         private System.Windows.Forms.TextBox txtImapSrvLogin;
         private System.Windows.Forms.TextBox txtImapSrvPasswd;
         private System.Windows.Forms.TreeView nMainTree;
-        private System.Windows.Forms.TreeView treeViewFolders;
         private System.Windows.Forms.TextBox txtSourceDirectory;
-        private System.Windows.Forms.TextBox txtSourcePath;
         private System.Windows.Forms.TextBox txtLogFile;
         private System.Windows.Forms.TextBox txtTargetPath;
         private System.Windows.Forms.Button control_btn_Back;
@@ -2576,7 +2562,6 @@ namespace MaildirMigrator
         private System.Windows.Forms.TabControl wizControl;
         private System.Windows.Forms.TabControl MainTabControl;
         private System.Windows.Forms.ProgressBar workProgress;
-        private System.Windows.Forms.Label lbl_imgmsg_wait;
         private System.Windows.Forms.Button btnCancelMigrate;
         private System.Windows.Forms.CheckBox cbDateFilter;
         private System.Windows.Forms.DateTimePicker DtStart;
@@ -2589,7 +2574,6 @@ namespace MaildirMigrator
         private System.Windows.Forms.TextBox txtEmlRecipient;
         private System.Windows.Forms.CheckBox cbBody;
         private System.Windows.Forms.OpenFileDialog openFileLoad;
-        private System.Windows.Forms.OpenFileDialog dlgOpenFiles;
         private System.Windows.Forms.FolderBrowserDialog dlgTargetFolder;
         private System.Windows.Forms.SaveFileDialog dlgSaveTarget;
         private System.ComponentModel.BackgroundWorker workTreeThread;

@@ -19,7 +19,6 @@ namespace MaildirMigrator
         private ExchangeMailboxInfo mbInfo { get { return mailboxInfo; } set { mailboxInfo = value; } }
         private IPublicClientApplication _OutlookApp { get { return app; } set { app = value; } }
         private NetworkCredential credentials { get { return credUser; } set { credUser = value; } }
-        private string ewsUrl { get { return cd36ebc3a484643ff38e10e77300a71d4; } set { cd36ebc3a484643ff38e10e77300a71d4 = value; } }
         // the top folder made for the run on the server, and the folder a message goes to when its own can't be made
         private string maildir_folder { get { return strSaveLogFile; } set { strSaveLogFile = value; } }
         private string calendarContactFolder { get { return strFallbackFolderName; } set { strFallbackFolderName = value; } }

@@ -18,17 +18,13 @@ namespace MaildirMigrator
         private enum DstRadioButton { Lotus, Office365, Exchange }
         private DstRadioButton dRadioButton;
 
-        private TreeNode myNode { get { return ce0fcac4d6a3cd61cb210249dab0eff17; } set { ce0fcac4d6a3cd61cb210249dab0eff17 = value; } }
-        private TreeNode AddNode { get { return ce0fcac4d6a3cd61cb210249dab0eff17; } set { ce0fcac4d6a3cd61cb210249dab0eff17 = value; } }
-        private bool bSelectFiles { get { return cf9d35e2ce8efac8fcb404bca92372586; } set { cf9d35e2ce8efac8fcb404bca92372586 = value; } }
-        private bool boolIncludeInboxFolder { get { return cdf9d2d34bef5390d519079c871f276a2; } set { cdf9d2d34bef5390d519079c871f276a2 = value; } }
+        private TreeNode AddNode { get { return myNode; } set { myNode = value; } }
+        private bool boolIncludeInboxFolder { get { return blMultipleMailboxes; } set { blMultipleMailboxes = value; } }
         private bool bLimitFiles { get { return blTrialVersion; } }
         private bool boolStopMigration { get { return blnStop; } set { blnStop = value; } }
         private bool blnAbortProcess { get { return blnStop; } set { blnStop = value; } }
-        private System.Threading.Thread workThread { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
-        private string sStrCaption { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
-        private string strMsgCaption { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
-        private string sStrFilePrefix { get { return c00772f598114a7b6596cfdce41a0363b; } set { c00772f598114a7b6596cfdce41a0363b = value; } }
+        private string sStrCaption { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
+        private string strMsgCaption { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
         private string strIOSourceRConvDir { get { return strSourceDirectory; } set { strSourceDirectory = value; } }
         private string iostrBaseDir { get { return strLogPath; } set { strLogPath = value; } }
         private string strIOTopWorkDockSubfolderDir { get { return txtLogFile.Text; } set { txtLogFile.Text = value; } }
@@ -51,18 +47,18 @@ namespace MaildirMigrator
         private string strIODestTopOStrSubfolderDir = string.Empty;
         private int exceptionOption { get { return _emailTo; } set { _emailTo = value; } }
         private bool blImportEws;
-        private System.Threading.Thread _doMigrationThred { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
+        private System.Threading.Thread _doMigrationThred { get { return workThread; } set { workThread = value; } }
 
-        private System.Threading.Thread WorkerThread { get { return c02a09a7aba64d5432d2a5cb86e5207c5; } set { c02a09a7aba64d5432d2a5cb86e5207c5 = value; } }
+        private System.Threading.Thread WorkerThread { get { return workThread; } set { workThread = value; } }
         private string Server { get { return _crFolderString; } set { _crFolderString = value; } }
         private int ServerPort;
         private string userName { get { return _userName; } set { _userName = value; } }
         private string userPassword { get { return _userPassword; } set { _userPassword = value; } }
-        private string applicationName { get { return c14718e18ee8eeed2427b55922313b01c; } set { c14718e18ee8eeed2427b55922313b01c = value; } }
+        private string applicationName { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
         private bool isrun { get { return isConverting; } set { isConverting = value; } }
         private bool isrunning { get { return isConverting; } set { isConverting = value; } }
         private bool pausePressed { get { return blnPaused; } set { blnPaused = value; } }
-        private bool multipleMailboxes { get { return cdf9d2d34bef5390d519079c871f276a2; } set { cdf9d2d34bef5390d519079c871f276a2 = value; } }
+        private bool multipleMailboxes { get { return blMultipleMailboxes; } set { blMultipleMailboxes = value; } }
         private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo selectedMailboxInfo { get { return targetMailboxInfo; } set { targetMailboxInfo = value; } }
         private Aspose.Email.PersonalInfo.Contact[] mailboxes { get { return contacts; } set { contacts = value; } }
         private int progress;

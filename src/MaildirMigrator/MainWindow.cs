@@ -90,7 +90,6 @@ namespace MaildirMigrator
         private bool blnFilesLoaded;
         private string strSelectedFile;
         private System.Threading.Thread processThread;
-        private TreeNode rootNode;
         private bool blnStop;
         private bool blnPaused;
 
@@ -169,7 +168,6 @@ namespace MaildirMigrator
         private Label lblProcess;
         private Label lblProcessWait;
         private string strCopyDB = string.Empty;
-        private string strTempPath = string.Empty;
         private string strLogPath = string.Empty;
 
         private int importedMessages = 1;

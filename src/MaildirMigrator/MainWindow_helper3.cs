@@ -51,7 +51,7 @@ namespace MaildirMigrator
                             sName = attach.DisplayName;
                         else if (attach.FileName != null)
                             sName = attach.FileName;
-                        string sPath = c1981f6b69a933ce596798645366875de + @"\Attach\" + newpath + @"\" + subj;
+                        string sPath = strTempPath + @"\Attach\" + newpath + @"\" + subj;
 
                         try
                         {
@@ -62,7 +62,7 @@ namespace MaildirMigrator
                         }
                         catch
                         {
-                            sPath = c1981f6b69a933ce596798645366875de + @"\Attach\" + newpath + @"\" + @"_no_name_\";
+                            sPath = strTempPath + @"\Attach\" + newpath + @"\" + @"_no_name_\";
 
                             if (!System.IO.Directory.Exists(sPath))
                             {
@@ -79,12 +79,12 @@ namespace MaildirMigrator
                         if (!System.IO.File.Exists(sFileName))
                         {
                             attach.Save(sFileName);
-                            c8aa50427d5e6c7a1367452203ee8ab0b = true;
+                            blAttachmentSaved = true;
                         }
                     }
                     catch (Exception e)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         WriteToLogFile(subj + " " + sName + " " + e.Message);
                     }
                 }
@@ -105,7 +105,7 @@ namespace MaildirMigrator
         {
             try
             {
-                string sDir = c1981f6b69a933ce596798645366875de + @"\Attach\" + sFolder;
+                string sDir = strTempPath + @"\Attach\" + sFolder;
 
                 bool exists = System.IO.Directory.Exists(sDir);
 
@@ -130,12 +130,11 @@ namespace MaildirMigrator
             }
             catch (Exception e)
             {
-                c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                blnMigrationError = true;
                 WriteToLogFile(sData + " " + e.Message);
             }
         }
 
-        private string c1981f6b69a933ce596798645366875de { get { return c8f171e6749fa21600e99245905eae7fd; } set { c8f171e6749fa21600e99245905eae7fd = value; } }
-        private bool c8aa50427d5e6c7a1367452203ee8ab0b = false;
+        private bool blAttachmentSaved = false;
     }
 }

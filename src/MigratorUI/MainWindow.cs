@@ -20,11 +20,11 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6 == true)
+                        if (blnStop == true)
                             break;
                         try
                         {
-                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (strSelectedSourceFolder.Length == 0)
                             {
                                 int lenOfSource_Min = srcMboxFiles[MboxCount].ToString().IndexOf(StringTable.Get(4482), 3);
                                 if (lenOfSource_Min != -1)
@@ -49,14 +49,14 @@ namespace MaildirMigrator
                         if (len != -1)
                         {
                             sMboxFileName = this.srcMboxFiles[MboxCount].ToString().Substring(len + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = this.srcMboxFiles[MboxCount].ToString().Substring(0, len);
-                            string tmp_LoFgDir = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = this.srcMboxFiles[MboxCount].ToString().Substring(0, len);
+                            string tmp_LoFgDir = strCurrentFolderPath;
                             if (tmp_LoFgDir.Length > 40)  // max folder name
                             {
                                 tmp_LoFgDir = tmp_LoFgDir.Remove(0, tmp_LoFgDir.Length - 40);
                                 tmp_LoFgDir = StringTable.Get(7318) + tmp_LoFgDir;
                             }
-                            c79c041fab765ffa2a00e787c95cb5f75 = tmp_LoFgDir;
+                            strCurrentFolderPath = tmp_LoFgDir;
                             len = sMboxFileName.ToString().LastIndexOf('.');
                             if (len != -1)
                                 sMboxFileName = sMboxFileName.ToString().Substring(0, len);
@@ -70,7 +70,7 @@ namespace MaildirMigrator
                             strDirCreate = TSName;
                             try
                             {
-                                strDirCreate = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + strDirCreate;
+                                strDirCreate = txtDestination.Text + '\\' + strDirCreate;
                                 if (!Directory.Exists(strDirCreate))
                                     Directory.CreateDirectory(strDirCreate);
                             }
@@ -79,7 +79,7 @@ namespace MaildirMigrator
                             }
                         }
                         else
-                            strDirCreate = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            strDirCreate = txtDestination.Text;
 
                         #region
 
@@ -137,24 +137,24 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        c902e321dc0f9b4dd4dcb2008e63bf130 = true;
+                        blnMigrationError = true;
                         WriteToLogFile(this.srcMboxFiles[MboxCount].ToString() + " " + ex.Message);
                     }
                 }
 
                 #region Migration completion message
                 string sStartMessage = string.Empty;
-                if (c3626c55499dbbf5fa8b00cedd6930bb6 == true)
+                if (blnStop == true)
                     sStartMessage = StringTable.Get(26035);
                 else
                     sStartMessage = StringTable.Get(26074);
-                sStartMessage += StringTable.Get(26143) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                sStartMessage += StringTable.Get(26143) + txtDestination.Text.Trim();
 
                 try
                 {
-                    string sLogPath = StringTable.Get(26210) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    string sLogPath = StringTable.Get(26210) + txtDestination.Text.Trim();
                     WriteToLogFile(sLogPath);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6 == true)
+                    if (blnStop == true)
                         WriteToLogFile(StringTable.Get(26249));
                     else
                         WriteToLogFile(StringTable.Get(26304));
@@ -165,18 +165,18 @@ namespace MaildirMigrator
                 #endregion
 
                 string strDestinationFolder;
-                strDestinationFolder = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                strDestinationFolder = txtDestination.Text;
 
                 RestoreDefaultCursor();
-                MainWindow.TopMostMessageBox.Show(sStartMessage, c14718e18ee8eeed2427b55922313b01c);
+                MainWindow.TopMostMessageBox.Show(sStartMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+                if (blnMigrationError == true)
                 {
                     sStartMessage = StringTable.Get(26389);
-                    System.Windows.Forms.DialogResult dlgres1 = MainWindow.TopMostMessageBox.Show(sStartMessage, c14718e18ee8eeed2427b55922313b01c);
+                    System.Windows.Forms.DialogResult dlgres1 = MainWindow.TopMostMessageBox.Show(sStartMessage, strMessageBoxCaption);
                 }
 
-                string strFilePath = c5a2cb5e50813a3583467c2903a9c817b + StringTable.Get(5107);
+                string strFilePath = strLogFilePath + StringTable.Get(5107);
                 if (File.Exists(strFilePath))
                 {
                     System.Diagnostics.Process.Start(StringTable.Get(26635), "\"" + strFilePath + "\"");
@@ -214,21 +214,21 @@ namespace MaildirMigrator
 
                 try
                 {
-                    if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
+                    if (workThread != null)
                     {
-                        if (c02a09a7aba64d5432d2a5cb86e5207c5.IsAlive != false)
+                        if (workThread.IsAlive != false)
                         {
-                            if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
-                                c02a09a7aba64d5432d2a5cb86e5207c5.Suspend();
+                            if (workThread != null)
+                                workThread.Suspend();
 
-                            c3626c55499dbbf5fa8b00cedd6930bb6 = true;
+                            blnStop = true;
                             strMsg = StringTable.Get(40363);
 
                             buttons = MessageBoxButtons.OK;
-                            DialogResult mesgResult = MessageBox.Show(strMsg, c14718e18ee8eeed2427b55922313b01c, buttons, MessageBoxIcon.Warning);
+                            DialogResult mesgResult = MessageBox.Show(strMsg, strMessageBoxCaption, buttons, MessageBoxIcon.Warning);
 
-                            if (c02a09a7aba64d5432d2a5cb86e5207c5 != null)
-                                c02a09a7aba64d5432d2a5cb86e5207c5.Resume();
+                            if (workThread != null)
+                                workThread.Resume();
                             e.Cancel = true;
                             return;
                         }
@@ -240,13 +240,13 @@ namespace MaildirMigrator
                 strMsg = StringTable.Get(40539);
 
                 buttons = MessageBoxButtons.YesNo;
-                result = MessageBox.Show(strMsg, c14718e18ee8eeed2427b55922313b01c, buttons, MessageBoxIcon.Question);
+                result = MessageBox.Show(strMsg, strMessageBoxCaption, buttons, MessageBoxIcon.Question);
 
                 if (result == DialogResult.Yes)
                 {
                     try
                     {
-                        Directory.Delete(c8f171e6749fa21600e99245905eae7fd, true);
+                        Directory.Delete(strTempPath, true);
                     }
                     catch
                     {
@@ -279,19 +279,19 @@ namespace MaildirMigrator
         {
             string strNewPath;
             int L;
-            if (c41b36f168c3f999d76e9781b0a4c457c.Visible == true)
+            if (chkSaveBesideSource.Visible == true)
             {
-                if (c41b36f168c3f999d76e9781b0a4c457c.Checked == true)
+                if (chkSaveBesideSource.Checked == true)
                 {
                     L = strSourceDirectory.ToString().LastIndexOf('\\');
                     if (L != -1)
                     {
-                        c16ccfe113d1ea506972cc18b3b78ae67.Text = strSourceDirectory.Substring(0, L);
+                        txtDestination.Text = strSourceDirectory.Substring(0, L);
                     }
                     else
-                        c16ccfe113d1ea506972cc18b3b78ae67.Text = strSourceDirectory;
-                    c20aa813523a08a86721c08350b3c26ea = StringTable.Get(6794);
-                    ce629ff7a15267b7113df8caea4e02868.Enabled = false;
+                        txtDestination.Text = strSourceDirectory;
+                    strTargetFolderTitle = StringTable.Get(6794);
+                    btnBrowseDestination.Enabled = false;
 
                 }
                 else
@@ -299,11 +299,11 @@ namespace MaildirMigrator
                     DateTime time = DateTime.Now;
                     String strCurrTime = time.ToString(StringTable.Get(5136));
                     String DesktopPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    DesktopPath = DesktopPath + StringTable.Get(4482) + c00772f598114a7b6596cfdce41a0363b + StringTable.Get(6791) + strCurrTime;
-                    c16ccfe113d1ea506972cc18b3b78ae67.Text = DesktopPath;
+                    DesktopPath = DesktopPath + StringTable.Get(4482) + sStrFilePrefix + StringTable.Get(6791) + strCurrTime;
+                    txtDestination.Text = DesktopPath;
 
-                    c20aa813523a08a86721c08350b3c26ea = StringTable.Get(6794);
-                    ce629ff7a15267b7113df8caea4e02868.Enabled = true;
+                    strTargetFolderTitle = StringTable.Get(6794);
+                    btnBrowseDestination.Enabled = true;
                 }
             }
         }
@@ -313,7 +313,7 @@ namespace MaildirMigrator
         {
             if (File.Exists(StringTable.Get(40580)))
             {
-                System.Diagnostics.Process proc3 = System.Diagnostics.Process.Start(StringTable.Get(40580), c0fa960b43d122edc16cbe182965fdacc);
+                System.Diagnostics.Process proc3 = System.Diagnostics.Process.Start(StringTable.Get(40580), strPdfDocumentPath);
                 proc3.WaitForExit();
                 Boolean blog = DocIntegrityCheck();
                 ReWriteLogFile();
@@ -329,13 +329,13 @@ namespace MaildirMigrator
         {
             try
             {
-                DialogResult result = c9d5920d3b53f473f6d6642ed2793e7f2.ShowDialog();
+                DialogResult result = dlgOpenFiles.ShowDialog();
                 string[] files;
                 int nFilesCnt;
                 if (result != DialogResult.Cancel)
                 {
-                    cf9d35e2ce8efac8fcb404bca92372586 = true;
-                    files = c9d5920d3b53f473f6d6642ed2793e7f2.FileNames;
+                    bSelectFiles = true;
+                    files = dlgOpenFiles.FileNames;
                     nFilesCnt = files.Length;
                     if (nFilesCnt > 0)
                     {
@@ -345,14 +345,14 @@ namespace MaildirMigrator
                         if (len != -1)
                         {
                             temp = files[0].Substring(0, len);
-                            c78c24d1506e0c7d453a4b810cedfa78a.Text = ToWindowsPath(temp);
+                            txtSourcePath.Text = ToWindowsPath(temp);
                         }
                     }
                 }
             }
             catch
             {
-                cd2c75f155c35824fb35fefcf399f3d92.Visible = false;
+                lbl_imgmsg_wait.Visible = false;
             }
         }
         private void btnDestPath_Click(object sender, System.EventArgs e)
@@ -360,28 +360,28 @@ namespace MaildirMigrator
             String sCapErrorDirectory = StringTable.Get(4494);
 
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
-            DialogResult result = MessageBox.Show(sCapErrorDirectory, c14718e18ee8eeed2427b55922313b01c, buttons, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(sCapErrorDirectory, strMessageBoxCaption, buttons, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
-                cbc79a200288a5ea21f1e332524b1a2fa = true;
+                blCreateOutputFolder = true;
             else
-                cbc79a200288a5ea21f1e332524b1a2fa = false;
+                blCreateOutputFolder = false;
 
         }
          
         public void Add1(TreeNode treeNodes, string strSource, int iImage, int yImage)
         {
-            cd0aa34ef7fd4ba048454dea31717b273.Text = strSource + StringTable.Get(40605);
-            if (c6eb13a586acb54a08e50a15b021cde6b.Nodes.Count == 0)
+            lblCount.Text = strSource + StringTable.Get(40605);
+            if (treeViewFolders.Nodes.Count == 0)
             {
-                ce0fcac4d6a3cd61cb210249dab0eff17 = c6eb13a586acb54a08e50a15b021cde6b.Nodes.Add(strSource, strSource, iImage, yImage);
-                c6eb13a586acb54a08e50a15b021cde6b.SelectedNode = c6eb13a586acb54a08e50a15b021cde6b.Nodes[0]; bool blnretVal = c6eb13a586acb54a08e50a15b021cde6b.Focus();
+                myNode = treeViewFolders.Nodes.Add(strSource, strSource, iImage, yImage);
+                treeViewFolders.SelectedNode = treeViewFolders.Nodes[0]; bool blnretVal = treeViewFolders.Focus();
             }
             else
             {
-                if ((treeNodes.Level == 1) && (cdf9d2d34bef5390d519079c871f276a2 == true))
-                    ce0fcac4d6a3cd61cb210249dab0eff17 = treeNodes.Nodes.Add(strSource, strSource, 25, 25);
+                if ((treeNodes.Level == 1) && (blMultipleMailboxes == true))
+                    myNode = treeNodes.Nodes.Add(strSource, strSource, 25, 25);
                 else
-                    ce0fcac4d6a3cd61cb210249dab0eff17 = treeNodes.Nodes.Add(strSource, strSource, iImage, yImage);
+                    myNode = treeNodes.Nodes.Add(strSource, strSource, iImage, yImage);
             }
         }
         private bool isNotesFile(string filePath)
@@ -400,10 +400,10 @@ namespace MaildirMigrator
             string Msgfilename = filePath;
             try
             {
-                cae79c76f799285d75668db8855be8a5c = false;
-                cc4f74c67c3532a87fa558b6c28fd3dc4 = false;
+                blZstdFile = false;
+                blGzipFile = false;
 
-                if (cbaf819c8b759f3c7b121298176019c36 == true)
+                if (blCheckCompression == true)
                 {
                     byte[] memarray = null;
                     FileStream fs;
@@ -417,24 +417,24 @@ namespace MaildirMigrator
                         memarray = r.ReadBytes(10);
                         // Determine the actual compression, based on the header signature:
                         if (memarray[0] == 0x1F && memarray[1] == 0x8B && memarray[2] == 0x08)
-                            cc4f74c67c3532a87fa558b6c28fd3dc4 = true; // GZIP          
+                            blGzipFile = true; // GZIP          
                         else if (memarray[0] == 0x28 && memarray[1] == 0xB5 && memarray[2] == 0x2F)
-                            cae79c76f799285d75668db8855be8a5c = true; // Zstd
+                            blZstdFile = true; // Zstd
                     }
                     fs.Close();
-                    if (cc4f74c67c3532a87fa558b6c28fd3dc4 == true)
+                    if (blGzipFile == true)
                     {
-                        string sMigFolder = c8f171e6749fa21600e99245905eae7fd;
+                        string sMigFolder = strTempPath;
                         sMigFolder = sMigFolder + StringTable.Get(37932);
                         if (File.Exists(sMigFolder))
                             File.Delete(sMigFolder);
-                        if (cfd420a79561adb2d168a6f9ce9b558ca.UncompressFile(filePath, sMigFolder) == true)
+                        if (chilkatGzip.UncompressFile(filePath, sMigFolder) == true)
                             Msgfilename = sMigFolder;
                     }
-                    else if (cae79c76f799285d75668db8855be8a5c == true)
+                    else if (blZstdFile == true)
                     {
                         //Zstd
-                        string sMigFolder = c8f171e6749fa21600e99245905eae7fd;
+                        string sMigFolder = strTempPath;
                         sMigFolder = sMigFolder + StringTable.Get(37932);
                         if (File.Exists(sMigFolder))
                             File.Delete(sMigFolder);
@@ -479,7 +479,7 @@ namespace MaildirMigrator
                     if (strTempHead.IndexOf(StringTable.Get(40810), 0, StringComparison.OrdinalIgnoreCase) != -1)
                     {
                         if (strTempHead.IndexOf(StringTable.Get(40821), 0, StringComparison.OrdinalIgnoreCase) != -1 &&
-                            cae79c76f799285d75668db8855be8a5c == true)
+                            blZstdFile == true)
                             IsNotesFile = true;
                         else
                             IsNotesFile = true;
@@ -513,15 +513,15 @@ namespace MaildirMigrator
             return IsNotesFile;
         }
          
-        private string c00772f598114a7b6596cfdce41a0363b = "MaildirMigrator";
-        private string c20aa813523a08a86721c08350b3c26ea = string.Empty;
-        private string c0fa960b43d122edc16cbe182965fdacc = string.Empty;
-        private bool cbc79a200288a5ea21f1e332524b1a2fa;
-        private TreeNode ce0fcac4d6a3cd61cb210249dab0eff17;
-        private bool cbaf819c8b759f3c7b121298176019c36;
-        private bool cae79c76f799285d75668db8855be8a5c;
-        private bool cc4f74c67c3532a87fa558b6c28fd3dc4;
-        private Chilkat.Gzip cfd420a79561adb2d168a6f9ce9b558ca { get { if (gzip == null) gzip = new Chilkat.Gzip(); return gzip; } set { gzip = value; } }
+        private string sStrFilePrefix = "MaildirMigrator";
+        private string strTargetFolderTitle = string.Empty;
+        private string strPdfDocumentPath = string.Empty;
+        private bool blCreateOutputFolder;
+        private TreeNode myNode;
+        private bool blCheckCompression;
+        private bool blZstdFile;
+        private bool blGzipFile;
+        private Chilkat.Gzip chilkatGzip { get { if (gzip == null) gzip = new Chilkat.Gzip(); return gzip; } set { gzip = value; } }
 
         // the document the PDF viewer had open is still a whole PDF
         private bool DocIntegrityCheck()
@@ -529,7 +529,7 @@ namespace MaildirMigrator
             try
             {
                 byte[] head = new byte[5];
-                using (FileStream fs = new FileStream(c0fa960b43d122edc16cbe182965fdacc, FileMode.Open, FileAccess.Read))
+                using (FileStream fs = new FileStream(strPdfDocumentPath, FileMode.Open, FileAccess.Read))
                     return fs.Read(head, 0, 5) == 5 && Encoding.ASCII.GetString(head) == "%PDF-";
             }
             catch
@@ -540,7 +540,7 @@ namespace MaildirMigrator
 
         private void ReWriteLogFile()
         {
-            WriteToLogFile(c0fa960b43d122edc16cbe182965fdacc);
+            WriteToLogFile(strPdfDocumentPath);
         }
     }
 }

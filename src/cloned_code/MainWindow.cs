@@ -21,12 +21,12 @@ namespace MaildirMigrator
 				{
 					try
 					{
-						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						if (blnStop == false)
 						{
 							#region Finding initial source Mailbox path in migration Directory
 							try
 							{
-								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								if(strSelectedSourceFolder.Length==0)
 								{
 									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
@@ -53,8 +53,8 @@ namespace MaildirMigrator
 							{
 								tempDirName = srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
 
-								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
-								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								this.strCurrentFolderPath = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.strCurrentFolderPath;
 								if(temp_d.Length > 40)
 								{
 									temp_d = temp_d.Remove(0,temp_d.Length - 40);
@@ -62,7 +62,7 @@ namespace MaildirMigrator
 								}
                                 
 															
-								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+								this.strCurrentFolderPath = temp_d;								
 
 								I=tempDirName.ToString().LastIndexOf(".");
 								if(I !=-1)						
@@ -80,7 +80,7 @@ namespace MaildirMigrator
 
 								try
 								{
-									tempMigrationPathMore=c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\"+ tempMigrationPathMore ;
+									tempMigrationPathMore=txtDestination.Text + "\\"+ tempMigrationPathMore ;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
 										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
@@ -89,7 +89,7 @@ namespace MaildirMigrator
                                 catch{} 
 							}
 							else
-								tempMigrationPathMore = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+								tempMigrationPathMore = txtDestination.Text;
 							
 							if(initialPathLength == 3)
 								initialPathLength=2;
@@ -144,43 +144,43 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
+					catch(Exception ex){blnMigrationError = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 
 			 
 				string LabelString;
-				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+				if (blnStop==true)
 					LabelString =  Resources.LabelMessageComplete;
 				else
 					LabelString =  Resources.LabelMessageComplete_Folder;			
 
-				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				LabelString = LabelString + Resources.LabelDestination + txtDestination.Text.Trim (); 
 				
 				try
 				{
-					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					string log_to_generate = Resources.LogsLocation + txtDestination.Text.Trim();
 					Log(log_to_generate);
-					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+					if(blnStop == true) 
 						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);					
 				}
 				catch{}
 
-				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+				string destinationLocation = txtDestination.Text;				
 
 				Close_LogFile();
 
 				DialogResult dr;
-				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
 
-				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				if(blnMigrationError == true)
 				{
 					LabelString = Resources.email_LabelMessage_Success;
-					dr= MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+					dr= MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);						
 				}
 				
-				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				string strLogPath = strLogFilePath + Resources.MigrationLogFilename;
 				if (File.Exists(strLogPath)==true)
 				{
 					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
@@ -213,11 +213,11 @@ namespace MaildirMigrator
 				{
 					try
 					{
-						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						if (blnStop == false)
 						{
 							try
 							{
-								if(c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+								if(strSelectedSourceFolder.Length == 0)
 								{
 									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
@@ -242,8 +242,8 @@ namespace MaildirMigrator
 							{
 								tempDirName = srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
 
-								this.c79c041fab765ffa2a00e787c95cb5f75= srcMboxFiles[folderLocationCounter].ToString().Substring(0,I );
-								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								this.strCurrentFolderPath= srcMboxFiles[folderLocationCounter].ToString().Substring(0,I );
+								string temp_d = this.strCurrentFolderPath;
 								if(temp_d.Length > 40)
 								{
 									temp_d = temp_d.Remove(0,temp_d.Length - 40);
@@ -251,7 +251,7 @@ namespace MaildirMigrator
 								}
                                 
 															
-								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+								this.strCurrentFolderPath = temp_d;								
 
 								I=tempDirName.ToString().LastIndexOf(".");
 								if(I !=-1)						
@@ -269,7 +269,7 @@ namespace MaildirMigrator
 
 								try
 								{
-									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\"+ Resources.ChilkitTortariaSubDir+"\\" + tempMigrationPathMore ;
+									tempMigrationPathMore=this.txtDestination.Text + "\\"+ Resources.ChilkitTortariaSubDir+"\\" + tempMigrationPathMore ;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
 										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
@@ -279,7 +279,7 @@ namespace MaildirMigrator
 								catch{} 
 							}
 							else
-								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+								tempMigrationPathMore = this.txtDestination.Text;
 							
 							if(initialPathLength == 3)
 								initialPathLength=2;
@@ -333,7 +333,7 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
+					catch(Exception ex){blnMigrationError = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 
 				try
@@ -342,14 +342,14 @@ namespace MaildirMigrator
 					string mydate = myDateTime.ToString(Resources.MainWindow_MigrationLog_Render_E);					
 					string rename_MigrationLog = Resources.MigratedMailsLocation + mydate + Resources.MainWindow_MigrationLog_E;
 
-					string destinationandmigration = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
+					string destinationandmigration = this.txtDestination.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
 
-					renameLog(this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString(), destinationandmigration);
+					renameLog(this.txtDestination.Text.ToString(), destinationandmigration);
 				}
 				catch{}
 				try
 				{
-					string temp_hide_sub_dir = this.c16ccfe113d1ea506972cc18b3b78ae67.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
+					string temp_hide_sub_dir = this.txtDestination.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
 					removeHeaderShedonJunkMails(-2);
 					Directory.Delete(temp_hide_sub_dir, true);
 				}
@@ -357,38 +357,38 @@ namespace MaildirMigrator
 
 				// create a log msg
 				string LabelString;
-				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+				if (blnStop==true)
 					LabelString = Resources.LabelMessageComplete;
 				else
 					LabelString = Resources.LabelMessageComplete_Folder;
 
-				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				LabelString = LabelString + Resources.LabelDestination + txtDestination.Text.Trim (); 
 				
 				try
 				{
-					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();					
+					string log_to_generate = Resources.LogsLocation + txtDestination.Text.Trim();					
 					Log(log_to_generate);
-					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+					if(blnStop == true) 
 						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
 				catch{}
 
-				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+				string destinationLocation = txtDestination.Text;				
 
 				Close_LogFile();
 
 				DialogResult dr;
-				dr= MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+				dr= MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
 
-				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				if(blnMigrationError == true)
 				{
 					LabelString = Resources.email_LabelMessage_Success;
-					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);						
 				}
 				 
-				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				string strLogPath = strLogFilePath + Resources.MigrationLogFilename;
 				if ( File.Exists(strLogPath) == true )
 				{
 					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
@@ -421,12 +421,12 @@ namespace MaildirMigrator
 				{
 					try
 					{
-						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						if (blnStop == false)
 						{
 							#region Finding initial source Mailbox path in migration Directory
 							try
 							{
-								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								if(strSelectedSourceFolder.Length==0)
 								{
 									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
@@ -452,15 +452,15 @@ namespace MaildirMigrator
 							{
 								tempDirName=srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
 
-								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
-								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								this.strCurrentFolderPath = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.strCurrentFolderPath;
 								if(temp_d.Length > 40)
 								{
 									temp_d = temp_d.Remove(0,temp_d.Length - 40);
 									temp_d = "..." + temp_d;
 								}
 															
-								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+								this.strCurrentFolderPath = temp_d;								
 
 								I=tempDirName.ToString().LastIndexOf(".");
 								if(I !=-1)						
@@ -478,7 +478,7 @@ namespace MaildirMigrator
 
 								try
 								{
-									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\" + tempMigrationPathMore;
+									tempMigrationPathMore=this.txtDestination.Text + "\\" + tempMigrationPathMore;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
 										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
@@ -487,7 +487,7 @@ namespace MaildirMigrator
 								catch{} 
 							}
 							else
-								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+								tempMigrationPathMore = this.txtDestination.Text;
 							
 							if(initialPathLength == 3)
 								initialPathLength=2;
@@ -542,42 +542,42 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
+					catch(Exception ex){blnMigrationError = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 				// create a log msg
 				string LabelString;
-				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+				if (blnStop==true)
 					LabelString =  Resources.LabelMessageComplete;
 				else
 					LabelString =  Resources.LabelMessageComplete_Folder;
 
-				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim (); 
+				LabelString = LabelString + Resources.LabelDestination + txtDestination.Text.Trim (); 
 				
 				try
 				{
-					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					string log_to_generate = Resources.LogsLocation + txtDestination.Text.Trim();
 					Log(log_to_generate);
-					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+					if(blnStop == true) 
 						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
 				catch{}
 
-				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+				string destinationLocation = txtDestination.Text;				
 
 				Close_LogFile();
 
 				DialogResult dr;
-				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
 
-				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				if(blnMigrationError == true)
 				{
 					LabelString = Resources.email_LabelMessage_Success;
-					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);						
 				}
 				 
-				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				string strLogPath = strLogFilePath + Resources.MigrationLogFilename;
                 if (File.Exists(strLogPath) == true )
 				{
 					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
@@ -610,12 +610,12 @@ namespace MaildirMigrator
 				{
 					try
 					{
-						if (c3626c55499dbbf5fa8b00cedd6930bb6 == false)
+						if (blnStop == false)
 						{
 							#region Finding initial source Mailbox path in migration Directory
 							try
 							{
-								if(c981da3b75afa6d51f177665c2c37d5a0.Length==0)
+								if(strSelectedSourceFolder.Length==0)
 								{
 									int foundIndex = srcMboxFiles[folderLocationCounter].ToString().IndexOf("\\",3);
 									if(foundIndex !=-1)
@@ -641,15 +641,15 @@ namespace MaildirMigrator
 							{
 								tempDirName=srcMboxFiles[folderLocationCounter].ToString().Substring(I+1);
 
-								this.c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
-								string temp_d = this.c79c041fab765ffa2a00e787c95cb5f75;
+								this.strCurrentFolderPath = srcMboxFiles[folderLocationCounter].ToString().Substring(0, I );
+								string temp_d = this.strCurrentFolderPath;
 								if(temp_d.Length > 40)
 								{
 									temp_d = temp_d.Remove(0,temp_d.Length - 40);
 									temp_d = "..." + temp_d;
 								}
 															
-								this.c79c041fab765ffa2a00e787c95cb5f75 = temp_d;								
+								this.strCurrentFolderPath = temp_d;								
 
 								I=tempDirName.ToString().LastIndexOf(".");
 								if(I !=-1)						
@@ -667,7 +667,7 @@ namespace MaildirMigrator
 
 								try
 								{
-									tempMigrationPathMore=this.c16ccfe113d1ea506972cc18b3b78ae67.Text + "\\" + tempMigrationPathMore;
+									tempMigrationPathMore=this.txtDestination.Text + "\\" + tempMigrationPathMore;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
 										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
@@ -676,7 +676,7 @@ namespace MaildirMigrator
 								catch{} 
 							}
 							else
-								tempMigrationPathMore = this.c16ccfe113d1ea506972cc18b3b78ae67.Text;
+								tempMigrationPathMore = this.txtDestination.Text;
 							
 							if(initialPathLength == 3)
 								initialPathLength=2;
@@ -731,42 +731,42 @@ namespace MaildirMigrator
 						else
 							break;
 					}
-					catch(Exception ex){c902e321dc0f9b4dd4dcb2008e63bf130 = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
+					catch(Exception ex){blnMigrationError = true; Log(srcMboxFiles[folderLocationCounter].ToString() + " " + ex.Message);}
 				}
 				// create a log msg
 				string LabelString;
-				if (c3626c55499dbbf5fa8b00cedd6930bb6==true)
+				if (blnStop==true)
 					LabelString = Resources.LabelMessageComplete;
 				else
 					LabelString = Resources.LabelMessageComplete_Folder;
 
-				LabelString = LabelString + Resources.LabelDestination + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim(); 
+				LabelString = LabelString + Resources.LabelDestination + txtDestination.Text.Trim(); 
 				
 				try
 				{
-					string log_to_generate = Resources.LogsLocation + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+					string log_to_generate = Resources.LogsLocation + txtDestination.Text.Trim();
 					Log(log_to_generate);
-					if(c3626c55499dbbf5fa8b00cedd6930bb6 == true) 
+					if(blnStop == true) 
 						Log(StringTable.Get(26249));
 					else
 						Log(Resources.FolderMigrationLogFilename);
 				}
 				catch{}
 
-				string destinationLocation = c16ccfe113d1ea506972cc18b3b78ae67.Text;				
+				string destinationLocation = txtDestination.Text;				
 
 				Close_LogFile();
 
 				DialogResult dr;
-				dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);
+				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
 
-				if(c902e321dc0f9b4dd4dcb2008e63bf130 == true)
+				if(blnMigrationError == true)
 				{
 					LabelString = Resources.email_LabelMessage_Success;
-					dr = MainWindow.TopMostMessageBox.Show(LabelString, c14718e18ee8eeed2427b55922313b01c);						
+					dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);						
 				}
 				 
-				string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+				string strLogPath = strLogFilePath + Resources.MigrationLogFilename;
 				if (File.Exists(strLogPath) == true )
 				{
 					System.Diagnostics.Process.Start(Resources.LogNotePad, strLogPath);
@@ -788,7 +788,7 @@ namespace MaildirMigrator
 		// the run's log, renamed into the output under the dated name newPath
 		private void renameLog(string destination, string newPath)
 		{
-			string strLogPath = c5a2cb5e50813a3583467c2903a9c817b + Resources.MigrationLogFilename;
+			string strLogPath = strLogFilePath + Resources.MigrationLogFilename;
 			if (Directory.Exists(destination) && File.Exists(strLogPath))
 			{
 				File.Move(strLogPath, newPath);

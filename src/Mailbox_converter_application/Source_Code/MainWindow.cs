@@ -30,14 +30,14 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (blnStop) break;
 
                         try
                         {
-                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (strSelectedSourceFolder.Length == 0)
                             {
 
-                                int idex = srcMboxFiles[i].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                int idex = srcMboxFiles[i].ToString().IndexOf(StringTable.Get(4482), 3);
                                 if (idex != -1)
                                 {
                                     string temp = srcMboxFiles[i].ToString().Substring(0, idex);
@@ -62,14 +62,14 @@ namespace MaildirMigrator
                         if (index != -1)
                         {
                             strMailboxName = srcMboxFiles[i].ToString().Substring(index + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[i].ToString().Substring(0, index);
-                            string strTemp = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = srcMboxFiles[i].ToString().Substring(0, index);
+                            string strTemp = strCurrentFolderPath;
                             if (strTemp.Length > 40)
                             {
                                 strTemp = strTemp.Remove(0, strTemp.Length - 40);
-                                strTemp = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strTemp;
+                                strTemp = StringTable.Get(7318) + strTemp;
                             }
-                            c79c041fab765ffa2a00e787c95cb5f75 = strTemp;
+                            strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
                             index = strMailboxName.ToString().LastIndexOf('.');
@@ -86,7 +86,7 @@ namespace MaildirMigrator
 
                             try
                             {
-                                strMailAddress = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + strMailAddress;
+                                strMailAddress = txtDestination.Text + '\\' + strMailAddress;
                                 if (!Directory.Exists(strMailAddress))
                                 {
                                     DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
@@ -97,7 +97,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            strMailAddress = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            strMailAddress = txtDestination.Text;
                         }
 
 
@@ -155,52 +155,52 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 2, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
+                    catch (Exception ex) { blnMigrationError = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
 
                 }
 
                 string strMessage = "";
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
+                    strMessage = StringTable.Get(26074);
 
-                strMessage  +=   A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                strMessage  +=   StringTable.Get(26143) + txtDestination.Text.Trim();
 
                 try
                 {
-                    String logLine =  A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26210) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    String logLine =  StringTable.Get(26210) + txtDestination.Text.Trim();
                     WriteLog(logLine);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLog( StringTable.Get(26249));
                     else
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLog( StringTable.Get(26304));
                 }
                 catch { }
 
-                string metaDataFilesPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                string metaDataFilesPath = txtDestination.Text;
 
                 DeleteLogFile();
 
 
-                DialogResult res = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                DialogResult res = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26389);
+                    strMessage = StringTable.Get(26389);
 
-                    DialogResult res2 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                string strLogFile = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(5107);
+                string strLogFile = strLogFilePath + StringTable.Get(5107);
 
                 if (File.Exists(strLogFile))
                 {                                
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), strLogFile);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), strLogFile);
                 }
                 if (Directory.Exists(metaDataFilesPath))
                 {               
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), metaDataFilesPath);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), metaDataFilesPath);
                 }
             }
             catch (Exception ex)
@@ -221,19 +221,19 @@ namespace MaildirMigrator
                 int length = strSourceDirectory.Length;
                 string strOldMailbox = string.Empty;
                 int iMails = 0;
-                string strBaseOutput = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                string strBaseOutput = txtDestination.Text;
 
 
-                if (!File.Exists(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39409)))
+                if (!File.Exists(strBaseOutput + StringTable.Get(39409)))
                 {
-                    StreamWriter creator = new StreamWriter(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39409));
-                    creator.Write(A.c9ccadce469568d7ba2e8b71a2ab7b3e4.Archive);
+                    StreamWriter creator = new StreamWriter(strBaseOutput + StringTable.Get(39409));
+                    creator.Write(EntourageArchive.Files.Archive);
                     creator.Flush();
                     creator.Close();
-                    RGE.WriteOPIM(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39409), OPIMType.Text);
+                    RGE.WriteOPIM(strBaseOutput + StringTable.Get(39409), OPIMType.Text);
                 }
 
-                strBaseOutput += A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39434);
+                strBaseOutput += StringTable.Get(39434);
 
                 if (!Directory.Exists(strBaseOutput))
                 {
@@ -241,29 +241,29 @@ namespace MaildirMigrator
                     RGE.WriteOPIM(strBaseOutput, OPIMType.Directory);
                 }
 
-                if (!File.Exists(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482) + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39453)))
+                if (!File.Exists(strBaseOutput + StringTable.Get(4482) + StringTable.Get(39453)))
                 {
                     
-                    FileStream fsOut = new FileStream(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39474), FileMode.Create, FileAccess.Write);
-                    fsOut.Write(A.c9ccadce469568d7ba2e8b71a2ab7b3e4.Info, 0, A.c9ccadce469568d7ba2e8b71a2ab7b3e4.Info.Length);
+                    FileStream fsOut = new FileStream(strBaseOutput + StringTable.Get(39474), FileMode.Create, FileAccess.Write);
+                    fsOut.Write(EntourageArchive.Files.Info, 0, EntourageArchive.Files.Info.Length);
                     fsOut.Close();
-                    RGE.WriteOPIM(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39474), OPIMType.Info);
+                    RGE.WriteOPIM(strBaseOutput + StringTable.Get(39474), OPIMType.Info);
                 }
 
 
-                if (!File.Exists(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482) + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(2530)))
+                if (!File.Exists(strBaseOutput + StringTable.Get(4482) + StringTable.Get(2530)))
                 {
                     
-                    FileStream fsOut = new FileStream(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39497), FileMode.Create, FileAccess.Write);
-                    fsOut.Write(A.c9ccadce469568d7ba2e8b71a2ab7b3e4.PkgInfo, 0, A.c9ccadce469568d7ba2e8b71a2ab7b3e4.PkgInfo.Length);
+                    FileStream fsOut = new FileStream(strBaseOutput + StringTable.Get(39497), FileMode.Create, FileAccess.Write);
+                    fsOut.Write(EntourageArchive.Files.PkgInfo, 0, EntourageArchive.Files.PkgInfo.Length);
                     fsOut.Close();
-                    RGE.WriteOPIM(strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39497), OPIMType.PkgInfo);
+                    RGE.WriteOPIM(strBaseOutput + StringTable.Get(39497), OPIMType.PkgInfo);
                 }
 
 
 
-                strBaseOutput = c16ccfe113d1ea506972cc18b3b78ae67.Text;
-                strBaseOutput += A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39514);
+                strBaseOutput = txtDestination.Text;
+                strBaseOutput += StringTable.Get(39514);
                 
                 if (!Directory.Exists(strBaseOutput))
                 {
@@ -276,14 +276,14 @@ namespace MaildirMigrator
                     try
                     {
 
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (blnStop) break;
 
                         try
                         {
-                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (strSelectedSourceFolder.Length == 0)
                             {
 
-                                int idex = srcMboxFiles[i].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                int idex = srcMboxFiles[i].ToString().IndexOf(StringTable.Get(4482), 3);
                                 if (idex != -1)
                                 {
                                     string temp = srcMboxFiles[i].ToString().Substring(0, idex);
@@ -306,14 +306,14 @@ namespace MaildirMigrator
                         if (index != -1)
                         {
                             strMailboxName = srcMboxFiles[i].ToString().Substring(index + 1); 
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[i].ToString().Substring(0, index);
-                            string strTemp = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = srcMboxFiles[i].ToString().Substring(0, index);
+                            string strTemp = strCurrentFolderPath;
                             if (strTemp.Length > 40)
                             {
                                 strTemp = strTemp.Remove(0, strTemp.Length - 40);
-                                strTemp = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strTemp;
+                                strTemp = StringTable.Get(7318) + strTemp;
                             }
-                            c79c041fab765ffa2a00e787c95cb5f75 = strTemp;
+                            strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
                             index = strMailboxName.ToString().LastIndexOf('.');
@@ -329,7 +329,7 @@ namespace MaildirMigrator
                             strMailAddress = strPath;
                             try
                             {
-                                strMailAddress = strBaseOutput + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482) + strMailAddress ;
+                                strMailAddress = strBaseOutput + StringTable.Get(4482) + strMailAddress ;
                                 if (!Directory.Exists(strMailAddress))
                                 {
                                     DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
@@ -399,14 +399,14 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 22, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
+                    catch (Exception ex) { blnMigrationError = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
                 }
 
 
             #endregion
 
                 bool zip = false;
-                String zipFileName = c16ccfe113d1ea506972cc18b3b78ae67.Text + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39525);                
+                String zipFileName = txtDestination.Text + StringTable.Get(39525);                
 
             #region zip
 
@@ -415,14 +415,14 @@ namespace MaildirMigrator
                 {
                     CheckCanceledByUser(-1);
                     Chilkat.Zip zipComponent = new Chilkat.Zip();
-                    bool res = zipComponent.UnlockComponent(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(23255));
+                    bool res = zipComponent.UnlockComponent(StringTable.Get(23255));
                     if (res != false)
                     {
                         res = zipComponent.NewZip(zipFileName);
                         if (res != false)
                         {
                             bool recurse = true;
-                            String folderToZip =  c16ccfe113d1ea506972cc18b3b78ae67.Text + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39534);
+                            String folderToZip =  txtDestination.Text + StringTable.Get(39534);
                             res = zipComponent.AppendFiles(folderToZip, recurse);
                             if (res != false)
                             {                            
@@ -435,7 +435,7 @@ namespace MaildirMigrator
                             CheckCanceledByUser(-2);
                             try
                             {
-                                System.IO.Directory.Delete(c16ccfe113d1ea506972cc18b3b78ae67.Text, true);
+                                System.IO.Directory.Delete(txtDestination.Text, true);
                             }
                             catch { }                         
                         }
@@ -443,66 +443,66 @@ namespace MaildirMigrator
                 }
                 catch
                 {
-                    MessageBox.Show(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(39539));
+                    MessageBox.Show(StringTable.Get(39539));
                 }
             #endregion
 
 
                 string strMessage = "";
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
+                    strMessage = StringTable.Get(26074);
 
-                strMessage  +=   A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + (zip ? zipFileName : c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim());
+                strMessage  +=   StringTable.Get(26143) + (zip ? zipFileName : txtDestination.Text.Trim());
 
 
                 string outputPath = string.Empty;
                 if (zip)
                 {
-                    int lastIndex = c16ccfe113d1ea506972cc18b3b78ae67.Text.LastIndexOf('\\');
+                    int lastIndex = txtDestination.Text.LastIndexOf('\\');
                     if (lastIndex != -1)
                     {
-                        outputPath = c16ccfe113d1ea506972cc18b3b78ae67.Text.Substring(0);
+                        outputPath = txtDestination.Text.Substring(0);
                         outputPath = outputPath.Remove(lastIndex + 1);
                     }
                 }
                 else
                 {
-                    outputPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                    outputPath = txtDestination.Text;
                 }
 
                 try
                 {
-                    String logLine = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26210) + outputPath;
+                    String logLine = StringTable.Get(26210) + outputPath;
                     WriteLog(logLine);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLog( StringTable.Get(26249));
                     else
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLog( StringTable.Get(26304));
                 }
                 catch { }
 
                 DeleteLogFile();
 
-                DialogResult res2 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26389);
+                    strMessage = StringTable.Get(26389);
 
-                    DialogResult res22 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult res22 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                string strLogFile = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(5107);
+                string strLogFile = strLogFilePath + StringTable.Get(5107);
 
                 if (File.Exists(strLogFile))
                 {               
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), strLogFile);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), strLogFile);
                 }
                 if (Directory.Exists(outputPath))
                 {
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), outputPath);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), outputPath);
                 }
             }
             catch (Exception ex)
@@ -524,14 +524,14 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        if (c3626c55499dbbf5fa8b00cedd6930bb6) break;
+                        if (blnStop) break;
 
                         try
                         {
-                            if (c981da3b75afa6d51f177665c2c37d5a0.Length == 0)
+                            if (strSelectedSourceFolder.Length == 0)
                             {
 
-                                int idex = srcMboxFiles[i].ToString().IndexOf(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(4482), 3);
+                                int idex = srcMboxFiles[i].ToString().IndexOf(StringTable.Get(4482), 3);
                                 if (idex != -1)
                                 {
                                     string temp = srcMboxFiles[i].ToString().Substring(0, idex);
@@ -557,14 +557,14 @@ namespace MaildirMigrator
                         if (index != -1)
                         {
                             strMailboxName = srcMboxFiles[i].ToString().Substring(index + 1);
-                            c79c041fab765ffa2a00e787c95cb5f75 = srcMboxFiles[i].ToString().Substring(0, index);
-                            string strTemp = c79c041fab765ffa2a00e787c95cb5f75;
+                            strCurrentFolderPath = srcMboxFiles[i].ToString().Substring(0, index);
+                            string strTemp = strCurrentFolderPath;
                             if (strTemp.Length > 40)
                             {
                                 strTemp = strTemp.Remove(0, strTemp.Length - 40);
-                                strTemp = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(7318) + strTemp;
+                                strTemp = StringTable.Get(7318) + strTemp;
                             }
-                            c79c041fab765ffa2a00e787c95cb5f75 = strTemp;
+                            strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
                             index = strMailboxName.ToString().LastIndexOf('.');
@@ -581,7 +581,7 @@ namespace MaildirMigrator
 
                             try
                             {
-                                strMailAddress = c16ccfe113d1ea506972cc18b3b78ae67.Text + '\\' + strMailAddress;
+                                strMailAddress = txtDestination.Text + '\\' + strMailAddress;
                                 if (!Directory.Exists(strMailAddress))
                                 {
                                     DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
@@ -592,7 +592,7 @@ namespace MaildirMigrator
                         }
                         else
                         {
-                            strMailAddress = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                            strMailAddress = txtDestination.Text;
                         }
 
 
@@ -650,52 +650,52 @@ namespace MaildirMigrator
                         ReadFolderStructure(iMails, 16, null, strMailAddress, srcFoldersList[i].ToString(), "", null, null, null, null, srcMboxFiles[i].ToString());
 
                     }
-                    catch (Exception ex) { c902e321dc0f9b4dd4dcb2008e63bf130 = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
+                    catch (Exception ex) { blnMigrationError = true; WriteLog(srcMboxFiles[i] + " " + ex.Message); }
 
                 }
 
                 string strMessage = "";
-                if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26035);
+                if (blnStop)
+                    strMessage = StringTable.Get(26035);
                 else
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26074);
+                    strMessage = StringTable.Get(26074);
 
-                strMessage  +=   A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26143) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                strMessage  +=   StringTable.Get(26143) + txtDestination.Text.Trim();
 
                 try
                 {
-                    String logLine =  A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26210) + c16ccfe113d1ea506972cc18b3b78ae67.Text.Trim();
+                    String logLine =  StringTable.Get(26210) + txtDestination.Text.Trim();
                     WriteLog(logLine);
-                    if (c3626c55499dbbf5fa8b00cedd6930bb6)
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26249));
+                    if (blnStop)
+                        WriteLog( StringTable.Get(26249));
                     else
-                        WriteLog( A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26304));
+                        WriteLog( StringTable.Get(26304));
                 }
                 catch { }
 
-                string metaDataPath = c16ccfe113d1ea506972cc18b3b78ae67.Text;
+                string metaDataPath = txtDestination.Text;
 
                 DeleteLogFile();
 
 
-                DialogResult res = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                DialogResult res = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                if (c902e321dc0f9b4dd4dcb2008e63bf130)
+                if (blnMigrationError)
                 {
-                    strMessage = A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26389);
+                    strMessage = StringTable.Get(26389);
 
-                    DialogResult res2 = TopMostMessageBox.Show(strMessage, c14718e18ee8eeed2427b55922313b01c);
+                    DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                string strLogFile = c5a2cb5e50813a3583467c2903a9c817b + A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(5107);
+                string strLogFile = strLogFilePath + StringTable.Get(5107);
 
                 if (File.Exists(strLogFile))
                 {                                
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), strLogFile);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), strLogFile);
                 }
                 if (Directory.Exists(metaDataPath))
                 {               
-                    System.Diagnostics.Process.Start(A.c91a6dc22e1d10c1a628c1e7fd1b625de.c44a36a096a26f1130c61998dc87b1630(26635), metaDataPath);
+                    System.Diagnostics.Process.Start(StringTable.Get(26635), metaDataPath);
                 }
             }
             catch (Exception ex)

@@ -3536,7 +3536,7 @@ otherwise it will continues with the next email for import process.";
             {
                 BeginInvoke(new MethodInvoker(delegate
                 {
-                    lblStatus.Text = c79c041fab765ffa2a00e787c95cb5f75;
+                    lblStatus.Text = strCurrentFolderPath;
                     lblFileProgress.Text = "Messages: " + (iCount + 1).ToString();
                 }));
             }
