@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>The outputs of the cloned_code drivers (SourceFolderStructure, _2, _3, _4), the MaildirMigrator-master drivers and MigratorUI's Start.</summary>
+    /// <summary>The outputs of the SourceFolderStructure drivers (SourceFolderStructure, _2, _3, _4), the MainWindow.MboxAndWord drivers and MainWindow.Html's Start.</summary>
     public class OutputsATests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>The outputs of FillMailboxesFormat2/16, FillMailboxesArchive, the three MainWindow.7 drivers, DoQueuedMigration and DoIsinotesRunning.</summary>
+    /// <summary>The outputs of FillMailboxesFormat2/16, FillMailboxesArchive, the three MainWindow.PrintoutAndDoc drivers, DoQueuedMigration and DoIsinotesRunning.</summary>
     public class OutputsB
     {
         [Fact]

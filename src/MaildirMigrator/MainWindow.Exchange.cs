@@ -6,7 +6,7 @@ using Microsoft.Identity.Client;
 namespace MaildirMigrator
 {
     /// <summary>
-    /// The Exchange / Office 365 state as Form1.cs (AddFolderExchange_NoTables) names it: one field, the other names over it.
+    /// The Exchange / Office 365 state as MainWindow.ExchangeFolders.cs (AddFolderExchange_NoTables) names it: one field, the other names over it.
     /// </summary>
     public partial class MainWindow : Form
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace MaildirMigrator
 {
     /// <summary>
-    /// The IMAP account panel of Mailbox/GmailOption.cs in the window: its start button, its starters and the reset of its inputs.
+    /// The IMAP account panel of MainWindow.ImapAccount.cs in the window: its start button, its starters and the reset of its inputs.
     /// </summary>
     public partial class MainWindow : Form
     {

@@ -42,7 +42,7 @@ namespace Aspose.Email.Clients.Exchange.WebService.ServiceTypes
     }
 }
 
-// Form1.cs names this only in an alias that nothing uses (`using Attachment = ...WebService.Attachment;`).
+// MainWindow.ExchangeFolders.cs names this only in an alias that nothing uses (`using Attachment = ...WebService.Attachment;`).
 // A namespace satisfies the alias; a type here would clash with Aspose.Email.Attachment in the files
 // that import both Aspose.Email and Aspose.Email.Clients.Exchange.WebService.
 namespace Aspose.Email.Clients.Exchange.WebService.Attachment

@@ -1,7 +1,7 @@
 namespace MaildirMigrator
 {
     /// <summary>
-    /// The texts of the IMAP account upload (Mailbox/GmailOption.cs) and the hosts of its mail services; the hosts are settings (App.config).
+    /// The texts of the IMAP account upload (MainWindow.ImapAccount.cs) and the hosts of its mail services; the hosts are settings (App.config).
     /// </summary>
     internal static class Constants
     {

@@ -303,7 +303,5 @@ namespace MaildirMigrator
                 Do_last_steps();
             }
         }
-
-        // The IMAP clients and EWS folder of a run under this generation's names (fields in MaildirMigrator/MainWindow.cs)
 	}
 }

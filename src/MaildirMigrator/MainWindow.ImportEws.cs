@@ -851,7 +851,7 @@ namespace MaildirMigrator
             }
         }
 
-        // EWS run state shared with StartMigration (MigratorMainCode.cs): one field, ImportEWS's name over it
+        // EWS run state shared with StartMigration (MainWindow.ExchangeUpload.cs): one field, ImportEWS's name over it
         private ExchangeMailboxInfo mailboxInfo;
         private ExchangeMailboxInfo Mailbox { get { return mailboxInfo; } set { mailboxInfo = value; } }
         // the run's base folder on the server (field exchangeFolderInfo, MaildirMigrator/MainWindow.cs); by ref, for FolderExists(..., out ...)
