@@ -8,8 +8,6 @@ namespace MaildirMigrator
     /// </summary>
     public partial class MainWindow : Form
     {
-        public delegate void MethodInvoker();
-
         // the service is the number chosen in cmbFormat, as the format panel's start takes it
         private void btnStartToMigration_Click(object sender, EventArgs e)
         {

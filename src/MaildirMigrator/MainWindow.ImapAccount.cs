@@ -558,7 +558,7 @@ namespace MaildirMigrator
                     _doMigrationThred.Start();
                     return;
                 }
-                MainWindow.MethodInvoker method = new MainWindow.MethodInvoker(imapClient_CancelorCloseEvent);
+                MethodInvoker method = new MethodInvoker(imapClient_CancelorCloseEvent);
                 Invoke(method, new object[0]);
             }
             catch
