@@ -89,7 +89,7 @@ namespace MaildirMigrator
                                 strMailAddress = txtDestination.Text + '\\' + strMailAddress;
                                 if (!Directory.Exists(strMailAddress))
                                 {
-                                    DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
+                                    Directory.CreateDirectory(strMailAddress);
                                 }
                             }
                             catch { }
@@ -120,7 +120,7 @@ namespace MaildirMigrator
                                         if (!Directory.Exists(strMailAddress + '\\' + subFolder))
                                         {
                                             strMailAddress = strMailAddress + '\\' + subFolder;
-                                            DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
+                                            Directory.CreateDirectory(strMailAddress);
                                         }
                                         else
                                             strMailAddress = strMailAddress + '\\' + subFolder;
@@ -183,13 +183,13 @@ namespace MaildirMigrator
                 DeleteLogFile();
 
 
-                DialogResult res = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage = StringTable.Get(26389);
 
-                    DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 string strLogFile = strLogFilePath + StringTable.Get(5107);
@@ -237,7 +237,7 @@ namespace MaildirMigrator
 
                 if (!Directory.Exists(strBaseOutput))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(strBaseOutput);
+                    Directory.CreateDirectory(strBaseOutput);
                     RGE.WriteOPIM(strBaseOutput, OPIMType.Directory);
                 }
 
@@ -267,7 +267,7 @@ namespace MaildirMigrator
                 
                 if (!Directory.Exists(strBaseOutput))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(strBaseOutput);
+                    Directory.CreateDirectory(strBaseOutput);
                     RGE.WriteOPIM(strBaseOutput, OPIMType.Directory);
                 }
 
@@ -332,7 +332,7 @@ namespace MaildirMigrator
                                 strMailAddress = strBaseOutput + StringTable.Get(4482) + strMailAddress ;
                                 if (!Directory.Exists(strMailAddress))
                                 {
-                                    DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
+                                    Directory.CreateDirectory(strMailAddress);
                                     RGE.WriteOPIM(strMailAddress, OPIMType.Directory);
                                 }
                             }
@@ -485,13 +485,13 @@ namespace MaildirMigrator
 
                 DeleteLogFile();
 
-                DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage = StringTable.Get(26389);
 
-                    DialogResult res22 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 string strLogFile = strLogFilePath + StringTable.Get(5107);
@@ -507,7 +507,7 @@ namespace MaildirMigrator
             }
             catch (Exception ex)
             {
-                DialogResult errorResult = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -584,7 +584,7 @@ namespace MaildirMigrator
                                 strMailAddress = txtDestination.Text + '\\' + strMailAddress;
                                 if (!Directory.Exists(strMailAddress))
                                 {
-                                    DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
+                                    Directory.CreateDirectory(strMailAddress);
                                 }
                             }
                             catch { }
@@ -615,7 +615,7 @@ namespace MaildirMigrator
                                         if (!Directory.Exists(strMailAddress + '\\' + subFolder))
                                         {
                                             strMailAddress = strMailAddress + '\\' + subFolder;
-                                            DirectoryInfo di = Directory.CreateDirectory(strMailAddress);
+                                            Directory.CreateDirectory(strMailAddress);
                                         }
                                         else
                                             strMailAddress = strMailAddress + '\\' + subFolder;
@@ -678,13 +678,13 @@ namespace MaildirMigrator
                 DeleteLogFile();
 
 
-                DialogResult res = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage = StringTable.Get(26389);
 
-                    DialogResult res2 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 string strLogFile = strLogFilePath + StringTable.Get(5107);
@@ -700,7 +700,7 @@ namespace MaildirMigrator
             }
             catch (Exception ex)
             {
-                DialogResult errorResult = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
 
         }

@@ -452,7 +452,7 @@ namespace MaildirMigrator
 
                         string dn_3 = maildir_folder + @"/" + dn_2;
 
-                        bool folderCreated = Client.FolderExists(baseUri, dn_3, out folderColl);
+                        Client.FolderExists(baseUri, dn_3, out folderColl);
                         if (folderColl == null)
                             folderColl = Client.CreateFolder(baseUri, dn_3);
                     }

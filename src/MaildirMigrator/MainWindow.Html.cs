@@ -100,7 +100,7 @@ namespace MaildirMigrator
                                         if (!Directory.Exists(strDirCreate + '\\' + str))
                                         {
                                             strDirCreate = strDirCreate + '\\' + str;
-                                            DirectoryInfo di = Directory.CreateDirectory(strDirCreate);
+                                            Directory.CreateDirectory(strDirCreate);
                                         }
                                         else
                                             strDirCreate = strDirCreate + '\\' + str;
@@ -190,7 +190,7 @@ namespace MaildirMigrator
             }
             catch (System.Exception eSM)
             {
-                DialogResult res = MessageBox.Show(eSM.Message);
+                MessageBox.Show(eSM.Message);
             }
         }
 
@@ -225,7 +225,7 @@ namespace MaildirMigrator
                             strMsg = StringTable.Get(40363);
 
                             buttons = MessageBoxButtons.OK;
-                            DialogResult mesgResult = MessageBox.Show(strMsg, strMessageBoxCaption, buttons, MessageBoxIcon.Warning);
+                            MessageBox.Show(strMsg, strMessageBoxCaption, buttons, MessageBoxIcon.Warning);
 
                             if (workThread != null)
                                 workThread.Resume();
@@ -315,7 +315,7 @@ namespace MaildirMigrator
             {
                 System.Diagnostics.Process proc3 = System.Diagnostics.Process.Start(StringTable.Get(40580), strPdfDocumentPath);
                 proc3.WaitForExit();
-                Boolean blog = DocIntegrityCheck();
+                DocIntegrityCheck();
                 ReWriteLogFile();
             }
         }

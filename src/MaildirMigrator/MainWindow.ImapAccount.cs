@@ -94,7 +94,7 @@ namespace MaildirMigrator
                                 serverErrorMsg = Constants.customEmptyPort;
 
                             var msgButton = MessageBoxButtons.OK;
-                            DialogResult result4 = MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                            MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                             EnableElemnts();
                             return false;
                         }
@@ -124,7 +124,7 @@ namespace MaildirMigrator
 
                         if (loggedIn)
                         {
-                            bool selected = imapClient.SelectFolder("INBOX");
+                            imapClient.SelectFolder("INBOX");
                             FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
                             if (folders.Count == 0)
                             {
@@ -199,7 +199,7 @@ namespace MaildirMigrator
                             loggedIn = imapClient.Login(_userName, _userPassword);
                             if (loggedIn)
                             {
-                                bool selected = imapClient.SelectFolder("INBOX");
+                                imapClient.SelectFolder("INBOX");
                                 FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
                                 if (folders.Count == 0)
                                 {
@@ -254,7 +254,7 @@ namespace MaildirMigrator
                             loggedIn = imapClient.Login(_userName, _userPassword);
                             if (loggedIn)
                             {
-                                bool selected = imapClient.SelectFolder("INBOX");
+                                imapClient.SelectFolder("INBOX");
                                 FolderCollection folders = imapClient.DownloadFolders(false, null, toBox);
                                 if (folders.Count == 0)
                                 {
@@ -332,7 +332,7 @@ namespace MaildirMigrator
                         else if (_emailTo == 30)
                             msgString = Constants.customNewuserNameAndPassword;
                         var msgButton = MessageBoxButtons.OK;
-                        DialogResult result = MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
+                        MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
                         EnableElemnts();
                         return;
                     }
@@ -379,7 +379,7 @@ namespace MaildirMigrator
                                     serverErrorMsg = Constants.customEmptyPort;
 
                                 var msgButton = MessageBoxButtons.OK;
-                                DialogResult result4 = MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                                 EnableElemnts();
                                 return;
                             }
@@ -513,12 +513,12 @@ namespace MaildirMigrator
                                     MessageBox.Show(Constants.yahooNoMail, _emailId, msgButton, MessageBoxIcon.Warning);
                                 else if (_emailTo == 23)
                                 {
-                                    DialogResult result2 = MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                                     Process.Start(Constants.googleLink);
                                 }
                                 else if (_emailTo == 28 || _emailTo == 29 || _emailTo == 30)
                                 {
-                                    DialogResult result2 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                                 }
                                 try { imapClient.Dispose(); } catch { }
                                 EnableElemnts();
@@ -532,7 +532,7 @@ namespace MaildirMigrator
                 {
                     string errorMsg = Constants.authenticationError;
                     var msgButton = MessageBoxButtons.OK;
-                    DialogResult result = MessageBox.Show(errorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                    MessageBox.Show(errorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
                     EnableElemnts();
                 }
             }

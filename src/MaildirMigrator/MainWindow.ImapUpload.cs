@@ -22,12 +22,12 @@ namespace MaildirMigrator
                     try
                     {
                         _cum = new Chilkat.Imap();
-                        Boolean success = _cum.UnlockComponent(StringTable.Get(23255));
+                        _cum.UnlockComponent(StringTable.Get(23255));
                     }
                     catch
                     {
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
-                        DialogResult unlockResult = System.Windows.Forms.MessageBox.Show(StringTable.Get(23310), this.strMessageBoxCaption, buttons, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(StringTable.Get(23310), this.strMessageBoxCaption, buttons, System.Windows.Forms.MessageBoxIcon.Hand);
                         return;
                     }
                     _cum.Ssl = true;
@@ -168,7 +168,7 @@ namespace MaildirMigrator
                                         FolderCollection folders = _cch.DownloadFolders(false, null, txtDestination.Text.ToString());
                                         if (folders.Count == 0)
                                         {
-                                            bool created = _cch.CreateFolder(txtDestination.Text.ToString());
+                                            _cch.CreateFolder(txtDestination.Text.ToString());
                                         }
                                     }
                                     catch { }
@@ -188,7 +188,7 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        bool deleted = _cch.DeleteFolder(txtDestination.Text.ToString());
+                                        _cch.DeleteFolder(txtDestination.Text.ToString());
                                     }
                                     catch (Exception)
                                     {
@@ -201,7 +201,7 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex)
                     {
-                        DialogResult errorResult = System.Windows.Forms.MessageBox.Show(ex.Message);
+                        System.Windows.Forms.MessageBox.Show(ex.Message);
                         Do_last_steps();
                         return;
                     }
@@ -210,7 +210,7 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        bool disconnected = _cum.Disconnect();
+                        _cum.Disconnect();
                     }
                     catch { }
                 }
@@ -222,7 +222,7 @@ namespace MaildirMigrator
                             _dno.Dispose();
                         else
                         {
-                            bool disconnected = _cch.Disconnect();
+                            _cch.Disconnect();
                         }
                     }
                     catch { }
@@ -289,7 +289,7 @@ namespace MaildirMigrator
                 if (this.blnMigrationError)
                 {
                     _ins = StringTable.Get(29082);
-                    DialogResult noticeResult = TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
+                    TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
                 }
                 string fileArchiv = strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(fileArchiv))

@@ -86,7 +86,7 @@ namespace MaildirMigrator
                     }
                     else
                     {
-                        bool bFound = objClientExchange.FolderExists(ewsUri, strErrorInfo, out objEWSRootFolder);
+                        objClientExchange.FolderExists(ewsUri, strErrorInfo, out objEWSRootFolder);
                         if (objEWSRootFolder == null)
                             objEWSRootFolder = objClientExchange.CreateFolder(ewsUri, strErrorInfo);
                     }
@@ -278,7 +278,7 @@ namespace MaildirMigrator
                                 }
                                 else
                                 {
-                                    bool bFound = objClientExchange.FolderExists(ewsUri, strErrorInfo, out objEWSRootFolder);
+                                    objClientExchange.FolderExists(ewsUri, strErrorInfo, out objEWSRootFolder);
                                     if (objEWSRootFolder == null)
                                         objEWSRootFolder = objClientExchange.CreateFolder(ewsUri, strErrorInfo);
                                 }
@@ -523,7 +523,7 @@ namespace MaildirMigrator
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        bool bFound = Client.FolderExists(objParentEWSFolder.Uri, strDefaultFolderName, out objDestEWSFolder);
+                                                        Client.FolderExists(objParentEWSFolder.Uri, strDefaultFolderName, out objDestEWSFolder);
                                                         if (objDestEWSFolder == null)
                                                             objDestEWSFolder = Client.CreateFolder(objParentEWSFolder.Uri, strDefaultFolderName);
                                                     }
@@ -533,7 +533,7 @@ namespace MaildirMigrator
                                                     string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                                     try
                                                     {
-                                                        bool bFound = Client.FolderExists(objParentEWSFolder.Uri, strEWSFolderName, out objDestEWSFolder);
+                                                        Client.FolderExists(objParentEWSFolder.Uri, strEWSFolderName, out objDestEWSFolder);
                                                         if (objDestEWSFolder == null)
                                                         {
                                                             Client.UseSlashAsFolderSeparator = false;
@@ -567,7 +567,7 @@ namespace MaildirMigrator
                                                     }
                                                     catch
                                                     {
-                                                        bool bFound = Client.FolderExists(objParentEWSFolder.Uri, strDefaultFolderName, out objDestEWSFolder);
+                                                        Client.FolderExists(objParentEWSFolder.Uri, strDefaultFolderName, out objDestEWSFolder);
                                                         if (objDestEWSFolder == null)
                                                         {
                                                             Client.UseSlashAsFolderSeparator = false;
@@ -620,7 +620,7 @@ namespace MaildirMigrator
                                             {
                                                 strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"notes\", StringComparison.OrdinalIgnoreCase), 6);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
-                                                bool bFound = Client.FolderExists(Mailbox.NotesUri, strEWSFolderName, out objDestEWSFolder);
+                                                Client.FolderExists(Mailbox.NotesUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
                                                     objDestEWSFolder = Client.CreateFolder(Mailbox.NotesUri, strEWSFolderName);
                                             }
@@ -628,7 +628,7 @@ namespace MaildirMigrator
                                             {
                                                 strFolderPath = strFolderPath.Remove(strFolderPath.IndexOf(@"tasks\", StringComparison.OrdinalIgnoreCase), 6);
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
-                                                bool bFound = Client.FolderExists(Mailbox.TasksUri, strEWSFolderName, out objDestEWSFolder);
+                                                Client.FolderExists(Mailbox.TasksUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
                                                     objDestEWSFolder = Client.CreateFolder(Mailbox.TasksUri, strEWSFolderName);
                                             }
@@ -645,7 +645,7 @@ namespace MaildirMigrator
                                                     strFolderPath = strFolderPath.Remove(intIndex, 6);
                                                 }
                                                 string strEWSFolderName = strFolderPath.Replace(@"\", "-");
-                                                bool bFound = Client.FolderExists(Mailbox.InboxUri, strEWSFolderName, out objDestEWSFolder);
+                                                Client.FolderExists(Mailbox.InboxUri, strEWSFolderName, out objDestEWSFolder);
                                                 if (objDestEWSFolder == null)
                                                     objDestEWSFolder = Client.CreateFolder(Mailbox.InboxUri, strEWSFolderName);
                                             }
@@ -749,7 +749,7 @@ namespace MaildirMigrator
                                     string strEWSFolderName = strFolderPath.Replace(@"\", "-");
                                     try
                                     {
-                                        bool bFound = Client.FolderExists(Mailbox.RootUri, strEWSFolderName, out objDestEWSFolder);
+                                        Client.FolderExists(Mailbox.RootUri, strEWSFolderName, out objDestEWSFolder);
                                         if (objDestEWSFolder == null)
                                             objDestEWSFolder = Client.CreateFolder(Mailbox.RootUri, strEWSFolderName);
                                     }
@@ -831,22 +831,22 @@ namespace MaildirMigrator
                 }
 
                 reset_controls();
-                DialogResult result = TopMostMessageBox.Show(strMigrationResult, opencgi);
+                TopMostMessageBox.Show(strMigrationResult, opencgi);
                 if (blnMigrationError)
                 {
                     strMigrationResult = "导出迁移邮件到Exchange服务器完成，并提示错误信息。导出操作未完成...";
-                    DialogResult resultError = TopMostMessageBox.Show(strMigrationResult, opencgi);
+                    TopMostMessageBox.Show(strMigrationResult, opencgi);
                 }
 
                 string strLogFile = strLogFilePath + @"\Log.txt";
                 if (File.Exists(strLogFile))
                 {
-                    Process objProcess = Process.Start("NOTEPAD.EXE", strLogFile);
+                    Process.Start("NOTEPAD.EXE", strLogFile);
                 }
             }
             catch (Exception ex)
             {
-                DialogResult result = System.Windows.Forms.MessageBox.Show(ex.Message);
+                System.Windows.Forms.MessageBox.Show(ex.Message);
                 reset_controls();
             }
         }

@@ -43,7 +43,7 @@ namespace MaildirMigrator
                 string lv_error_msg = messages.error_waiting_to_finish;
                 MessageBoxButtons lv_msg_box1 = MessageBoxButtons.OK;               
                 
-                DialogResult lv_result = MessageBox.Show(lv_error_msg, strMessageBoxCaption, lv_msg_box1, MessageBoxIcon.Warning);
+                MessageBox.Show(lv_error_msg, strMessageBoxCaption, lv_msg_box1, MessageBoxIcon.Warning);
 
                 if (workThread != null)
                 {
@@ -90,7 +90,7 @@ namespace MaildirMigrator
             TreeNode a_empty_node = lv_local_node.Nodes.Add(c_PROG_SEL_DIR);
             rootNode.Nodes.Add(lv_local_node);
 
-            Object obj = this.Invoke(new MethodInvoker(ShowRootTree));
+            this.Invoke(new MethodInvoker(ShowRootTree));
 
         }
 
@@ -199,7 +199,7 @@ namespace MaildirMigrator
             //maximum of 1 directories
             if (e_files.Length != 1)
             {
-                DialogResult lv_data = MessageBox.Show(this, Properties.Resources.error_only_one_folder);
+                MessageBox.Show(this, Properties.Resources.error_only_one_folder);
                 return;
             }
             else
@@ -250,12 +250,12 @@ namespace MaildirMigrator
                 {                    
                     if (!Directory.Exists(strTempPath))
                     {
-                        DirectoryInfo di = Directory.CreateDirectory(strTempPath);
+                        Directory.CreateDirectory(strTempPath);
                     }
                     else
                     {
                         Directory.Delete(strTempPath, true);
-                        DirectoryInfo di = Directory.CreateDirectory(strTempPath);
+                        Directory.CreateDirectory(strTempPath);
                     }
                 }
                 catch

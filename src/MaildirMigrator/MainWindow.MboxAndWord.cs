@@ -24,7 +24,7 @@ namespace MaildirMigrator
                     if (num == 4)
                     {
                         string text = "UseONLINE_OFFICE# returned error code " + num.ToString() + ", unable to process MBOX file.";
-                        DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text, this.strMessageBoxCaption);
+                        MainWindow.TopMostMessageBox.Show(text, this.strMessageBoxCaption);
                         this.StopProgress();
                         return;
                     }
@@ -83,10 +83,9 @@ namespace MaildirMigrator
                             try
                             {
                                 text5 = this.txtDestination.Text + '\\' + text5;
-                                bool flag = System.IO.Directory.Exists(text5);
-                                if (!flag)
+                                if (!System.IO.Directory.Exists(text5))
                                 {
-                                    DirectoryInfo directoryInfo = Directory.CreateDirectory(text5);
+                                    Directory.CreateDirectory(text5);
                                 }
                             }
                             catch { }
@@ -110,8 +109,7 @@ namespace MaildirMigrator
                                         break;
                                     }
                                     string text8 = text7.Substring(0, num2);
-                                    bool flag2 = Directory.Exists(text5 + '\\' + text8);
-                                    if (!flag2)
+                                    if (!Directory.Exists(text5 + '\\' + text8))
                                     {
                                         text5 = text5 + '\\' + text8;
                                         Directory.CreateDirectory(text5);
@@ -148,25 +146,25 @@ namespace MaildirMigrator
                 } catch { }
                 string text11 = this.txtDestination.Text;
                 this.StopProgress();
-                DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 if (this.blnMigrationError)
                 {
                     text10 = StringTable.Get(26389);
-                    DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                    MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 }
                 string text12 = this.strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(text12))
                 {
-                    Process process = Process.Start("notepad.exe", text12);
+                    Process.Start("notepad.exe", text12);
                 }
                 if (System.IO.Directory.Exists(text11))
                 {
-                    Process process2 = Process.Start("explorer.exe", text11);
+                    Process.Start("explorer.exe", text11);
                 }
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult4 = System.Windows.Forms.MessageBox.Show(ex.Message);
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -226,16 +224,13 @@ namespace MaildirMigrator
                             try
                             {
                                 text4 = this.txtDestination.Text + '\\' + text4 + "-substructure\\";
-                                bool flag = System.IO.Directory.Exists(text4);
-                                if (!flag)
+                                if (!System.IO.Directory.Exists(text4))
                                 {
-                                    DirectoryInfo directoryInfo = Directory.CreateDirectory(text4);
+                                    Directory.CreateDirectory(text4);
                                     this.strFolderMboxPath = this.txtDestination.Text + '\\' + text5;
-                                    bool flag2 = System.IO.File.Exists(this.strFolderMboxPath);
-                                    if (!flag2)
+                                    if (!System.IO.File.Exists(this.strFolderMboxPath))
                                     {
-                                        bool flag3 = this.writer != null;
-                                        if (flag3)
+                                        if (this.writer != null)
                                         {
                                             this.writer.Dispose();
                                             this.writer = null;
@@ -265,18 +260,15 @@ namespace MaildirMigrator
                                         break;
                                     }
                                     string text7 = text6.Substring(0, num3);
-                                    bool flag4 = Directory.Exists(text4 + '\\' + text7);
-                                    if (!flag4)
+                                    if (!Directory.Exists(text4 + '\\' + text7))
                                     {
                                         string text8 = text4 + "\\" + text7;
                                         text4 = text4 + '\\' + text7 + "-substructure\\";
-                                        DirectoryInfo directoryInfo = Directory.CreateDirectory(text4);
+                                        Directory.CreateDirectory(text4);
                                         this.strFolderMboxPath = text8;
-                                        bool flag5 = System.IO.File.Exists(this.strFolderMboxPath);
-                                        if (!flag5)
+                                        if (!System.IO.File.Exists(this.strFolderMboxPath))
                                         {
-                                            bool flag6 = this.writer != null;
-                                            if (flag6)
+                                            if (this.writer != null)
                                             {
                                                 this.writer.Dispose();
                                                 this.writer = null;
@@ -309,8 +301,7 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex) { this.blnMigrationError = true; this.WriteToLogFile(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
-                bool flag7 = this.writer != null;
-                if (flag7)
+                if (this.writer != null)
                 {
                     this.writer.Dispose();
                     this.writer = null;
@@ -329,20 +320,20 @@ namespace MaildirMigrator
                 } catch { }
                 string text12 = this.txtDestination.Text;
                 this.StopProgress();
-                DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 if (this.blnMigrationError)
                 {
                     text10 = StringTable.Get(26389);
-                    DialogResult dialogResult2 = MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
+                    MainWindow.TopMostMessageBox.Show(text10, this.strMessageBoxCaption);
                 }
                 string text13 = this.strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(text13))
                 {
-                    Process process = Process.Start("notepad.exe", text13);
+                    Process.Start("notepad.exe", text13);
                 }
                 if (System.IO.Directory.Exists(text12))
                 {
-                    Process process2 = Process.Start("explorer.exe", text12);
+                    Process.Start("explorer.exe", text12);
                 }
             }
             catch (Exception ex)
@@ -407,10 +398,9 @@ namespace MaildirMigrator
                             try
                             {
                                 text4 = this.txtDestination.Text + '\\' + text4;
-                                bool flag = System.IO.Directory.Exists(text4);
-                                if (!flag)
+                                if (!System.IO.Directory.Exists(text4))
                                 {
-                                    DirectoryInfo directoryInfo = Directory.CreateDirectory(text4);
+                                    Directory.CreateDirectory(text4);
                                 }
                             }
                             catch { }
@@ -434,8 +424,7 @@ namespace MaildirMigrator
                                         break;
                                     }
                                     string text7 = text6.Substring(0, num3);
-                                    bool flag2 = Directory.Exists(text4 + '\\' + text7);
-                                    if (!flag2)
+                                    if (!Directory.Exists(text4 + '\\' + text7))
                                     {
                                         text4 = text4 + '\\' + text7;
                                         Directory.CreateDirectory(text4);
@@ -459,8 +448,7 @@ namespace MaildirMigrator
                     }
                     catch (Exception ex) { this.blnMigrationError = true; this.WriteToLogFile(this.srcMboxFiles[i].ToString() + " " + ex.Message); }
                 }
-                bool flag3 = this.writer != null;
-                if (flag3)
+                if (this.writer != null)
                 {
                     this.writer.Dispose();
                     this.writer = null;
@@ -487,20 +475,20 @@ namespace MaildirMigrator
                 }
                 string text10 = this.txtDestination.Text;
                 this.StopProgress();
-                DialogResult dialogResult3 = MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
+                MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
                 if (this.blnMigrationError)
                 {
                     text9 = StringTable.Get(26389);
-                    DialogResult dialogResult4 = MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
+                    MainWindow.TopMostMessageBox.Show(text9, this.strMessageBoxCaption);
                 }
                 string text11 = this.strLogFilePath + StringTable.Get(5107);
                 if (File.Exists(text11))
                 {
-                    Process process = Process.Start("notepad.exe", text11);
+                    Process.Start("notepad.exe", text11);
                 }
                 if (Directory.Exists(text10))
                 {
-                    Process process2 = Process.Start("explorer.exe", text10);
+                    Process.Start("explorer.exe", text10);
                 }
             }
             catch (Exception ex)

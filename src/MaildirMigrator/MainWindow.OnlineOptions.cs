@@ -345,7 +345,7 @@ namespace MaildirMigrator
             {
                 string Messages = "Error Connecting. Username or Password are invalid ?";
 
-                var result = MessageBox.Show(Messages, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 BackUp();
             }
         }
@@ -412,7 +412,7 @@ namespace MaildirMigrator
                         Message = StringResources.Missing_Parameters_IMAPServer;
                     }
 
-                    var result = MessageBox.Show(Message, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(Message, applicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     BackUp();
                     return;
                 }
@@ -506,7 +506,7 @@ namespace MaildirMigrator
 
                         if (Va == true)
                         {
-                            bool bSuccess = imap.Disconnect();
+                            imap.Disconnect();
                         }
                         else
                         {
@@ -534,7 +534,7 @@ namespace MaildirMigrator
                             if (bTls == true)
                             {
                                 Va = imap.Login(username, userPassword);
-                                bool bSuccess = imap.Disconnect();
+                                imap.Disconnect();
                             }
 
                             if ((bTls == false) || (Va == false))

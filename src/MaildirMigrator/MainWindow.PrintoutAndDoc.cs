@@ -111,7 +111,7 @@ namespace MaildirMigrator
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
                                 {
-                                    var di = Directory.CreateDirectory(outDirectory);
+                                    Directory.CreateDirectory(outDirectory);
                                 }
                             }
                             catch
@@ -143,7 +143,7 @@ namespace MaildirMigrator
                                     if (!Directory.Exists(outDirectory + '\\' + filename2))
                                     {
                                         outDirectory = outDirectory + '\\' + filename2;
-                                        var di = Directory.CreateDirectory(outDirectory);
+                                        Directory.CreateDirectory(outDirectory);
                                     }
                                     else
                                     {
@@ -208,14 +208,14 @@ namespace MaildirMigrator
                 var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
 
-                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
@@ -227,7 +227,7 @@ namespace MaildirMigrator
                 //This condition is used to open the output directory where pst is generated after migration completed
                 if (Directory.Exists(strOutputPath))
                 {
-                    var di = Process.Start("explorer.exe", strOutputPath);
+                    Process.Start("explorer.exe", strOutputPath);
                 }
             }
             catch (Exception ex)
@@ -256,7 +256,7 @@ namespace MaildirMigrator
                     {
                         var strWarning = StringTable.Get(40006);
 
-                        var drWarning = TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
+                        TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
                         ClearAll();
                         return;
                     }
@@ -346,7 +346,7 @@ namespace MaildirMigrator
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
                                 {
-                                    var di = Directory.CreateDirectory(outDirectory);
+                                    Directory.CreateDirectory(outDirectory);
                                 }
                             }
                             catch
@@ -378,7 +378,7 @@ namespace MaildirMigrator
                                     if (!Directory.Exists(outDirectory + '\\' + filename2))
                                     {
                                         outDirectory = outDirectory + '\\' + filename2;
-                                        var di = Directory.CreateDirectory(outDirectory);
+                                        Directory.CreateDirectory(outDirectory);
                                     }
                                     else
                                     {
@@ -451,13 +451,13 @@ namespace MaildirMigrator
                 var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
-                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
@@ -469,12 +469,12 @@ namespace MaildirMigrator
                 //This condition is used to open the output directory where pst is generated after migration completed
                 if (Directory.Exists(strOutputPath))
                 {
-                    var di = Process.Start("explorer.exe", strOutputPath);
+                    Process.Start("explorer.exe", strOutputPath);
                 }
             }
             catch (Exception ex)
             {
-                var dr = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -498,7 +498,7 @@ namespace MaildirMigrator
                     {
                         var strWarning = StringTable.Get(40006);
 
-                        var drWarning = TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
+                        TopMostMessageBox.Show(strWarning, strMessageBoxCaption);
                         ClearAll();
                         return;
                     }
@@ -588,7 +588,7 @@ namespace MaildirMigrator
                                 if (!Directory.Exists(outDirectory))
                                     // Try to create the directory.
                                 {
-                                    var di = Directory.CreateDirectory(outDirectory);
+                                    Directory.CreateDirectory(outDirectory);
                                 }
                             }
                             catch
@@ -620,7 +620,7 @@ namespace MaildirMigrator
                                     if (!Directory.Exists(outDirectory + '\\' + filename2))
                                     {
                                         outDirectory = outDirectory + '\\' + filename2;
-                                        var di = Directory.CreateDirectory(outDirectory);
+                                        Directory.CreateDirectory(outDirectory);
                                     }
                                     else
                                     {
@@ -693,13 +693,13 @@ namespace MaildirMigrator
                 var strOutputPath = txtDestination.Text;
                 ClearAll();
 
-                var dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 if (blnMigrationError)
                 {
                     strMessage =
                         "Would you like to open the log folder for detailed information?";
-                    var dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                    TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
                 var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
@@ -713,7 +713,7 @@ namespace MaildirMigrator
             }
             catch (Exception ex)
             {
-                var de = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
         #endregion

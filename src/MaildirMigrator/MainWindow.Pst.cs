@@ -108,7 +108,7 @@ namespace MaildirMigrator
                 }
                 else
                 {
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(txtDestination.Text.Trim());
+                    Directory.CreateDirectory(txtDestination.Text.Trim());
                 }
                 blPstPerFolderPossible = true;
                 blWriteToPstRoot = false;
@@ -433,7 +433,7 @@ namespace MaildirMigrator
                 if (blnMigrationError)
                 {
                     text17 = StringTable.Get(26389);
-                    DialogResult dialogResult = MainWindow.TopMostMessageBox.Show(text17, strMessageBoxCaption);
+                    MainWindow.TopMostMessageBox.Show(text17, strMessageBoxCaption);
                 }
                 string text20 = strLogFilePath + StringTable.Get(5107);
                 if (File.Exists(text20))
@@ -447,7 +447,7 @@ namespace MaildirMigrator
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
                 StopProgress();
             }
         }

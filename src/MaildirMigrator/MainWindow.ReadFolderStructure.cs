@@ -435,7 +435,7 @@ namespace MaildirMigrator
                                             try
                                             {
                                                 folderPath = folderPath.Trim();
-                                                bool bBool = clientImapTargetX.CreateFolder(folderPath);
+                                                clientImapTargetX.CreateFolder(folderPath);
                                             }
                                             catch { }
                                         }
@@ -537,7 +537,7 @@ namespace MaildirMigrator
                                             try
                                             {
                                                 folderPath = folderPath.Trim();
-                                                bool bBool = clientImapTargetX.CreateFolder(folderPath);
+                                                clientImapTargetX.CreateFolder(folderPath);
                                             }
                                             catch (System.Exception e3)
                                             {
@@ -547,7 +547,7 @@ namespace MaildirMigrator
                                                     try
                                                     {
                                                         folderPath = folderPath.Trim();
-                                                        bool bBool = clientImapTargetX.CreateFolder(folderPath);
+                                                        clientImapTargetX.CreateFolder(folderPath);
                                                     }
                                                     catch (System.Exception e4)
                                                     {
@@ -565,7 +565,7 @@ namespace MaildirMigrator
                                                     try
                                                     {
                                                         folderPath = folderPath.Trim();
-                                                        bool bBool = clientImapTargetX.CreateFolder(folderPath);
+                                                        clientImapTargetX.CreateFolder(folderPath);
                                                     }
                                                     catch (System.Exception e5)
                                                     {
@@ -1667,7 +1667,7 @@ namespace MaildirMigrator
                                                         bool blExists = Directory.Exists(filepath111);
                                                         if (blExists == false)
                                                         {
-                                                            DirectoryInfo directoryInfo2 = Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(filepath111);
                                                         }
 
                                                         string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
@@ -1876,7 +1876,7 @@ namespace MaildirMigrator
                                                         bool blExists = Directory.Exists(filepath111);
                                                         if (blExists == false)
                                                         {
-                                                            DirectoryInfo directoryInfo2 = Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(filepath111);
                                                         }
 
                                                         string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
@@ -2087,7 +2087,7 @@ namespace MaildirMigrator
                                                         bool blExists = Directory.Exists(filepath111);
                                                         if (blExists == false)
                                                         {
-                                                            DirectoryInfo directoryInfo2 = Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(filepath111);
                                                         }
 
                                                         string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
@@ -2330,7 +2330,7 @@ namespace MaildirMigrator
 
                                                             if (Directory.Exists(strPathInlineImages1) == false)
                                                             {
-                                                                DirectoryInfo directoryInfo2 = Directory.CreateDirectory(strPathInlineImages1);
+                                                                Directory.CreateDirectory(strPathInlineImages1);
                                                             }
 
                                                             foreach (LinkedResource resource in thumbnailresources)
@@ -2432,7 +2432,7 @@ namespace MaildirMigrator
                                                                 }
                                                             }
 
-                                                            bool bRetFlag = mdoc3.Save(true, true, false);
+                                                            mdoc3.Save(true, true, false);
                                                             mdoc3.PutInFolder(strCurrentFolder, true);
 
                                                             foreach (string thumbnailstr5 in resources_Saved)
@@ -3043,7 +3043,7 @@ otherwise it will continues with the next email for import process.";
                                                             {
                                                                 try
                                                                 {
-                                                                    bool bFlag1 = clientImapTargetChilkat.Disconnect();
+                                                                    clientImapTargetChilkat.Disconnect();
                                                                 }
                                                                 catch { }
                                                                 try
@@ -3198,7 +3198,7 @@ otherwise it will continues with the next email for import process.";
                                                                             {
                                                                                 if (clientImapTargetX.Login(strImapTargetUsername, strImapTargetPassword) == true)
                                                                                 {
-                                                                                    bool b1 = clientImapTargetX.SelectFolder(folderPath);
+                                                                                    clientImapTargetX.SelectFolder(folderPath);
                                                                                     try
                                                                                     {
                                                                                         if (blCustomLogEnable == true)
@@ -3237,7 +3237,7 @@ otherwise it will continues with the next email for import process.";
                                                                 {
                                                                     try
                                                                     {
-                                                                        bool b1 = clientImapTargetX.Disconnect();
+                                                                        clientImapTargetX.Disconnect();
                                                                     }
                                                                     catch { }
                                                                     try

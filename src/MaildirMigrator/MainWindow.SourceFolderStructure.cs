@@ -83,7 +83,7 @@ namespace MaildirMigrator
 									tempMigrationPathMore=txtDestination.Text + "\\"+ tempMigrationPathMore ;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
-										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+										Directory.CreateDirectory(tempMigrationPathMore);
 									}
                                  }
                                 catch{} 
@@ -109,7 +109,7 @@ namespace MaildirMigrator
 											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
 											{
 												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
-												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+												Directory.CreateDirectory(tempMigrationPathMore);
 											}
 											else
 												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
@@ -272,7 +272,7 @@ namespace MaildirMigrator
 									tempMigrationPathMore=this.txtDestination.Text + "\\"+ Resources.ChilkitTortariaSubDir+"\\" + tempMigrationPathMore ;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
-										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+										Directory.CreateDirectory(tempMigrationPathMore);
 									}
 
 								}
@@ -299,7 +299,7 @@ namespace MaildirMigrator
 											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
 											{
 												tempMigrationPathMore= tempMigrationPathMore + "\\" +folderName;
-												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+												Directory.CreateDirectory(tempMigrationPathMore);
 											}
 											else
 												tempMigrationPathMore= tempMigrationPathMore + "\\" +folderName;
@@ -481,7 +481,7 @@ namespace MaildirMigrator
 									tempMigrationPathMore=this.txtDestination.Text + "\\" + tempMigrationPathMore;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
-										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+										Directory.CreateDirectory(tempMigrationPathMore);
 									}
 								}
 								catch{} 
@@ -507,7 +507,7 @@ namespace MaildirMigrator
 											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
 											{
 												tempMigrationPathMore = tempMigrationPathMore + "\\" + folderName;
-												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+												Directory.CreateDirectory(tempMigrationPathMore);
 											}
 											else
 												tempMigrationPathMore = tempMigrationPathMore + "\\" + folderName;
@@ -670,7 +670,7 @@ namespace MaildirMigrator
 									tempMigrationPathMore=this.txtDestination.Text + "\\" + tempMigrationPathMore;
 									if(Directory.Exists(tempMigrationPathMore)==false)
 									{
-										DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+										Directory.CreateDirectory(tempMigrationPathMore);
 									}
 								}
 								catch{} 
@@ -696,7 +696,7 @@ namespace MaildirMigrator
 											if(Directory.Exists(tempMigrationPathMore + "\\" + folderName)==false)
 											{
 												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;
-												DirectoryInfo diskMigrationPath = Directory.CreateDirectory(tempMigrationPathMore);
+												Directory.CreateDirectory(tempMigrationPathMore);
 											}
 											else
 												tempMigrationPathMore = tempMigrationPathMore + "\\" +folderName;

@@ -251,13 +251,13 @@ namespace MaildirMigrator
 
                 if (Directory.Exists(strtempstrtarfilepath))
                 {
-                    Process di = System.Diagnostics.Process.Start("explorer.exe", strtempstrtarfilepath);
+                    System.Diagnostics.Process.Start("explorer.exe", strtempstrtarfilepath);
                 }
             }
 
             catch (System.Exception errmsg)
             {
-                DialogResult a34678 = MessageBox.Show(errmsg.Message);
+                MessageBox.Show(errmsg.Message);
             }
         }
 
@@ -499,13 +499,13 @@ namespace MaildirMigrator
 
                 if (Directory.Exists(strParentPath))
                 {
-                    Process di = System.Diagnostics.Process.Start("explorer.exe", strParentPath);
+                    System.Diagnostics.Process.Start("explorer.exe", strParentPath);
                 }
 
             }
             catch (System.Exception errmsg)
             {
-                DialogResult a34694 = MessageBox.Show(errmsg.Message);
+                MessageBox.Show(errmsg.Message);
                 StopProgress();
             }
         }

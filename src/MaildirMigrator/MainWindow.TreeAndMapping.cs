@@ -134,7 +134,7 @@ namespace MaildirMigrator
 					if(this.nMainTree.Nodes.Count > 0) {
 						this.sCurDir = this.nMainTree.Nodes[0].FullPath;
 						this.nMainTree.SelectedNode = this.nMainTree.Nodes[0];
-						bool ber = this.nMainTree.Focus();
+						this.nMainTree.Focus();
 						if(this.bDirectoryMode == true) {
 							try {
 								this.nMainTree.SelectedNode.Expand();
@@ -150,7 +150,7 @@ namespace MaildirMigrator
 					else {
 						this.sCurDir = this.strSourceDirectory;
 						this.nMainTree.ExpandAll();
-						bool ber = this.nMainTree.Focus();
+						this.nMainTree.Focus();
 					}
 				}
 				else {
@@ -202,7 +202,7 @@ namespace MaildirMigrator
 			if(berg == true) {
 				string mess = Properties.Resources.sStrErrorMessageSelections;
 				MessageBoxButtons buttons = MessageBoxButtons.OK;
-				DialogResult result = MessageBox.Show(mess, this.sStrCaption, buttons, MessageBoxIcon.Exclamation);
+				MessageBox.Show(mess, this.sStrCaption, buttons, MessageBoxIcon.Exclamation);
 			}
 			else {
 				this.btnMigrateMail.Enabled = false;
@@ -328,7 +328,7 @@ namespace MaildirMigrator
 	    
         void OtherPictureFileShowClick(object sender, EventArgs e) {
 			ProcessStartInfo psi = new ProcessStartInfo(@"IEXPLORE.EXE");
-			Process myProc = Process.Start(psi);
+			Process.Start(psi);
 		}
 		
 		void OpenLoginFileClick(object sender,EventArgs e) {

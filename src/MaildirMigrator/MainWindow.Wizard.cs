@@ -157,7 +157,7 @@ namespace MaildirMigrator
             {
                 String strError = "You Must Specify An Output Directory Message";
                 MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                 return;
             }
             StartConvert();

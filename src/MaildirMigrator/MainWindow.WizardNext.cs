@@ -16,7 +16,7 @@ namespace MaildirMigrator
                 wizControl.SelectedTab.Text = "PLEASE SELECT MAILBOX FOLDER(S)";
                 String strError = "You Must Select At Least One Mailbox Folder For Conversion";
                 MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
             }
             else
             {
@@ -33,7 +33,7 @@ namespace MaildirMigrator
                     {
                         String strError = "You Must Select At Least One Mailbox Folder For Conversion";
                         MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                        DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                        MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                         return;
                     }
 
@@ -138,7 +138,7 @@ namespace MaildirMigrator
                                 {
                                     String strError = "You Must Select At Least One Mailbox Folder For Conversion";
                                     MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                    DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                    MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                     return;
                                 }
                                 strOutputDirectory = "IMAP EXPORT";
@@ -150,7 +150,7 @@ namespace MaildirMigrator
                                         {
                                             String strError = "You Must Specify An IMAP Server For IMAP Export !";
                                             MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                            DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                            MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                             return;
                                         }
                                     }
@@ -160,7 +160,7 @@ namespace MaildirMigrator
                                         {
                                             String strError = "You Must Specify An IMAP Server Login For IMAP Export !";
                                             MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                            DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                            MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                             return;
                                         }
                                     }
@@ -170,7 +170,7 @@ namespace MaildirMigrator
                                         {
                                             String strError = "You Must Specify An POP3 Server For POP3 Export !";
                                             MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                            DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                            MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                             return;
                                         }
                                     }
@@ -190,7 +190,7 @@ namespace MaildirMigrator
                                         {
                                             String strError = "You Must Specify A MAPI Profile For MAPI Export !";
                                             MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                            DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                            MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                             return;
                                         }
                                     }
@@ -200,7 +200,7 @@ namespace MaildirMigrator
                                         {
                                             String strError = "You Must Specify A Destination Folder For EvoMail Conversion !";
                                             MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                            DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                            MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                             return;
                                         }
                                         strOutputDirectory = txtEvoDestinationDir.Text;
@@ -317,7 +317,7 @@ namespace MaildirMigrator
                                     this.cancelOperations();
                                     String strError = "You Must Specify An Output Directory Message";
                                     MessageBoxButtons messageButtons = MessageBoxButtons.OK;
-                                    DialogResult dialogResult = MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
+                                    MessageBox.Show(strError, strMsgCaption, messageButtons, MessageBoxIcon.Warning);
                                     return;
                                 }
                                 else if (this.txtLogFile.Text.Trim() != String.Empty)
@@ -326,7 +326,7 @@ namespace MaildirMigrator
                                     {
                                         if (intCmbIndexToMainOptionMigratorTools != 17 && !Directory.Exists(this.txtLogFile.Text))
                                         {
-                                            DirectoryInfo tmpDir = Directory.CreateDirectory(this.txtLogFile.Text);
+                                            Directory.CreateDirectory(this.txtLogFile.Text);
                                         }
 
                                         if (intCmbIndexToMainOptionMigratorTools == 2 || intCmbIndexToMainOptionMigratorTools == 3)
@@ -380,7 +380,7 @@ namespace MaildirMigrator
                                             strPostOutputDir = this.txtLogFile.Text;
                                             strPostOutputDir = strPostOutputDir + @"\" + strTimeNows + @"\";
                                             this.txtLogFile.Text = this.txtLogFile.Text + @"\" + "IMAP EXPORT";
-                                            DirectoryInfo tmpDir = Directory.CreateDirectory(this.txtLogFile.Text);
+                                            Directory.CreateDirectory(this.txtLogFile.Text);
                                             workThread = new Thread(new ThreadStart(this.postRequestProc));
                                         }
                                         else if (intCmbIndexToMainOptionMigratorTools == 16)
@@ -404,9 +404,9 @@ namespace MaildirMigrator
                                                 DateTime Ucal = DateTime.Now;
                                                 string strTimeNows = Ucal.ToString(@"yyyyMMdd.HHmmss");
                                                 strIODestTopOStrSubfolderDir = strIOTopWorkDockSubfolderDir + @"\" + "WebEdition" + @"\" + strTimeNows;
-                                                DirectoryInfo tmpFileObj = Directory.CreateDirectory(strIOTopWorkDockSubfolderDir + @"\" + "WebEdition");
+                                                Directory.CreateDirectory(strIOTopWorkDockSubfolderDir + @"\" + "WebEdition");
                                                 strIODestTopOStrSubfolderDir = strIOTopWorkDockSubfolderDir + @"\" + "WebEdition" + @"\" + strTimeNows + @"\";
-                                                DirectoryInfo tmpDir = Directory.CreateDirectory(strIODestTopOStrSubfolderDir);
+                                                Directory.CreateDirectory(strIODestTopOStrSubfolderDir);
                                                 txtLogFile.Text = strIODestTopOStrSubfolderDir;
                                                 workThread = new Thread(new ThreadStart(this.iceWarpRequestProc));
                                             }
@@ -454,7 +454,7 @@ namespace MaildirMigrator
                         catch (Exception ex)
                         {
                             this.cancelOperations();
-                            DialogResult dialogResult = MessageBox.Show(ex.ToString());
+                            MessageBox.Show(ex.ToString());
                         }
                         return;
                     }
