@@ -72,16 +72,16 @@ namespace MaildirMigrator
                             strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
-                            index = strMailboxName.ToString().LastIndexOf('.');
+                            index = strMailboxName.LastIndexOf('.');
                             if (index != -1)
-                               strMailboxName = strMailboxName.ToString().Substring(0, index);
+                               strMailboxName = strMailboxName.Substring(0, index);
                         }
                         string strMailAddress = string.Empty;
                         string strPath = string.Empty;
-                        index = strSourceDirectory.ToString().LastIndexOf('\\');
+                        index = strSourceDirectory.LastIndexOf('\\');
                         if (index != -1)
                         {
-                            strPath = strSourceDirectory.ToString().Substring(index + 1); 
+                            strPath = strSourceDirectory.Substring(index + 1); 
                             strMailAddress = strPath;
 
                             try
@@ -107,7 +107,7 @@ namespace MaildirMigrator
                         if (length + 1 < srcMboxFiles[i].ToString().Length)
                         {
                             string temp = srcMboxFiles[i].ToString().Substring(length + 1);
-                            index = strSourceDirectory.ToString().LastIndexOf('\\');
+                            index = strSourceDirectory.LastIndexOf('\\');
                             if (index != -1)
                             {
 
@@ -316,16 +316,16 @@ namespace MaildirMigrator
                             strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
-                            index = strMailboxName.ToString().LastIndexOf('.');
+                            index = strMailboxName.LastIndexOf('.');
                             if (index != -1)
-                                strMailboxName = strMailboxName.ToString().Substring(0, index);
+                                strMailboxName = strMailboxName.Substring(0, index);
                         }
                         string strMailAddress = string.Empty;
                         string strPath = string.Empty;
-                        index = strSourceDirectory.ToString().LastIndexOf('\\');
+                        index = strSourceDirectory.LastIndexOf('\\');
                         if (index != -1)
                         {
-                            strPath = strSourceDirectory.ToString().Substring(index + 1);
+                            strPath = strSourceDirectory.Substring(index + 1);
                             strMailAddress = strPath;
                             try
                             {
@@ -351,7 +351,7 @@ namespace MaildirMigrator
                         if (length + 1 < srcMboxFiles[i].ToString().Length)
                         {
                             string temp = srcMboxFiles[i].ToString().Substring(length + 1);
-                            index = strSourceDirectory.ToString().LastIndexOf('\\');
+                            index = strSourceDirectory.LastIndexOf('\\');
                             if (index != -1)
                             {
 
@@ -567,16 +567,16 @@ namespace MaildirMigrator
                             strCurrentFolderPath = strTemp;
 
                             //remove extension .mbox
-                            index = strMailboxName.ToString().LastIndexOf('.');
+                            index = strMailboxName.LastIndexOf('.');
                             if (index != -1)
-                               strMailboxName = strMailboxName.ToString().Substring(0, index);
+                               strMailboxName = strMailboxName.Substring(0, index);
                         }
                         string strMailAddress = string.Empty;
                         string strPath = string.Empty;
-                        index = strSourceDirectory.ToString().LastIndexOf('\\');
+                        index = strSourceDirectory.LastIndexOf('\\');
                         if (index != -1)
                         {
-                            strPath = strSourceDirectory.ToString().Substring(index + 1);                                                 
+                            strPath = strSourceDirectory.Substring(index + 1);                                                 
                             strMailAddress = strPath;
 
                             try
@@ -602,7 +602,7 @@ namespace MaildirMigrator
                         if (length + 1 < srcMboxFiles[i].ToString().Length)
                         {
                             string temp = srcMboxFiles[i].ToString().Substring(length + 1);
-                            index = strSourceDirectory.ToString().LastIndexOf('\\');
+                            index = strSourceDirectory.LastIndexOf('\\');
                             if (index != -1)
                             {
 

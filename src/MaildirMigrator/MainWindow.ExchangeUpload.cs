@@ -16,12 +16,12 @@ namespace MaildirMigrator
         {
             try
             {
-                string strProgressFileName = tbProgressFile.Text.ToString();
+                string strProgressFileName = tbProgressFile.Text;
 
                 string strSubDirs = string.Empty;
 
-                int Pos = strSourceDirectory.ToString().LastIndexOf('\\');
-                if (Pos != -1) strSubDirs = strSourceDirectory.ToString().Substring(Pos + 1);
+                int Pos = strSourceDirectory.LastIndexOf('\\');
+                if (Pos != -1) strSubDirs = strSourceDirectory.Substring(Pos + 1);
 
                 strProgressFileName += StringPool.Table.Get(22460) + strSubDirs;
 
@@ -405,7 +405,7 @@ namespace MaildirMigrator
                                 }
                             }
 
-                            Pos = strSourceDirectory.ToString().LastIndexOf('\\');
+                            Pos = strSourceDirectory.LastIndexOf('\\');
                             if (Pos != -1)
                             {
                                 while (true)

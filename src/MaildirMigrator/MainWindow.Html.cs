@@ -57,16 +57,16 @@ namespace MaildirMigrator
                                 tmp_LoFgDir = StringTable.Get(7318) + tmp_LoFgDir;
                             }
                             strCurrentFolderPath = tmp_LoFgDir;
-                            len = sMboxFileName.ToString().LastIndexOf('.');
+                            len = sMboxFileName.LastIndexOf('.');
                             if (len != -1)
-                                sMboxFileName = sMboxFileName.ToString().Substring(0, len);
+                                sMboxFileName = sMboxFileName.Substring(0, len);
                         }
                         string strDirCreate = string.Empty;
                         string TSName = string.Empty;
-                        len = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                        len = this.strSourceDirectory.LastIndexOf('\\');
                         if (len != -1)
                         {
-                            TSName = this.strSourceDirectory.ToString().Substring(len + 1);
+                            TSName = this.strSourceDirectory.Substring(len + 1);
                             strDirCreate = TSName;
                             try
                             {
@@ -88,7 +88,7 @@ namespace MaildirMigrator
                         if (lenOfSource + 1 < this.srcMboxFiles[MboxCount].ToString().Length)
                         {
                             string tempFileName = this.srcMboxFiles[MboxCount].ToString().Substring(lenOfSource + 1);
-                            len = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                            len = this.strSourceDirectory.LastIndexOf('\\');
                             if (len != -1)
                             {
                                 while (len != -1)
@@ -283,7 +283,7 @@ namespace MaildirMigrator
             {
                 if (chkSaveBesideSource.Checked == true)
                 {
-                    L = strSourceDirectory.ToString().LastIndexOf('\\');
+                    L = strSourceDirectory.LastIndexOf('\\');
                     if (L != -1)
                     {
                         txtDestination.Text = strSourceDirectory.Substring(0, L);
@@ -341,7 +341,7 @@ namespace MaildirMigrator
                     {
                         int len;
                         string temp;
-                        len = files[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        len = files[0].LastIndexOf(Path.DirectorySeparatorChar);
                         if (len != -1)
                         {
                             temp = files[0].Substring(0, len);

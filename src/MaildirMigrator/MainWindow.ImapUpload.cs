@@ -70,10 +70,10 @@ namespace MaildirMigrator
                     {
                         string newDir = string.Empty;
                         string sourceDirFirstCut = string.Empty;
-                        int l = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int l = strSourceDirectory.LastIndexOf('\\');
                         if (l != -1)
                         {
-                            sourceDirFirstCut = strSourceDirectory.ToString().Substring(l + 1);
+                            sourceDirFirstCut = strSourceDirectory.Substring(l + 1);
                             int pos = srcMboxFiles[i].ToString().LastIndexOf('\\');
                             strCurrentFolderPath = srcMboxFiles[i].ToString().Substring(0, pos);
                             string bigLocalFolerName = strCurrentFolderPath;
@@ -118,7 +118,7 @@ namespace MaildirMigrator
                         {
                             relativePath = string.Empty;
                         }
-                        l = strSourceDirectory.ToString().LastIndexOf('\\');
+                        l = strSourceDirectory.LastIndexOf('\\');
                         if (l != -1)
                         {
                             while (l != -1)
@@ -154,9 +154,9 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        if (!_dno.ExistFolder(txtDestination.Text.ToString()))
+                                        if (!_dno.ExistFolder(txtDestination.Text))
                                         {
-                                            _dno.CreateFolder(txtDestination.Text.ToString());
+                                            _dno.CreateFolder(txtDestination.Text);
                                         }
                                     }
                                     catch (Exception ex) { blnMigrationError = true; WriteToLogFile(srcMboxFiles[i] + " " + ex.Message); }
@@ -165,10 +165,10 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        FolderCollection folders = _cch.DownloadFolders(false, null, txtDestination.Text.ToString());
+                                        FolderCollection folders = _cch.DownloadFolders(false, null, txtDestination.Text);
                                         if (folders.Count == 0)
                                         {
-                                            _cch.CreateFolder(txtDestination.Text.ToString());
+                                            _cch.CreateFolder(txtDestination.Text);
                                         }
                                     }
                                     catch { }
@@ -180,7 +180,7 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        _dno.DeleteFolder(txtDestination.Text.ToString());
+                                        _dno.DeleteFolder(txtDestination.Text);
                                     }
                                     catch { }
                                 }
@@ -188,7 +188,7 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        _cch.DeleteFolder(txtDestination.Text.ToString());
+                                        _cch.DeleteFolder(txtDestination.Text);
                                     }
                                     catch (Exception)
                                     {

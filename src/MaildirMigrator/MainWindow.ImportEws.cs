@@ -13,14 +13,14 @@ namespace MaildirMigrator
         {
             try
             {
-                string strErrorInfo = Global.Text.ToString();
+                string strErrorInfo = Global.Text;
 
                 string strMigratedFolder = String.Empty;
 
-                int intLastfIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                int intLastfIndex = strSourceDirectory.LastIndexOf('\\');
                 if (intLastfIndex != -1)
                 {
-                    strMigratedFolder = strSourceDirectory.ToString().Substring(intLastfIndex + 1);
+                    strMigratedFolder = strSourceDirectory.Substring(intLastfIndex + 1);
                 }
                 strErrorInfo = strErrorInfo + "-" + strMigratedFolder;
 
@@ -351,10 +351,10 @@ namespace MaildirMigrator
 
                         strMigratedFolder = String.Empty;
 
-                        intLastfIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                        intLastfIndex = strSourceDirectory.LastIndexOf('\\');
                         if (intLastfIndex != -1)
                         {
-                            strMigratedFolder = strSourceDirectory.ToString().Substring(intLastfIndex + 1);
+                            strMigratedFolder = strSourceDirectory.Substring(intLastfIndex + 1);
                         }
 
                         string strMailboxMessage = String.Empty;
@@ -425,7 +425,7 @@ namespace MaildirMigrator
                                     bMainMailboxName = true;
                                 }
                             }
-                            intLastfIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                            intLastfIndex = strSourceDirectory.LastIndexOf('\\');
                             if (intLastfIndex != -1)
                             {
                                 while ((intLastfIndex != -1))

@@ -174,7 +174,7 @@ namespace MaildirMigrator
 						strSubject = strSubject.Replace('\t', '_');
 						strSubject = strSubject.Replace('\n', '_');
 					}
-					string strLook = TextBox3.Text.ToString();
+					string strLook = TextBox3.Text;
 					if ((strSubject.Length > 0) && (strLook.Length > 0))
 					{
 						if (strSubject.ToLower().IndexOf(strLook.ToLower(), 0) != -1)
@@ -206,7 +206,7 @@ namespace MaildirMigrator
 						strWhereTo = strWhereTo.Replace('\t', '_');
 						strWhereTo = strWhereTo.Replace('\n', '_');
 					}
-					string strLook = TextBox5.Text.ToString();
+					string strLook = TextBox5.Text;
 					if ((strWhereTo.Length > 0) && (strLook.Length > 0))
 					{
 						if (strWhereTo.ToLower().IndexOf(strLook.ToLower(), 0) != -1)
@@ -238,7 +238,7 @@ namespace MaildirMigrator
 						strTo = strTo.Replace('\t', '_');
 						strTo = strTo.Replace('\n', '_');
 					}
-					string strLook = TextBox4.Text.ToString();
+					string strLook = TextBox4.Text;
 					if ((strTo.Length > 0) && (strLook.Length > 0))
 					{
 						if (strTo.ToLower().IndexOf(strLook.ToLower(), 0) != -1)

@@ -70,15 +70,15 @@ namespace MaildirMigrator
                                 text4 = "...\\" + text4;
                             }
                             this.strCurrentFolderPath = text4;
-                            num2 = text3.ToString().LastIndexOf('.');
-                            if (num2 != -1) text3 = text3.ToString().Substring(0, num2);
+                            num2 = text3.LastIndexOf('.');
+                            if (num2 != -1) text3 = text3.Substring(0, num2);
                         }
                         string text5 = string.Empty;
                         string text6 = string.Empty;
-                        num2 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                        num2 = this.strSourceDirectory.LastIndexOf('\\');
                         if (num2 != -1)
                         {
-                            text6 = this.strSourceDirectory.ToString().Substring(num2 + 1);
+                            text6 = this.strSourceDirectory.Substring(num2 + 1);
                             text5 = text6;
                             try
                             {
@@ -98,7 +98,7 @@ namespace MaildirMigrator
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
                         {
                             string text7 = this.srcMboxFiles[i].ToString().Substring(length + 1);
-                            num2 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                            num2 = this.strSourceDirectory.LastIndexOf('\\');
                             if (num2 != -1)
                             {
                                 for (; ; )
@@ -211,15 +211,15 @@ namespace MaildirMigrator
                                 text3 = "...\\" + text3;
                             }
                             this.strCurrentFolderPath = text3;
-                            num3 = text2.ToString().LastIndexOf('.');
-                            if (num3 != -1) text2 = text2.ToString().Substring(0, num3);
+                            num3 = text2.LastIndexOf('.');
+                            if (num3 != -1) text2 = text2.Substring(0, num3);
                         }
                         string text4 = string.Empty;
                         string text5 = string.Empty;
-                        num3 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                        num3 = this.strSourceDirectory.LastIndexOf('\\');
                         if (num3 != -1)
                         {
-                            text5 = this.strSourceDirectory.ToString().Substring(num3 + 1);
+                            text5 = this.strSourceDirectory.Substring(num3 + 1);
                             text4 = text5;
                             try
                             {
@@ -249,7 +249,7 @@ namespace MaildirMigrator
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
                         {
                             string text6 = this.srcMboxFiles[i].ToString().Substring(length + 1);
-                            num3 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                            num3 = this.strSourceDirectory.LastIndexOf('\\');
                             if (num3 != -1)
                             {
                                 for (; ; )
@@ -385,15 +385,15 @@ namespace MaildirMigrator
                                 text3 = "...\\" + text3;
                             }
                             this.strCurrentFolderPath = text3;
-                            num3 = text2.ToString().LastIndexOf('.');
-                            if (num3 != -1) text2 = text2.ToString().Substring(0, num3);
+                            num3 = text2.LastIndexOf('.');
+                            if (num3 != -1) text2 = text2.Substring(0, num3);
                         }
                         string text4 = string.Empty;
                         string text5 = string.Empty;
-                        num3 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                        num3 = this.strSourceDirectory.LastIndexOf('\\');
                         if (num3 != -1)
                         {
-                            text5 = this.strSourceDirectory.ToString().Substring(num3 + 1);
+                            text5 = this.strSourceDirectory.Substring(num3 + 1);
                             text4 = text5;
                             try
                             {
@@ -413,7 +413,7 @@ namespace MaildirMigrator
                         if (length + 1 < this.srcMboxFiles[i].ToString().Length)
                         {
                             string text6 = this.srcMboxFiles[i].ToString().Substring(length + 1);
-                            num3 = this.strSourceDirectory.ToString().LastIndexOf('\\');
+                            num3 = this.strSourceDirectory.LastIndexOf('\\');
                             if (num3 != -1)
                             {
                                 for (; ; )

@@ -89,9 +89,9 @@ namespace MaildirMigrator
 
                             strCurrentFolderPath = strPath_New;
 
-                            colrt1 = filenoname.ToString().LastIndexOf('.');
+                            colrt1 = filenoname.LastIndexOf('.');
                             if (colrt1 != -1)
-                                filenoname = filenoname.ToString().Substring(0, colrt1);
+                                filenoname = filenoname.Substring(0, colrt1);
                         }
 
                         var outDirectory = string.Empty;
@@ -99,10 +99,10 @@ namespace MaildirMigrator
 
                         //check the last \ is available in source directory or not
 
-                        colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                        colrt1 = strSourceDirectory.LastIndexOf('\\');
                         if (colrt1 != -1)
                         {
-                            subFolderName = strSourceDirectory.ToString().Substring(colrt1 + 1);
+                            subFolderName = strSourceDirectory.Substring(colrt1 + 1);
                             outDirectory = subFolderName;
                             try
                             {
@@ -131,7 +131,7 @@ namespace MaildirMigrator
                             //This directory is being read from the filepath
                             var subfolderpath = srcMboxFiles[srcCounter].ToString().Substring(colrt + 1);
 
-                            colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                            colrt1 = strSourceDirectory.LastIndexOf('\\');
                             if (colrt1 != -1)
                                 do
                                 {
@@ -324,9 +324,9 @@ namespace MaildirMigrator
 
                             strCurrentFolderPath = strPath_New;
 
-                            colrt1 = filenoname.ToString().LastIndexOf('.');
+                            colrt1 = filenoname.LastIndexOf('.');
                             if (colrt1 != -1)
-                                filenoname = filenoname.ToString().Substring(0, colrt1);
+                                filenoname = filenoname.Substring(0, colrt1);
                         }
 
                         var outDirectory = string.Empty;
@@ -334,10 +334,10 @@ namespace MaildirMigrator
 
                         //'check the last \ is available in source directory or not
 
-                        colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                        colrt1 = strSourceDirectory.LastIndexOf('\\');
                         if (colrt1 != -1)
                         {
-                            subFolderName = strSourceDirectory.ToString().Substring(colrt1 + 1);
+                            subFolderName = strSourceDirectory.Substring(colrt1 + 1);
                             outDirectory = subFolderName;
                             try
                             {
@@ -366,7 +366,7 @@ namespace MaildirMigrator
                             //This directory is being read from the filepath
                             var subfolderpath = srcMboxFiles[srcCounter].ToString().Substring(colrt + 1);
 
-                            colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                            colrt1 = strSourceDirectory.LastIndexOf('\\');
                             if (colrt1 != -1)
                                 do
                                 {
@@ -566,9 +566,9 @@ namespace MaildirMigrator
 
                             strCurrentFolderPath = strPath_New;
 
-                            colrt1 = filenoname.ToString().LastIndexOf('.');
+                            colrt1 = filenoname.LastIndexOf('.');
                             if (colrt1 != -1)
-                                filenoname = filenoname.ToString().Substring(0, colrt1);
+                                filenoname = filenoname.Substring(0, colrt1);
                         }
 
                         var outDirectory = string.Empty;
@@ -576,10 +576,10 @@ namespace MaildirMigrator
 
                         //'check the last \ is available in source directory or not
 
-                        colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                        colrt1 = strSourceDirectory.LastIndexOf('\\');
                         if (colrt1 != -1)
                         {
-                            subFolderName = strSourceDirectory.ToString().Substring(colrt1 + 1);
+                            subFolderName = strSourceDirectory.Substring(colrt1 + 1);
                             outDirectory = subFolderName;
                             try
                             {
@@ -608,7 +608,7 @@ namespace MaildirMigrator
                             //This directory is being read from the filepath
                             var subfolderpath = srcMboxFiles[srcCounter].ToString().Substring(colrt + 1);
 
-                            colrt1 = strSourceDirectory.ToString().LastIndexOf('\\');
+                            colrt1 = strSourceDirectory.LastIndexOf('\\');
                             if (colrt1 != -1)
                                 do
                                 {

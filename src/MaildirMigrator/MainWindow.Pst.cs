@@ -267,7 +267,7 @@ namespace MaildirMigrator
                         else
                         {
                             string text11 = string.Empty;
-                            num6 = strSourceDirectory.ToString().LastIndexOf('\\');
+                            num6 = strSourceDirectory.LastIndexOf('\\');
                             if (num6 != -1)
                             {
                                 int num7 = srcMboxFiles[num2].ToString().LastIndexOf('\\');
@@ -282,7 +282,7 @@ namespace MaildirMigrator
                                     }
                                     strCurrentFolderPath = text8;
                                 }
-                                text11 = strSourceDirectory.ToString().Substring(num6 + 1);
+                                text11 = strSourceDirectory.Substring(num6 + 1);
                                 if (text11 == string.Empty)
                                 {
                                     text11 = StringTable.Get(32099);
@@ -310,7 +310,7 @@ namespace MaildirMigrator
                         {
                             string text14 = srcMboxFiles[num2].ToString().Substring(num + 1);
                             text13 = text14;
-                            num6 = strSourceDirectory.ToString().LastIndexOf('\\');
+                            num6 = strSourceDirectory.LastIndexOf('\\');
                             if (num6 != -1)
                             {
                                 int num7 = srcMboxFiles[num2].ToString().LastIndexOf('\\');

@@ -631,7 +631,7 @@ namespace MaildirMigrator
                         strFolderName = strFolderName.Replace("_", "");
                     }
 
-                    int index1 = folderPath.ToString().LastIndexOf('\\');
+                    int index1 = folderPath.LastIndexOf('\\');
                     string strFolderPathStandard = folderPath.Substring(0, index1);
                     strFolderPathStandard = strFolderPathStandard + "\\" + strFolderName;
                 }
@@ -1222,7 +1222,7 @@ namespace MaildirMigrator
 
                                                         try
                                                         {
-                                                            if (thumbnailMM.Subject.ToString().Length > 0)
+                                                            if (thumbnailMM.Subject.Length > 0)
                                                                 strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + thumbnailMM.Subject.ToString() + "<p>";
                                                         }
                                                         catch { }
@@ -1424,7 +1424,7 @@ namespace MaildirMigrator
 
                                                     try
                                                     {
-                                                        if (eMl.Subject.ToString().Length > 0)
+                                                        if (eMl.Subject.Length > 0)
                                                         {
                                                             strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + eMl.Subject.ToString() + "<p>";
                                                             strSubjectClean = eMl.Subject.ToString();
@@ -1738,7 +1738,7 @@ namespace MaildirMigrator
 
                                                     try
                                                     {
-                                                        if (thumbnailMM.Subject.ToString().Length > 0)
+                                                        if (thumbnailMM.Subject.Length > 0)
                                                         {
                                                             strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + thumbnailMM.Subject.ToString() + "<p>";
                                                             strSubjectClean = thumbnailMM.Subject.ToString();
@@ -1947,7 +1947,7 @@ namespace MaildirMigrator
 
                                                     try
                                                     {
-                                                        if (thumbnailMM.Subject.ToString().Length > 0)
+                                                        if (thumbnailMM.Subject.Length > 0)
                                                         {
                                                             strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + thumbnailMM.Subject.ToString() + "<p>";
                                                             strSubjectClean = thumbnailMM.Subject.ToString();
@@ -2178,7 +2178,7 @@ namespace MaildirMigrator
 
                                                     try
                                                     {
-                                                        if (eMl.Subject.ToString().Length > 0)
+                                                        if (eMl.Subject.Length > 0)
                                                         {
                                                             strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + eMl.Subject.ToString() + "<p>";
                                                             strSubjectClean = eMl.Subject.ToString();
@@ -2665,9 +2665,9 @@ namespace MaildirMigrator
                                                     if (i1 != -1)
                                                     {
                                                         strFileName = strTreePath.Substring(i1 + 1);
-                                                        i1 = strFileName.ToString().LastIndexOf('.');
+                                                        i1 = strFileName.LastIndexOf('.');
                                                         if (i1 != -1)
-                                                            strFileName = strFileName.ToString().Substring(0, i1);
+                                                            strFileName = strFileName.Substring(0, i1);
                                                     }
 
                                                     string strSubject = string.Empty;
@@ -2903,7 +2903,7 @@ namespace MaildirMigrator
 
                                                     try
                                                     {
-                                                        if (eMl.Subject.ToString().Length > 0)
+                                                        if (eMl.Subject.Length > 0)
                                                         {
                                                             strFinalHTML = strFinalHTML + "<b>" + "Subject" + "</b>" + ": " + eMl.Subject.ToString() + "<p>";
                                                             strSubjectClean = eMl.Subject.ToString();
@@ -3438,7 +3438,7 @@ otherwise it will continues with the next email for import process.";
                         string strFolderPath_Google_Size1 = string.Empty;
                         if (iSourceLength + 1 < strTreeFolderPath.Length && blEmlFileSave == true)
                         {
-                            strFolderPath_Google_Size1 = strTreeFolderPath.ToString().Substring(iSourceLength + 1);
+                            strFolderPath_Google_Size1 = strTreeFolderPath.Substring(iSourceLength + 1);
 
                             int iflag = strFolderPath_Google_Size1.LastIndexOf('\\');
                             if (iflag != -1)

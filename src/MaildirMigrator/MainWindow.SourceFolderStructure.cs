@@ -64,18 +64,18 @@ namespace MaildirMigrator
 															
 								this.strCurrentFolderPath = temp_d;								
 
-								I=tempDirName.ToString().LastIndexOf(".");
+								I=tempDirName.LastIndexOf(".");
 								if(I !=-1)						
-									tempDirName=tempDirName.ToString().Substring(0,I);
+									tempDirName=tempDirName.Substring(0,I);
 							}
 
 							//Migration Folder Creation
 							string tempMigrationPathMore=string.Empty;
 							string tempMigrationPath=string.Empty;
-							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							I = strSourceDirectory.LastIndexOf("\\");
 							if(I !=-1)
 							{	
-								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPath=strSourceDirectory.Substring(I+1);
 								tempMigrationPathMore=tempMigrationPath;
 
 								try
@@ -97,7 +97,7 @@ namespace MaildirMigrator
 							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
 							{
 								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
-								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								I = strSourceDirectory.LastIndexOf("\\");
 								if(I !=-1)
 								{
 									while(I !=-1)
@@ -253,18 +253,18 @@ namespace MaildirMigrator
 															
 								this.strCurrentFolderPath = temp_d;								
 
-								I=tempDirName.ToString().LastIndexOf(".");
+								I=tempDirName.LastIndexOf(".");
 								if(I !=-1)						
-									tempDirName=tempDirName.ToString().Substring(0,I);
+									tempDirName=tempDirName.Substring(0,I);
 							}
 
 							//Migration Folder Creation
 							string tempMigrationPathMore=string.Empty;
 							string tempMigrationPath=string.Empty;
-							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							I = strSourceDirectory.LastIndexOf("\\");
 							if(I !=-1)
 							{	
-								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPath=strSourceDirectory.Substring(I+1);
 								tempMigrationPathMore=tempMigrationPath;
 
 								try
@@ -287,7 +287,7 @@ namespace MaildirMigrator
 							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
 							{
 								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
-								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								I = strSourceDirectory.LastIndexOf("\\");
 								if(I !=-1)
 								{
 									while(I !=-1)
@@ -342,14 +342,14 @@ namespace MaildirMigrator
 					string mydate = myDateTime.ToString(Resources.MainWindow_MigrationLog_Render_E);					
 					string rename_MigrationLog = Resources.MigratedMailsLocation + mydate + Resources.MainWindow_MigrationLog_E;
 
-					string destinationandmigration = this.txtDestination.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
+					string destinationandmigration = this.txtDestination.Text + "\\" + Resources.ChilkitTortariaSubDir + "\\" + rename_MigrationLog;
 
-					renameLog(this.txtDestination.Text.ToString(), destinationandmigration);
+					renameLog(this.txtDestination.Text, destinationandmigration);
 				}
 				catch{}
 				try
 				{
-					string temp_hide_sub_dir = this.txtDestination.Text.ToString() + "\\" + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
+					string temp_hide_sub_dir = this.txtDestination.Text + "\\" + Resources.ChilkitTortariaSubDir + "\\" + Resources.MainWindow_shedDir_E;
 					removeHeaderShedonJunkMails(-2);
 					Directory.Delete(temp_hide_sub_dir, true);
 				}
@@ -462,18 +462,18 @@ namespace MaildirMigrator
 															
 								this.strCurrentFolderPath = temp_d;								
 
-								I=tempDirName.ToString().LastIndexOf(".");
+								I=tempDirName.LastIndexOf(".");
 								if(I !=-1)						
-									tempDirName=tempDirName.ToString().Substring(0,I);
+									tempDirName=tempDirName.Substring(0,I);
 							}
 
 							//Migration Folder Creation
 							string tempMigrationPathMore=string.Empty;
 							string tempMigrationPath=string.Empty;
-							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							I = strSourceDirectory.LastIndexOf("\\");
 							if(I !=-1)
 							{	
-								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPath=strSourceDirectory.Substring(I+1);
 								tempMigrationPathMore=tempMigrationPath;
 
 								try
@@ -495,7 +495,7 @@ namespace MaildirMigrator
 							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
 							{
 								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
-								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								I = strSourceDirectory.LastIndexOf("\\");
 								if(I !=-1)
 								{
 									while(I !=-1)
@@ -651,18 +651,18 @@ namespace MaildirMigrator
 															
 								this.strCurrentFolderPath = temp_d;								
 
-								I=tempDirName.ToString().LastIndexOf(".");
+								I=tempDirName.LastIndexOf(".");
 								if(I !=-1)						
-									tempDirName=tempDirName.ToString().Substring(0,I);
+									tempDirName=tempDirName.Substring(0,I);
 							}
 
 							//Migration Folder Creation
 							string tempMigrationPathMore=string.Empty;
 							string tempMigrationPath=string.Empty;
-							I = strSourceDirectory.ToString().LastIndexOf("\\");
+							I = strSourceDirectory.LastIndexOf("\\");
 							if(I !=-1)
 							{	
-								tempMigrationPath=strSourceDirectory.ToString().Substring(I+1);
+								tempMigrationPath=strSourceDirectory.Substring(I+1);
 								tempMigrationPathMore=tempMigrationPath;
 
 								try
@@ -684,7 +684,7 @@ namespace MaildirMigrator
 							if( initialPathLength+1 < srcMboxFiles[folderLocationCounter].ToString().Length)
 							{
 								string tempMigrationSubPath=srcMboxFiles[folderLocationCounter].ToString().Substring(initialPathLength+1);
-								I = strSourceDirectory.ToString().LastIndexOf("\\");
+								I = strSourceDirectory.LastIndexOf("\\");
 								if(I !=-1)
 								{
 									while(I !=-1)

@@ -67,18 +67,18 @@ namespace MaildirMigrator
                             }
 
                             strCurrentFolderPath = strTemplongmsgdir;
-                            intLastBackSlash34675 = (strMailFileName.ToString().LastIndexOf('.'));
+                            intLastBackSlash34675 = (strMailFileName.LastIndexOf('.'));
                             if (!(intLastBackSlash34675 == -1))
-                                strMailFileName = strMailFileName.ToString().Substring(0, intLastBackSlash34675);
+                                strMailFileName = strMailFileName.Substring(0, intLastBackSlash34675);
                         }
 
                         strDatabaseTitle = String.Empty;
                         strParentFolderName = String.Empty;
                         intLastBackSlash34675 =
-                            (strSourceDirectory.ToString().LastIndexOf('\\'));
+                            (strSourceDirectory.LastIndexOf('\\'));
                         if (!(intLastBackSlash34675 == -1))
                         {
-                            strParentFolderName = (strSourceDirectory.ToString().Substring((intLastBackSlash34675 + 1)));
+                            strParentFolderName = (strSourceDirectory.Substring((intLastBackSlash34675 + 1)));
                             strDatabaseTitle = strParentFolderName;
                             try
                             {
@@ -103,7 +103,7 @@ namespace MaildirMigrator
                         {
                             strSubfolderName = (srcMboxFiles[intArrayCounter].ToString().Substring((intSourceDirectoryLength + 1)));
                             intLastBackSlash34675 =
-                                (strSourceDirectory.ToString().LastIndexOf('\\'));
+                                (strSourceDirectory.LastIndexOf('\\'));
                             while ((intLastBackSlash34675 != -1))
                             {
                                 intLastBackSlash34675 = strSubfolderName.IndexOf('\\');
@@ -347,9 +347,9 @@ namespace MaildirMigrator
 
                             strCurrentFolderPath = strTemplongmsgdir;
                             intLastBackSlash =
-                                (strCurMigrationTime.ToString().LastIndexOf('.'));
+                                (strCurMigrationTime.LastIndexOf('.'));
                             if (!(intLastBackSlash == -1))
-                                strCurMigrationTime = strCurMigrationTime.ToString().Substring(0, intLastBackSlash);
+                                strCurMigrationTime = strCurMigrationTime.Substring(0, intLastBackSlash);
                         }
 
 

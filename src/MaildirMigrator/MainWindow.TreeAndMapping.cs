@@ -64,12 +64,12 @@ namespace MaildirMigrator
 						string sStrFolder = string.Empty;
 						
 						#region split
-                        iPos = arrSelected[0].ToString().LastIndexOf('\\');
+                        iPos = arrSelected[0].LastIndexOf('\\');
                         //found
                         if (iPos != -1)
                         {
-                            sStrFolder = arrSelected[0].ToString().Substring(0, iPos + 1);
-                            strSourceDirectory = arrSelected[0].ToString().Substring(0, iPos);
+                            sStrFolder = arrSelected[0].Substring(0, iPos + 1);
+                            strSourceDirectory = arrSelected[0].Substring(0, iPos);
                         #endregion split
 
                             #region show treeview nodes
@@ -86,10 +86,10 @@ namespace MaildirMigrator
                             for (int i=0;i < il;++i) {
 							    sFile = arrSelected[i];
 							    string sFName = string.Empty;
-							    iPos = sFile.ToString().LastIndexOf('\\');
+							    iPos = sFile.LastIndexOf('\\');
 							    //found
 							    if(iPos != -1) {
-								    sFName = sFile.ToString().Substring(iPos + 1);
+								    sFName = sFile.Substring(iPos + 1);
 							    }
 							    if(sFName.Length>5)
 							    {
