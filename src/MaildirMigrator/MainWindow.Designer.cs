@@ -530,7 +530,7 @@ namespace MaildirMigrator
             this.treeFolders.Name = "treeFolders";
             this.treeFolders.Size = new System.Drawing.Size(740, 350);
             this.treeFolders.TabIndex = 0;
-            this.treeFolders.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.label_SkuList_Click);
+            this.treeFolders.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeFolders_AfterCheck);
             this.treeFolders.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.Choose_Location_Folder_DrawNode);
             // 
             // chkSubFolders

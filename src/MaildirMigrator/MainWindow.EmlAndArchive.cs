@@ -180,7 +180,7 @@ namespace MaildirMigrator
 
                 string metaDataFilesPath = txtDestination.Text;
 
-                DeleteLogFile();
+                StopProgress();
 
 
                 TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
@@ -483,7 +483,7 @@ namespace MaildirMigrator
                 }
                 catch { }
 
-                DeleteLogFile();
+                StopProgress();
 
                 TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
@@ -675,7 +675,7 @@ namespace MaildirMigrator
 
                 string metaDataPath = txtDestination.Text;
 
-                DeleteLogFile();
+                StopProgress();
 
 
                 TopMostMessageBox.Show(strMessage, strMessageBoxCaption);

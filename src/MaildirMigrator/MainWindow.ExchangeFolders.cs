@@ -108,7 +108,7 @@ namespace MaildirMigrator
                         {
                             folderColl = null;
                             blSomeFoldersToBeRemoved = true;
-                            CreateLogWindow(userId + " " + ex.Message);
+                            WriteToLogFile(userId + " " + ex.Message);
                             return;
                         }
                     }
@@ -402,7 +402,7 @@ namespace MaildirMigrator
                                         {
                                             folderColl = null;
                                             blSomeFoldersToBeRemoved = true;
-                                            CreateLogWindow(userId + " " + ex.Message);
+                                            WriteToLogFile(userId + " " + ex.Message);
                                         }
                                     }
                                 }
@@ -411,7 +411,7 @@ namespace MaildirMigrator
                             {
                                 folderColl = null;
                                 blSomeFoldersToBeRemoved = true;
-                                CreateLogWindow(userId + " " + ex.Message);
+                                WriteToLogFile(userId + " " + ex.Message);
                             }
                         }
                         else
@@ -427,7 +427,7 @@ namespace MaildirMigrator
                             {
                                 folderColl = null;
                                 blSomeFoldersToBeRemoved = true;
-                                CreateLogWindow(userId + " " + ex.Message);
+                                WriteToLogFile(userId + " " + ex.Message);
                             }
                         }
                     }
@@ -461,14 +461,14 @@ namespace MaildirMigrator
                 {
                     folderColl = null;
                     blSomeFoldersToBeRemoved = true;
-                    CreateLogWindow(userId + " " + ex.Message);
+                    WriteToLogFile(userId + " " + ex.Message);
                 }
             }
             catch (Exception ex)
             {
                 folderColl = null;
                 blSomeFoldersToBeRemoved = true;
-                CreateLogWindow(userId + " " + ex.Message);
+                WriteToLogFile(userId + " " + ex.Message);
             }
         }
     }

@@ -206,9 +206,9 @@ namespace MaildirMigrator
                                                 try
                                                 {
                                                     string strLogLine = StringPool.Table.Get(29515) + StringPool.Table.Get(18721) + strTopFolder;
-                                                    CreateLogWindow(strLogLine);
+                                                    WriteToLogFile(strLogLine);
                                                     strLogLine = StringPool.Table.Get(29566) + StringPool.Table.Get(18721) + strUser;
-                                                    CreateLogWindow(strLogLine);
+                                                    WriteToLogFile(strLogLine);
                                                 }
                                                 catch
                                                 {
@@ -222,7 +222,7 @@ namespace MaildirMigrator
                                     catch (Exception ex)
                                     {
                                         blSomeFoldersToBeRemoved = true;
-                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                        WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                                         continue;
                                     }
                                 }
@@ -679,7 +679,7 @@ namespace MaildirMigrator
                                                 catch (Exception ex)
                                                 {
                                                     blSomeFoldersToBeRemoved = true;
-                                                    CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                                    WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                                                     continue;
                                                 }
                                             }
@@ -688,7 +688,7 @@ namespace MaildirMigrator
                                     catch (Exception ex)
                                     {
                                         blSomeFoldersToBeRemoved = true;
-                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                        WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                                         continue;
                                     }
                                 }
@@ -703,7 +703,7 @@ namespace MaildirMigrator
                                     catch (Exception ex)
                                     {
                                         blSomeFoldersToBeRemoved = true;
-                                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                                        WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                                         continue;
                                     }
                                 }
@@ -728,7 +728,7 @@ namespace MaildirMigrator
                         catch (Exception ex)
                         {
                             blSomeFoldersToBeRemoved = true;
-                            CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                            WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                             continue;
                         }
 
@@ -737,7 +737,7 @@ namespace MaildirMigrator
                     catch (Exception ex)
                     {
                         blSomeFoldersToBeRemoved = true;
-                        CreateLogWindow(srcMboxFiles[x].ToString() + " " + ex.Message);
+                        WriteToLogFile(srcMboxFiles[x].ToString() + " " + ex.Message);
                     }
                 }
 
@@ -755,28 +755,28 @@ namespace MaildirMigrator
                 try
                 {
                     string StBB1 = StringPool.Table.Get(30266) + strDestinationDirectory;
-                    CreateLogWindow(StBB1);
+                    WriteToLogFile(StBB1);
 
                     if (blCancelMigration == true)
                     {
-                        CreateLogWindow(StringPool.Table.Get(26249));
+                        WriteToLogFile(StringPool.Table.Get(26249));
                     }
                     else
                     {
-                        CreateLogWindow(StringPool.Table.Get(26304));
+                        WriteToLogFile(StringPool.Table.Get(26304));
                     }
                 }
                 catch
                 {
                 }
 
-                EndLogWindow();
-                DialogResult dialogResult = TopMostMessageBox.Show(strStConcatenateMessage, ConstRegKeyTitle);
+                StopProgress();
+                DialogResult dialogResult = TopMostMessageBox.Show(strStConcatenateMessage, strMessageBoxCaption);
 
                 if (blSomeFoldersToBeRemoved == true)
                 {
                     strStConcatenateMessage = StringPool.Table.Get(26389);
-                    dialogResult = TopMostMessageBox.Show(strStConcatenateMessage, ConstRegKeyTitle);
+                    dialogResult = TopMostMessageBox.Show(strStConcatenateMessage, strMessageBoxCaption);
                 }
 
                 // Lastly, offer to open the log file for the user's review
@@ -786,7 +786,7 @@ namespace MaildirMigrator
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message);
-                EndLogWindow();
+                StopProgress();
             }
         }
 

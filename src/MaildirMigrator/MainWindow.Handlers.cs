@@ -44,7 +44,7 @@ namespace MaildirMigrator
         private void gtSKU_KeyUp(object sender, EventArgs e)
         {
         }
-        private void label_SkuList_Click(object sender, TreeViewEventArgs e)
+        private void treeFolders_AfterCheck(object sender, TreeViewEventArgs e)
         {            
             e.Node.ExpandAll();
             if (e.Node.Nodes.Count != 0)

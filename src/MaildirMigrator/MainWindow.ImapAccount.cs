@@ -25,7 +25,6 @@ namespace MaildirMigrator
         private string _userName;
         private string _userPassword;
         private string _crFolderString;
-        private string _emailId { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
         private bool ErrorForLoginCredentials()
         {
             Imap imapClient = null;
@@ -46,7 +45,7 @@ namespace MaildirMigrator
                 else if (_emailTo == 30)
                     msgString = Constants.customNewuserNameAndPassword;
                 var msgButton = MessageBoxButtons.OK;
-                MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
+                MessageBox.Show(msgString, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                 EnableElemnts();
                 return false;
             }
@@ -94,7 +93,7 @@ namespace MaildirMigrator
                                 serverErrorMsg = Constants.customEmptyPort;
 
                             var msgButton = MessageBoxButtons.OK;
-                            MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                            MessageBox.Show(serverErrorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                             EnableElemnts();
                             return false;
                         }
@@ -332,7 +331,7 @@ namespace MaildirMigrator
                         else if (_emailTo == 30)
                             msgString = Constants.customNewuserNameAndPassword;
                         var msgButton = MessageBoxButtons.OK;
-                        MessageBox.Show(msgString, _emailId, msgButton, MessageBoxIcon.Warning);
+                        MessageBox.Show(msgString, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                         EnableElemnts();
                         return;
                     }
@@ -379,7 +378,7 @@ namespace MaildirMigrator
                                     serverErrorMsg = Constants.customEmptyPort;
 
                                 var msgButton = MessageBoxButtons.OK;
-                                MessageBox.Show(serverErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                MessageBox.Show(serverErrorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                 EnableElemnts();
                                 return;
                             }
@@ -460,17 +459,17 @@ namespace MaildirMigrator
                                 if (_emailTo == 21 || _emailTo == 27)
                                 {
                                     string yahooErrorMsg = Constants.yahooErrorMsg;
-                                    result3 = MessageBox.Show(yahooErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    result3 = MessageBox.Show(yahooErrorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                     Process.Start(@"http://help.yahoo.com/kb/yahoo-desktop-program-engineering-sln15241.html");
                                 }
                                 else if (_emailTo == 23)
                                 {
-                                    result3 = MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    result3 = MessageBox.Show(Constants.gmailErrorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                     Process.Start(Constants.googleLink);
                                 }
                                 else if (_emailTo == 28 || _emailTo == 29 || _emailTo == 30)
                                 {
-                                    result3 = MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    result3 = MessageBox.Show(Constants.ErrorTryAgainMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                 }
                                 try { imapClient.Dispose(); } catch { }
                                 EnableElemnts();
@@ -510,15 +509,15 @@ namespace MaildirMigrator
                             {
                                 var msgButton = MessageBoxButtons.OK;
                                 if (_emailTo == 21 || _emailTo == 27)
-                                    MessageBox.Show(Constants.yahooNoMail, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Constants.yahooNoMail, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                 else if (_emailTo == 23)
                                 {
-                                    MessageBox.Show(Constants.gmailErrorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Constants.gmailErrorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                     Process.Start(Constants.googleLink);
                                 }
                                 else if (_emailTo == 28 || _emailTo == 29 || _emailTo == 30)
                                 {
-                                    MessageBox.Show(Constants.ErrorTryAgainMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Constants.ErrorTryAgainMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                                 }
                                 try { imapClient.Dispose(); } catch { }
                                 EnableElemnts();
@@ -532,7 +531,7 @@ namespace MaildirMigrator
                 {
                     string errorMsg = Constants.authenticationError;
                     var msgButton = MessageBoxButtons.OK;
-                    MessageBox.Show(errorMsg, _emailId, msgButton, MessageBoxIcon.Warning);
+                    MessageBox.Show(errorMsg, strMessageBoxCaption, msgButton, MessageBoxIcon.Warning);
                     EnableElemnts();
                 }
             }

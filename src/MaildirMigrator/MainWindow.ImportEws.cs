@@ -831,11 +831,11 @@ namespace MaildirMigrator
                 }
 
                 reset_controls();
-                TopMostMessageBox.Show(strMigrationResult, opencgi);
+                TopMostMessageBox.Show(strMigrationResult, strMessageBoxCaption);
                 if (blnMigrationError)
                 {
                     strMigrationResult = "导出迁移邮件到Exchange服务器完成，并提示错误信息。导出操作未完成...";
-                    TopMostMessageBox.Show(strMigrationResult, opencgi);
+                    TopMostMessageBox.Show(strMigrationResult, strMessageBoxCaption);
                 }
 
                 string strLogFile = strLogFilePath + @"\Log.txt";

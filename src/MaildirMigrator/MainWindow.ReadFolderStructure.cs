@@ -3465,7 +3465,7 @@ otherwise it will continues with the next email for import process.";
 
                         string strtemp25 = "Saving Password for the Folder " + strFolderPath_Google_Size1;
 
-                        CopyEmailCsvTextFiles(strtemp25);
+                        WriteToLogFile(strtemp25);
 
                         if (blTrialVersion == true)
                             strtemp25 = "Processed--> " + "Total_Mails:" + a1.ToString();
@@ -3474,7 +3474,7 @@ otherwise it will continues with the next email for import process.";
                             strtemp25 = "Processed--> " + "Total_Mails:" + a1.ToString() + "/" + iContentCount.ToString();
                         }
 
-                        CopyEmailCsvTextFiles(strtemp25);
+                        WriteToLogFile(strtemp25);
                     }
                     catch
                     {
@@ -3672,7 +3672,7 @@ otherwise it will continues with the next email for import process.";
 
         private void LogFailedEmail(string strFolderPath, string strFilePath)
         {
-            CopyEmailCsvTextFiles("Failed to migrate " + strFilePath + " to " + strFolderPath);
+            WriteToLogFile("Failed to migrate " + strFilePath + " to " + strFolderPath);
         }
 
         // The IMAP name of a Lotus Notes system folder (($Inbox), ($Sent), ...); empty for any other folder

@@ -19,8 +19,6 @@ namespace MaildirMigrator
         private string strFilePath { get { return strCurrentFolderPath; } set { strCurrentFolderPath = value; } }
         private string szFolderName2 { get { return strCurrentFolderPath; } set { strCurrentFolderPath = value; } }
 
-        private string opencgi { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
-        private string ConstRegKeyTitle { get { return strMessageBoxCaption; } set { strMessageBoxCaption = value; } }
 
         private bool blnMigrationError;
         private bool blSomeFoldersToBeRemoved { get { return blnMigrationError; } set { blnMigrationError = value; } }
@@ -48,12 +46,9 @@ namespace MaildirMigrator
         private List<string> mailboxFolderNames { get { return cboLstMsgIds; } set { cboLstMsgIds = value; } }
 
         private void WriteLog(string logMessage) { WriteToLogFile(logMessage); }
-        private void createtarfile(string logMessage) { WriteToLogFile(logMessage); }
         private void append_update_log(string logMessage) { WriteToLogFile(logMessage); }
-        private void CreateLogWindow(string logMessage) { WriteToLogFile(logMessage); }
         private void WriteLogFile(string logMessage) { WriteToLogFile(logMessage); }
         private void Log(string logMessage) { WriteToLogFile(logMessage); }
-        private void CopyEmailCsvTextFiles(string logMessage) { WriteToLogFile(logMessage); }
 
         private void StopProgress()
         {
@@ -68,9 +63,6 @@ namespace MaildirMigrator
 
         private void Do_last_steps() { StopProgress(); }
         private void ClearAll() { StopProgress(); }
-        private void Close_LogFile() { StopProgress(); }
-        private void EndLogWindow() { StopProgress(); }
-        private void DeleteLogFile() { StopProgress(); }
         private void RestoreDefaultCursor() { StopProgress(); }
         private void reset_controls() { StopProgress(); }
 

@@ -169,7 +169,7 @@ namespace MaildirMigrator
 
 				string destinationLocation = txtDestination.Text;				
 
-				Close_LogFile();
+				StopProgress();
 
 				DialogResult dr;
 				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
@@ -377,7 +377,7 @@ namespace MaildirMigrator
 
 				string destinationLocation = txtDestination.Text;				
 
-				Close_LogFile();
+				StopProgress();
 
 				DialogResult dr;
 				dr= MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
@@ -566,7 +566,7 @@ namespace MaildirMigrator
 
 				string destinationLocation = txtDestination.Text;				
 
-				Close_LogFile();
+				StopProgress();
 
 				DialogResult dr;
 				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);
@@ -755,7 +755,7 @@ namespace MaildirMigrator
 
 				string destinationLocation = txtDestination.Text;				
 
-				Close_LogFile();
+				StopProgress();
 
 				DialogResult dr;
 				dr = MainWindow.TopMostMessageBox.Show(LabelString, strMessageBoxCaption);

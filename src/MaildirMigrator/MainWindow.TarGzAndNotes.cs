@@ -153,7 +153,7 @@ namespace MaildirMigrator
                     catch (Exception ex)
                     {
                         blnMigrationError = true;
-                        createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
+                        WriteToLogFile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
 
@@ -206,14 +206,14 @@ namespace MaildirMigrator
                 {
                     string strEventFilterCheckFile =
                         variableConstants_MaildirMigrator.sEventFilterCheckStartPath + strtempstrtarfilepath;
-                    createtarfile(strEventFilterCheckFile);
+                    WriteToLogFile(strEventFilterCheckFile);
                     if (blnStop)
                     {
                         string[] EventfilterCheck = new string[]
                         {
                             variableConstants_MaildirMigrator.sEventFilterConversionDone
                         };
-                        createtarfile(string.Concat(EventfilterCheck));
+                        WriteToLogFile(string.Concat(EventfilterCheck));
 
                     }
                     else
@@ -222,7 +222,7 @@ namespace MaildirMigrator
                         {
                             variableConstants_MaildirMigrator.sEventFilterRestoreDone
                         };
-                        createtarfile(string.Concat(EventfilterCheck));
+                        WriteToLogFile(string.Concat(EventfilterCheck));
 
                     }
                 }
@@ -410,13 +410,13 @@ namespace MaildirMigrator
                         catch (Exception ex)
                         {
                             blnMigrationError = true;
-                            createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
+                            WriteToLogFile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                         }
                     }
                     catch (Exception ex)
                     {
                         blnMigrationError = true;
-                        createtarfile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
+                        WriteToLogFile(srcMboxFiles[intArrayCounter] + " " + ex.Message);
                     }
                 }
 
@@ -446,14 +446,14 @@ namespace MaildirMigrator
                 {
                     string strEventFilterCheckFile = variableConstants_MaildirMigrator.sEventFilterCheckStartPath +
                                                      txtDestination.Text.Trim();
-                    createtarfile(strEventFilterCheckFile);
+                    WriteToLogFile(strEventFilterCheckFile);
                     if (blnStop)
                     {
                         string[] EventfilterCheck = new string[]
                         {
                             variableConstants_MaildirMigrator.sEventFilterConversionDone
                         };
-                        createtarfile(string.Concat(EventfilterCheck));
+                        WriteToLogFile(string.Concat(EventfilterCheck));
 
                     }
                     else
@@ -462,7 +462,7 @@ namespace MaildirMigrator
                         {
                             variableConstants_MaildirMigrator.sEventFilterRestoreDone
                         };
-                        createtarfile(string.Concat(EventfilterCheck));
+                        WriteToLogFile(string.Concat(EventfilterCheck));
 
                     }
                 }

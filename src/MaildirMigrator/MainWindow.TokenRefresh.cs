@@ -41,7 +41,7 @@ namespace MaildirMigrator
             catch (System.Exception ex)
             {
                 blSomeFoldersToBeRemoved = true;
-                CreateLogWindow(ex.GetBaseException().Message);
+                WriteToLogFile(ex.GetBaseException().Message);
             }
         }
 
