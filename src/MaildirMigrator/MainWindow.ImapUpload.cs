@@ -12,17 +12,17 @@ namespace MaildirMigrator
         {
             try
             {
-                int _ind = strSourceDirectory.Length;
-                Chilkat.Imap _cum = null;
-                ImapClient _dno = null;
-                Imap _cch = new Imap();
-                bool _cht = false;
+                int iSourceDirectoryLength = strSourceDirectory.Length;
+                Chilkat.Imap imapChilkat = null;
+                ImapClient imapAspose = null;
+                Imap imapMailBee = new Imap();
+                bool blChilkatLoggedIn = false;
                 if (checkBox_Chilkat_Imap.Checked)
                 {
                     try
                     {
-                        _cum = new Chilkat.Imap();
-                        _cum.UnlockComponent(StringTable.Get(23255));
+                        imapChilkat = new Chilkat.Imap();
+                        imapChilkat.UnlockComponent(StringTable.Get(23255));
                     }
                     catch
                     {
@@ -30,34 +30,34 @@ namespace MaildirMigrator
                         System.Windows.Forms.MessageBox.Show(StringTable.Get(23310), this.strMessageBoxCaption, buttons, System.Windows.Forms.MessageBoxIcon.Hand);
                         return;
                     }
-                    _cum.Ssl = true;
-                    _cum.Port = iImapTargetPort;
-                    Boolean connected = _cum.Connect(strImapTargetAddress);
+                    imapChilkat.Ssl = true;
+                    imapChilkat.Port = iImapTargetPort;
+                    Boolean connected = imapChilkat.Connect(strImapTargetAddress);
                     if (connected)
                     {
-                        _cht = _cum.Login(strImapTargetUsername, strImapTargetPassword);
+                        blChilkatLoggedIn = imapChilkat.Login(strImapTargetUsername, strImapTargetPassword);
                     }
                 }
                 else
                     if (iImapClientType == 0)
                     {
-                        _dno = new ImapClient(strImapTargetAddress, iImapTargetPort, strImapTargetUsername, strImapTargetPassword);
-                        _dno.Timeout = 400000;
+                        imapAspose = new ImapClient(strImapTargetAddress, iImapTargetPort, strImapTargetUsername, strImapTargetPassword);
+                        imapAspose.Timeout = 400000;
                     }
                     else
                     {
                         try
                         {
-                            _cch = new Imap();
-                            if (_cch.Connect(strImapTargetAddress, iImapTargetPort))
-                                if (_cch.Login(strImapTargetUsername, strImapTargetPassword))
+                            imapMailBee = new Imap();
+                            if (imapMailBee.Connect(strImapTargetAddress, iImapTargetPort))
+                                if (imapMailBee.Login(strImapTargetUsername, strImapTargetPassword))
                                     try
                                     {
                                         if (blCustomLogEnable)
                                         {
-                                            _cch.Log.Enabled = true;
-                                            _cch.Log.Filename = strLogFilePath + StringTable.Get(26986);
-                                            _cch.Log.MaxSize = 5242880;
+                                            imapMailBee.Log.Enabled = true;
+                                            imapMailBee.Log.Filename = strLogFilePath + StringTable.Get(26986);
+                                            imapMailBee.Log.MaxSize = 5242880;
                                         }
                                     }
                                     catch { }
@@ -104,7 +104,7 @@ namespace MaildirMigrator
                         string relativePath = string.Empty;
                         try
                         {
-                            relativePath = srcMboxFiles[i].ToString().Substring(_ind + 1);
+                            relativePath = srcMboxFiles[i].ToString().Substring(iSourceDirectoryLength + 1);
                             if (cboLstMsgIds.Count == 1 && cbCreateRoot.Checked)
                             {
                                 l = relativePath.IndexOf('\\');
@@ -134,13 +134,13 @@ namespace MaildirMigrator
                         }
                         if (checkBox_Chilkat_Imap.Checked)
                         {
-                            if ((_cht) && (_cum != null))
+                            if ((blChilkatLoggedIn) && (imapChilkat != null))
                             {
                                 if (blnStop)
                                     break;
-                                chilkatImap = _cum;
+                                chilkatImap = imapChilkat;
                                 newDir = newDir.Replace(StringTable.Get(27003), "");
-                                this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, null, _cum, null, this.srcMboxFiles[i].ToString());
+                                this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, null, imapChilkat, null, this.srcMboxFiles[i].ToString());
                             }
                             else { blnMigrationError = true; WriteToLogFile(this.srcMboxFiles[i].ToString()); }
                         }
@@ -154,9 +154,9 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        if (!_dno.ExistFolder(txtDestination.Text))
+                                        if (!imapAspose.ExistFolder(txtDestination.Text))
                                         {
-                                            _dno.CreateFolder(txtDestination.Text);
+                                            imapAspose.CreateFolder(txtDestination.Text);
                                         }
                                     }
                                     catch (Exception ex) { blnMigrationError = true; WriteToLogFile(srcMboxFiles[i] + " " + ex.Message); }
@@ -165,10 +165,10 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        FolderCollection folders = _cch.DownloadFolders(false, null, txtDestination.Text);
+                                        FolderCollection folders = imapMailBee.DownloadFolders(false, null, txtDestination.Text);
                                         if (folders.Count == 0)
                                         {
-                                            _cch.CreateFolder(txtDestination.Text);
+                                            imapMailBee.CreateFolder(txtDestination.Text);
                                         }
                                     }
                                     catch { }
@@ -180,7 +180,7 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        _dno.DeleteFolder(txtDestination.Text);
+                                        imapAspose.DeleteFolder(txtDestination.Text);
                                     }
                                     catch { }
                                 }
@@ -188,15 +188,15 @@ namespace MaildirMigrator
                                 {
                                     try
                                     {
-                                        _cch.DeleteFolder(txtDestination.Text);
+                                        imapMailBee.DeleteFolder(txtDestination.Text);
                                     }
                                     catch (Exception)
                                     {
                                     }
                                 }
                             }
-                            imapClient = _dno;
-                            this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, _dno, null, _cch, this.srcMboxFiles[i].ToString());
+                            imapClient = imapAspose;
+                            this.ReadFolderStructure(i, 21, null, newDir, this.srcFoldersList[i].ToString(), "", exchangeFolderInfo, imapAspose, null, imapMailBee, this.srcMboxFiles[i].ToString());
                         }
                     }
                     catch (Exception ex)
@@ -210,7 +210,7 @@ namespace MaildirMigrator
                 {
                     try
                     {
-                        _cum.Disconnect();
+                        imapChilkat.Disconnect();
                     }
                     catch { }
                 }
@@ -219,64 +219,64 @@ namespace MaildirMigrator
                     try
                     {
                         if (iImapClientType == 0)
-                            _dno.Dispose();
+                            imapAspose.Dispose();
                         else
                         {
-                            _cch.Disconnect();
+                            imapMailBee.Disconnect();
                         }
                     }
                     catch { }
                 }
-                string _ins;
-                if (this.blnStop) _ins = StringTable.Get(26035);
-                else _ins = StringTable.Get(26074);
-                string lala = txtDestination.Text.Trim();
+                string strResultMessage;
+                if (this.blnStop) strResultMessage = StringTable.Get(26035);
+                else strResultMessage = StringTable.Get(26074);
+                string strTargetFolder = txtDestination.Text.Trim();
                 if (cbCreateRoot.Checked)
                 {
-                    lala = StringTable.Get(27014);
+                    strTargetFolder = StringTable.Get(27014);
                     if (iOutputChoice == 21)
-                        _ins = _ins + StringTable.Get(27051) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27051) + strTargetFolder;
                     else if (iOutputChoice == 27)
-                        _ins = _ins + StringTable.Get(27215) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27215) + strTargetFolder;
                     else if (iOutputChoice == 23)
-                        _ins = _ins + StringTable.Get(27383) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27383) + strTargetFolder;
                     else if (iOutputChoice == 28)
-                        _ins = _ins + StringTable.Get(27547) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27547) + strTargetFolder;
                     else if (iOutputChoice == 29)
-                        _ins = _ins + StringTable.Get(27719) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27719) + strTargetFolder;
                     else if (iOutputChoice == 30)
-                        _ins = _ins + StringTable.Get(27903) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(27903) + strTargetFolder;
                 }
                 else
                 {
                     if (iOutputChoice == 21)
-                        _ins = _ins + StringTable.Get(28055) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28055) + strTargetFolder;
                     else if (iOutputChoice == 27)
-                        _ins = _ins + StringTable.Get(28187) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28187) + strTargetFolder;
                     else if (iOutputChoice == 23)
-                        _ins = _ins + StringTable.Get(28323) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28323) + strTargetFolder;
                     else if (iOutputChoice == 28)
-                        _ins = _ins + StringTable.Get(28455) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28455) + strTargetFolder;
                     else if (iOutputChoice == 29)
-                        _ins = _ins + StringTable.Get(28595) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28595) + strTargetFolder;
                     else if (iOutputChoice == 30)
-                        _ins = _ins + StringTable.Get(28747) + lala;
+                        strResultMessage = strResultMessage + StringTable.Get(28747) + strTargetFolder;
                 }
                 try
                 {
                     string he = string.Empty;
                     if (iOutputChoice == 21)
-                        he = StringTable.Get(28866) + lala;
+                        he = StringTable.Get(28866) + strTargetFolder;
                     else if (iOutputChoice == 27)
-                        he = StringTable.Get(28897) + lala;
+                        he = StringTable.Get(28897) + strTargetFolder;
                     else if (iOutputChoice == 23)
-                        he = StringTable.Get(28932) + lala;
+                        he = StringTable.Get(28932) + strTargetFolder;
                     else if (iOutputChoice == 28)
-                        he = StringTable.Get(28963) + lala;
+                        he = StringTable.Get(28963) + strTargetFolder;
                     else if (iOutputChoice == 29)
-                        he = StringTable.Get(29002) + lala;
+                        he = StringTable.Get(29002) + strTargetFolder;
                     else if (iOutputChoice == 30)
-                        he = StringTable.Get(29053) + lala;
+                        he = StringTable.Get(29053) + strTargetFolder;
                     this.WriteToLogFile(he);
                     if (this.blnStop)
                         this.WriteToLogFile(StringTable.Get(26249));
@@ -285,11 +285,11 @@ namespace MaildirMigrator
                 }
                 catch { }
                 Do_last_steps();
-                MainWindow.TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
+                MainWindow.TopMostMessageBox.Show(strResultMessage, this.strMessageBoxCaption);
                 if (this.blnMigrationError)
                 {
-                    _ins = StringTable.Get(29082);
-                    TopMostMessageBox.Show(_ins, this.strMessageBoxCaption);
+                    strResultMessage = StringTable.Get(29082);
+                    TopMostMessageBox.Show(strResultMessage, this.strMessageBoxCaption);
                 }
                 string fileArchiv = strLogFilePath + StringTable.Get(5107);
                 if (System.IO.File.Exists(fileArchiv))
