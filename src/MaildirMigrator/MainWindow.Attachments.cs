@@ -57,7 +57,7 @@ namespace MaildirMigrator
                         {
                             if (!System.IO.Directory.Exists(sPath))
                             {
-                                System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(sPath);
+                                System.IO.Directory.CreateDirectory(sPath);
                             }
                         }
                         catch
@@ -66,7 +66,7 @@ namespace MaildirMigrator
 
                             if (!System.IO.Directory.Exists(sPath))
                             {
-                                System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(sPath);
+                                System.IO.Directory.CreateDirectory(sPath);
                             }
                         }
 
@@ -111,7 +111,7 @@ namespace MaildirMigrator
 
                 if (!exists)
                 {
-                    System.IO.DirectoryInfo dInfo = System.IO.Directory.CreateDirectory(sDir);
+                    System.IO.Directory.CreateDirectory(sDir);
                 }
 
                 if (System.IO.Directory.Exists(sDir))

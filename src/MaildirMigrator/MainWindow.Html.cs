@@ -173,7 +173,7 @@ namespace MaildirMigrator
                 if (blnMigrationError == true)
                 {
                     sStartMessage = StringTable.Get(26389);
-                    System.Windows.Forms.DialogResult dlgres1 = MainWindow.TopMostMessageBox.Show(sStartMessage, strMessageBoxCaption);
+                    MainWindow.TopMostMessageBox.Show(sStartMessage, strMessageBoxCaption);
                 }
 
                 string strFilePath = strLogFilePath + StringTable.Get(5107);

@@ -487,7 +487,7 @@ namespace MaildirMigrator
                                 imapClient.Dispose();
                                 imapClient = new ImapClient(_crFolderString, _serProtocolType, _userName, _userPassword);
                                 imapClient.Timeout = 15000;
-                                ImapFolderInfo imapFolderInfo = imapClient.GetFolderInfo("INBOX");
+                                imapClient.GetFolderInfo("INBOX");
                                 if (!imapClient.ExistFolder(toBox))
                                 {
                                     try

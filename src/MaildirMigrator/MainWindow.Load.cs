@@ -87,7 +87,7 @@ namespace MaildirMigrator
                        
             
            
-            TreeNode a_empty_node = lv_local_node.Nodes.Add(c_PROG_SEL_DIR);
+            lv_local_node.Nodes.Add(c_PROG_SEL_DIR);
             rootNode.Nodes.Add(lv_local_node);
 
             this.Invoke(new MethodInvoker(ShowRootTree));

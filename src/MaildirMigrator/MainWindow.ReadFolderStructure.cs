@@ -648,8 +648,7 @@ namespace MaildirMigrator
                                 foreach (string s in strFilterEmailss)
                                 {
                                     string strEmailAddress = s.Trim();
-                                    string str55 = strTreePath;
-                                    if (str55.Length > 0 && strEmailAddress.Length > 0)
+                                    if (strTreePath.Length > 0 && strEmailAddress.Length > 0)
                                     {
                                         if (strTreePath.IndexOf(strEmailAddress, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                         {
@@ -983,7 +982,7 @@ namespace MaildirMigrator
                                                 if (blIsRead == false)
                                                     msTempMail.SetMessageFlags(msTempMail.Flags & ~MapiMessageFlags.MSGFLAG_READ);
 
-                                                string st11 = folderInfo_Write.AddMessage(msTempMail);
+                                                folderInfo_Write.AddMessage(msTempMail);
 
                                                 a1++;
                                             }
@@ -1568,10 +1567,10 @@ namespace MaildirMigrator
 
                                                     if (blTrialVersion == true)
                                                     {
-                                                        for (int i22 = 1; i22 <= reader1.NumberOfPages; i22++)
+                                                        for (int iPage = 1; iPage <= reader1.NumberOfPages; iPage++)
                                                         {
-                                                            iTextSharp.text.Rectangle pagesize = reader1.GetPageSizeWithRotation(i22);
-                                                            PdfContentByte underContent = pdfStamper1.GetUnderContent(i22);
+                                                            iTextSharp.text.Rectangle pagesize = reader1.GetPageSizeWithRotation(iPage);
+                                                            PdfContentByte underContent = pdfStamper1.GetUnderContent(iPage);
 
                                                             underContent.SetFontAndSize(BaseFont.CreateFont(BaseFont.COURIER_BOLD,
                                                               BaseFont.CP1252, false), 25);
@@ -1662,22 +1661,22 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.FileName;
                                                         iFileName_Att = Path.GetFileName(iFileName_Att);
 
-                                                        string filepath111 = folderPath + @"\" + ".temp_Attach";
+                                                        string strTempAttachPath = folderPath + @"\" + ".temp_Attach";
 
-                                                        bool blExists = Directory.Exists(filepath111);
+                                                        bool blExists = Directory.Exists(strTempAttachPath);
                                                         if (blExists == false)
                                                         {
-                                                            Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(strTempAttachPath);
                                                         }
 
-                                                        string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                        string strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
 
                                                         if (File.Exists(strFileAttchPath_Prefix) == true)
                                                         {
-                                                            string str44 = num.ToString() + "_" + iFileName_Att;
-                                                            iFileName_Att = str44;
+                                                            string strNumberedFileName = num.ToString() + "_" + iFileName_Att;
+                                                            iFileName_Att = strNumberedFileName;
 
-                                                            strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                            strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
                                                         }
 
                                                         mapiAttachment.Save(strFileAttchPath_Prefix);
@@ -1871,22 +1870,22 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.FileName;
                                                         iFileName_Att = Path.GetFileName(iFileName_Att);
 
-                                                        string filepath111 = folderPath + @"\" + ".temp_Attach";
+                                                        string strTempAttachPath = folderPath + @"\" + ".temp_Attach";
 
-                                                        bool blExists = Directory.Exists(filepath111);
+                                                        bool blExists = Directory.Exists(strTempAttachPath);
                                                         if (blExists == false)
                                                         {
-                                                            Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(strTempAttachPath);
                                                         }
 
-                                                        string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                        string strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
 
                                                         if (File.Exists(strFileAttchPath_Prefix) == true)
                                                         {
-                                                            string str44 = num.ToString() + "_" + iFileName_Att;
-                                                            iFileName_Att = str44;
+                                                            string strNumberedFileName = num.ToString() + "_" + iFileName_Att;
+                                                            iFileName_Att = strNumberedFileName;
 
-                                                            strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                            strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
                                                         }
 
                                                         mapiAttachment.Save(strFileAttchPath_Prefix);
@@ -2019,7 +2018,7 @@ namespace MaildirMigrator
                                                         strfilepath1 = folderPath + @"\" + num.ToString() + ".doc";
                                                     }
 
-                                                    int resulte_save = useOfficeConverter.ConvertFile(filepath6, strfilepath1, (SautinSoft.UseOffice.eDirection)21);
+                                                    useOfficeConverter.ConvertFile(filepath6, strfilepath1, (SautinSoft.UseOffice.eDirection)21);
 
                                                     if (File.Exists(filepath6) == true)
                                                         File.Delete(filepath6);
@@ -2082,22 +2081,22 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.FileName;
                                                         iFileName_Att = Path.GetFileName(iFileName_Att);
 
-                                                        string filepath111 = folderPath + @"\" + ".temp_Attach";
+                                                        string strTempAttachPath = folderPath + @"\" + ".temp_Attach";
 
-                                                        bool blExists = Directory.Exists(filepath111);
+                                                        bool blExists = Directory.Exists(strTempAttachPath);
                                                         if (blExists == false)
                                                         {
-                                                            Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(strTempAttachPath);
                                                         }
 
-                                                        string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                        string strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
 
                                                         if (File.Exists(strFileAttchPath_Prefix) == true)
                                                         {
-                                                            string str44 = num.ToString() + "_" + iFileName_Att;
-                                                            iFileName_Att = str44;
+                                                            string strNumberedFileName = num.ToString() + "_" + iFileName_Att;
+                                                            iFileName_Att = strNumberedFileName;
 
-                                                            strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                            strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
                                                         }
 
                                                         mapiAttachment.Save(strFileAttchPath_Prefix);
@@ -2355,7 +2354,7 @@ namespace MaildirMigrator
                                                                 byte[] emlfile1 = File.ReadAllBytes(filepath6);
                                                                 string str1 = System.Text.Encoding.UTF8.GetString(emlfile1);
 
-                                                                int iRet3 = memstream3.WriteText(str1, EOL_TYPE.EOL_NONE);
+                                                                memstream3.WriteText(str1, EOL_TYPE.EOL_NONE);
                                                             }
                                                             else
                                                                 memstream3.WriteText(msTempMail.BodyHtml, EOL_TYPE.EOL_NONE);
@@ -2363,7 +2362,7 @@ namespace MaildirMigrator
                                                             mdoc3.CreateMIMEEntity("Body").SetContentFromText(memstream3, "text/html;charset=UTF-8",
                                                                 MIME_ENCODING.ENC_IDENTITY_8BIT);
 
-                                                            NotesItem item3 = mdoc3.ReplaceItemValue("Form", "Memo");
+                                                            mdoc3.ReplaceItemValue("Form", "Memo");
 
                                                             try
                                                             {
@@ -2379,7 +2378,7 @@ namespace MaildirMigrator
 
                                                             try
                                                             {
-                                                                NotesItem thumbnailitem4 = mdoc3.ReplaceItemValue("CopyTo", msTempMail.DisplayCc);
+                                                                mdoc3.ReplaceItemValue("CopyTo", msTempMail.DisplayCc);
                                                             }
                                                             catch { }
 
@@ -2391,13 +2390,13 @@ namespace MaildirMigrator
 
                                                             try
                                                             {
-                                                                NotesItem thumbnailitem5 = mdoc3.ReplaceItemValue("From", thumbnailMM.From.ToString());
+                                                                mdoc3.ReplaceItemValue("From", thumbnailMM.From.ToString());
                                                             }
                                                             catch { }
 
                                                             try
                                                             {
-                                                                NotesItem thumbnailitem6 = mdoc3.ReplaceItemValue("PostedDate", eMl.Date);
+                                                                mdoc3.ReplaceItemValue("PostedDate", eMl.Date);
                                                             }
                                                             catch { }
 
@@ -2407,7 +2406,7 @@ namespace MaildirMigrator
                                                             {
                                                                 try
                                                                 {
-                                                                    NotesEmbeddedObject notesEmbeddedObject4 = item4.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", thumbnailstr5, "Attachment");
+                                                                    item4.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", thumbnailstr5, "Attachment");
 
                                                                     File.Delete(filepath7);
                                                                 }
@@ -2425,7 +2424,7 @@ namespace MaildirMigrator
                                                                     string FileAttchPath = strPathInlineImages1 + Path.GetFileName(attachment.Name);
                                                                     attachment.Save(FileAttchPath);
                                                                     resources_Saved.Add(FileAttchPath);
-                                                                    NotesEmbeddedObject notesEmbeddedObject1 = item4.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", FileAttchPath, "Attachment");
+                                                                    item4.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", FileAttchPath, "Attachment");
                                                                 }
                                                                 catch
                                                                 {
@@ -2727,7 +2726,7 @@ namespace MaildirMigrator
                                                     Directory.CreateDirectory(folderPath + @"\" + ".temp");
                                                     if (File.Exists(strOPIMFilePath) == false)
                                                     {
-                                                        string str100 = @"<opim xmlns = ""urn:iettf:params:xml:ns:opim"" version=""1.0"">
+                                                        string strOpimXml = @"<opim xmlns = ""urn:iettf:params:xml:ns:opim"" version=""1.0"">
     <component name=""MailServicesProvider"" version=""1.0"" vendor=""University of Bremen"" >
       <MailStore type=""MBOX""/>
       <Queries>
@@ -2743,7 +2742,7 @@ namespace MaildirMigrator
     </component>
 </opim>";
 
-                                                        File.WriteAllText(strOPIMFilePath, str100, Encoding.UTF8);
+                                                        File.WriteAllText(strOPIMFilePath, strOpimXml, Encoding.UTF8);
                                                     }
 
                                                     string strOPIM = string.Empty;
@@ -2807,22 +2806,22 @@ namespace MaildirMigrator
                                                             iFileName_Att = mapiAttachment.FileName;
                                                         iFileName_Att = Path.GetFileName(iFileName_Att);
 
-                                                        string filepath111 = folderPath + @"\" + ".temp_Attach";
+                                                        string strTempAttachPath = folderPath + @"\" + ".temp_Attach";
 
-                                                        bool blExists = Directory.Exists(filepath111);
+                                                        bool blExists = Directory.Exists(strTempAttachPath);
                                                         if (blExists == false)
                                                         {
-                                                            Directory.CreateDirectory(filepath111);
+                                                            Directory.CreateDirectory(strTempAttachPath);
                                                         }
 
-                                                        string strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                        string strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
 
                                                         if (File.Exists(strFileAttchPath_Prefix) == true)
                                                         {
-                                                            string str44 = num.ToString() + "_" + iFileName_Att;
-                                                            iFileName_Att = str44;
+                                                            string strNumberedFileName = num.ToString() + "_" + iFileName_Att;
+                                                            iFileName_Att = strNumberedFileName;
 
-                                                            strFileAttchPath_Prefix = filepath111 + @"\" + iFileName_Att;
+                                                            strFileAttchPath_Prefix = strTempAttachPath + @"\" + iFileName_Att;
                                                         }
 
                                                         mapiAttachment.Save(strFileAttchPath_Prefix);
@@ -3091,7 +3090,7 @@ otherwise it will continues with the next email for import process.";
                                                             {
                                                                 if (blFlagCheck1 == true)
                                                                 {
-                                                                    string istrm = clientImapTarget.AppendMessage(folderPath, eMl);
+                                                                    clientImapTarget.AppendMessage(folderPath, eMl);
 
                                                                     a1++;
                                                                 }
@@ -3316,7 +3315,7 @@ otherwise it will continues with the next email for import process.";
 
                                                     string strr1 = OutputPath + @"\.temp" + num.ToString() + ".mbox";
                                                     mbox_mbox = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(strr1, false);
-                                                    string thumbnailstring1 = mbox_mbox.WriteMessage(eMl);
+                                                    mbox_mbox.WriteMessage(eMl);
                                                     mbox_mbox.Dispose();
                                                     mbox_mbox = null;
 

@@ -232,12 +232,12 @@ namespace MaildirMigrator
 
                 StopProgress();
 
-                DialogResult a34679 = MainWindow.TopMostMessageBox.Show(strAllComplete,
+                MainWindow.TopMostMessageBox.Show(strAllComplete,
                     strMessageBoxCaption);
                 if (blnMigrationError)
                 {
                     strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
-                    DialogResult a34677 = MainWindow.TopMostMessageBox.Show(strAllComplete,
+                    MainWindow.TopMostMessageBox.Show(strAllComplete,
                         strMessageBoxCaption);
 
                 }
@@ -286,7 +286,7 @@ namespace MaildirMigrator
                 {
                     strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
                         .strLoadErrorMsgNotesNotRunning;
-                    DialogResult a34684 = MainWindow.TopMostMessageBox.Show(strErrMsg,
+                    MainWindow.TopMostMessageBox.Show(strErrMsg,
                         strMessageBoxCaption, MessageBoxButtons.OK);
                     StopProgress();
                     return;
@@ -313,7 +313,7 @@ namespace MaildirMigrator
 
                     strErrMsg = variableConstants_MaildirMigrator.strLoadErrorMsgLN + variableConstants_MaildirMigrator
                         .strLoadErrorMsgCannotCreateLogFile;
-                    DialogResult a34688 = MainWindow.TopMostMessageBox.Show(strErrMsg,
+                    MainWindow.TopMostMessageBox.Show(strErrMsg,
                         strMessageBoxCaption, MessageBoxButtons.OK);
                     StopProgress();
                     return;
@@ -479,14 +479,12 @@ namespace MaildirMigrator
                 }
 
                 StopProgress();
-                DialogResult a34693 =
-                    MainWindow.TopMostMessageBox.Show(strAllComplete,
+                MainWindow.TopMostMessageBox.Show(strAllComplete,
                         strMessageBoxCaption);
                 if (blnMigrationError)
                 {
                     strAllComplete = variableConstants_MaildirMigrator.strCleanUpTemporaryFiles;
-                    DialogResult a34689 =
-                        MainWindow.TopMostMessageBox.Show(strAllComplete,
+                    MainWindow.TopMostMessageBox.Show(strAllComplete,
                             strMessageBoxCaption);
                 }
 

@@ -69,8 +69,8 @@ namespace MaildirMigrator
                             ) || boolStdReader
                             )
                         {
-                            int index = srcMboxFiles.Add(dirpath);
-                            int val = srcFoldersList.Add(val2[i].ToString());
+                            srcMboxFiles.Add(dirpath);
+                            srcFoldersList.Add(val2[i].ToString());
                             try
                             {
                                 string newfolderlevel1 = dirpath;
@@ -104,8 +104,8 @@ namespace MaildirMigrator
                         {
                             if (!boolStdReader)
                             {
-                                int index = srcMboxFiles.Add(dirpath);
-                                int val = srcFoldersList.Add(val2[i].ToString());
+                                srcMboxFiles.Add(dirpath);
+                                srcFoldersList.Add(val2[i].ToString());
                             }
                         }
                     }
