@@ -15,7 +15,7 @@ using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>Uploads to Exchange / Office 365 over EWS (J16, J24, J26, J27), into the Exchange stand-in's mailbox folders.</summary>
+    /// <summary>Uploads to Exchange / Office 365 over EWS, into the Exchange stand-in's mailbox folders.</summary>
     public class ExchangeTests
     {
         internal const string User = "tester@example.com";
@@ -135,7 +135,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J24_ImportEWS_MakesTheTopFolderAndOneFolderPerSourceFolderUnderTheRoot()
+        public void ImportEWS_MakesTheTopFolderAndOneFolderPerSourceFolderUnderTheRoot()
         {
             var root = Server();
             using (var w = new Window())
@@ -160,7 +160,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J24_ImportEWS_TheAttachmentsOfAMessageOver30MbAreSavedAsideAndOneThatCantBeIsToldAtTheEnd()
+        public void ImportEWS_TheAttachmentsOfAMessageOver30MbAreSavedAsideAndOneThatCantBeIsToldAtTheEnd()
         {
             var root = Server();
             using (var w = new Window())
@@ -183,7 +183,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J24_ImportEWS_ARunAgainAddsToTheFoldersOfTheFirst_AFolderThatCantBeMadeIsToldAtTheEnd()
+        public void ImportEWS_ARunAgainAddsToTheFoldersOfTheFirst_AFolderThatCantBeMadeIsToldAtTheEnd()
         {
             var root = Server();
             using (var w = new Window())
@@ -206,7 +206,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J16_J26_ExchangeServerStart_OneMailboxsInboxSentAndInboxSubfoldersGoToTheWellKnownFolders()
+        public void ExchangeServerStart_OneMailboxsInboxSentAndInboxSubfoldersGoToTheWellKnownFolders()
         {
             var root = Server();
             using (var w = new Window())
@@ -240,7 +240,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J16_AFolderThatCantBeMadeOnTheServerIsToldAtTheEndAndTheOtherFoldersGoOn()
+        public void AFolderThatCantBeMadeOnTheServerIsToldAtTheEndAndTheOtherFoldersGoOn()
         {
             var root = Server();
             var mailbox = Path.Combine(root, User);
@@ -287,7 +287,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J26_AWizardOnlineEntryRunsTheTargetThatSaveAsNames()
+        public void AWizardOnlineEntryRunsTheTargetThatSaveAsNames()
         {
             var root = Server();
             using (var w = new Window())
@@ -308,7 +308,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J26_SeveralMailboxes_TheServersMailboxesAreListedAndEachFirstLevelFolderGoesToTheMailboxOfItsName()
+        public void SeveralMailboxes_TheServersMailboxesAreListedAndEachFirstLevelFolderGoesToTheMailboxOfItsName()
         {
             var root = Server("alice@example.com", "bob@example.com");
             using (var w = new Window())
@@ -328,7 +328,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J26_SeveralMailboxes_AMailboxThatCantBeOpenedIsToldAtTheEndAndTheOthersGoOn()
+        public void SeveralMailboxes_AMailboxThatCantBeOpenedIsToldAtTheEndAndTheOthersGoOn()
         {
             var root = Server("alice@example.com", "bob@example.com");
             // bob's mailbox can't be opened: a plain file stands where its Inbox is
@@ -375,7 +375,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J24_J26_Office365Start_SignsInWithoutPasswordAndFillsTheSignedInUsersMailbox()
+        public void Office365Start_SignsInWithoutPasswordAndFillsTheSignedInUsersMailbox()
         {
             var root = Server();
             using (var w = new Window())
@@ -399,7 +399,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J27_ATokenThatRunsOutWhileARunGoesOnIsRefreshedThroughTheSignInAndTheRunGoesOn()
+        public void ATokenThatRunsOutWhileARunGoesOnIsRefreshedThroughTheSignInAndTheRunGoesOn()
         {
             var root = Server("alice@example.com", "bob@example.com");
             using (var w = new Window())
@@ -418,7 +418,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J27_ATokenThatCantBeRefreshedBecauseTheAccountLeftTheSignInCacheIsToldAtTheEnd()
+        public void ATokenThatCantBeRefreshedBecauseTheAccountLeftTheSignInCacheIsToldAtTheEnd()
         {
             var root = Server("alice@example.com", "bob@example.com");
             using (var w = new Window())

@@ -13,7 +13,7 @@ using Xunit;
 namespace MaildirMigrator.Tests
 {
     /// <summary>
-    /// Uploads to an IMAP server (J22 ImportToImapServer, J25 the IMAP account panel's GmailOption), against the Dovecot of
+    /// Uploads to an IMAP server (ImportToImapServer, the IMAP account panel's GmailOption), against the Dovecot of
     /// tests/dovecot on 127.0.0.1 (users tester and tester@gmail.com, password "secret"), read back with MailKit.
     /// </summary>
     public class ImapTests
@@ -30,7 +30,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J25_AccountPanel_ChecksWithMailBeeThenUploadsTheTickedFolders()
+        public void AccountPanel_ChecksWithMailBeeThenUploadsTheTickedFolders()
         {
             var target = NewTarget();
             using (var w = new Window())
@@ -65,7 +65,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J22_ImportToImapServer_UploadsThroughAsposeWithoutFlags()
+        public void ImportToImapServer_UploadsThroughAsposeWithoutFlags()
         {
             var target = NewTarget();
             using (var w = new Window())
@@ -89,7 +89,7 @@ namespace MaildirMigrator.Tests
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
-        public void J22_ImportToImapServer_ARefusedLoginEndsWithTheErrorBox(int client)
+        public void ImportToImapServer_ARefusedLoginEndsWithTheErrorBox(int client)
         {
             using (var w = new Window())
             {
@@ -106,7 +106,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J25_AccountPanel_RefusesMissingOrWrongCredentialsWithTheCodesMessages()
+        public void AccountPanel_RefusesMissingOrWrongCredentialsWithTheCodesMessages()
         {
             var target = NewTarget();
             using (var w = new Window())
@@ -131,7 +131,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J25_AccountPanel_UploadsBelowAnExistingTargetFolderAndKeepsItsMessages()
+        public void AccountPanel_UploadsBelowAnExistingTargetFolderAndKeepsItsMessages()
         {
             var target = NewTarget();
             using (var client = Server("tester"))
@@ -151,7 +151,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J25_AccountPanel_ServiceCodeTakesItsHostSettingPort993AndAddressSuffix()
+        public void AccountPanel_ServiceCodeTakesItsHostSettingPort993AndAddressSuffix()
         {
             // 23 (Gmail): the GmailServerName setting (127.0.0.1 here), IMAPS on 993, "@gmail.com" added to the user
             var target = NewTarget();

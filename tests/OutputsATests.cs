@@ -13,7 +13,7 @@ namespace MaildirMigrator.Tests
     public class OutputsATests
     {
         [Fact]
-        public void J6_SourceFolderStructure3_WritesMsgFiles()
+        public void SourceFolderStructure3_WritesMsgFiles()
         {
             using (var w = new Window())
             {
@@ -38,7 +38,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J10_SourceFolderStructure4_WritesPdfWithTheAttachmentEmbedded()
+        public void SourceFolderStructure4_WritesPdfWithTheAttachmentEmbedded()
         {
             using (var w = new Window())
             {
@@ -63,7 +63,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J10_SourceFolderStructure4_EmbedsAnAttachmentWhoseNameHasAFolderPart()
+        public void SourceFolderStructure4_EmbedsAnAttachmentWhoseNameHasAFolderPart()
         {
             using (var w = new Window())
             {
@@ -76,7 +76,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J18_SourceFolderStructure2_WritesOneMboxPerMessage()
+        public void SourceFolderStructure2_WritesOneMboxPerMessage()
         {
             using (var w = new Window())
             {
@@ -100,7 +100,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J20_SourceFolderStructure_WritesOpimTextWithTheMessagesInBase64()
+        public void SourceFolderStructure_WritesOpimTextWithTheMessagesInBase64()
         {
             using (var w = new Window())
             {
@@ -121,7 +121,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J9_MigrateFolderStructure_WritesOneMboxPerFolder()
+        public void MigrateFolderStructure_WritesOneMboxPerFolder()
         {
             using (var w = new Window())
             {
@@ -145,7 +145,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J17_MigrateToMboxSubstructure_WritesTheThunderbirdLayout()
+        public void MigrateToMboxSubstructure_WritesTheThunderbirdLayout()
         {
             using (var w = new Window())
             {
@@ -171,7 +171,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J21_MigrateWithWordConversion_WritesOneDocumentPerMessage()
+        public void MigrateWithWordConversion_WritesOneDocumentPerMessage()
         {
             using (var w = new Window())
             {
@@ -194,7 +194,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J8_Start_WritesHtmlWithAHeaderBlock()
+        public void Start_WritesHtmlWithAHeaderBlock()
         {
             using (var w = new Window())
             {
@@ -215,7 +215,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J8_Start_WritesMhtWithOutputChoice7()
+        public void Start_WritesMhtWithOutputChoice7()
         {
             using (var w = new Window())
             {
@@ -233,12 +233,12 @@ namespace MaildirMigrator.Tests
         }
 
         [Theory]
-        [InlineData("SourceFolderStructure_3", "")]          // J6
-        [InlineData("Start", "")]                            // J8
-        [InlineData("MigrateFolderStructure", "")]           // J9
-        [InlineData("SourceFolderStructure_4", "")]          // J10
-        [InlineData("SourceFolderStructure_2", "MboxFiles")] // J18
-        [InlineData("SourceFolderStructure", "")]            // J20
+        [InlineData("SourceFolderStructure_3", "")]
+        [InlineData("Start", "")]
+        [InlineData("MigrateFolderStructure", "")]
+        [InlineData("SourceFolderStructure_4", "")]
+        [InlineData("SourceFolderStructure_2", "MboxFiles")]
+        [InlineData("SourceFolderStructure", "")]
         public void AFolderWhoseOutputFolderCannotBeMadeIsToldAndLogged_TheOtherFolderIsMigrated(string driver, string output)
         {
             using (var w = new Window())

@@ -12,7 +12,7 @@ namespace MaildirMigrator.Tests
     public class OutputsB
     {
         [Fact]
-        public void J7_Format2_WritesEmlNamedFromTheSubject()
+        public void Format2_WritesEmlNamedFromTheSubject()
         {
             using (var w = new Window())
             {
@@ -30,7 +30,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J19_Format16_WritesEmlNamedNumberSubjectSourceSize()
+        public void Format16_WritesEmlNamedNumberSubjectSourceSize()
         {
             using (var w = new Window())
             {
@@ -53,7 +53,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J23_Archive_LeavesTheUnzippedPackageWithoutAChilkatKey()
+        public void Archive_LeavesTheUnzippedPackageWithoutAChilkatKey()
         {
             using (var w = new Window())
             {
@@ -73,7 +73,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J11_ToOutlook_PrintsEachMessageUnderAnXpsName()
+        public void ToOutlook_PrintsEachMessageUnderAnXpsName()
         {
             using (var w = new Window())
             {
@@ -88,7 +88,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J11_ToOutlook_PrintsAMessageWhoseAttachmentNameHasAFolderPart()
+        public void ToOutlook_PrintsAMessageWhoseAttachmentNameHasAFolderPart()
         {
             using (var w = new Window())
             {
@@ -102,7 +102,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J12_ToOffice365_WritesDocFiles()
+        public void ToOffice365_WritesDocFiles()
         {
             using (var w = new Window())
             {
@@ -117,7 +117,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J13_ToO365andGoogle_WritesDocFiles()
+        public void ToO365andGoogle_WritesDocFiles()
         {
             using (var w = new Window())
             {
@@ -132,7 +132,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J14_QueuedMigration_LeavesTheDatedEmlTreeWithoutAChilkatKey()
+        public void QueuedMigration_LeavesTheDatedEmlTreeWithoutAChilkatKey()
         {
             using (var w = new Window())
             {
@@ -152,7 +152,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J14_QueuedMigration_AFolderThatCannotBeMadeIsToldAtTheEnd()
+        public void QueuedMigration_AFolderThatCannotBeMadeIsToldAtTheEnd()
         {
             using (var w = new Window())
             {
@@ -172,7 +172,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J15_Notes_FilesOneDocumentPerMessageInNotesFolders()
+        public void Notes_FilesOneDocumentPerMessageInNotesFolders()
         {
             using (var w = new Window())
             {
@@ -191,7 +191,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J15_Notes_EmbedsAnAttachmentWhoseNameHasAFolderPart()
+        public void Notes_EmbedsAnAttachmentWhoseNameHasAFolderPart()
         {
             using (var w = new Window())
             {

@@ -8,11 +8,11 @@ using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>J5: ConvertMboxFilesToPst, one PST at the destination box's path.</summary>
+    /// <summary>ConvertMboxFilesToPst, one PST at the destination box's path.</summary>
     public class PstTests
     {
         [Fact]
-        public void J5_ConvertMboxFilesToPst_WritesTheFoldersAndMessagesIntoOnePst()
+        public void ConvertMboxFilesToPst_WritesTheFoldersAndMessagesIntoOnePst()
         {
             var source = Mail.NewFolder("pst-src");
             var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 3);
@@ -40,7 +40,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J5_ExcludeFolders_ATrailingCommaOrASpaceAfterACommaLeavesOutJustTheNamedFolders()
+        public void ExcludeFolders_ATrailingCommaOrASpaceAfterACommaLeavesOutJustTheNamedFolders()
         {
             var source = Mail.NewFolder("pst-excl");
             var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 2);
@@ -66,7 +66,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J5_OnePstPerFolder_AFolderWhosePstCantBeMadeIsToldAtTheEndAndTheOthersAreWritten()
+        public void OnePstPerFolder_AFolderWhosePstCantBeMadeIsToldAtTheEndAndTheOthersAreWritten()
         {
             var source = Mail.NewFolder("pst-per");
             var inbox = Mail.Messages(Path.Combine(source, "Inbox"), 2);

@@ -15,7 +15,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J30_TheRunsLogLinesFillTheLogTabWhichSavesAndClears_TheTreeMenuTicksTheFoldersOfTheRun()
+        public void TheRunsLogLinesFillTheLogTabWhichSavesAndClears_TheTreeMenuTicksTheFoldersOfTheRun()
         {
             using (var w = new Window())
             {
@@ -55,7 +55,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J24_J31_AMappedDeletedMessagesRowGoesToDeletedItems_AMappedFolderThatCantBeMadeIsToldAtTheEnd()
+        public void AMappedDeletedMessagesRowGoesToDeletedItems_AMappedFolderThatCantBeMadeIsToldAtTheEnd()
         {
             var root = ExchangeTests.Server(ExchangeTests.User);
             using (var w = new Window())

@@ -55,7 +55,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J3_J4_TheTreeShowsTheFoldersWithCountsAndTheTickedOnesRunAsTheOptionSays()
+        public void TheTreeShowsTheFoldersWithCountsAndTheTickedOnesRunAsTheOptionSays()
         {
             using (var w = new Window())
             {
@@ -100,7 +100,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J3_EachFolderOfAMaildirHasItsOwnNodeUnderItsDottedParents()
+        public void EachFolderOfAMaildirHasItsOwnNodeUnderItsDottedParents()
         {
             using (var w = new Window())
             {
@@ -127,7 +127,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J2_J3_TheFilesButtonPutsTheChosenMessagesInTheTreeAndTheTickedOnesRun()
+        public void TheFilesButtonPutsTheChosenMessagesInTheTreeAndTheTickedOnesRun()
         {
             using (var w = new Window())
             {
@@ -202,7 +202,7 @@ namespace MaildirMigrator.Tests
             }
         }
             [Fact]
-        public void J28_NextWhileRunningAsksAndAbortsTheRun_StopAndClosingStopItToo()
+        public void NextWhileRunningAsksAndAbortsTheRun_StopAndClosingStopItToo()
         {
             foreach (var how in new[] { "next", "stop", "close" })
             {
@@ -264,7 +264,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J29_ALoadedFilterFileWithUseFiltersTickedLetsOnlyWhatPassesIntoTheRun_ResetClearsTheFilters()
+        public void ALoadedFilterFileWithUseFiltersTickedLetsOnlyWhatPassesIntoTheRun_ResetClearsTheFilters()
         {
             using (var w = new Window())
             {
@@ -315,7 +315,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J29_TheSentDateFilterLetsInTheMessagesOfItsLastDay()
+        public void TheSentDateFilterLetsInTheMessagesOfItsLastDay()
         {
             using (var w = new Window())
             {
@@ -332,7 +332,7 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void J31_TheMappingTabsDestinationAndEachRowsFolderReachTheLotusNotesRun()
+        public void TheMappingTabsDestinationAndEachRowsFolderReachTheLotusNotesRun()
         {
             using (var w = new Window())
             {
