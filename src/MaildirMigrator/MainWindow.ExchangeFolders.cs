@@ -8,13 +8,11 @@ using System.Diagnostics;
 
 using Microsoft.Win32;
 
-using Aspose.Email.Exceptions;
 using Aspose.Email.Mapi;
 
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Storage.Pst;
 using Aspose.Email.Clients.Exchange.WebService;
-using Aspose.Email.Outlook.Pst;
 using Aspose.Email.Clients.Exchange;
 
 using Chilkat;
@@ -28,14 +26,10 @@ using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients;
 using Aspose.Email.Mime;
 
-using Attachment = Aspose.Email.Clients.Exchange.WebService.Attachment;
 using Microsoft.Identity.Client;
 
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
-using Aspose.Email.Clients.Exchange.WebService.Schema;
-using Aspose.Email.Clients.Exchange.WebService.Messages;
-using Aspose.Email.Clients.Exchange.WebService.ServiceTypes;
 
 
 namespace MaildirMigrator

@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Xml.XPath;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Aspose.Email.Clients.Mbox;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Imap;
 using Domino;
