@@ -12,11 +12,8 @@ using System.Data;
 using System.Windows.Forms;
 
 
-using MailBee.Security;
-using MailBee.SmtpMail;
 using MailBee.Mime;
 using MailBee.ImapMail;
-using MailBee.Outlook;
 using MailBee;
 
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Diagnostics;
 
 using MailBee.Mime;
-using MailBee.SmtpMail;
 using MailBee.ImapMail;
 using MailBee;
 

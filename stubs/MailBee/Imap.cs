@@ -235,25 +235,3 @@ namespace MailBee.Mime
         }
     }
 }
-
-// Namespaces the code names in using lines only.
-namespace MailBee.Security
-{
-    internal class NamespaceMarker
-    {
-    }
-}
-
-namespace MailBee.SmtpMail
-{
-    internal class NamespaceMarker
-    {
-    }
-}
-
-namespace MailBee.Outlook
-{
-    internal class NamespaceMarker
-    {
-    }
-}
