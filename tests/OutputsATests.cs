@@ -9,16 +9,16 @@ using Xunit;
 
 namespace MaildirMigrator.Tests
 {
-    /// <summary>The outputs of the SourceFolderStructure drivers (SourceFolderStructure, _2, _3, _4), the MainWindow.MboxAndWord drivers and MainWindow.Html's Start.</summary>
+    /// <summary>The outputs of SourceFolderStructure, MigrateToMboxPerMessage, MigrateToMsg and MigrateToPdf, the MainWindow.MboxAndWord drivers and MainWindow.Html's Start.</summary>
     public class OutputsATests
     {
         [Fact]
-        public void SourceFolderStructure3_WritesMsgFiles()
+        public void MigrateToMsg_WritesMsgFiles()
         {
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out1");
-                var source = Mail.Run(w, dest, "SourceFolderStructure_3");
+                var source = Mail.Run(w, dest, "MigrateToMsg");
 
                 // the source's folders are mirrored below the destination from the chosen source folder on
                 Assert.False(Directory.Exists(Path.Combine(dest, source.Split('/')[1])));
@@ -38,12 +38,12 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void SourceFolderStructure4_WritesPdfWithTheAttachmentEmbedded()
+        public void MigrateToPdf_WritesPdfWithTheAttachmentEmbedded()
         {
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out5");
-                Mail.Run(w, dest, "SourceFolderStructure_4");
+                Mail.Run(w, dest, "MigrateToPdf");
 
                 var inbox = Mail.In(dest, "Inbox", "*.pdf");
                 Assert.Equal(3, inbox.Length);
@@ -63,12 +63,12 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void SourceFolderStructure4_EmbedsAnAttachmentWhoseNameHasAFolderPart()
+        public void MigrateToPdf_EmbedsAnAttachmentWhoseNameHasAFolderPart()
         {
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out5");
-                Mail.Run(w, dest, "SourceFolderStructure_4", "dir/notes.txt");
+                Mail.Run(w, dest, "MigrateToPdf", "dir/notes.txt");
 
                 var first = Mail.In(dest, "Inbox", "*.pdf").Single(f => Path.GetFileName(f).Contains("Inbox 1"));
                 Assert.Equal("attached text", Embedded(first, "notes.txt").Trim());
@@ -76,12 +76,12 @@ namespace MaildirMigrator.Tests
         }
 
         [Fact]
-        public void SourceFolderStructure2_WritesOneMboxPerMessage()
+        public void MigrateToMboxPerMessage_WritesOneMboxPerMessage()
         {
             using (var w = new Window())
             {
                 var dest = Mail.NewFolder("out13");
-                Mail.Run(w, dest, "SourceFolderStructure_2");
+                Mail.Run(w, dest, "MigrateToMboxPerMessage");
 
                 var inbox = Directory.GetFiles(dest, "*.mbox", SearchOption.AllDirectories)
                     .Where(f => Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(f))) == "Inbox").ToArray();
@@ -233,11 +233,11 @@ namespace MaildirMigrator.Tests
         }
 
         [Theory]
-        [InlineData("SourceFolderStructure_3", "")]
+        [InlineData("MigrateToMsg", "")]
         [InlineData("Start", "")]
         [InlineData("MigrateFolderStructure", "")]
-        [InlineData("SourceFolderStructure_4", "")]
-        [InlineData("SourceFolderStructure_2", "MboxFiles")]
+        [InlineData("MigrateToPdf", "")]
+        [InlineData("MigrateToMboxPerMessage", "MboxFiles")]
         [InlineData("SourceFolderStructure", "")]
         public void AFolderWhoseOutputFolderCannotBeMadeIsToldAndLogged_TheOtherFolderIsMigrated(string driver, string output)
         {

@@ -200,7 +200,7 @@ namespace MaildirMigrator
 		}
 		
 		#region EVO_2
-		private void SourceFolderStructure_2()
+		private void MigrateToMboxPerMessage()
 		{
 			try
 			{
@@ -408,7 +408,7 @@ namespace MaildirMigrator
 		#endregion
 
 		#region INDEXED
-		private void SourceFolderStructure_3()
+		private void MigrateToMsg()
 		{
 			try
 			{
@@ -597,7 +597,7 @@ namespace MaildirMigrator
 		#endregion
 
 		#region ENTOURAGE
-		private void SourceFolderStructure_4()
+		private void MigrateToPdf()
 		{
 			try
 			{

@@ -77,9 +77,9 @@ namespace MaildirMigrator
 
         private void lotusDirectRequestProc() { DoIsinotesRunning(); }
         private void naiveRequestProc() { Invoke(new Action(MigrateExchange)); }
-        private void outlook97() { SourceFolderStructure_3(); }
+        private void outlook97() { MigrateToMsg(); }
         private void eudoraRequestProc() { MigrateFolderStructure(); }
-        private void evolutionRequestProc() { SourceFolderStructure_2(); }
+        private void evolutionRequestProc() { MigrateToMboxPerMessage(); }
         private void outlookXXxRequestProc()
         {
             // the PST goes into the destination folder the wizard made, named after the source folder
@@ -94,7 +94,7 @@ namespace MaildirMigrator
         private void toutlookRequestProc() { MigratePSTFilesToOutlook(); }
         private void entourageRequestProc() { FillMailboxesArchive(); }
         private void batMacRequestProc() { Invoke(new EventHandler(btnStartToMigration_Click), this, EventArgs.Empty); }
-        private void postRequestProc() { SourceFolderStructure_4(); }
+        private void postRequestProc() { MigrateToPdf(); }
         private void macMailRequestProc() { Start(); }
         private void iceWarpRequestProc() { FillMailboxesFormat16(); }
         private void evolutionIMAPRequestProc() { SourceFolderStructure(); }
@@ -182,18 +182,18 @@ namespace MaildirMigrator
             switch (exceptionOption)
             {
                 case 0: ConvertMboxFilesToPst(); break;
-                case 1: SourceFolderStructure_3(); break;
+                case 1: MigrateToMsg(); break;
                 case 2: FillMailboxesFormat2(); break;
                 case 3: Start(); break;
                 case 4: MigrateFolderStructure(); break;
-                case 5: SourceFolderStructure_4(); break;
+                case 5: MigrateToPdf(); break;
                 case 6: MigratePSTFilesToOutlook(); break;
                 case 7: MigratePSTFilesToOffice365_and_GoogleWorkspace(); break;
                 case 8: MigratePSTFilesToO365andGoogle(); break;
                 case 9: DoQueuedMigration(); break;
                 case 10: DoIsinotesRunning(); break;
                 case 12: MigrateToMboxSubstructure(); break;
-                case 13: SourceFolderStructure_2(); break;
+                case 13: MigrateToMboxPerMessage(); break;
                 case 16: FillMailboxesFormat16(); break;
                 case 19: SourceFolderStructure(); break;
                 case 20: MigrateWithWordConversion(); break;
