@@ -19,12 +19,12 @@ namespace MaildirMigrator
         private TextBox _txtMailID;
         private TextBox txtPort;
         private TextBox txtServer;
-        private int _google;
+        private int iImapClientType;
         private bool _folders;
-        private int _serProtocolType;
+        private int iImapTargetPort;
         private string _userName;
         private string _userPassword;
-        private string _crFolderString;
+        private string strImapTargetAddress;
         private bool ErrorForLoginCredentials()
         {
             Imap imapClient = null;
@@ -59,26 +59,26 @@ namespace MaildirMigrator
                     if (_emailTo == 21 || _emailTo == 27)
                     {
                         extensions = Constants.Regioffice365;
-                        _crFolderString = Constants.Office365ServerName;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.Office365ServerName;
+                        iImapTargetPort = 993;
                     }
                     else if (_emailTo == 23)
                     {
                         extensions = Constants.Reggmail;
-                        _crFolderString = Constants.GmailServerName;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.GmailServerName;
+                        iImapTargetPort = 993;
                     }
                     else if (_emailTo == 28)
                     {
                         extensions = "";
-                        _crFolderString = Constants.aolServerName;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.aolServerName;
+                        iImapTargetPort = 993;
                     }
                     else if (_emailTo == 29)
                     {
                         extensions = "";
-                        _crFolderString = Constants.icloudServerh;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.icloudServerh;
+                        iImapTargetPort = 993;
                     }
                     else if (_emailTo == 30)
                     {
@@ -99,15 +99,15 @@ namespace MaildirMigrator
                         }
 
                         extensions = "";
-                        _crFolderString = txtServer.Text;
-                        int.TryParse(txtPort.Text, out _serProtocolType);
+                        strImapTargetAddress = txtServer.Text;
+                        int.TryParse(txtPort.Text, out iImapTargetPort);
                     }
 
                     _userName = _txtEmailID.Text;
                     _userPassword = _txtPassword.Text;
                     string totalMailID = _userName;
                     imapClient = new Imap();
-                    bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                    bool connected = imapClient.Connect(strImapTargetAddress, iImapTargetPort);
                     if (connected)
                     {
                         bool loggedIn = false;
@@ -178,20 +178,20 @@ namespace MaildirMigrator
                 {
                     if (_emailTo == 28)
                     {
-                        _crFolderString = Constants.aolalText;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.aolalText;
+                        iImapTargetPort = 993;
                     }
                     else if (_emailTo == 29)
                     {
-                        _crFolderString = Constants.icloudText;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.icloudText;
+                        iImapTargetPort = 993;
                     }
                     folderError = false;
                     try
                     {
                         toBox = _txtMailID.Text;
                         imapClient = new Imap();
-                        bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                        bool connected = imapClient.Connect(strImapTargetAddress, iImapTargetPort);
                         if (connected)
                         {
                             bool loggedIn = false;
@@ -237,8 +237,8 @@ namespace MaildirMigrator
                 {
                     if (_emailTo == 29)
                     {
-                        _crFolderString = Constants.icloudGrmlText;
-                        _serProtocolType = 993;
+                        strImapTargetAddress = Constants.icloudGrmlText;
+                        iImapTargetPort = 993;
                     }
 
                     folderError = false;
@@ -246,7 +246,7 @@ namespace MaildirMigrator
                     {
                         toBox = _txtMailID.Text;
                         imapClient = new Imap();
-                        bool connected = imapClient.Connect(_crFolderString, _serProtocolType);
+                        bool connected = imapClient.Connect(strImapTargetAddress, iImapTargetPort);
                         if (connected)
                         {
                             bool loggedIn = false;
@@ -306,13 +306,13 @@ namespace MaildirMigrator
         {
             if (ErrorForLoginCredentials())
             {
-                _google = 1;
+                iImapClientType = 1;
                 MigrationToMethod();
             }
             else
             {
                 ImapClient imapClient = null;
-                _google = 0;
+                iImapClientType = 0;
                 try
                 {
                     if (_txtEmailID.Text.Trim() == string.Empty || _txtPassword.Text.Trim() == string.Empty)
@@ -343,26 +343,26 @@ namespace MaildirMigrator
                         if (_emailTo == 21 || _emailTo == 27)
                         {
                             extensions = Constants.Regioffice365;
-                            _crFolderString = Constants.Office365ServerName;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.Office365ServerName;
+                            iImapTargetPort = 993;
                         }
                         else if (_emailTo == 23)
                         {
                             extensions = Constants.Reggmail;
-                            _crFolderString = Constants.GmailServerName;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.GmailServerName;
+                            iImapTargetPort = 993;
                         }
                         else if (_emailTo == 28)
                         {
                             extensions = "";
-                            _crFolderString = Constants.aolServerName;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.aolServerName;
+                            iImapTargetPort = 993;
                         }
                         else if (_emailTo == 29)
                         {
                             extensions = "";
-                            _crFolderString = Constants.icloudServerh;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.icloudServerh;
+                            iImapTargetPort = 993;
                         }
                         else if (_emailTo == 30)
                         {
@@ -383,17 +383,17 @@ namespace MaildirMigrator
                                 return;
                             }
                             extensions = "";
-                            _crFolderString = txtServer.Text;
-                            int.TryParse(txtPort.Text, out _serProtocolType);
+                            strImapTargetAddress = txtServer.Text;
+                            int.TryParse(txtPort.Text, out iImapTargetPort);
                         }
                         _userName = _txtEmailID.Text;
                         _userPassword = _txtPassword.Text;
                         string totalMailID = _userName;
                         if (_userName.ToLower().Trim().Contains(extensions))
-                            imapClient = new ImapClient(_crFolderString, _serProtocolType, totalMailID, _userPassword);
+                            imapClient = new ImapClient(strImapTargetAddress, iImapTargetPort, totalMailID, _userPassword);
                         else
                         {
-                            imapClient = new ImapClient(_crFolderString, _serProtocolType, totalMailID + extensions, _userPassword);
+                            imapClient = new ImapClient(strImapTargetAddress, iImapTargetPort, totalMailID + extensions, _userPassword);
                             totalMailID = totalMailID + extensions;
                         }
                         imapClient.Timeout = 40000;
@@ -419,19 +419,19 @@ namespace MaildirMigrator
                     {
                         if (_emailTo == 28)
                         {
-                            _crFolderString = Constants.aolalText;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.aolalText;
+                            iImapTargetPort = 993;
                         }
                         else if (_emailTo == 29)
                         {
-                            _crFolderString = Constants.icloudText;
-                            _serProtocolType = 993;
+                            strImapTargetAddress = Constants.icloudText;
+                            iImapTargetPort = 993;
                         }
                         try
                         {
                             toBox = _txtMailID.Text;
                             imapClient.Dispose();
-                            imapClient = new ImapClient(_crFolderString, _serProtocolType, _userName, _userPassword);
+                            imapClient = new ImapClient(strImapTargetAddress, iImapTargetPort, _userName, _userPassword);
                             imapClient.Timeout = 15000;
                             imapClient.GetFolderInfo("INBOX");
                             if (!imapClient.ExistFolder(toBox))
@@ -477,15 +477,15 @@ namespace MaildirMigrator
                             }
                             else
                             {
-                                _crFolderString = Constants.icloudGrmlText;
-                                _serProtocolType = 993;
+                                strImapTargetAddress = Constants.icloudGrmlText;
+                                iImapTargetPort = 993;
                             }
 
                             try
                             {
                                 toBox = _txtMailID.Text;
                                 imapClient.Dispose();
-                                imapClient = new ImapClient(_crFolderString, _serProtocolType, _userName, _userPassword);
+                                imapClient = new ImapClient(strImapTargetAddress, iImapTargetPort, _userName, _userPassword);
                                 imapClient.Timeout = 15000;
                                 imapClient.GetFolderInfo("INBOX");
                                 if (!imapClient.ExistFolder(toBox))

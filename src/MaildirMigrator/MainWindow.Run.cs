@@ -28,15 +28,11 @@ namespace MaildirMigrator
         private string OutputPath { get { return strTempPath; } set { strTempPath = value; } }
 
         private int iOutputChoice { get { return _emailTo; } set { _emailTo = value; } }
-        private string strImapTargetAddress { get { return _crFolderString; } set { _crFolderString = value; } }
         private string strImapTargetUsername { get { return _userName; } set { _userName = value; } }
         private string strImapTargetPassword { get { return _userPassword; } set { _userPassword = value; } }
-        private int iImapTargetPort { get { return _serProtocolType; } set { _serProtocolType = value; } }
-        private int iImapClientType { get { return _google; } set { _google = value; } }
         private bool blCustomLogEnable;
 
         private Aspose.Email.Storage.Mbox.MboxrdStorageWriter mbox_mbox { get { return writer; } set { writer = value; } }
-        private SautinSoft.UseOffice useOfficeConverter { get { return use; } set { use = value; } }
         private Domino.NotesSession OutputNotesSession { get { return notesSession; } set { notesSession = value; } }
         private Domino.NotesDatabase OutputNotesDb { get { return notesTargetDatabase; } set { notesTargetDatabase = value; } }
 

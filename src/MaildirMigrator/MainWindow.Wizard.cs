@@ -50,7 +50,7 @@ namespace MaildirMigrator
         private System.Threading.Thread _doMigrationThred { get { return workThread; } set { workThread = value; } }
 
         private System.Threading.Thread WorkerThread { get { return workThread; } set { workThread = value; } }
-        private string Server { get { return _crFolderString; } set { _crFolderString = value; } }
+        private string Server { get { return strImapTargetAddress; } set { strImapTargetAddress = value; } }
         private int ServerPort;
         private string userName { get { return _userName; } set { _userName = value; } }
         private string userPassword { get { return _userPassword; } set { _userPassword = value; } }

@@ -138,7 +138,7 @@ namespace MaildirMigrator
         string Password = string.Empty;
         string IMAPUserName { get { return _userName; } set { _userName = value; } }
         string IMAPPassword { get { return _userPassword; } set { _userPassword = value; } }
-        string IMAPHost { get { return _crFolderString; } set { _crFolderString = value; } }
+        string IMAPHost { get { return strImapTargetAddress; } set { strImapTargetAddress = value; } }
 
         public ArrayList srcMboxFiles = new ArrayList();
         public ArrayList srcFoldersList = new ArrayList();
@@ -154,7 +154,7 @@ namespace MaildirMigrator
         private string strNsfName = string.Empty;
 
         Aspose.Email.Storage.Mbox.MboxrdStorageWriter writer = null;
-        SautinSoft.UseOffice use = null;
+        SautinSoft.UseOffice useOfficeConverter = null;
 
         private string strNotesJunkFolder = string.Empty;
 
