@@ -40,7 +40,7 @@ namespace MaildirMigrator
 				// Subject
 				try
 				{
-					strContent = "" + strContent + c.ToString() + msg.Subject.Replace(CommonStuff.ConvertString(32536), "") + c.ToString() + d.ToString();
+					strContent = "" + strContent + c.ToString() + msg.Subject.Replace(StringTable.Get(32536), "") + c.ToString() + d.ToString();
 				}
 				catch
 				{
@@ -51,7 +51,7 @@ namespace MaildirMigrator
 				try
 				{
 					string strBody = msg.Body;
-					strBody = strBody.Replace(CommonStuff.ConvertString(32536), "");
+					strBody = strBody.Replace(StringTable.Get(32536), "");
 					if (strBody.Length > 32500) strBody = strBody.Remove(32500);
 					strContent = "" + strContent + c.ToString() + strBody + c.ToString() + d.ToString();
 				}
@@ -64,8 +64,8 @@ namespace MaildirMigrator
 				try
 				{
 					string strValue = msg.SenderEmailAddress;
-					strValue = strValue.Replace(CommonStuff.ConvertString(32536), "");
-					strValue = strValue.Replace(CommonStuff.ConvertString(34430), CommonStuff.ConvertString(34433));
+					strValue = strValue.Replace(StringTable.Get(32536), "");
+					strValue = strValue.Replace(StringTable.Get(34430), StringTable.Get(34433));
 					strContent = "" + strContent + c.ToString() + strValue + c.ToString() + d.ToString();
 				}
 				catch
@@ -77,8 +77,8 @@ namespace MaildirMigrator
 				try
 				{
 					string strValue = msg.DisplayTo;
-					strValue = strValue.Replace(CommonStuff.ConvertString(32536), "");
-					strValue = strValue.Replace(CommonStuff.ConvertString(34430), CommonStuff.ConvertString(34433));
+					strValue = strValue.Replace(StringTable.Get(32536), "");
+					strValue = strValue.Replace(StringTable.Get(34430), StringTable.Get(34433));
 					strContent = "" + strContent + c.ToString() + strValue + c.ToString() + d.ToString();
 				}
 				catch
@@ -90,8 +90,8 @@ namespace MaildirMigrator
 				try
 				{
 					string strValue = msg.DisplayCc;
-					strValue = strValue.Replace(CommonStuff.ConvertString(32536), "");
-					strValue = strValue.Replace(CommonStuff.ConvertString(34430), CommonStuff.ConvertString(34433));
+					strValue = strValue.Replace(StringTable.Get(32536), "");
+					strValue = strValue.Replace(StringTable.Get(34430), StringTable.Get(34433));
 					strContent = "" + strContent + c.ToString() + strValue + c.ToString() + d.ToString();
 				}
 				catch
@@ -111,7 +111,7 @@ namespace MaildirMigrator
 			{
 				FileStream FS = null;
 
-				string strFile = strLogPath + CommonStuff.ConvertString(5107);
+				string strFile = strLogPath + StringTable.Get(5107);
 				FileInfo FI;
 				FI = new FileInfo(strFile);
 				if (!FI.Exists)
@@ -150,7 +150,7 @@ namespace MaildirMigrator
 			catch {}
 
 			DateTime flDate = FlDate;
-			if (FlDate.ToString() != CommonStuff.ConvertString(34436)) flDate = FlDate; else flDate = msg.DeliveryTime.Date;
+			if (FlDate.ToString() != StringTable.Get(34436)) flDate = FlDate; else flDate = msg.DeliveryTime.Date;
 
 			int iQty = 0;
 			int iMatchCnt = 0;
