@@ -128,7 +128,7 @@ namespace MaildirMigrator
 
             if (toolItem.Text == StringResources.Deleted_Messages) // Deleted Messages
             {
-               this.dataGridView1.Rows[(int)contextMenuStripFolders.Tag].Cells[1].Value = (object)string.Empty;
+               this.dataGridView1.Rows[(int)contextMenuStripFolders.Tag].Cells[1].Value = string.Empty;
             }
             else
             {
