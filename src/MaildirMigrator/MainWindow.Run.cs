@@ -12,13 +12,13 @@ namespace MaildirMigrator
         private bool Stop { get { return blnStop; } set { blnStop = value; } }
         private bool m_cancel { get { return blnStop; } set { blnStop = value; } }
         private bool blCancelMigration { get { return blnStop; } set { blnStop = value; } }
+
         private string strCurrentMailbox { get { return strSourceDirectory ?? string.Empty; } set { strSourceDirectory = value; } }
         private string strSelectedSourceFolder { get { return strSourceDirectory ?? string.Empty; } set { strSourceDirectory = value; } }
 
         private string strCurrentFolderPath = string.Empty;
         private string strFilePath { get { return strCurrentFolderPath; } set { strCurrentFolderPath = value; } }
         private string szFolderName2 { get { return strCurrentFolderPath; } set { strCurrentFolderPath = value; } }
-
 
         private bool blnMigrationError;
         private bool blSomeFoldersToBeRemoved { get { return blnMigrationError; } set { blnMigrationError = value; } }
