@@ -217,7 +217,7 @@ namespace MaildirMigrator
                     TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogPath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))
@@ -459,7 +459,7 @@ namespace MaildirMigrator
                     TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogPath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))
@@ -701,7 +701,7 @@ namespace MaildirMigrator
                     TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 }
 
-                var strFilePath = strLogFilePath + @"\Logs\MaildirTransfer.mmi";
+                var strFilePath = strLogPath + @"\Logs\MaildirTransfer.mmi";
 
                 //Read log file
                 if (File.Exists(strFilePath))
