@@ -75,7 +75,8 @@ namespace MaildirMigrator.Tests
             Directory.CreateDirectory(Path.Combine(dest, "Inbox.pst"));   // a folder of the PST's name stands there
             using (var w = new Window())
             {
-                Mail.Select(w, source, inbox, sent);
+                // the source folder's node ticked too, as the tree's top node ticks every folder; it holds no messages of its own
+                Mail.Select(w, source, source, inbox, sent);
                 Window.Ui(() =>
                 {
                     w.Get<TextBox>("txtDestination").Text = Mail.Win(dest);
@@ -84,7 +85,9 @@ namespace MaildirMigrator.Tests
                 Mail.Run(w, "ConvertMboxFilesToPst");
 
                 Assert.Contains(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));
-                Assert.Contains(Mail.Win(inbox), File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "MigrateLog.txt")));
+                var log = File.ReadAllText(Path.Combine(w.Get<string>("strLogPath").Replace('\\', '/'), "MigrateLog.txt"));
+                Assert.Contains(Mail.Win(inbox), log);
+                Assert.DoesNotContain(Mail.Win(source) + "\\ ", log);
                 Assert.Single(Entries(Path.Combine(dest, "Sent.pst")).Keys.Where(e => e.EndsWith(".eml")));
 
                 // the next run in the same window, with nothing in the way: both folders' PSTs

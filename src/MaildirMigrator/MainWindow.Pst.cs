@@ -250,6 +250,11 @@ namespace MaildirMigrator
                                 pst.Store.ChangeDisplayName(text9);
                                 text2 = text3;
                             }
+                            // a folder before the first first-level folder (the source folder itself) has no PST: with no messages of its own it is passed
+                            if (text2.Length == 0 && Directory.GetFiles(srcFoldersList[num2].ToString(), "*.eml", SearchOption.TopDirectoryOnly).Length == 0)
+                            {
+                                continue;
+                            }
                         }
                         strCurrentSourceFolder = srcMboxFiles[num2].ToString();
                         FolderInfo folderInfo = null;
