@@ -56,14 +56,10 @@ namespace MaildirMigrator.Tests
             });
         }
 
-        /// <summary>The run the start began (the Office 365 start signs in first), awaited.</summary>
-        private static void Await(Window w)
+        /// <summary>The run that start begins (the Office 365 start signs in first), awaited.</summary>
+        private static void Await(Window w, Action start)
         {
-            Thread worker = null;
-            for (int i = 0; i < 600 && (worker = Window.Ui(() => w.Get<Thread>("WorkerThread"))) == null; i++)
-                Thread.Sleep(50);
-            Assert.NotNull(worker);
-            Assert.True(worker.Join(TimeSpan.FromMinutes(3)));
+            Assert.True(w.Run(start).Join(TimeSpan.FromMinutes(3)));
         }
 
         /// <summary>The several-mailbox start stops at the server's mailboxes; once listed, a double click on one runs.</summary>
@@ -225,8 +221,7 @@ namespace MaildirMigrator.Tests
                 Check(w, "chkExcludeFolders", true);
                 Window.Ui(() => w.Get<TextBox>("txtExcludeFolders").Text = "Trash, Old");
                 Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox"), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"), Path.Combine(john, "Old"));
-                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
-                Await(w);
+                Await(w, () => Start(w, "22 Exchange Server", User, "secret", "127.0.0.1"));
 
                 var mailbox = Path.Combine(root, User);
                 Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, Subjects(Path.Combine(mailbox, "Inbox")));
@@ -255,8 +250,7 @@ namespace MaildirMigrator.Tests
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
                 Directory.CreateDirectory(mailbox);
                 File.WriteAllText(Path.Combine(mailbox, "Import-" + Path.GetFileName(source) + "-Inbox"), "");
-                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
-                Await(w);
+                Await(w, () => Start(w, "22 Exchange Server", User, "secret", "127.0.0.1"));
 
                 Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
@@ -264,8 +258,7 @@ namespace MaildirMigrator.Tests
                 // the same run again, with nothing in the way: the folders of the first run take the messages
                 File.Delete(Path.Combine(mailbox, "Import-" + Path.GetFileName(source) + "-Inbox"));
                 w.Dialogs.Clear();
-                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
-                Await(w);
+                Await(w, () => Start(w, "22 Exchange Server", User, "secret", "127.0.0.1"));
                 Assert.Equal(new[] { "Inbox 1", "Inbox 2" }, Subjects(Folder(mailbox, "-Inbox")));
                 Assert.Equal(new[] { "Sent 1", "Sent 1", "Sent 2", "Sent 2" }, Subjects(Folder(mailbox, "-Sent")));
                 Assert.DoesNotContain(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
@@ -278,8 +271,7 @@ namespace MaildirMigrator.Tests
                 Mail.Messages(Path.Combine(john, "Sent"), 2, "Sent");
                 Mail.Select(w, Path.GetDirectoryName(john), Path.Combine(john, "Inbox", "Projects"), Path.Combine(john, "Sent"));
                 File.WriteAllText(Path.Combine(mailbox, "Inbox", "john-Projects"), "");
-                Start(w, "22 Exchange Server", User, "secret", "127.0.0.1");
-                Await(w);
+                Await(w, () => Start(w, "22 Exchange Server", User, "secret", "127.0.0.1"));
 
                 Assert.Equal(new[] { "Sent 1", "Sent 2" }, Subjects(Path.Combine(mailbox, "Sent Items")));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringPool.Table.Get(26389)));
@@ -300,8 +292,7 @@ namespace MaildirMigrator.Tests
                 Window.Ui(() => w.Get<TextBox>("txtUser").Text = User);
                 Window.Ui(() => w.Get<TextBox>("txtPassword").Text = "secret");
                 Window.Ui(() => w.Get<TextBox>("txtServerName").Text = "127.0.0.1");
-                WizardTests.Start(w, "Import", 21, "Inbox");
-                Await(w);
+                Assert.True(WizardTests.Start(w, "Import", 21, "Inbox").Join(TimeSpan.FromMinutes(3)));
 
                 Assert.Equal(new[] { "Inbox 1", "Inbox 2", "Inbox 3" }, Subjects(Path.Combine(root, User, "Inbox")));
             }
@@ -318,8 +309,7 @@ namespace MaildirMigrator.Tests
 
                 Assert.Null(w.Get<Thread>("WorkerThread"));
                 Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
-                Pick(w, "bob@example.com");
-                Await(w);
+                Await(w, () => Pick(w, "bob@example.com"));
 
                 AssertUsers(root, User);
                 // the next mailbox is a resumed run
@@ -338,8 +328,7 @@ namespace MaildirMigrator.Tests
                 Users(w);
                 Start(w, "26 Exchange Server", User, "secret", "127.0.0.1");
                 Assert.Equal(new[] { "alice@example.com", "bob@example.com", User }, Mailboxes(w));
-                Pick(w, null);
-                Await(w);
+                Await(w, () => Pick(w, null));
 
                 Assert.Equal(new[] { "Alice 1", "Alice 2" }, Subjects(Path.Combine(root, "alice@example.com", "Inbox")));
                 Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories).Where(f => MimeMessage.Load(f).Subject.StartsWith("Bob")));
@@ -386,8 +375,7 @@ namespace MaildirMigrator.Tests
                 Mail.Messages(Path.Combine(source, "Sent"), 2, "Sent");
                 Window.Ui(() => w.Get<TextBox>("txtDestination").Text = "Import");
                 Mail.Select(w, source, Path.Combine(source, "Inbox"), Path.Combine(source, "Sent"));
-                Start(w, "24 Office 365", User, "", "");
-                Await(w);
+                Await(w, () => Start(w, "24 Office 365", User, "", ""));
 
                 Assert.Equal(24, w.Get<int>("nConnectionType"));
                 var mailbox = Path.Combine(root, User);
@@ -410,8 +398,7 @@ namespace MaildirMigrator.Tests
 
                 RunOutToken(w);
                 // no mailbox picked: the run starts from the signed-in user's own one
-                Pick(w, null);
-                Await(w);
+                Await(w, () => Pick(w, null));
 
                 AssertUsers(root, User);
             }
@@ -431,8 +418,7 @@ namespace MaildirMigrator.Tests
                 foreach (var account in app.GetAccountsAsync().Result)
                     app.RemoveAsync(account).Wait();
                 RunOutToken(w);
-                Pick(w, null);
-                Await(w);
+                Await(w, () => Pick(w, null));
 
                 Assert.Empty(Directory.GetFiles(root, "*.eml", SearchOption.AllDirectories));
                 Assert.Contains(w.Dialogs, d => d.Contains("Some folders or messages could not be migrated"));

@@ -51,8 +51,7 @@ namespace MaildirMigrator.Tests
                     w.Get<Button>("btn_Next").PerformClick();
                 });
                 Panel(w, 30, "tester", "secret", "127.0.0.1", Port.ToString(), target);
-                Window.Ui(() => w.Get<Button>("btnStartToMigration").PerformClick());
-                Join(w);
+                Join(Window.Ui(() => { w.Get<Button>("btnStartToMigration").PerformClick(); return w.Get<Thread>("_doMigrationThred"); }));
 
                 Assert.Equal(1, w.Get<int>("iImapClientType"));
                 var inbox = Read("tester", target + "/src/Inbox");
@@ -230,16 +229,15 @@ namespace MaildirMigrator.Tests
             });
         }
 
-        // the panel's start button: GmailOption checks the account on the window's thread, then the upload runs on _doMigrationThred
+        // the panel's start button: GmailOption checks the account on the window's thread, then the upload runs on _doMigrationThred,
+        // read in the same call, before an upload that has already ended can set it back to null
         private static void Start(Window w)
         {
-            w.Call("btnStartToMigration_Click", null, EventArgs.Empty);
-            Join(w);
+            Join(Window.Ui(() => { w.Call("btnStartToMigration_Click", null, EventArgs.Empty); return w.Get<Thread>("_doMigrationThred"); }));
         }
 
-        private static void Join(Window w)
+        private static void Join(Thread thread)
         {
-            var thread = w.Get<Thread>("_doMigrationThred");
             if (thread != null && !thread.Join(TimeSpan.FromMinutes(3)))
                 throw new TimeoutException("the upload did not finish");
         }

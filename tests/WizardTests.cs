@@ -50,8 +50,7 @@ namespace MaildirMigrator.Tests
             Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
             Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(destination));
             Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = option);
-            Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-            return w.Get<Thread>("workThread");
+            return w.Run(() => w.Get<Button>("btn_Next").PerformClick());
         }
 
         [Fact]
@@ -92,8 +91,7 @@ namespace MaildirMigrator.Tests
                 var pstDest = Mail.NewFolder("wizpst");
                 Window.Ui(() => w.Get<TextBox>("txtLogFile").Text = Mail.Win(pstDest));
                 Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 6);
-                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-                Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(2)));
+                Assert.True(w.Run(() => w.Get<Button>("btn_Next").PerformClick()).Join(TimeSpan.FromMinutes(2)));
                 Assert.Equal(5, PstTests.Entries(Path.Combine(pstDest, Path.GetFileName(source) + ".pst")).Keys.Count(e => e.EndsWith(".eml")));
                 Assert.Equal(Mail.Win(pstDest), Window.Ui(() => w.Get<TextBox>("txtLogFile").Text));
             }
@@ -247,8 +245,7 @@ namespace MaildirMigrator.Tests
 
                 Window.Ui(() => w.Get<TextBox>("txtPassword").Text = "secret");
                 Window.Ui(() => w.Get<ComboBox>("cboSourceMailReader").SelectedIndex = 1);
-                Window.Ui(() => w.Get<Button>("btn_Next").PerformClick());
-                Assert.True(w.Get<Thread>("workThread").Join(TimeSpan.FromMinutes(1)));
+                Assert.True(w.Run(() => w.Get<Button>("btn_Next").PerformClick()).Join(TimeSpan.FromMinutes(1)));
                 Assert.Contains(w.Dialogs, d => d.Contains(StringResources.Missing_Parameters_Error));
                 Assert.Equal("Next >", Window.Ui(() => w.Get<Button>("btn_Next").Text));
 
