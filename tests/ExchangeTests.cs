@@ -56,7 +56,7 @@ namespace MaildirMigrator.Tests
             });
         }
 
-        /// <summary>The run that start begins (the Office 365 start signs in first), awaited.</summary>
+        /// <summary>The run that start begins, awaited.</summary>
         private static void Await(Window w, Action start)
         {
             Assert.True(w.Run(start).Join(TimeSpan.FromMinutes(3)));

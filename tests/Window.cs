@@ -133,24 +133,23 @@ namespace MaildirMigrator.Tests
 
         /// <summary>
         /// Starts a run with <paramref name="start"/> on the window's thread and returns the run's thread, read there before a run
-        /// that has already ended can set workThread back to null: at once after the start, or, for the starts that sign in first,
-        /// as they mark their button ("Please wait...", the upload's text) right after making the thread.
+        /// that has already ended can set workThread back to null: at once after the start, or, for the starts that make the thread
+        /// later (after the Office 365 sign-in, or from the wizard's background worker) as they mark the Start button "Please wait...".
         /// </summary>
         public Thread Run(Action start)
         {
             Thread run = null;
             EventHandler started = (s, e) => run = run ?? Get<Thread>("workThread");
-            var buttons = new[] { "btnConvert", "btnStartToMigration" };
+            var button = Get<Button>("btnConvert");
             Ui(() =>
             {
-                foreach (var button in buttons)
-                    Get<Button>(button).TextChanged += started;
+                button.TextChanged += started;
                 start();
                 run = run ?? Get<Thread>("workThread");
             });
             for (int i = 0; i < 600 && Ui(() => run) == null; i++)
                 Thread.Sleep(50);
-            Ui(() => { foreach (var button in buttons) Get<Button>(button).TextChanged -= started; });
+            Ui(() => button.TextChanged -= started);
             Assert.NotNull(run);
             return run;
         }
